@@ -1,0 +1,564 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using JulMar.Tapi3;
+
+namespace PelroTra
+{
+	public partial class Form1 : System.Windows.Forms.Form
+	{
+		private class argumente
+		{
+			public string folder;
+
+			public string Profile;
+		}
+
+		private void alsXMLSpeichernToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			SqlConnection sqlConnection = null;
+			DataTable dataTable = null;
+			StringWriter stringWriter = null;
+			SqlDataAdapter sqlDataAdapter = null;
+
+			sqlConnection = new SqlConnection();
+			sqlConnection.ConnectionString = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
+
+			try
+			{
+				sqlConnection.Open();
+			}
+			catch (Exception ex)
+			{
+				status.Text = ex.Message;
+				Module1.my("DBtoXML " + ex.Message);
+			}
+
+			// The query runs even when Open failed above; the state check below is what keeps Fill
+			// from running on a closed connection, leaving the export silently skipped apart from
+			// the status text.
+			sqlDataAdapter = new SqlDataAdapter("SELECT * FROM Kunden WHERE (Kundenname LIKE @kundenname)", sqlConnection);
+			// Kundenname is matched with LIKE, so wildcard characters in the profile name match
+			// several customers and every match lands in the exported table.
+			sqlDataAdapter.SelectCommand.Parameters.AddWithValue("@kundenname", Profile.Text);
+
+			if (sqlConnection != null && sqlConnection.State == ConnectionState.Open)
+			{
+				dataTable = new DataTable();
+				dataTable.TableName = "ipkonfig";
+				sqlDataAdapter.Fill(dataTable);
+				if (dataTable != null)
+				{
+					// The status says saved before the dialog is shown, so it also appears when
+					// the user cancels.
+					status.Text = Profile.Text + " als XML Datei gespeichert";
+					Module1.my(Profile.Text + " als XML Datei gespeichert");
+					stringWriter = new StringWriter();
+					// WriteSchema embeds the table schema so the file can be read back with
+					// matching column types; the table name "ipkonfig" becomes the XML element
+					// name.
+					dataTable.WriteXml((TextWriter)stringWriter, XmlWriteMode.WriteSchema, true);
+					// The suggested path is the customer data folder plus a subfolder named after
+					// the profile; the folder setting must end with a path separator, since none
+					// is inserted before the profile name.
+					saveFileDialogXML.FileName = einstellungendialog.kundendatenpfad.Text + Profile.Text + "\\" + Profile.Text + ".xml";
+					if (saveFileDialogXML.ShowDialog() == DialogResult.OK)
+					{
+						File.WriteAllText(saveFileDialogXML.FileName, stringWriter.ToString());
+					}
+				}
+				sqlConnection.Close();
+			}
+		}
+
+		private void backgroundWorkertelcatsearchalle_DoWork(object sender, DoWorkEventArgs e)
+		{
+			ltsNtsIntegratoralle = new LotusNotesIntegrator.lnintegrator.LotusNotesIntegrator(einstellungendialog.dominopass.Text, einstellungendialog.dominosrv.Text, true);
+			ctListalle = null;
+			ctListalle = ltsNtsIntegratoralle.SearchContactall();
+		}
+
+		private void backgroundWorkertelcatsearchalle_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+		{
+			IEnumerator enumerator = null;
+			IDisposable disposable;
+			status.Text = "Adressbuch Suche durchgeführt";
+			if (toolStripButtonloud.Visible)
+			{
+				System.Console.Beep();
+			}
+			try
+			{
+				// ctListalle is produced on the worker thread and only read here, after
+				// completion, on the UI thread.
+				if (((ArrayList)ctListalle).Count > 0)
+				{
+					// The inner Count check always passes because the outer one already required
+					// Count > 0, so the else branch with the Window colour is not reached.
+					ctList = ctListalle;
+					if (((ArrayList)ctList).Count > 0)
+					{
+						Color gis = SystemColors.GradientInactiveCaption;
+						tnachname.BackColor = gis;
+						Color gis2 = SystemColors.GradientInactiveCaption;
+						mailadr.BackColor = gis2;
+					}
+					else
+					{
+						Color w = SystemColors.Window;
+						tnachname.BackColor = w;
+						Color w2 = SystemColors.Window;
+						mailadr.BackColor = w2;
+					}
+					mailadr.Items.Clear();
+					tnachname.Items.Clear();
+					kundendatendrucken.mailadr.Items.Clear();
+					enumerator = ((ArrayList)ctListalle).GetEnumerator();
+					try
+					{
+						while (enumerator.MoveNext())
+						{
+							ct = (LotusNotesIntegrator.lnintegrator.Contact)enumerator.Current;
+							if (ct.EmailId != null)
+							{
+								// The print dialog's list holds raw email addresses at the same
+								// indexes as the display names in mailadr and tnachname.
+								kundendatendrucken.mailadr.Items.Add((object)ct.EmailId);
+								mailadr.Items.Add((object)(ct.LastName + ", " + ct.FirstName));
+								tnachname.Items.Add((object)(ct.LastName + ", " + ct.FirstName));
+							}
+						}
+					}
+					finally
+					{
+						disposable = enumerator as IDisposable;
+						if (disposable != null)
+						{
+							disposable.Dispose();
+						}
+					}
+					// Both boxes are filled in step and only with contacts that have an email
+					// address, so index 0 exists here only if at least one such contact was found;
+					// otherwise the exception is caught and logged below.
+					mailadr.SelectedIndex = 0;
+					tnachname.SelectedIndex = 0;
+				}
+			}
+			catch (Exception ex)
+			{
+				Module1.my("Telcat read all email: " + ex.Message);
+			}
+		}
+
+		private void toolStripMenuItem67_Click(object sender, EventArgs e)
+		{
+			IEnumerator enumerator = null;
+			string text = null;
+			text = mailadr.Text;
+			if (ctListalle != null && ((ArrayList)ctListalle).Count > 0)
+			{
+				enumerator = ((ArrayList)ctListalle).GetEnumerator();
+				try
+				{
+					while (enumerator.MoveNext())
+					{
+						ct = (LotusNotesIntegrator.lnintegrator.Contact)enumerator.Current;
+						// Matching is by the "Last, First" display text; with duplicate names the
+						// last matching contact wins. If nothing matches, the typed text itself is
+						// used as the address.
+						if (ct.EmailId != null && ct.LastName + ", " + ct.FirstName == mailadr.Text)
+						{
+							text = ct.EmailId;
+						}
+					}
+				}
+				finally
+				{
+					IDisposable disposable = enumerator as IDisposable;
+					if (disposable != null)
+					{
+						disposable.Dispose();
+					}
+				}
+			}
+			if (text.Length > 0)
+			{
+				Process.Start("mailto:" + text);
+			}
+		}
+
+		private void toolStripMenuItem68_Click(object sender, EventArgs e)
+		{
+			IEnumerator enumerator = null;
+			string text = null;
+			text = mailadr.Text;
+			if (ctListalle != null && ((ArrayList)ctListalle).Count > 0)
+			{
+				enumerator = ((ArrayList)ctListalle).GetEnumerator();
+				try
+				{
+					while (enumerator.MoveNext())
+					{
+						ct = (LotusNotesIntegrator.lnintegrator.Contact)enumerator.Current;
+						// Same name lookup as for email, but the phone number is taken even from
+						// contacts without an email address. Unmatched text is dialled as typed.
+						if (ct.OfficePhoneNumber != null && ct.LastName + ", " + ct.FirstName == mailadr.Text)
+						{
+							text = ct.OfficePhoneNumber;
+						}
+					}
+				}
+				finally
+				{
+					IDisposable disposable = enumerator as IDisposable;
+					if (disposable != null)
+					{
+						disposable.Dispose();
+					}
+				}
+			}
+			// Only one dial runs at a time; a request while the dial worker is busy is dropped
+			// without notice.
+			if (text.Length > 0 && !backgroundWorkerDial.IsBusy)
+			{
+				backgroundWorkerDial.RunWorkerAsync((object)text);
+			}
+		}
+
+		private void hTTPIPToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			int num = tabControl1.SelectedIndex;
+			// Tabs 2 to 8 map to the TK address and server IPs 1 to 6; any other tab does nothing.
+			// Inserting or reordering tabs shifts this mapping.
+			num -= 2;
+			switch (num)
+			{
+			case 0:
+				if (iptk.Text.Length > 0)
+				{
+					Process.Start("http://" + iptk.Text);
+				}
+				break;
+			case 1:
+				if (serverip1.Text.Length > 0)
+				{
+					Process.Start("http://" + serverip1.Text);
+				}
+				break;
+			case 2:
+				if (serverip2.Text.Length > 0)
+				{
+					Process.Start("http://" + serverip2.Text);
+				}
+				break;
+			case 3:
+				if (serverip3.Text.Length > 0)
+				{
+					Process.Start("http://" + serverip3.Text);
+				}
+				break;
+			case 4:
+				if (serverip4.Text.Length > 0)
+				{
+					Process.Start("http://" + serverip4.Text);
+				}
+				break;
+			case 5:
+				if (serverip5.Text.Length > 0)
+				{
+					Process.Start("http://" + serverip5.Text);
+				}
+				break;
+			case 6:
+				if (serverip6.Text.Length > 0)
+				{
+					Process.Start("http://" + serverip6.Text);
+				}
+				break;
+			}
+		}
+
+		private void hTTPSIPToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			int num = tabControl1.SelectedIndex;
+			// Same tab-to-address mapping as the HTTP handler; both switches must change together.
+			num -= 2;
+			switch (num)
+			{
+			case 0:
+				if (iptk.Text.Length > 0)
+				{
+					Process.Start("https://" + iptk.Text);
+				}
+				break;
+			case 1:
+				if (serverip1.Text.Length > 0)
+				{
+					Process.Start("https://" + serverip1.Text);
+				}
+				break;
+			case 2:
+				if (serverip2.Text.Length > 0)
+				{
+					Process.Start("https://" + serverip2.Text);
+				}
+				break;
+			case 3:
+				if (serverip3.Text.Length > 0)
+				{
+					Process.Start("https://" + serverip3.Text);
+				}
+				break;
+			case 4:
+				if (serverip4.Text.Length > 0)
+				{
+					Process.Start("https://" + serverip4.Text);
+				}
+				break;
+			case 5:
+				if (serverip5.Text.Length > 0)
+				{
+					Process.Start("https://" + serverip5.Text);
+				}
+				break;
+			case 6:
+				if (serverip6.Text.Length > 0)
+				{
+					Process.Start("https://" + serverip6.Text);
+				}
+				break;
+			}
+		}
+
+		private void notesKontaktÖffnenToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			IEnumerator enumerator = null;
+			string text = null;
+			// Starts empty rather than with the typed text, so no Notes contact is opened without
+			// a name match.
+			text = "";
+			if (ctListalle != null && ((ArrayList)ctListalle).Count > 0)
+			{
+				enumerator = ((ArrayList)ctListalle).GetEnumerator();
+				try
+				{
+					while (enumerator.MoveNext())
+					{
+						ct = (LotusNotesIntegrator.lnintegrator.Contact)enumerator.Current;
+						if (ct.LastName + ", " + ct.FirstName == mailadr.Text)
+						{
+							text = ct.ContactId;
+						}
+					}
+				}
+				finally
+				{
+					IDisposable disposable = enumerator as IDisposable;
+					if (disposable != null)
+					{
+						disposable.Dispose();
+					}
+				}
+			}
+			if (text.Length > 0)
+			{
+				ltsNtsIntegratoralle.POPContactDetail(text, true);
+			}
+		}
+
+		private void hTTPSIPToolStripMenuItem1_Click(object sender, EventArgs e)
+		{
+			if (ipmgw.Text.Length > 0)
+			{
+				Process.Start("http://" + ipmgw.Text);
+			}
+		}
+
+		private void hTTPSIPToolStripMenuItem2_Click(object sender, EventArgs e)
+		{
+			if (ipmgw.Text.Length > 0)
+			{
+				Process.Start("https://" + ipmgw.Text);
+			}
+		}
+
+		private void OnFileTerminal(object sender, TapiFileTerminalEventArgs e)
+		{
+		}
+
+		private void OnNewCall(object sender, TapiCallNotificationEventArgs e)
+		{
+			status.Text = e.Call.ToString();
+			Module1.my("Eingehender Anruf: " + e.Call.ToString());
+		}
+
+		private void OnMediaEvent(object sender, TapiCallMediaEventArgs e)
+		{
+		}
+
+		private void OnCallStateChanged(object sender, TapiCallStateEventArgs e)
+		{
+			JulMar.Tapi3.TCall call = null;
+			call = e.Call;
+			// Reference comparison: only state changes of the call started here are handled, other
+			// calls on the line are ignored.
+			if ((object)call == (object)currCall)
+			{
+				Module1.my("Rufe " + currCall.ToString());
+				if (e.State == JulMar.Tapi3.CALL_STATE.CS_DISCONNECTED)
+				{
+					// Clearing currCall before closing the address keeps the cancel button from
+					// disconnecting a call that has already ended.
+					currCall = null;
+					call.Address.Close();
+				}
+			}
+		}
+
+		private void dailcancelbt_Click(object sender, EventArgs e)
+		{
+			JulMar.Tapi3.TapiException ex2 = null;
+			try
+			{
+				if (currCall != null)
+				{
+					try
+					{
+						// Disconnect errors from TAPI are logged apart from other failures so a
+						// failed hangup never reaches the user as an exception.
+						currCall.Disconnect(JulMar.Tapi3.DISCONNECT_CODE.DC_NORMAL);
+					}
+					catch (JulMar.Tapi3.TapiException ex3)
+					{
+						ex2 = ex3;
+						Module1.my("CancelDial: " + ex2.Message);
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				Module1.my("Hangup: " + ex.Message);
+			}
+		}
+
+		private void mailadr_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			try
+			{
+				// Keeps the surname box on the same entry; an index out of range during list
+				// rebuilding is swallowed.
+				tnachname.SelectedIndex = mailadr.SelectedIndex;
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		private void vertragtext_TextChanged(object sender, EventArgs e)
+		{
+			bool flag = true;
+			status.Text = "Vertragstext TK wurde geändert";
+			// Switches the indicator from green to the changed state once; later edits leave it as
+			// is. The same pattern repeats for each contract text box.
+			if (toolStripchangegn.Visible == flag)
+			{
+				toolStripchangegn.Visible = false;
+				toolStripchangebl.Visible = true;
+			}
+		}
+
+		private void serververtragtext1_TextChanged(object sender, EventArgs e)
+		{
+			bool flag = true;
+			status.Text = "Vertragstext System 1 wurde geändert";
+			if (toolStripchangegn.Visible == flag)
+			{
+				toolStripchangegn.Visible = false;
+				toolStripchangebl.Visible = true;
+			}
+		}
+
+		private void serververtragtext2_TextChanged(object sender, EventArgs e)
+		{
+			bool flag = true;
+			status.Text = "Vertragstext System 2 wurde geändert";
+			if (toolStripchangegn.Visible == flag)
+			{
+				toolStripchangegn.Visible = false;
+				toolStripchangebl.Visible = true;
+			}
+		}
+
+		private void serververtragtext3_TextChanged(object sender, EventArgs e)
+		{
+			bool flag = true;
+			status.Text = "Vertragstext System 3 wurde geändert";
+			if (toolStripchangegn.Visible == flag)
+			{
+				toolStripchangegn.Visible = false;
+				toolStripchangebl.Visible = true;
+			}
+		}
+
+		private void serververtragtext4_TextChanged(object sender, EventArgs e)
+		{
+			bool flag = true;
+			status.Text = "Vertragstext System 4 wurde geändert";
+			if (toolStripchangegn.Visible == flag)
+			{
+				toolStripchangegn.Visible = false;
+				toolStripchangebl.Visible = true;
+			}
+		}
+
+		private void serververtragtext5_TextChanged(object sender, EventArgs e)
+		{
+			bool flag = true;
+			status.Text = "Vertragstext System 5 wurde geändert";
+			if (toolStripchangegn.Visible == flag)
+			{
+				toolStripchangegn.Visible = false;
+				toolStripchangebl.Visible = true;
+			}
+		}
+
+		private void serververtragtext6_TextChanged(object sender, EventArgs e)
+		{
+			bool flag = true;
+			status.Text = "Vertragstext System 6 wurde geändert";
+			if (toolStripchangegn.Visible == flag)
+			{
+				toolStripchangegn.Visible = false;
+				toolStripchangebl.Visible = true;
+			}
+		}
+
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					// Resources are released before the base Dispose, and the finally still
+					// disposes the form if releasing throws.
+					ReleaseResources();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				base.Dispose(false);
+			}
+		}
+	}
+}
