@@ -546,9 +546,9 @@ namespace PelroTra
 			{
 				try
 				{
-					// Resources are released before the base Dispose, and the finally still
-					// disposes the form if releasing throws.
-					ReleaseResources();
+					// The components are disposed before the base Dispose, and the finally still
+					// disposes the form if that throws.
+					DisposeComponents();
 				}
 				finally
 				{
