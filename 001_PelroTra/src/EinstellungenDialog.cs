@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using filecrypt;
 using LotusNotesIntegrator;
 using updateSystemDotNet;
 

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Net.Sockets;
 using System.Data.Sql;
 using System.Data.SqlClient;
-using Crypter;
 using LotusNotesIntegrator;
 using System.DirectoryServices;
 

@@ -3,12 +3,10 @@ using System.Data;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Text;
-using miRASad.Tapi;
 using System.Threading;
 using Microsoft.Win32;
-using Lotus.NotesIntegrator;
+using LotusNotesIntegrator;
 using System.Security.Cryptography;
-using filecrypt;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 #region Namespaces

@@ -11,13 +11,11 @@ using System.Text;
 using System.IO.Ports;
 using System.Text;
 using System.Media;
-using ITAPI3Lib;
 using System.Net.Sockets; 
 
 using Microsoft.Win32;
 using System.Diagnostics;
 using System.ServiceProcess;
-using updateSystemDotNet.Controller;
 using System.DirectoryServices;
 using System.Threading;
 using System.Data.SqlClient;

@@ -14,7 +14,6 @@ using System.Collections.Generic;
 using updateSystemDotNet.appEventArgs;
 using System.ServiceProcess;
 using System.DirectoryServices;
-using filecrypt;
 namespace PelroTra
 {
 	/// <summary>

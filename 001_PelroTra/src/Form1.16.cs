@@ -5,10 +5,9 @@ using System.Net.NetworkInformation;
 using System.Security.Cryptography;
 using System.ServiceProcess;
 using System.Windows.Forms;
-using filecrypt;
 using Microsoft.Win32;
 
-using LotusNotesIntegrator.lnintegrator;
+using Contact = LotusNotesIntegrator.lnintegrator.Contact;
 
 namespace PelroTra
 {

@@ -13,8 +13,6 @@ using System.Runtime.InteropServices.ComTypes;
 using System.ServiceProcess;
 using System.Data.SqlClient;
 using System.DirectoryServices;
-using int_net.InterComLib;
-using filecrypt;
 
 
 using file = PelroTra.Module1.file;

@@ -8,7 +8,6 @@ using System.Drawing.Printing;
 using Microsoft.Win32;
 using System.Xml.XPath;
 using System.Xml.Xsl;
-using updateSystemDotNet.Diagnostics;
 using LotusNotesIntegrator;
 
 namespace PelroTra

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using Microsoft.Win32;
 using System.Security.Cryptography;
-using ITapi3Lib;
 
 namespace PelroTra
 {

@@ -11,7 +11,7 @@ using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using System.Data.SqlClient;
 using System.DirectoryServices;
-using LotusNotesIntegrator._Classes;
+using LotusNotesIntegrator;
 
 
 

@@ -2,10 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using JulMar.Tapi3;
-using Domino;
 using LotusNotesIntegrator;
-using filecrypt;
-using dialdll;
 
 namespace PelroTra{
 	public partial class Form1 : System.Windows.Forms.Form{
