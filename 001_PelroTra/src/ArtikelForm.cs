@@ -155,10 +155,7 @@ namespace PelroTra
             try
             {
                 Module1.mv(h.ToString(), betreff, bestelladresse, bestellabsender, mailserver);
-                Module1.my(betreff + " an " + bestelladresse + " gesendet");
-                status.Text = "Bestellung an " + bestelladresse + " gesendet";
-                bestellung.Rows.Clear();
-                bemerkung.Text = "";
+                status.Text = "Bestellung an " + bestelladresse + " verschickt";
             }
             catch (Exception ex)
             {
