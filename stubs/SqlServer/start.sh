@@ -1,0 +1,31 @@
+#!/usr/bin/env bash
+# Starts the SQL Server stand-in (TDS over SQLite) in the background, with the local Kerberos realm
+# for "Integrated Security=True". Idempotent; run as root. A second call while it runs does nothing.
+#   SQLSTUB_DATA   folder of the SQLite files (default /tmp/sqlstub/data)
+#   SQLSTUB_PORTS  extra TCP ports besides 1433 (default 14331); SSRP on UDP 1434 answers the last one
+#   SQLSTUB_ADMIN_USER / SQLSTUB_ADMIN_PASSWORD  admin SQL login (default sa / sa)
+#   SQLSTUB_LOG    log file (default /tmp/sqlstub/server.log)
+set -euo pipefail
+here=$(cd "$(dirname "$0")" && pwd)
+export SQLSTUB_DATA=${SQLSTUB_DATA:-/tmp/sqlstub/data} SQLSTUB_PORTS=${SQLSTUB_PORTS:-14331}
+log=${SQLSTUB_LOG:-/tmp/sqlstub/server.log}
+mkdir -p "$SQLSTUB_DATA" "$(dirname "$log")"
+
+SQL_PORTS="1433 ${SQLSTUB_PORTS//,/ }" SQL_INSTANCES="${SQLSTUB_INSTANCES:-SYNC SQLEXPRESS}" bash "$here/krb5-setup.sh"
+
+pidf=/tmp/sqlstub/server.pid
+if [ -f "$pidf" ] && kill -0 "$(cat "$pidf")" 2>/dev/null; then
+  echo "SQL Server stand-in already running (pid $(cat "$pidf")), log: $log"; exit 0
+fi
+dll="$here/bin/Release/net10.0/SqlServerStub.dll"
+if [ ! -f "$dll" ] || [ -n "$(find "$here" -maxdepth 1 \( -name '*.cs' -o -name '*.csproj' \) -newer "$dll")" ]; then
+  dotnet build "$here/SqlServer.csproj" -c Release -nologo -v q >/tmp/sqlstub/build.log 2>&1 || { cat /tmp/sqlstub/build.log; exit 1; }
+fi
+nohup dotnet "$dll" >>"$log" 2>&1 &
+echo $! >"$pidf"
+for i in $(seq 1 100); do
+  (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null && { echo "SQL Server stand-in running (pid $(cat "$pidf")) on 127.0.0.1:1433 and ${SQLSTUB_PORTS}, data $SQLSTUB_DATA, log: $log"; exit 0; }
+  kill -0 "$(cat "$pidf")" 2>/dev/null || break
+  sleep 0.2
+done
+echo "SQL Server stand-in did not start, see $log" >&2; tail -20 "$log" >&2; exit 1
