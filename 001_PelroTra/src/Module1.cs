@@ -1,0 +1,188 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Mail;
+using System.Net.NetworkInformation;
+using System.Security.Cryptography;
+using System.Text;
+using System.Windows.Forms;
+
+namespace PelroTra
+{
+	/// <summary>
+	/// Gemeinsamer Zustand und Hilfsfunktionen des Programms (Log, Hash, Ping, Mail, FTP).
+	/// </summary>
+	public static class Module1
+	{
+		// Registry/Datenbank: gp lokaler SQL-Server an, gl Sync-Server erreichbar (1/0).
+		public static int gp, gl;
+		// ge Anzahl Kunden, fx Anzahl Artikel, fr Einträge in srvsynckdar, gc Toolversionen geladen.
+		public static int ge, fx, fr, gc;
+		// Timer: fl Ticks bis zur IP-Anzeige, fn Index der angezeigten Schnittstelle,
+		// ft Sekunden bis zum nächsten Sync, fv 1 = kein Sync läuft, fp 1 = Profilwechsel ohne Speichern.
+		public static int fl, fn, fv, fp;
+		public static int ft = 3600;
+		// Registry-Schalter: hf viewkey, hh VCAPI, hn ontop, hp bdfueroute, gr autoupdate,
+		// gt vtapi, gv lnaddipkonfigopen, gx amtprefixcapib, gz Amtprefixb.
+		public static int hf, hh, hn, hp, gr, gt, gv, gx, gz;
+		// fb/fd checkdatabase/checkdatabasesync laufen, fh Verbindungsserver eingerichtet, ff Ton an,
+		// fj Speichern gesperrt, ex/ev/ez Servermenüs, er Fehler beim Ordnersync, ep IP nach dem Laden setzen,
+		// et Lizenz gültig.
+		public static bool fb, fd, fh, ff, fj, ex, ev, ez, er, ep, et;
+
+		/// <summary>
+		/// Bildschirmbreite und -höhe (Fenster zentrieren).
+		/// </summary>
+		public static int gh { get { return Screen.PrimaryScreen.Bounds.Width; } }
+		public static int gg { get { return Screen.PrimaryScreen.Bounds.Height; } }
+
+		private static readonly object logsperre = new object();
+
+		/// <summary>
+		/// Datei-Hilfen (Form1.6.cs bindet sie als "file" ein).
+		/// </summary>
+		public static class file
+		{
+		}
+
+		/// <summary>
+		/// Schreibt eine Zeile mit Datum und Uhrzeit in ipkonfig.log unter CommonApplicationData\IPKonfig.
+		/// </summary>
+		public static void my(string text)
+		{
+			DateTime jetzt = DateTime.Now;
+			string ordner = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "IPKonfig");
+			lock (logsperre)
+			{
+				try
+				{
+					Directory.CreateDirectory(ordner);
+					using (StreamWriter w = new StreamWriter(Path.Combine(ordner, "ipkonfig.log"), true, Encoding.Default))
+					{
+						w.WriteLine(jetzt.ToString("d") + " " + jetzt.ToString("HH:mm:ss") + " " + text);
+					}
+				}
+				catch (Exception)
+				{
+				}
+			}
+		}
+
+		/// <summary>
+		/// Einweg-Hash des Textes (MD5, 32 Hex-Zeichen), so wie er in der Registry abgelegt wird.
+		/// </summary>
+		public static string mx(string text)
+		{
+			StringBuilder sb = new StringBuilder();
+			using (MD5 md5 = MD5.Create())
+			{
+				foreach (byte b in md5.ComputeHash(Encoding.UTF8.GetBytes(text)))
+				{
+					sb.Append(b.ToString("X2"));
+				}
+			}
+			return sb.ToString();
+		}
+
+		/// <summary>
+		/// true, wenn der Host auf einen Ping antwortet.
+		/// </summary>
+		public static bool mz(string host)
+		{
+			try
+			{
+				using (Ping p = new Ping())
+				{
+					return p.Send(host, 2000).Status == IPStatus.Success;
+				}
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Aktuelle IPv4-Adresse der Schnittstelle mit diesem Namen, sonst "".
+		/// </summary>
+		public static string mw(string adapter)
+		{
+			foreach (NetworkInterface ni in NetworkInterface.GetAllNetworkInterfaces())
+			{
+				if (ni.Name != adapter) continue;
+				foreach (UnicastIPAddressInformation a in ni.GetIPProperties().UnicastAddresses)
+				{
+					if (a.Address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
+					{
+						return a.Address.ToString();
+					}
+				}
+			}
+			return "";
+		}
+
+		/// <summary>
+		/// Oberster Knoten des TreeView mit diesem Text, oder null.
+		/// </summary>
+		public static TreeNode nb(string text, TreeView tv)
+		{
+			foreach (TreeNode n in tv.Nodes)
+			{
+				if (n.Text == text) return n;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Sendet eine HTML-Mail über den SMTP-Server. Fehler werden protokolliert und gemeldet.
+		/// </summary>
+		public static void mv(string html, string betreff, string an, string von, string smtpserver)
+		{
+			try
+			{
+				using (MailMessage m = new MailMessage(von, an, betreff, html))
+				using (SmtpClient c = new SmtpClient(smtpserver))
+				{
+					m.IsBodyHtml = true;
+					m.BodyEncoding = Encoding.UTF8;
+					m.SubjectEncoding = Encoding.UTF8;
+					c.Send(m);
+				}
+				my("Mail \"" + betreff + "\" an " + an + " versendet");
+			}
+			catch (Exception e)
+			{
+				my("Mailversand an " + an + " fehlgeschlagen: " + e.Message);
+				MessageBox.Show("Mailversand fehlgeschlagen:\n" + e.Message, "Achtung!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
+		}
+
+		/// <summary>
+		/// Lädt eine Datei per FTP hoch. Fehler werden protokolliert.
+		/// </summary>
+		public static void na(string datei, string ftpadr, string benutzer, string passwort)
+		{
+			try
+			{
+				FtpWebRequest req = (FtpWebRequest)WebRequest.Create(ftpadr);
+				req.Method = WebRequestMethods.Ftp.UploadFile;
+				req.Credentials = new NetworkCredential(benutzer, passwort);
+				req.UseBinary = true;
+				byte[] inhalt = File.ReadAllBytes(datei);
+				req.ContentLength = inhalt.Length;
+				using (Stream s = req.GetRequestStream())
+				{
+					s.Write(inhalt, 0, inhalt.Length);
+				}
+				using (FtpWebResponse res = (FtpWebResponse)req.GetResponse())
+				{
+					my("FTP-Upload " + Path.GetFileName(datei) + ": " + res.StatusDescription.Trim());
+				}
+			}
+			catch (Exception e)
+			{
+				my("FTP-Upload " + datei + " fehlgeschlagen: " + e.Message);
+			}
+		}
+	}
+}
