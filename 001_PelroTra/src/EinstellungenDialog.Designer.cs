@@ -3,11 +3,6 @@ namespace PelroTra
     partial class EinstellungenDialog
     {
         /// <summary>
-        /// Required designer variable.
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
-        /// <summary>
         /// Clean up any resources being used.
         /// </summary>
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
@@ -2483,6 +2478,7 @@ namespace PelroTra
             this.linkLabel2.TabIndex = 41;
             this.linkLabel2.TabStop = true;
             this.linkLabel2.Text = "www.uvnc.com";
+            this.linkLabel2.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel2_LinkClicked);
             // 
             // linkLabel1
             // 
@@ -2494,6 +2490,7 @@ namespace PelroTra
             this.linkLabel1.TabIndex = 40;
             this.linkLabel1.TabStop = true;
             this.linkLabel1.Text = "www.teamviewer.de";
+            this.linkLabel1.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
             // 
             // vncpfad
             // 
@@ -2909,224 +2906,5 @@ namespace PelroTra
         }
 
         #endregion
-
-        private System.Windows.Forms.Button buttonok;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label3;
-
-        private System.Windows.Forms.FolderBrowserDialog foldersynch;
-        private System.Windows.Forms.Button btpw;
-        private System.Windows.Forms.ComboBox tkpwmanz;
-        private System.Windows.Forms.CheckBox pwcheck;
-        private System.Windows.Forms.TextBox masterpw;
-        private System.Windows.Forms.Label label51;
-        private System.Windows.Forms.CheckBox amtprefixb;
-        private System.Windows.Forms.TextBox amtprefix;
-        private System.Windows.Forms.CheckBox vtapi;
-        private System.Windows.Forms.Label label50;
-        private System.Windows.Forms.ToolTip toolTip1;
-        private System.Windows.Forms.TextBox amtprefixcapi;
-        private System.Windows.Forms.CheckBox amtprefixcapib;
-        private System.Windows.Forms.TextBox vcapiadr;
-        private System.Windows.Forms.TextBox mailsrv;
-        private System.Windows.Forms.Label label5;
-        private System.Windows.Forms.TextBox fromadr;
-        private System.Windows.Forms.Label label6;
-        private System.Windows.Forms.Label label9;
-        private System.Windows.Forms.TextBox osversion;
-        private System.Windows.Forms.Label label13;
-        private System.Windows.Forms.TabPage tabPage1;
-        private System.Windows.Forms.GroupBox groupBox6;
-        private System.Windows.Forms.ListBox listedelsql;
-        private System.Windows.Forms.ListBox listechangesql;
-        private System.Windows.Forms.GroupBox groupBox4;
-        private System.Windows.Forms.ComboBox sauser;
-        private System.Windows.Forms.Label windowsuser;
-        private System.Windows.Forms.TextBox sapass;
-        private System.Windows.Forms.Label label49;
-        private System.Windows.Forms.ComboBox sqlserversyncauth;
-        private System.Windows.Forms.Label label46;
-        private System.Windows.Forms.Label label45;
-        private System.Windows.Forms.ComboBox sqlserversync;
-        private System.Windows.Forms.Label label48;
-        private System.Windows.Forms.TabPage tabPage2;
-        private System.Windows.Forms.GroupBox groupBox5;
-        private System.Windows.Forms.Label label21;
-        private System.Windows.Forms.ComboBox stdProfil;
-        private System.Windows.Forms.GroupBox groupcapi;
-        private System.Windows.Forms.Label label11;
-        private System.Windows.Forms.ComboBox capitreiber;
-        private System.Windows.Forms.LinkLabel linkLabel3;
-        private System.Windows.Forms.Label label4;
-        private System.Windows.Forms.GroupBox grouptapi;
-        private System.Windows.Forms.CheckBox usetapi;
-        private System.Windows.Forms.ComboBox tapiltg;
-        private System.Windows.Forms.GroupBox tcpgroup;
-        private System.Windows.Forms.Label label41;
-        private System.Windows.Forms.TextBox lnaddipkonfigsc;
-        private System.Windows.Forms.CheckBox lnaddipkonfigopen;
-        private System.Windows.Forms.TextBox listenerport;
-        private System.Windows.Forms.Label label40;
-        private System.Windows.Forms.TabPage tabPage3;
-        private System.Windows.Forms.CheckBox set_proxy;
-        private System.Windows.Forms.GroupBox groupBox9;
-        private System.Windows.Forms.TextBox dominopass;
-        private System.Windows.Forms.Label label62;
-        private System.Windows.Forms.Label label61;
-        private System.Windows.Forms.TextBox dominosrv;
-        private System.Windows.Forms.Label label52;
-        private System.Windows.Forms.TextBox pcname;
-        private System.Windows.Forms.GroupBox groupBox7;
-        private System.Windows.Forms.Label label12;
-        private System.Windows.Forms.TextBox bestelladresse;
-        private System.Windows.Forms.Label label29;
-        private System.Windows.Forms.TextBox nlfax;
-        private System.Windows.Forms.TextBox nltelefon;
-        private System.Windows.Forms.Label label28;
-        private System.Windows.Forms.Label label27;
-        private System.Windows.Forms.TextBox nlstrasse;
-        private System.Windows.Forms.Label label26;
-        private System.Windows.Forms.TextBox nlort;
-        private System.Windows.Forms.Label label25;
-        private System.Windows.Forms.TextBox niederlassung;
-        private System.Windows.Forms.TextBox smtppass;
-        private System.Windows.Forms.TextBox smtpuser;
-        private System.Windows.Forms.Label label24;
-        private System.Windows.Forms.Label label22;
-        private System.Windows.Forms.TextBox Signatur;
-        private System.Windows.Forms.Label label47;
-        private System.Windows.Forms.TextBox netversion;
-        private System.Windows.Forms.Label label16;
-        private System.Windows.Forms.TextBox username;
-        private System.Windows.Forms.TabPage tabPage4;
-        private System.Windows.Forms.Label label39;
-        private System.Windows.Forms.CheckBox parameterdefault;
-        private System.Windows.Forms.ComboBox befehl3;
-        private System.Windows.Forms.ComboBox befehl2;
-        private System.Windows.Forms.ComboBox befehl1;
-        private System.Windows.Forms.TextBox toolnameadd;
-        private System.Windows.Forms.Label label23;
-        private System.Windows.Forms.TextBox toolpath;
-        private System.Windows.Forms.ComboBox wert3;
-        private System.Windows.Forms.ComboBox wert2;
-        private System.Windows.Forms.ComboBox wert1;
-        private System.Windows.Forms.Label label30;
-        private System.Windows.Forms.Label label31;
-        private System.Windows.Forms.Label label32;
-        private System.Windows.Forms.Label label33;
-        private System.Windows.Forms.Label label34;
-        private System.Windows.Forms.Label label35;
-        private System.Windows.Forms.Label label36;
-        private System.Windows.Forms.Label label37;
-        private System.Windows.Forms.Label label38;
-        private System.Windows.Forms.Button toolbrowser;
-        private System.Windows.Forms.TextBox tool;
-        private System.Windows.Forms.Button tooladd;
-        private System.Windows.Forms.Button tooldel;
-        private System.Windows.Forms.Button toolsave;
-        private System.Windows.Forms.TextBox toolverinst;
-        private System.Windows.Forms.Label label18;
-        private System.Windows.Forms.Label label17;
-        private System.Windows.Forms.ListBox toolslistinst;
-        private System.Windows.Forms.TextBox toolver;
-        private System.Windows.Forms.Label label15;
-        private System.Windows.Forms.Button button2;
-        private System.Windows.Forms.Label label14;
-        private System.Windows.Forms.ListBox toolslist;
-        private System.Windows.Forms.Button vncpfadsel;
-        private System.Windows.Forms.Label label8;
-        private System.Windows.Forms.Button tvpfadsel;
-        private System.Windows.Forms.Label label7;
-        private System.Windows.Forms.Button vpnpfadsel;
-        private System.Windows.Forms.Label label42;
-        private System.Windows.Forms.CheckBox bsqlserver;
-        private System.Windows.Forms.GroupBox groupBox3;
-        private System.Windows.Forms.ComboBox sqlserver;
-        private System.Windows.Forms.Label label43;
-        private System.Windows.Forms.GroupBox groupBox2;
-        private System.Windows.Forms.TextBox tvlink;
-        private System.Windows.Forms.Label label66;
-        private System.Windows.Forms.CheckBox vpnautoconn;
-        private System.Windows.Forms.TextBox vpnpass;
-        private System.Windows.Forms.Label label65;
-        private System.Windows.Forms.Label label64;
-        private System.Windows.Forms.Label label63;
-        private System.Windows.Forms.TextBox vpnuser;
-        private System.Windows.Forms.TextBox vpnconnection;
-        private System.Windows.Forms.TextBox vpnpfad;
-        private System.Windows.Forms.LinkLabel linkLabel2;
-        private System.Windows.Forms.LinkLabel linkLabel1;
-        private System.Windows.Forms.TextBox vncpfad;
-        private System.Windows.Forms.TextBox tvpfad;
-        private System.Windows.Forms.GroupBox groupBox1;
-        private System.Windows.Forms.Button selkundendatenpfad;
-        private System.Windows.Forms.Label label53;
-        private System.Windows.Forms.TextBox kundendatenpfad;
-        private System.Windows.Forms.Label label44;
-        private System.Windows.Forms.TextBox APPdataIPKonfig;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.TextBox APPdata;
-        private System.Windows.Forms.TextBox progpfad;
-        private System.Windows.Forms.Label label10;
-        private System.Windows.Forms.TabPage Programmpfade;
-        private System.Windows.Forms.GroupBox groupBox8;
-        private System.Windows.Forms.TextBox selfpfad;
-        private System.Windows.Forms.Button delremoteself;
-        private System.Windows.Forms.Button dellokalself;
-        private System.Windows.Forms.TextBox remoteself;
-        private System.Windows.Forms.Button browseremoteself;
-        private System.Windows.Forms.TextBox lokalself;
-        private System.Windows.Forms.Button browselokalself;
-        private System.Windows.Forms.Button delremotesonsttools;
-        private System.Windows.Forms.Button dellocalsonsttools;
-        private System.Windows.Forms.TextBox remotesonsttools;
-        private System.Windows.Forms.Button browseremotesonsttools;
-        private System.Windows.Forms.Label label60;
-        private System.Windows.Forms.TextBox localsonsttools;
-        private System.Windows.Forms.Button browselocalsonsttools;
-        private System.Windows.Forms.Button delremotetools;
-        private System.Windows.Forms.Button dellocaltools;
-        private System.Windows.Forms.TextBox remotetools;
-        private System.Windows.Forms.Button browseremotetools;
-        private System.Windows.Forms.Label label59;
-        private System.Windows.Forms.TextBox localtools;
-        private System.Windows.Forms.Button browselocalkonfigtools;
-        private System.Windows.Forms.Label label58;
-        private System.Windows.Forms.Label label57;
-        private System.Windows.Forms.Button delremotefirmware;
-        private System.Windows.Forms.Button delremotedoku;
-        private System.Windows.Forms.Button delremotekunden;
-        private System.Windows.Forms.Button dellocalfirmware;
-        private System.Windows.Forms.Button dellocaldoku;
-        private System.Windows.Forms.Button dellocalkunden;
-        private System.Windows.Forms.TextBox remotefirmware;
-        private System.Windows.Forms.Button browseremotefirmware;
-        private System.Windows.Forms.TextBox remotedoku;
-        private System.Windows.Forms.Button browseremotedocu;
-        private System.Windows.Forms.TextBox remotekunden;
-        private System.Windows.Forms.Button browsremotekunden;
-        private System.Windows.Forms.Label label56;
-        private System.Windows.Forms.Label label55;
-        private System.Windows.Forms.Label label54;
-        private System.Windows.Forms.TextBox localfirmware;
-        private System.Windows.Forms.Button browselocalfirmware;
-        private System.Windows.Forms.TextBox localdoku;
-        private System.Windows.Forms.Button browselocaldoku;
-        private System.Windows.Forms.TextBox localkunden;
-        private System.Windows.Forms.Button button3;
-        private System.Windows.Forms.TabPage Sicherheit;
-        private System.Windows.Forms.GroupBox Passwoerter;
-        private System.Windows.Forms.OpenFileDialog tvBrowserDialog;
-        private System.Windows.Forms.OpenFileDialog openFileDialogvnc;
-        private System.Windows.Forms.OpenFileDialog openFileDialogtool;
-        private System.Windows.Forms.OpenFileDialog openFileDialogvpn;
-        private System.Windows.Forms.FolderBrowserDialog datenfolderBrowserDialog;
-        private System.Windows.Forms.Label status;
-        private System.Windows.Forms.TabControl tabControl1;
-        private System.Windows.Forms.TabPage tabPage5;
-        private System.Windows.Forms.Label label19;
-        private System.Windows.Forms.Label label20;
-        private System.Windows.Forms.TextBox textBox2;
-        private System.Windows.Forms.TextBox textBox1;
     }
 }

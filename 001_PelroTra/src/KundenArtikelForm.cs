@@ -926,6 +926,110 @@ namespace PelroTra
             this.srcsnbt_Click(sender, e);
         }
 
+        /// <summary>
+        /// Loads the catalogue with Kategorie (column 3, the tree's group key), builds the tree and
+        /// reads the customer's articles. The title Form1 set is kept in formname for the reloads.
+        /// </summary>
+        private void KundenArtikelForm_Shown(object sender, EventArgs e)
+        {
+            System.Data.SqlClient.SqlConnection connection1 = (System.Data.SqlClient.SqlConnection)null;
+            this.TopMost = this.topmost;
+            this.formname = this.Text;
+            try
+            {
+                connection1 = new System.Data.SqlClient.SqlConnection(this.verbindungsstr);
+                this.dbAdapterArtikel = new System.Data.SqlClient.SqlDataAdapter("SELECT Artikel,Artikelnummer,Kategorie, ID FROM Artikel ORDER BY Artikel", connection1);
+                this.dataSetArtikel.Clear();
+                this.dbAdapterArtikel.Fill(this.dataSetArtikel, "Artikel");
+            }
+            catch (System.Data.SqlClient.SqlException ex)
+            {
+                this.SaveError(ex.Message);
+                this.status.Text = ex.Message;
+            }
+            // Fill adds Kategorie only when the query ran; the tree needs it as column 3.
+            if (this.dataSetArtikel.Tables["Artikel"].Columns.Count > 3)
+                this.Artikelsrcbt_Click(sender, e);
+            this.toolStripButton2_Click(sender, e);
+        }
+
+        /// <summary>
+        /// Reads the articles of the customer (or of all customers when "Alle anzeigen" is checked),
+        /// optionally only those whose Seriennummer contains the search text, and prepares dbAdapter
+        /// with a command builder for saving. geaendert is read as the grid's "Geändert" column.
+        /// </summary>
+        private void srcsnbt_Click(object sender, EventArgs e)
+        {
+            System.Data.SqlClient.SqlConnection connection1 = (System.Data.SqlClient.SqlConnection)null;
+            string tsqlselect = "SELECT ID, Kundenname, Artikel, Artikelnummer, Seriennummer, Einbaudatum, Anzahl, geaendert AS [Geändert], Aenderungsdatum, datetime1, var1 FROM Kundenartikel WHERE (1 = 1)";
+            if (!this.alleAnzeigenToolStripMenuItem.Checked)
+                tsqlselect += " AND (Kundenname = @kundenname)";
+            if (this.srcsn.Text.Length > 0)
+                tsqlselect += " AND (Seriennummer LIKE @seriennummer)";
+            tsqlselect += " ORDER BY Kundenname, Artikel";
+            try
+            {
+                connection1 = new System.Data.SqlClient.SqlConnection(this.verbindungsstr);
+                this.dbAdapter = new System.Data.SqlClient.SqlDataAdapter(tsqlselect, connection1);
+                this.dbAdapter.SelectCommand.Parameters.AddWithValue("@kundenname", (object)this.kundenname ?? "");
+                this.dbAdapter.SelectCommand.Parameters.AddWithValue("@seriennummer", "%" + this.srcsn.Text + "%");
+                new System.Data.SqlClient.SqlCommandBuilder(this.dbAdapter);
+                this.dataSet2.Tables["Kundenartikel"].Clear();
+                this.dbAdapter.Fill(this.dataSet2, "Kundenartikel");
+                this.toolStripSave.Enabled = false;
+                this.geaendert = 0;
+                this.status.Text = this.dataSet2.Tables["Kundenartikel"].Rows.Count.ToString() + " Artikel";
+            }
+            catch (System.Data.SqlClient.SqlException ex)
+            {
+                this.SaveError(ex.Message);
+                this.status.Text = ex.Message;
+            }
+        }
+
+        private void alleAnzeigenToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            // CheckOnClick has already switched Checked.
+            this.Text = this.alleAnzeigenToolStripMenuItem.Checked ? "Artikelliste alle Kunden" : this.formname;
+            this.srcsnbt_Click(sender, e);
+        }
+
+        /// <summary>
+        /// Marks an edited row as changed (Geändert, Aenderungsdatum) and enables saving.
+        /// </summary>
+        private void dataGridView1_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex == this.Geändert.Index || e.ColumnIndex == this.Aenderungsdatum.Index)
+                return;
+            DataRowView drv = this.dataGridView1.Rows[e.RowIndex].DataBoundItem as DataRowView;
+            if (drv == null)
+                return;
+            if (drv["Kundenname"] == DBNull.Value || drv["Kundenname"].ToString().Length == 0)
+                drv["Kundenname"] = this.kundenname;
+            drv["Geändert"] = true;
+            drv["Aenderungsdatum"] = DateTime.Now;
+            this.geaendert = 1;
+            this.toolStripSave.Enabled = true;
+        }
+
+        /// <summary>
+        /// New rows (tree drop, double click, navigator) belong to the current customer: Kundenname
+        /// is required by the table. Rows loaded from the database already have it and stay as they are.
+        /// </summary>
+        private void dataGridView1_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
+        {
+            for (int i = e.RowIndex; i < e.RowIndex + e.RowCount && i < this.dataGridView1.Rows.Count; ++i)
+            {
+                DataRowView drv = this.dataGridView1.Rows[i].DataBoundItem as DataRowView;
+                if (drv == null || (drv["Kundenname"] != DBNull.Value && drv["Kundenname"].ToString().Length > 0))
+                    continue;
+                drv["Kundenname"] = this.kundenname;
+                drv["Aenderungsdatum"] = DateTime.Now;
+                this.geaendert = 1;
+                this.toolStripSave.Enabled = true;
+            }
+        }
+
         private void srcsn_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)

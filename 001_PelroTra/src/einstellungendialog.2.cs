@@ -1243,5 +1243,55 @@ namespace PelroTra
 
             }
         }
+        void browselokalself_Click(object sender, EventArgs e)
+        {
+            foldersynch.SelectedPath = lokalself.Text;
+            if (foldersynch.ShowDialog() == DialogResult.OK)
+            {
+                if (foldersynch.SelectedPath.Length > 3)
+                {
+                    lokalself.Text = foldersynch.SelectedPath + "\\";
+                }
+                else { lokalself.Text = foldersynch.SelectedPath; }
+
+            }
+        }
+        void browseremoteself_Click(object sender, EventArgs e)
+        {
+            foldersynch.SelectedPath = remoteself.Text;
+            if (foldersynch.ShowDialog() == DialogResult.OK)
+            {
+                if (foldersynch.SelectedPath.Length > 3)
+                {
+                    remoteself.Text = foldersynch.SelectedPath + "\\";
+                }
+                else { remoteself.Text = foldersynch.SelectedPath; }
+
+            }
+        }
+        void dellokalself_Click(object sender, EventArgs e)
+        {
+            lokalself.Text = "";
+        }
+        void delremoteself_Click(object sender, EventArgs e)
+        {
+            remoteself.Text = "";
+        }
+        void dellocaltools_Click(object sender, EventArgs e)
+        {
+            localtools.Text = "";
+        }
+        void delremotetools_Click(object sender, EventArgs e)
+        {
+            remotetools.Text = "";
+        }
+        void dellocalsonsttools_Click(object sender, EventArgs e)
+        {
+            localsonsttools.Text = "";
+        }
+        void delremotesonsttools_Click(object sender, EventArgs e)
+        {
+            remotesonsttools.Text = "";
+        }
     }
 }
