@@ -730,12 +730,13 @@ class Engine
 		var n = o.GetRange(0, close);
 		foreach (var m in miss) { n.Add(T.Raw(",")); n.Add(new T(K.QId, (string)m[0])); }
 		string vals = string.Concat(miss.Select(m => ", " + m[1]));
+		n.Add(o[close]);
 		int d = 0; bool values = close + 1 < o.Count && o[close + 1].Is("VALUES"), added = false;
-		for (int j = close; j < o.Count; j++)
+		for (int j = close + 1; j < o.Count; j++)
 		{
 			var x = o[j];
 			if (x.Is("(")) d++;
-			else if (x.Is(")")) { d--; if (values && d == 0 && j > close) n.Add(T.Raw(vals)); }
+			else if (x.Is(")")) { d--; if (values && d == 0) n.Add(T.Raw(vals)); }
 			else if (!values && d == 0 && x.Is("FROM") && !added) { n.Add(T.Raw(vals)); added = true; }
 			n.Add(x);
 		}
