@@ -214,6 +214,7 @@ class Engine
 	public SqliteConnection C;
 	public Dictionary<string, object> Params = new Dictionary<string, object>();
 	public W Out; public bool InProc, Failed;
+	bool browse, fmtOnly; // SET NO_BROWSETABLE / SET FMTONLY (SqlCommandBuilder's KeyInfo/SchemaOnly reads)
 	readonly HashSet<string> attached = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 	readonly Dictionary<long, (string sch, string tbl)> objIds = new Dictionary<long, (string, string)>();
 
@@ -230,7 +231,7 @@ class Engine
 
 	public Engine(string db, string user) { Db = LoginDb = db; User = user; C = Open(FileOf(db)); }
 	public void Close() { C?.Dispose(); C = null; }
-	public void Reset() { Close(); Db = LoginDb; attached.Clear(); C = Open(FileOf(Db)); }
+	public void Reset() { Close(); Db = LoginDb; attached.Clear(); browse = fmtOnly = false; C = Open(FileOf(Db)); }
 
 	// ---------- databases and files ----------
 	public static string FileOf(string db)
@@ -360,9 +361,9 @@ class Engine
 	{
 		if (e is not SqliteException) return new SqlErr(50000, 16, e.GetType().Name + ": " + e.Message);
 		string m = e.Message; Match x;
-		if ((x = Regex.Match(m, "no such table: (\\S+)")).Success) return new SqlErr(208, 16, $"Invalid object name '{x.Groups[1].Value}'.");
-		if ((x = Regex.Match(m, "no such column: (\\S+)")).Success) return new SqlErr(207, 16, $"Invalid column name '{x.Groups[1].Value}'.");
-		if ((x = Regex.Match(m, "NOT NULL constraint failed: (\\S+)")).Success) return new SqlErr(515, 16, $"Cannot insert the value NULL into column '{x.Groups[1].Value}'; column does not allow nulls. INSERT fails.", 2);
+		if ((x = Regex.Match(m, "no such table: ([^\\s']+)")).Success) return new SqlErr(208, 16, $"Invalid object name '{x.Groups[1].Value}'.");
+		if ((x = Regex.Match(m, "no such column: ([^\\s']+)")).Success) return new SqlErr(207, 16, $"Invalid column name '{x.Groups[1].Value}'.");
+		if ((x = Regex.Match(m, "NOT NULL constraint failed: ([^\\s']+)")).Success) return new SqlErr(515, 16, $"Cannot insert the value NULL into column '{x.Groups[1].Value}'; column does not allow nulls. INSERT fails.", 2);
 		if (m.Contains("UNIQUE constraint failed")) return new SqlErr(2627, 14, "Violation of PRIMARY KEY constraint. Cannot insert duplicate key. " + m);
 		if (m.Contains("syntax error")) return new SqlErr(102, 15, "Incorrect syntax (" + m + ").");
 		return new SqlErr(50000, 16, m);
@@ -401,7 +402,11 @@ class Engine
 		switch (k)
 		{
 			case "USE": Use(Parts(t, 1, out _)[^1]); return;
-			case "SET": case "PRINT": case "GRANT": case "DECLARE": case "COMMIT": case "ROLLBACK": case "BEGIN": Done(0); return;
+			case "SET":
+				if (t.Count > 2 && t[1].Is("NO_BROWSETABLE")) browse = t[2].Is("ON");
+				if (t.Count > 2 && t[1].Is("FMTONLY")) fmtOnly = t[2].Is("ON");
+				Done(0); return;
+			case "PRINT": case "GRANT": case "DECLARE": case "COMMIT": case "ROLLBACK": case "BEGIN": Done(0); return;
 			case "SELECT": case "INSERT": case "UPDATE": case "DELETE": case "WITH": Dml(t, k); return;
 			case "CREATE": Create(t); return;
 			case "ALTER":
@@ -682,6 +687,7 @@ class Engine
 	// ---------- DML ----------
 	void Dml(List<T> t, string k)
 	{
+		if (fmtOnly && k != "SELECT") { Done(0); return; }
 		var o = Rewrite(t);
 		if (k == "INSERT") o = Defaults(o);
 		Query(Join(o), k switch { "SELECT" => 0xC1, "INSERT" => 0xC3, "UPDATE" => 0xC5, "DELETE" => 0xC4, _ => 0xC1 });
@@ -709,7 +715,28 @@ class Engine
 			string name = rd.GetName(i);
 			cols.Add((decl[i] == "BLOB" && name.Contains('(') ? "" : name, ct));
 		}
-		Out.ColMeta(cols);
+		if (!browse) { Out.ColMeta(cols); }
+		else
+		{
+			// KeyInfo: base table, key and identity columns, as SQL Server's browse mode sends them
+			var st = rd.GetSchemaTable(); var tabs = new List<string>(); var info = new List<(int tab, int status, string baseName)>(); var flags = new int[n];
+			for (int i = 0; i < n; i++)
+			{
+				var r = st.Rows[i]; string bt = r["BaseTableName"] as string, bc = r["BaseColumnName"] as string;
+				if (string.IsNullOrEmpty(bt)) { info.Add((0, 4, null)); flags[i] = 1; continue; }
+				if (!tabs.Contains(bt)) tabs.Add(bt);
+				bool key = r["IsKey"] is true, ident = r["IsAutoIncrement"] is true;
+				info.Add((tabs.IndexOf(bt) + 1, (key ? 8 : 0) | (bc != cols[i].Item1 ? 0x20 : 0), bc));
+				flags[i] = ident ? 0x11 : 0x09; // 0x08: updatability "unknown" (not read-only)
+			}
+			Out.ColMeta(cols, flags);
+			var tw = new W(); foreach (var tb in tabs) { tw.U8(1); tw.UsStr(tb); }
+			Out.U8(0xA4); Out.U16((int)tw.M.Length); Out.Bytes(tw.M.ToArray());
+			var cw = new W();
+			for (int i = 0; i < n; i++) { cw.U8(i + 1); cw.U8(info[i].tab); cw.U8(info[i].status); if ((info[i].status & 0x20) != 0) cw.BStr(info[i].baseName); }
+			Out.U8(0xA5); Out.U16((int)cw.M.Length); Out.Bytes(cw.M.ToArray());
+		}
+		if (fmtOnly) rows.Clear();
 		foreach (var r in rows) Out.Row(cols, r);
 		Done(curcmd, rows.Count);
 	}

@@ -32,12 +32,12 @@ class W
 		U8(token); U16((int)w.M.Length); Bytes(w.M.ToArray());
 	}
 
-	public void ColMeta(List<(string name, CT t)> cols)
+	public void ColMeta(List<(string name, CT t)> cols, int[] flags = null)
 	{
-		U8(0x81); U16(cols.Count);
+		U8(0x81); U16(cols.Count); int c = 0;
 		foreach (var (name, t) in cols)
 		{
-			I32(0); U16(0x0001);
+			I32(0); U16(flags?[c++] ?? 0x0001);
 			switch (t)
 			{
 				case CT.I1: U8(0x26); U8(1); break;

@@ -11,7 +11,8 @@ export SQLSTUB_DATA=${SQLSTUB_DATA:-/tmp/sqlstub/data} SQLSTUB_PORTS=${SQLSTUB_P
 log=${SQLSTUB_LOG:-/tmp/sqlstub/server.log}
 mkdir -p "$SQLSTUB_DATA" "$(dirname "$log")"
 
-SQL_PORTS="1433 ${SQLSTUB_PORTS//,/ }" SQL_INSTANCES="${SQLSTUB_INSTANCES:-SYNC SQLEXPRESS}" bash "$here/krb5-setup.sh"
+inst=${SQLSTUB_INSTANCES:-SYNC SQLEXPRESS}  # SSRP clients ask for MSSQLSvc/host:<instance> in lower case
+SQL_PORTS="1433 ${SQLSTUB_PORTS//,/ }" SQL_INSTANCES="$inst ${inst,,}" bash "$here/krb5-setup.sh"
 
 pidf=/tmp/sqlstub/server.pid
 if [ -f "$pidf" ] && kill -0 "$(cat "$pidf")" 2>/dev/null; then
