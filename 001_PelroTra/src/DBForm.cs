@@ -111,9 +111,18 @@ namespace PelroTra
             status.Text = "Kunde " + name + " angelegt";
         }
 
-        private void speichern_Click(object sender, EventArgs e)
+        /// <summary>
+        /// Übernimmt die laufende Zelländerung in die DataTable (sonst bleibt die Zeile unverändert).
+        /// </summary>
+        private void uebernehmen()
         {
             dataGridView1.EndEdit();
+            this.BindingContext[kunden].EndCurrentEdit();
+        }
+
+        private void speichern_Click(object sender, EventArgs e)
+        {
+            uebernehmen();
             SqlConnection sql = null;
             int anzahl = 0;
             try
@@ -189,7 +198,7 @@ namespace PelroTra
 
         private void DBForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            dataGridView1.EndEdit();
+            uebernehmen();
             if (kunden.GetChanges() != null &&
                 MessageBox.Show("Änderungen speichern?", "Datenbankformular", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 speichern_Click(sender, e);
