@@ -141,6 +141,11 @@ namespace PelroTra
             try
             {
                 this.InitializeComponent();
+                // Mono binds these before the data sets' EndInit has added the tables: bind again.
+                this.bindingSource1.DataMember = "";
+                this.bindingSource1.DataMember = "Kundenartikel";
+                this.bindingSourceArtikel.DataMember = "";
+                this.bindingSourceArtikel.DataMember = "Artikel";
                 this.artikelchangeform = new ArtikelChangeForm();
                 this.datepickeinbaudatum = new DatePickForm();
                 this.repauftragform = new RepAuftragForm();
@@ -581,6 +586,7 @@ namespace PelroTra
             this.srcsn.Alignment = ToolStripItemAlignment.Right;
             this.srcsn.Name = "srcsn";
             this.srcsn.Size = new Size(132, 25);
+            this.srcsn.Control.MinimumSize = new Size(132, 0); // Mono sizes the box by its text only
             this.srcsn.ToolTipText = "Seriennummer";
             this.srcsn.KeyDown += new KeyEventHandler(this.srcsn_KeyDown);
             this.toolStripSeparator2.Name = "toolStripSeparator2";
@@ -667,6 +673,7 @@ namespace PelroTra
             this.bindingNavigatorSeparator2.Size = new Size(6, 25);
             this.artikelsrc.Name = "artikelsrc";
             this.artikelsrc.Size = new Size(76, 25);
+            this.artikelsrc.Control.MinimumSize = new Size(76, 0); // Mono sizes the box by its text only
             this.artikelsrc.KeyDown += new KeyEventHandler(this.artikelsrc_KeyDown);
             this.expandbt.DisplayStyle = ToolStripItemDisplayStyle.Text;
             this.expandbt.Image = (Image)componentResourceManager.GetObject("expandbt.Image");
@@ -974,7 +981,13 @@ namespace PelroTra
                 this.dbAdapter.SelectCommand.Parameters.AddWithValue("@kundenname", (object)this.kundenname ?? "");
                 this.dbAdapter.SelectCommand.Parameters.AddWithValue("@seriennummer", "%" + this.srcsn.Text + "%");
                 new System.Data.SqlClient.SqlCommandBuilder(this.dbAdapter);
+                this.bindingSource1.CancelEdit();
+                // The grid is bound again after the load, so that it shows the rows Fill added
+                // (Mono's grid is not told about them and loses its new line).
+                this.dataGridView1.DataSource = null;
                 this.dataSet2.Tables["Kundenartikel"].Clear();
+                // New rows (drop, double click, navigator, grid) belong to the current customer.
+                this.dataSet2.Tables["Kundenartikel"].Columns["Kundenname"].DefaultValue = (object)this.kundenname ?? "";
                 this.dbAdapter.Fill(this.dataSet2, "Kundenartikel");
                 this.toolStripSave.Enabled = false;
                 this.geaendert = 0;
@@ -985,6 +998,7 @@ namespace PelroTra
                 this.SaveError(ex.Message);
                 this.status.Text = ex.Message;
             }
+            this.dataGridView1.DataSource = this.bindingSource1;
         }
 
         private void alleAnzeigenToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1004,8 +1018,6 @@ namespace PelroTra
             DataRowView drv = this.dataGridView1.Rows[e.RowIndex].DataBoundItem as DataRowView;
             if (drv == null)
                 return;
-            if (drv["Kundenname"] == DBNull.Value || drv["Kundenname"].ToString().Length == 0)
-                drv["Kundenname"] = this.kundenname;
             drv["Geändert"] = true;
             drv["Aenderungsdatum"] = DateTime.Now;
             this.geaendert = 1;
@@ -1013,18 +1025,18 @@ namespace PelroTra
         }
 
         /// <summary>
-        /// New rows (tree drop, double click, navigator) belong to the current customer: Kundenname
-        /// is required by the table. Rows loaded from the database already have it and stay as they are.
+        /// A row added to the table (tree drop, double click) is new and enables saving. Rows read
+        /// from the database and the grid's empty new-row line leave the save button as it is.
         /// </summary>
         private void dataGridView1_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
             for (int i = e.RowIndex; i < e.RowIndex + e.RowCount && i < this.dataGridView1.Rows.Count; ++i)
             {
                 DataRowView drv = this.dataGridView1.Rows[i].DataBoundItem as DataRowView;
-                if (drv == null || (drv["Kundenname"] != DBNull.Value && drv["Kundenname"].ToString().Length > 0))
+                if (drv == null || drv.Row.RowState != DataRowState.Added)
                     continue;
-                drv["Kundenname"] = this.kundenname;
-                drv["Aenderungsdatum"] = DateTime.Now;
+                if (drv["Aenderungsdatum"] == DBNull.Value)
+                    drv["Aenderungsdatum"] = DateTime.Now;
                 this.geaendert = 1;
                 this.toolStripSave.Enabled = true;
             }

@@ -747,6 +747,7 @@ namespace PelroTra
 
             this.artikelsrc.Name = "artikelsrc";
             this.artikelsrc.Size = new System.Drawing.Size(132, 27);
+            this.artikelsrc.Control.MinimumSize = new System.Drawing.Size(132, 0); // Mono sizes the box by its text only
             this.artikelsrc.KeyDown += new System.Windows.Forms.KeyEventHandler(this.artikelsrc_KeyDown);
 
             this.toolStripButton1.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
@@ -1157,7 +1158,6 @@ namespace PelroTra
                         geraetinslager.Checked = SqlReaderRep.GetBoolean(29);
                         geraetankunde.Checked = SqlReaderRep.GetBoolean(30);
                         fehler.Text = SqlReaderRep.GetString(10);
-                        // The repair number is read as Int32 here but written as Int16 by saverep.
                         repnummer.Text = Convert.ToString(SqlReaderRep.GetInt32(3));
                         autragsdatum.Value = SqlReaderRep.GetDateTime(22);
                         abgeschlossen.Checked = SqlReaderRep.GetBoolean(42);
@@ -1242,10 +1242,9 @@ namespace PelroTra
                 sqlverbindung.Open();
                 sqlbefehl = sqlverbindung.CreateCommand();
                 sqlbefehl.Parameters.AddWithValue("@kundenname", this.kunde.Text);
-                // Convert.ToInt16 throws for non-numeric text or values outside -32768..32767.
-                // That exception ends the save before anything is written, and the status shows
-                // "Datenbankfehler".
-                sqlbefehl.Parameters.AddWithValue("@reperaturnummer", Convert.ToInt16(this.repnummer.Text));
+                // Convert.ToInt32 throws for non-numeric text. That exception ends the save before
+                // anything is written, and the status shows "Datenbankfehler".
+                sqlbefehl.Parameters.AddWithValue("@reperaturnummer", Convert.ToInt32(this.repnummer.Text));
                 sqlbefehl.Parameters.AddWithValue("@hersteller", this.hersteller.Text);
                 sqlbefehl.Parameters.AddWithValue("@artikel", this.artikelname.Text);
                 sqlbefehl.Parameters.AddWithValue("@snummer", this.snummer.Text);
@@ -1547,8 +1546,8 @@ namespace PelroTra
                     SqlConnection verbindung = new SqlConnection(verbindungsstrsync);
                     dbAdapterReperatur = new SqlDataAdapter(sql, verbindung);
                     dataSetReperatur.Clear();
-                    // If Fill fails, the catch only logs, and Tables[0] below may not exist when
-                    // nothing was ever filled.
+                    // If Fill fails, the catch only logs, and the tree below is skipped when no
+                    // table was ever filled.
                     dbAdapterReperatur.Fill(dataSetReperatur, "Reparatur");
                     SqlCommandBuilder commandBuilderArtikel = new SqlCommandBuilder(dbAdapterReperatur);
                 }
@@ -1557,7 +1556,7 @@ namespace PelroTra
                     SaveError(eRep.Message);
                 }
             }           
-            if (usesqlserversync)
+            if (usesqlserversync && dataSetReperatur.Tables.Count > 0)
             {                
                 int AnzahlEintraegeRep = dataSetReperatur.Tables[0].Rows.Count;
                 treeViewrep.Nodes.Clear();
