@@ -353,7 +353,7 @@ class Engine
 		var se = e as SqlErr ?? Map(e);
 		Log.W($"  error {se.Num}: {se.Message}");
 		Out.Msg(0xAA, se.Num, se.State, se.Cls, se.Message, ServerName);
-		Out.Done(InProc ? 0xFF : 0xFD, 2, 0, 0);
+		if (InProc) Out.Done(0xFF, 2, 0, 0);
 		Failed = true;
 	}
 

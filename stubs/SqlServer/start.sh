@@ -5,6 +5,7 @@
 #   SQLSTUB_PORTS  extra TCP ports besides 1433 (default 14331); SSRP on UDP 1434 answers the last one
 #   SQLSTUB_ADMIN_USER / SQLSTUB_ADMIN_PASSWORD  admin SQL login (default sa / sa)
 #   SQLSTUB_LOG    log file (default /tmp/sqlstub/server.log)
+#   SQLSTUB_INSTANCES  instance names that get Kerberos SPNs for HOST\INSTANCE via SSRP (default "SYNC SQLEXPRESS")
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 export SQLSTUB_DATA=${SQLSTUB_DATA:-/tmp/sqlstub/data} SQLSTUB_PORTS=${SQLSTUB_PORTS:-14331}
@@ -14,19 +15,21 @@ mkdir -p "$SQLSTUB_DATA" "$(dirname "$log")"
 inst=${SQLSTUB_INSTANCES:-SYNC SQLEXPRESS}  # SSRP clients ask for MSSQLSvc/host:<instance> in lower case
 SQL_PORTS="1433 ${SQLSTUB_PORTS//,/ }" SQL_INSTANCES="$inst ${inst,,}" bash "$here/krb5-setup.sh"
 
+exec 9>/tmp/sqlstub/start.lock; flock 9      # concurrent calls wait for each other
 pidf=/tmp/sqlstub/server.pid
-if [ -f "$pidf" ] && kill -0 "$(cat "$pidf")" 2>/dev/null; then
+running() { local p; p=$(cat "$pidf" 2>/dev/null) && grep -qa SqlServerStub "/proc/$p/cmdline" 2>/dev/null; }
+if running && (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; then
   echo "SQL Server stand-in already running (pid $(cat "$pidf")), log: $log"; exit 0
 fi
 dll="$here/bin/Release/net10.0/SqlServerStub.dll"
 if [ ! -f "$dll" ] || [ -n "$(find "$here" -maxdepth 1 \( -name '*.cs' -o -name '*.csproj' \) -newer "$dll")" ]; then
   dotnet build "$here/SqlServer.csproj" -c Release -nologo -v q >/tmp/sqlstub/build.log 2>&1 || { cat /tmp/sqlstub/build.log; exit 1; }
 fi
-nohup dotnet "$dll" >>"$log" 2>&1 &
+setsid nohup dotnet "$dll" >>"$log" 2>&1 9>&- &
 echo $! >"$pidf"
 for i in $(seq 1 100); do
   (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null && { echo "SQL Server stand-in running (pid $(cat "$pidf")) on 127.0.0.1:1433 and ${SQLSTUB_PORTS}, data $SQLSTUB_DATA, log: $log"; exit 0; }
-  kill -0 "$(cat "$pidf")" 2>/dev/null || break
+  running || break
   sleep 0.2
 done
 echo "SQL Server stand-in did not start, see $log" >&2; tail -20 "$log" >&2; exit 1
