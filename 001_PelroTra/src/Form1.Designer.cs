@@ -680,7 +680,6 @@ namespace PelroTra
             this.updateController1 = new updateSystemDotNet.updateController(this.components);
             this.tapi = new JulMar.Tapi3.TTapi();
             this.kundendatenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripmailzusatz = new System.Windows.Forms.ToolStripTextBox();
             this.alsXMLSpeichernToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.speichernF3ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
@@ -773,16 +772,19 @@ namespace PelroTra
             this.toolStripchangegn = new System.Windows.Forms.ToolStripButton();
             this.toolStripchangebl = new System.Windows.Forms.ToolStripButton();
             this.toolStripchangenew = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator14 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripLabelMail = new System.Windows.Forms.ToolStripLabel();
+            this.toolStripmailzusatz = new System.Windows.Forms.ToolStripTextBox();
             this.toolStripLabelProfil = new System.Windows.Forms.ToolStripLabel();
             this.userprofil = new System.Windows.Forms.ToolStripComboBox();
             this.toolStripsuchen = new System.Windows.Forms.ToolStripTextBox();
             this.toolStrip2 = new System.Windows.Forms.ToolStrip();
             this.toolStripButtonDelUserProfil = new System.Windows.Forms.ToolStripButton();
-            this.toolStripSeparator14 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripSeparator15 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButton4 = new System.Windows.Forms.ToolStripButton();
             this.toolStripButton6 = new System.Windows.Forms.ToolStripButton();
             this.toolStripButton5 = new System.Windows.Forms.ToolStripButton();
-            this.toolStripSeparator15 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripSeparator16 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripuserdir = new System.Windows.Forms.ToolStripButton();
             this.toolStripcmd = new System.Windows.Forms.ToolStripButton();
             this.toolStripregedit = new System.Windows.Forms.ToolStripButton();
@@ -795,19 +797,19 @@ namespace PelroTra
             this.statuscountdown = new System.Windows.Forms.ToolStripStatusLabel();
             this.statusip = new System.Windows.Forms.ToolStripStatusLabel();
             this.iPKonfigAnzeigenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripSeparator16 = new System.Windows.Forms.ToolStripSeparator();
-            this.msprofile = new System.Windows.Forms.ToolStripComboBox();
             this.toolStripSeparator17 = new System.Windows.Forms.ToolStripSeparator();
-            this.vNCViewerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.msprofile = new System.Windows.Forms.ToolStripComboBox();
             this.toolStripSeparator18 = new System.Windows.Forms.ToolStripSeparator();
-            this.iPKonfigBeendenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.vNCViewerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator19 = new System.Windows.Forms.ToolStripSeparator();
+            this.iPKonfigBeendenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator20 = new System.Windows.Forms.ToolStripSeparator();
             this.programmeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contexticon = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.toolStripMenuItem47 = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem48 = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem49 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripSeparator20 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripSeparator21 = new System.Windows.Forms.ToolStripSeparator();
             this.suchenToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.umbenennenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contextProfil = new System.Windows.Forms.ContextMenuStrip(this.components);
@@ -939,6 +941,7 @@ namespace PelroTra
             this.label10 = new System.Windows.Forms.Label();
             this.durchwahl = new System.Windows.Forms.TextBox();
             this.dialer = new System.Windows.Forms.Button();
+            this.dailcancelbt = new System.Windows.Forms.Button();
             this.label11 = new System.Windows.Forms.Label();
             this.fax = new System.Windows.Forms.TextBox();
             this.label12 = new System.Windows.Forms.Label();
@@ -1213,22 +1216,20 @@ namespace PelroTra
             this.contactid = new System.Windows.Forms.TextBox();
             this.opencontakbt = new System.Windows.Forms.Button();
             this.label133 = new System.Windows.Forms.Label();
-            this.dailcancelbt = new System.Windows.Forms.Button();
-            this.label134 = new System.Windows.Forms.Label();
             this.mailadr = new System.Windows.Forms.ComboBox();
             this.tabPage8 = new System.Windows.Forms.TabPage();
-            this.label135 = new System.Windows.Forms.Label();
+            this.label134 = new System.Windows.Forms.Label();
             this.pingipadr = new System.Windows.Forms.ComboBox();
-            this.label136 = new System.Windows.Forms.Label();
+            this.label135 = new System.Windows.Forms.Label();
             this.routeziel = new System.Windows.Forms.TextBox();
-            this.label137 = new System.Windows.Forms.Label();
+            this.label136 = new System.Windows.Forms.Label();
             this.routemask = new System.Windows.Forms.TextBox();
-            this.label138 = new System.Windows.Forms.Label();
+            this.label137 = new System.Windows.Forms.Label();
             this.routegw = new System.Windows.Forms.TextBox();
-            this.label139 = new System.Windows.Forms.Label();
+            this.label138 = new System.Windows.Forms.Label();
             this.routeperm = new System.Windows.Forms.CheckBox();
             this.routadd = new System.Windows.Forms.Button();
-            this.label140 = new System.Windows.Forms.Label();
+            this.label139 = new System.Windows.Forms.Label();
             this.vncst = new System.Windows.Forms.Button();
             this.menuStrip1.SuspendLayout();
             this.toolStrip1.SuspendLayout();
@@ -1338,10 +1339,6 @@ namespace PelroTra
             this.dataColumnOrt.ColumnName = "ort";
             this.kundendatenToolStripMenuItem.Name = "kundendatenToolStripMenuItem";
             this.kundendatenToolStripMenuItem.Text = "Kundendaten drucken / mailen…";
-            this.toolStripmailzusatz.Name = "toolStripmailzusatz";
-            this.toolStripmailzusatz.Text = "";
-            this.toolStripmailzusatz.ToolTipText = "Zusatztext vor den Kundendaten in der Mail";
-            this.toolStripmailzusatz.Size = new System.Drawing.Size(250, 23);
             this.alsXMLSpeichernToolStripMenuItem.Name = "alsXMLSpeichernToolStripMenuItem";
             this.alsXMLSpeichernToolStripMenuItem.Text = "Kunde als XML speichern…";
             this.speichernF3ToolStripMenuItem.Name = "speichernF3ToolStripMenuItem";
@@ -1354,7 +1351,7 @@ namespace PelroTra
             this.einstellungenSichernToolStripMenuItem.Text = "Einstellungen sichern…";
             this.einstellungenWiederherstellenToolStripMenuItem.Name = "einstellungenWiederherstellenToolStripMenuItem";
             this.einstellungenWiederherstellenToolStripMenuItem.Text = "Einstellungen wiederherstellen…";
-            this.dateiToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {this.kundendatenToolStripMenuItem, this.toolStripmailzusatz, this.alsXMLSpeichernToolStripMenuItem, this.speichernF3ToolStripMenuItem, this.toolStripSeparator1, this.einstellungenToolStripMenuItem, this.einstellungenSichernToolStripMenuItem, this.einstellungenWiederherstellenToolStripMenuItem});
+            this.dateiToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {this.kundendatenToolStripMenuItem, this.alsXMLSpeichernToolStripMenuItem, this.speichernF3ToolStripMenuItem, this.toolStripSeparator1, this.einstellungenToolStripMenuItem, this.einstellungenSichernToolStripMenuItem, this.einstellungenWiederherstellenToolStripMenuItem});
             this.dateiToolStripMenuItem.Name = "dateiToolStripMenuItem";
             this.dateiToolStripMenuItem.Text = "&Datei";
             this.openkundenverzeichnisToolStripMenuItem.Name = "openkundenverzeichnisToolStripMenuItem";
@@ -1494,7 +1491,7 @@ namespace PelroTra
             this.toolStripDropDownButton1.Name = "toolStripDropDownButton1";
             this.toolStripDropDownButton1.Text = "Mappen";
             this.toolStripDropDownButton1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
-            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {this.toolStripSpeichern, this.toolStripSeparator9, this.toolStripButton11, this.toolStripButtonlocalsql, this.toolStripButtonsync, this.toolStripButtonsyncnok, this.toolStripSeparator10, this.toolStripButtonloud, this.toolStripButtonmute, this.toolStripButtonsetproxy, this.toolStripSeparator11, this.btdfueoeffnen, this.btdfuetrennen, this.toolStripSeparator12, this.toolStripButton10, this.toolStripDropDownButton1, this.toolStripSeparator13, this.toolStripchangegn, this.toolStripchangebl, this.toolStripchangenew});
+            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {this.toolStripSpeichern, this.toolStripSeparator9, this.toolStripButton11, this.toolStripButtonlocalsql, this.toolStripButtonsync, this.toolStripButtonsyncnok, this.toolStripSeparator10, this.toolStripButtonloud, this.toolStripButtonmute, this.toolStripButtonsetproxy, this.toolStripSeparator11, this.btdfueoeffnen, this.btdfuetrennen, this.toolStripSeparator12, this.toolStripButton10, this.toolStripDropDownButton1, this.toolStripSeparator13, this.toolStripchangegn, this.toolStripchangebl, this.toolStripchangenew, this.toolStripSeparator14, this.toolStripLabelMail, this.toolStripmailzusatz});
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.Location = new System.Drawing.Point(0, 24);
             this.toolStrip1.Size = new System.Drawing.Size(1180, 25);
@@ -1563,6 +1560,13 @@ namespace PelroTra
             this.toolStripchangenew.ForeColor = System.Drawing.Color.DarkOrange;
             this.toolStripchangenew.ToolTipText = "Kundenname geändert";
             this.toolStripchangenew.Visible = false;
+            this.toolStripLabelMail.Name = "toolStripLabelMail";
+            this.toolStripLabelMail.Text = "Mailzusatz:";
+            this.toolStripmailzusatz.Name = "toolStripmailzusatz";
+            this.toolStripmailzusatz.Text = "";
+            this.toolStripmailzusatz.ToolTipText = "Zusatztext vor den Kundendaten in der Mail";
+            this.toolStripmailzusatz.Size = new System.Drawing.Size(180, 25);
+            this.toolStripmailzusatz.TextBox.MinimumSize = new System.Drawing.Size(180, 0);
             this.toolStripLabelProfil.Name = "toolStripLabelProfil";
             this.toolStripLabelProfil.Text = "Einstellungsprofil:";
             this.userprofil.Name = "userprofil";
@@ -1571,10 +1575,11 @@ namespace PelroTra
             this.userprofil.ToolTipText = "Einstellungsprofil";
             this.toolStripsuchen.Name = "toolStripsuchen";
             this.toolStripsuchen.Text = "";
-            this.toolStripsuchen.Size = new System.Drawing.Size(160, 25);
+            this.toolStripsuchen.Size = new System.Drawing.Size(140, 25);
+            this.toolStripsuchen.TextBox.MinimumSize = new System.Drawing.Size(140, 0);
             this.toolStripsuchen.ToolTipText = "Kundenname enthält";
             this.toolStripsuchen.Visible = false;
-            this.toolStrip2.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {this.toolStripLabelProfil, this.userprofil, this.toolStripButtonDelUserProfil, this.toolStripSeparator14, this.toolStripButton4, this.toolStripsuchen, this.toolStripButton6, this.toolStripButton5, this.toolStripSeparator15, this.toolStripuserdir, this.toolStripcmd, this.toolStripregedit, this.toolStriptools, this.toolStripvnc});
+            this.toolStrip2.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {this.toolStripLabelProfil, this.userprofil, this.toolStripButtonDelUserProfil, this.toolStripSeparator15, this.toolStripButton4, this.toolStripsuchen, this.toolStripButton6, this.toolStripButton5, this.toolStripSeparator16, this.toolStripuserdir, this.toolStripcmd, this.toolStripregedit, this.toolStriptools, this.toolStripvnc});
             this.toolStrip2.Name = "toolStrip2";
             this.toolStrip2.Location = new System.Drawing.Point(0, 49);
             this.toolStrip2.Size = new System.Drawing.Size(1180, 25);
@@ -1591,8 +1596,9 @@ namespace PelroTra
             this.toolStripButton6.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.toolStripButton6.Visible = false;
             this.toolStripButton5.Name = "toolStripButton5";
-            this.toolStripButton5.Text = "Filter aufheben";
+            this.toolStripButton5.Text = "Aufheben";
             this.toolStripButton5.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.toolStripButton5.ToolTipText = "Filter aufheben";
             this.toolStripButton5.Visible = false;
             this.toolStripuserdir.Name = "toolStripuserdir";
             this.toolStripuserdir.Text = "Kundenordner";
@@ -1644,7 +1650,7 @@ namespace PelroTra
             this.programmeToolStripMenuItem.Name = "programmeToolStripMenuItem";
             this.programmeToolStripMenuItem.Text = "Programme";
             this.programmeToolStripMenuItem.Enabled = false;
-            this.contexticon.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {this.iPKonfigAnzeigenToolStripMenuItem, this.toolStripSeparator16, this.msprofile, this.toolStripSeparator17, this.vNCViewerToolStripMenuItem, this.toolStripSeparator18, this.iPKonfigBeendenToolStripMenuItem, this.toolStripSeparator19, this.programmeToolStripMenuItem});
+            this.contexticon.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {this.iPKonfigAnzeigenToolStripMenuItem, this.toolStripSeparator17, this.msprofile, this.toolStripSeparator18, this.vNCViewerToolStripMenuItem, this.toolStripSeparator19, this.iPKonfigBeendenToolStripMenuItem, this.toolStripSeparator20, this.programmeToolStripMenuItem});
             this.contexticon.Name = "contexticon";
             this.toolStripMenuItem47.Name = "toolStripMenuItem47";
             this.toolStripMenuItem47.Text = "Kundenname kopieren";
@@ -1656,7 +1662,7 @@ namespace PelroTra
             this.suchenToolStripMenuItem1.Text = "Suchen (filtern)";
             this.umbenennenToolStripMenuItem.Name = "umbenennenToolStripMenuItem";
             this.umbenennenToolStripMenuItem.Text = "Umbenennen";
-            this.contextProfil.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {this.toolStripMenuItem47, this.toolStripMenuItem48, this.toolStripMenuItem49, this.toolStripSeparator20, this.suchenToolStripMenuItem1, this.umbenennenToolStripMenuItem});
+            this.contextProfil.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {this.toolStripMenuItem47, this.toolStripMenuItem48, this.toolStripMenuItem49, this.toolStripSeparator21, this.suchenToolStripMenuItem1, this.umbenennenToolStripMenuItem});
             this.contextProfil.Name = "contextProfil";
             this.teamviewerEinladungToolStripMenuItem.Name = "teamviewerEinladungToolStripMenuItem";
             this.teamviewerEinladungToolStripMenuItem.Text = "TeamViewer-Einladung senden";
@@ -1873,7 +1879,6 @@ namespace PelroTra
             this.pictureBox2.Size = new System.Drawing.Size(48, 48);
             this.pictureBox2.TabStop = false;
             this.pictureBox2.Visible = false;
-            this.label1.Name = "label1";
             this.label1.AutoSize = false;
             this.label1.Text = "Kunde:";
             this.label1.Location = new System.Drawing.Point(108, 9);
@@ -1922,7 +1927,6 @@ namespace PelroTra
             this.foldersyncbt.Location = new System.Drawing.Point(894, 6);
             this.foldersyncbt.Size = new System.Drawing.Size(90, 23);
             this.foldersyncbt.Visible = false;
-            this.label2.Name = "label2";
             this.label2.AutoSize = false;
             this.label2.Text = "ID:";
             this.label2.Location = new System.Drawing.Point(988, 9);
@@ -1931,7 +1935,6 @@ namespace PelroTra
             this.dbidbox.ReadOnly = true;
             this.dbidbox.Location = new System.Drawing.Point(1012, 6);
             this.dbidbox.Size = new System.Drawing.Size(50, 20);
-            this.label3.Name = "label3";
             this.label3.AutoSize = false;
             this.label3.Text = "Suche:";
             this.label3.Location = new System.Drawing.Point(108, 38);
@@ -1950,7 +1953,6 @@ namespace PelroTra
             this.profilereload.UseVisualStyleBackColor = true;
             this.profilereload.Location = new System.Drawing.Point(434, 35);
             this.profilereload.Size = new System.Drawing.Size(60, 23);
-            this.label4.Name = "label4";
             this.label4.AutoSize = false;
             this.label4.Text = "Kundenordner:";
             this.label4.Location = new System.Drawing.Point(498, 38);
@@ -1968,7 +1970,6 @@ namespace PelroTra
             this.browse.UseVisualStyleBackColor = true;
             this.browse.Location = new System.Drawing.Point(874, 35);
             this.browse.Size = new System.Drawing.Size(90, 23);
-            this.label5.Name = "label5";
             this.label5.AutoSize = false;
             this.label5.Text = "geändert:";
             this.label5.Location = new System.Drawing.Point(968, 38);
@@ -2004,6 +2005,7 @@ namespace PelroTra
             this.tabPage1.Controls.Add(this.label10);
             this.tabPage1.Controls.Add(this.durchwahl);
             this.tabPage1.Controls.Add(this.dialer);
+            this.tabPage1.Controls.Add(this.dailcancelbt);
             this.tabPage1.Controls.Add(this.label11);
             this.tabPage1.Controls.Add(this.fax);
             this.tabPage1.Controls.Add(this.label12);
@@ -2029,7 +2031,6 @@ namespace PelroTra
             this.tabPage1.Text = "Kunde";
             this.tabPage1.AutoScroll = true;
             this.tabPage1.UseVisualStyleBackColor = true;
-            this.label6.Name = "label6";
             this.label6.AutoSize = false;
             this.label6.Text = "Kundennummer";
             this.label6.Location = new System.Drawing.Point(8, 13);
@@ -2037,7 +2038,6 @@ namespace PelroTra
             this.kdnr.Name = "kdnr";
             this.kdnr.Location = new System.Drawing.Point(130, 10);
             this.kdnr.Size = new System.Drawing.Size(120, 20);
-            this.label7.Name = "label7";
             this.label7.AutoSize = false;
             this.label7.Text = "Straße";
             this.label7.Location = new System.Drawing.Point(8, 41);
@@ -2045,7 +2045,6 @@ namespace PelroTra
             this.strasse.Name = "strasse";
             this.strasse.Location = new System.Drawing.Point(130, 38);
             this.strasse.Size = new System.Drawing.Size(240, 20);
-            this.label8.Name = "label8";
             this.label8.AutoSize = false;
             this.label8.Text = "PLZ / Ort";
             this.label8.Location = new System.Drawing.Point(8, 69);
@@ -2056,7 +2055,6 @@ namespace PelroTra
             this.ort.Name = "ort";
             this.ort.Location = new System.Drawing.Point(194, 66);
             this.ort.Size = new System.Drawing.Size(176, 20);
-            this.label9.Name = "label9";
             this.label9.AutoSize = false;
             this.label9.Text = "Ansprechpartner";
             this.label9.Location = new System.Drawing.Point(8, 97);
@@ -2064,7 +2062,6 @@ namespace PelroTra
             this.anspartner.Name = "anspartner";
             this.anspartner.Location = new System.Drawing.Point(130, 94);
             this.anspartner.Size = new System.Drawing.Size(240, 20);
-            this.label10.Name = "label10";
             this.label10.AutoSize = false;
             this.label10.Text = "Durchwahl";
             this.label10.Location = new System.Drawing.Point(8, 125);
@@ -2077,7 +2074,11 @@ namespace PelroTra
             this.dialer.UseVisualStyleBackColor = true;
             this.dialer.Location = new System.Drawing.Point(284, 122);
             this.dialer.Size = new System.Drawing.Size(86, 23);
-            this.label11.Name = "label11";
+            this.dailcancelbt.Name = "dailcancelbt";
+            this.dailcancelbt.Text = "Auflegen";
+            this.dailcancelbt.UseVisualStyleBackColor = true;
+            this.dailcancelbt.Location = new System.Drawing.Point(374, 122);
+            this.dailcancelbt.Size = new System.Drawing.Size(86, 23);
             this.label11.AutoSize = false;
             this.label11.Text = "Fax";
             this.label11.Location = new System.Drawing.Point(8, 154);
@@ -2085,7 +2086,6 @@ namespace PelroTra
             this.fax.Name = "fax";
             this.fax.Location = new System.Drawing.Point(130, 151);
             this.fax.Size = new System.Drawing.Size(240, 20);
-            this.label12.Name = "label12";
             this.label12.AutoSize = false;
             this.label12.Text = "E-Mail";
             this.label12.Location = new System.Drawing.Point(8, 182);
@@ -2093,7 +2093,6 @@ namespace PelroTra
             this.email.Name = "email";
             this.email.Location = new System.Drawing.Point(130, 179);
             this.email.Size = new System.Drawing.Size(240, 20);
-            this.label13.Name = "label13";
             this.label13.AutoSize = false;
             this.label13.Text = "";
             this.label13.Location = new System.Drawing.Point(8, 210);
@@ -2110,7 +2109,6 @@ namespace PelroTra
             this.sendmailtvbt.Size = new System.Drawing.Size(126, 23);
             this.sendmailtvbt.AllowDrop = true;
             this.sendmailtvbt.ContextMenuStrip = this.contexticon2;
-            this.label14.Name = "label14";
             this.label14.AutoSize = false;
             this.label14.Text = "Fahrzeit";
             this.label14.Location = new System.Drawing.Point(8, 239);
@@ -2118,7 +2116,6 @@ namespace PelroTra
             this.fz.Name = "fz";
             this.fz.Location = new System.Drawing.Point(130, 236);
             this.fz.Size = new System.Drawing.Size(60, 20);
-            this.label15.Name = "label15";
             this.label15.AutoSize = false;
             this.label15.Text = "Entfernung (km)";
             this.label15.Location = new System.Drawing.Point(194, 239);
@@ -2126,7 +2123,6 @@ namespace PelroTra
             this.km.Name = "km";
             this.km.Location = new System.Drawing.Point(296, 236);
             this.km.Size = new System.Drawing.Size(72, 20);
-            this.label16.Name = "label16";
             this.label16.AutoSize = false;
             this.label16.Text = "Vertrag";
             this.label16.Location = new System.Drawing.Point(8, 267);
@@ -2134,7 +2130,6 @@ namespace PelroTra
             this.vertrag.Name = "vertrag";
             this.vertrag.Location = new System.Drawing.Point(130, 264);
             this.vertrag.Size = new System.Drawing.Size(240, 20);
-            this.label17.Name = "label17";
             this.label17.AutoSize = false;
             this.label17.Text = "Vertragstext";
             this.label17.Location = new System.Drawing.Point(8, 295);
@@ -2144,16 +2139,15 @@ namespace PelroTra
             this.vertragtext.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.vertragtext.Location = new System.Drawing.Point(130, 292);
             this.vertragtext.Size = new System.Drawing.Size(240, 70);
-            this.label18.Name = "label18";
             this.label18.AutoSize = false;
             this.label18.Text = "Einbaudatum";
             this.label18.Location = new System.Drawing.Point(8, 371);
             this.label18.Size = new System.Drawing.Size(118, 16);
             this.eindatum.Name = "eindatum";
-            this.eindatum.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.eindatum.CustomFormat = "dd.MM.yyyy";
+            this.eindatum.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.eindatum.Location = new System.Drawing.Point(130, 368);
             this.eindatum.Size = new System.Drawing.Size(120, 20);
-            this.label19.Name = "label19";
             this.label19.AutoSize = false;
             this.label19.Text = "";
             this.label19.Location = new System.Drawing.Point(8, 399);
@@ -2163,7 +2157,6 @@ namespace PelroTra
             this.lotusdatencopy.UseVisualStyleBackColor = true;
             this.lotusdatencopy.Location = new System.Drawing.Point(130, 396);
             this.lotusdatencopy.Size = new System.Drawing.Size(240, 23);
-            this.label20.Name = "label20";
             this.label20.AutoSize = false;
             this.label20.Text = "Bemerkungen";
             this.label20.Location = new System.Drawing.Point(470, 13);
@@ -2225,7 +2218,6 @@ namespace PelroTra
             this.tabPage2.Text = "Netzwerk / DFÜ";
             this.tabPage2.AutoScroll = true;
             this.tabPage2.UseVisualStyleBackColor = true;
-            this.label21.Name = "label21";
             this.label21.AutoSize = false;
             this.label21.Text = "Schnittstelle";
             this.label21.Location = new System.Drawing.Point(8, 13);
@@ -2234,13 +2226,11 @@ namespace PelroTra
             this.schnittstelle.FormattingEnabled = true;
             this.schnittstelle.Location = new System.Drawing.Point(130, 10);
             this.schnittstelle.Size = new System.Drawing.Size(200, 21);
-            this.schnittstelle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.setip.Name = "setip";
             this.setip.Text = "IP setzen";
             this.setip.UseVisualStyleBackColor = true;
             this.setip.Location = new System.Drawing.Point(334, 10);
             this.setip.Size = new System.Drawing.Size(86, 23);
-            this.label22.Name = "label22";
             this.label22.AutoSize = false;
             this.label22.Text = "";
             this.label22.Location = new System.Drawing.Point(8, 42);
@@ -2255,7 +2245,6 @@ namespace PelroTra
             this.button42.UseVisualStyleBackColor = true;
             this.button42.Location = new System.Drawing.Point(230, 39);
             this.button42.Size = new System.Drawing.Size(100, 23);
-            this.label23.Name = "label23";
             this.label23.AutoSize = false;
             this.label23.Text = "IP-Adresse";
             this.label23.Location = new System.Drawing.Point(8, 71);
@@ -2263,7 +2252,6 @@ namespace PelroTra
             this.pcip.Name = "pcip";
             this.pcip.Location = new System.Drawing.Point(130, 68);
             this.pcip.Size = new System.Drawing.Size(150, 20);
-            this.label24.Name = "label24";
             this.label24.AutoSize = false;
             this.label24.Text = "Subnetzmaske";
             this.label24.Location = new System.Drawing.Point(8, 99);
@@ -2272,7 +2260,6 @@ namespace PelroTra
             this.netmask.Location = new System.Drawing.Point(130, 96);
             this.netmask.Size = new System.Drawing.Size(150, 20);
             this.netmask.ContextMenuStrip = this.contextnetmask;
-            this.label25.Name = "label25";
             this.label25.AutoSize = false;
             this.label25.Text = "Gateway";
             this.label25.Location = new System.Drawing.Point(8, 127);
@@ -2281,7 +2268,6 @@ namespace PelroTra
             this.gateway.Location = new System.Drawing.Point(130, 124);
             this.gateway.Size = new System.Drawing.Size(150, 20);
             this.gateway.ContextMenuStrip = this.contextgateway;
-            this.label26.Name = "label26";
             this.label26.AutoSize = false;
             this.label26.Text = "DNS-Server";
             this.label26.Location = new System.Drawing.Point(8, 155);
@@ -2290,7 +2276,6 @@ namespace PelroTra
             this.dns.Location = new System.Drawing.Point(130, 152);
             this.dns.Size = new System.Drawing.Size(150, 20);
             this.dns.ContextMenuStrip = this.contextdns;
-            this.label27.Name = "label27";
             this.label27.AutoSize = false;
             this.label27.Text = "WINS-Server";
             this.label27.Location = new System.Drawing.Point(8, 183);
@@ -2299,7 +2284,6 @@ namespace PelroTra
             this.wins.Location = new System.Drawing.Point(130, 180);
             this.wins.Size = new System.Drawing.Size(150, 20);
             this.wins.ContextMenuStrip = this.contextwins;
-            this.label28.Name = "label28";
             this.label28.AutoSize = false;
             this.label28.Text = "";
             this.label28.Location = new System.Drawing.Point(8, 211);
@@ -2309,7 +2293,6 @@ namespace PelroTra
             this.proxychk.UseVisualStyleBackColor = true;
             this.proxychk.Location = new System.Drawing.Point(130, 208);
             this.proxychk.Size = new System.Drawing.Size(150, 22);
-            this.label29.Name = "label29";
             this.label29.AutoSize = false;
             this.label29.Text = "Proxyadresse";
             this.label29.Location = new System.Drawing.Point(8, 239);
@@ -2318,7 +2301,6 @@ namespace PelroTra
             this.proxyadr.Location = new System.Drawing.Point(130, 236);
             this.proxyadr.Size = new System.Drawing.Size(220, 20);
             this.proxyadr.ContextMenuStrip = this.contextproxy;
-            this.label30.Name = "label30";
             this.label30.AutoSize = false;
             this.label30.Text = "VPN";
             this.label30.Location = new System.Drawing.Point(8, 267);
@@ -2328,7 +2310,6 @@ namespace PelroTra
             this.btnvpnclient.UseVisualStyleBackColor = true;
             this.btnvpnclient.Location = new System.Drawing.Point(130, 264);
             this.btnvpnclient.Size = new System.Drawing.Size(120, 23);
-            this.label31.Name = "label31";
             this.label31.AutoSize = false;
             this.label31.Text = "Netzlaufwerk";
             this.label31.Location = new System.Drawing.Point(8, 296);
@@ -2336,7 +2317,6 @@ namespace PelroTra
             this.lw.Name = "lw";
             this.lw.Location = new System.Drawing.Point(130, 293);
             this.lw.Size = new System.Drawing.Size(30, 20);
-            this.label32.Name = "label32";
             this.label32.AutoSize = false;
             this.label32.Text = ": \\\\";
             this.label32.Location = new System.Drawing.Point(164, 296);
@@ -2349,7 +2329,6 @@ namespace PelroTra
             this.netusebt.UseVisualStyleBackColor = true;
             this.netusebt.Location = new System.Drawing.Point(344, 293);
             this.netusebt.Size = new System.Drawing.Size(80, 23);
-            this.label33.Name = "label33";
             this.label33.AutoSize = false;
             this.label33.Text = "DFÜ-Verbindung";
             this.label33.Location = new System.Drawing.Point(470, 13);
@@ -2363,7 +2342,6 @@ namespace PelroTra
             this.rasrenew.UseVisualStyleBackColor = true;
             this.rasrenew.Location = new System.Drawing.Point(786, 10);
             this.rasrenew.Size = new System.Drawing.Size(96, 23);
-            this.label34.Name = "label34";
             this.label34.AutoSize = false;
             this.label34.Text = "DFÜ-Benutzer";
             this.label34.Location = new System.Drawing.Point(470, 42);
@@ -2371,7 +2349,6 @@ namespace PelroTra
             this.dfueuser.Name = "dfueuser";
             this.dfueuser.Location = new System.Drawing.Point(592, 39);
             this.dfueuser.Size = new System.Drawing.Size(190, 20);
-            this.label35.Name = "label35";
             this.label35.AutoSize = false;
             this.label35.Text = "DFÜ-Passwort";
             this.label35.Location = new System.Drawing.Point(470, 70);
@@ -2380,7 +2357,6 @@ namespace PelroTra
             this.dfuepass.PasswordChar = '*';
             this.dfuepass.Location = new System.Drawing.Point(592, 67);
             this.dfuepass.Size = new System.Drawing.Size(190, 20);
-            this.label36.Name = "label36";
             this.label36.AutoSize = false;
             this.label36.Text = "";
             this.label36.Location = new System.Drawing.Point(470, 98);
@@ -2390,7 +2366,6 @@ namespace PelroTra
             this.dfuernr.UseVisualStyleBackColor = true;
             this.dfuernr.Location = new System.Drawing.Point(592, 95);
             this.dfuernr.Size = new System.Drawing.Size(190, 22);
-            this.label37.Name = "label37";
             this.label37.AutoSize = false;
             this.label37.Text = "Rufnummer";
             this.label37.Location = new System.Drawing.Point(470, 126);
@@ -2398,7 +2373,6 @@ namespace PelroTra
             this.rasnr.Name = "rasnr";
             this.rasnr.Location = new System.Drawing.Point(592, 123);
             this.rasnr.Size = new System.Drawing.Size(190, 20);
-            this.label38.Name = "label38";
             this.label38.AutoSize = false;
             this.label38.Text = "Route: Zielnetz";
             this.label38.Location = new System.Drawing.Point(470, 154);
@@ -2406,7 +2380,6 @@ namespace PelroTra
             this.destnetmypc.Name = "destnetmypc";
             this.destnetmypc.Location = new System.Drawing.Point(592, 151);
             this.destnetmypc.Size = new System.Drawing.Size(150, 20);
-            this.label39.Name = "label39";
             this.label39.AutoSize = false;
             this.label39.Text = "Route: Maske";
             this.label39.Location = new System.Drawing.Point(470, 182);
@@ -2414,7 +2387,6 @@ namespace PelroTra
             this.destmaskmypc.Name = "destmaskmypc";
             this.destmaskmypc.Location = new System.Drawing.Point(592, 179);
             this.destmaskmypc.Size = new System.Drawing.Size(150, 20);
-            this.label40.Name = "label40";
             this.label40.AutoSize = false;
             this.label40.Text = "Route: Gateway";
             this.label40.Location = new System.Drawing.Point(470, 210);
@@ -2422,7 +2394,6 @@ namespace PelroTra
             this.routegwmypc.Name = "routegwmypc";
             this.routegwmypc.Location = new System.Drawing.Point(592, 207);
             this.routegwmypc.Size = new System.Drawing.Size(150, 20);
-            this.label41.Name = "label41";
             this.label41.AutoSize = false;
             this.label41.Text = "";
             this.label41.Location = new System.Drawing.Point(470, 238);
@@ -2493,7 +2464,6 @@ namespace PelroTra
             this.tabPage3.Text = "TK-Anlage";
             this.tabPage3.AutoScroll = true;
             this.tabPage3.UseVisualStyleBackColor = true;
-            this.label42.Name = "label42";
             this.label42.AutoSize = false;
             this.label42.Text = "TK-Typ / Tool";
             this.label42.Location = new System.Drawing.Point(8, 13);
@@ -2509,7 +2479,6 @@ namespace PelroTra
             this.toolupdateinfo.Size = new System.Drawing.Size(120, 20);
             this.toolupdateinfo.ForeColor = System.Drawing.Color.Red;
             this.toolupdateinfo.Visible = false;
-            this.label43.Name = "label43";
             this.label43.AutoSize = false;
             this.label43.Text = "Version";
             this.label43.Location = new System.Drawing.Point(8, 41);
@@ -2517,7 +2486,6 @@ namespace PelroTra
             this.tkversion.Name = "tkversion";
             this.tkversion.Location = new System.Drawing.Point(130, 38);
             this.tkversion.Size = new System.Drawing.Size(200, 20);
-            this.label44.Name = "label44";
             this.label44.AutoSize = false;
             this.label44.Text = "Anlagennummer";
             this.label44.Location = new System.Drawing.Point(8, 69);
@@ -2525,7 +2493,6 @@ namespace PelroTra
             this.anlnr.Name = "anlnr";
             this.anlnr.Location = new System.Drawing.Point(130, 66);
             this.anlnr.Size = new System.Drawing.Size(200, 20);
-            this.label45.Name = "label45";
             this.label45.AutoSize = false;
             this.label45.Text = "IP TK-Anlage";
             this.label45.Location = new System.Drawing.Point(8, 97);
@@ -2534,7 +2501,6 @@ namespace PelroTra
             this.iptk.Location = new System.Drawing.Point(130, 94);
             this.iptk.Size = new System.Drawing.Size(200, 20);
             this.iptk.ContextMenuStrip = this.contextiptk;
-            this.label46.Name = "label46";
             this.label46.AutoSize = false;
             this.label46.Text = "IP Media-Gateway";
             this.label46.Location = new System.Drawing.Point(8, 125);
@@ -2543,7 +2509,6 @@ namespace PelroTra
             this.ipmgw.Location = new System.Drawing.Point(130, 122);
             this.ipmgw.Size = new System.Drawing.Size(200, 20);
             this.ipmgw.ContextMenuStrip = this.contextipmgw;
-            this.label47.Name = "label47";
             this.label47.AutoSize = false;
             this.label47.Text = "Fernwartungsnr.";
             this.label47.Location = new System.Drawing.Point(8, 153);
@@ -2552,7 +2517,6 @@ namespace PelroTra
             this.fwnr.Location = new System.Drawing.Point(130, 150);
             this.fwnr.Size = new System.Drawing.Size(200, 20);
             this.fwnr.ContextMenuStrip = this.contextfwnr;
-            this.label48.Name = "label48";
             this.label48.AutoSize = false;
             this.label48.Text = "Benutzer";
             this.label48.Location = new System.Drawing.Point(8, 181);
@@ -2560,7 +2524,6 @@ namespace PelroTra
             this.tkuser.Name = "tkuser";
             this.tkuser.Location = new System.Drawing.Point(130, 178);
             this.tkuser.Size = new System.Drawing.Size(200, 20);
-            this.label49.Name = "label49";
             this.label49.AutoSize = false;
             this.label49.Text = "Passwort";
             this.label49.Location = new System.Drawing.Point(8, 209);
@@ -2576,7 +2539,6 @@ namespace PelroTra
             this.btpw.Location = new System.Drawing.Point(334, 206);
             this.btpw.Size = new System.Drawing.Size(90, 23);
             this.btpw.ContextMenuStrip = this.contextbtpw;
-            this.label50.Name = "label50";
             this.label50.AutoSize = false;
             this.label50.Text = "PIN";
             this.label50.Location = new System.Drawing.Point(8, 238);
@@ -2584,7 +2546,6 @@ namespace PelroTra
             this.pincode.Name = "pincode";
             this.pincode.Location = new System.Drawing.Point(130, 235);
             this.pincode.Size = new System.Drawing.Size(200, 20);
-            this.label51.Name = "label51";
             this.label51.AutoSize = false;
             this.label51.Text = "";
             this.label51.Location = new System.Drawing.Point(8, 266);
@@ -2604,7 +2565,6 @@ namespace PelroTra
             this.analog.UseVisualStyleBackColor = true;
             this.analog.Location = new System.Drawing.Point(298, 263);
             this.analog.Size = new System.Drawing.Size(80, 22);
-            this.label52.Name = "label52";
             this.label52.AutoSize = false;
             this.label52.Text = "Netzbetreiber";
             this.label52.Location = new System.Drawing.Point(8, 294);
@@ -2612,7 +2572,6 @@ namespace PelroTra
             this.netprovider.Name = "netprovider";
             this.netprovider.Location = new System.Drawing.Point(130, 291);
             this.netprovider.Size = new System.Drawing.Size(200, 20);
-            this.label53.Name = "label53";
             this.label53.AutoSize = false;
             this.label53.Text = "Rufnummernplan";
             this.label53.Location = new System.Drawing.Point(8, 322);
@@ -2620,7 +2579,6 @@ namespace PelroTra
             this.nrplan.Name = "nrplan";
             this.nrplan.Location = new System.Drawing.Point(130, 319);
             this.nrplan.Size = new System.Drawing.Size(200, 20);
-            this.label54.Name = "label54";
             this.label54.AutoSize = false;
             this.label54.Text = "Konfig.-Tool";
             this.label54.Location = new System.Drawing.Point(8, 350);
@@ -2629,7 +2587,6 @@ namespace PelroTra
             this.sttoolbez.FormattingEnabled = true;
             this.sttoolbez.Location = new System.Drawing.Point(130, 347);
             this.sttoolbez.Size = new System.Drawing.Size(200, 21);
-            this.label55.Name = "label55";
             this.label55.AutoSize = false;
             this.label55.Text = "S2M: Anzahl / Nr.";
             this.label55.Location = new System.Drawing.Point(470, 13);
@@ -2640,7 +2597,6 @@ namespace PelroTra
             this.s2mnr.Name = "s2mnr";
             this.s2mnr.Location = new System.Drawing.Point(646, 10);
             this.s2mnr.Size = new System.Drawing.Size(200, 20);
-            this.label56.Name = "label56";
             this.label56.AutoSize = false;
             this.label56.Text = "PP: Anzahl / Nr.";
             this.label56.Location = new System.Drawing.Point(470, 41);
@@ -2651,7 +2607,6 @@ namespace PelroTra
             this.ppnr.Name = "ppnr";
             this.ppnr.Location = new System.Drawing.Point(646, 38);
             this.ppnr.Size = new System.Drawing.Size(200, 20);
-            this.label57.Name = "label57";
             this.label57.AutoSize = false;
             this.label57.Text = "PMP: Anzahl / Nr.";
             this.label57.Location = new System.Drawing.Point(470, 69);
@@ -2662,7 +2617,6 @@ namespace PelroTra
             this.pmpnr.Name = "pmpnr";
             this.pmpnr.Location = new System.Drawing.Point(646, 66);
             this.pmpnr.Size = new System.Drawing.Size(200, 20);
-            this.label58.Name = "label58";
             this.label58.AutoSize = false;
             this.label58.Text = "Sonst.: Anzahl / Nr.";
             this.label58.Location = new System.Drawing.Point(470, 97);
@@ -2673,7 +2627,6 @@ namespace PelroTra
             this.sonstnr.Name = "sonstnr";
             this.sonstnr.Location = new System.Drawing.Point(646, 94);
             this.sonstnr.Size = new System.Drawing.Size(200, 20);
-            this.label59.Name = "label59";
             this.label59.AutoSize = false;
             this.label59.Text = "S0 intern";
             this.label59.Location = new System.Drawing.Point(470, 125);
@@ -2681,7 +2634,6 @@ namespace PelroTra
             this.S0int.Name = "S0int";
             this.S0int.Location = new System.Drawing.Point(592, 122);
             this.S0int.Size = new System.Drawing.Size(60, 20);
-            this.label60.Name = "label60";
             this.label60.AutoSize = false;
             this.label60.Text = "Digital intern";
             this.label60.Location = new System.Drawing.Point(470, 153);
@@ -2689,7 +2641,6 @@ namespace PelroTra
             this.digint.Name = "digint";
             this.digint.Location = new System.Drawing.Point(592, 150);
             this.digint.Size = new System.Drawing.Size(60, 20);
-            this.label61.Name = "label61";
             this.label61.AutoSize = false;
             this.label61.Text = "Analog intern";
             this.label61.Location = new System.Drawing.Point(470, 181);
@@ -2697,7 +2648,6 @@ namespace PelroTra
             this.anaint.Name = "anaint";
             this.anaint.Location = new System.Drawing.Point(592, 178);
             this.anaint.Size = new System.Drawing.Size(60, 20);
-            this.label62.Name = "label62";
             this.label62.AutoSize = false;
             this.label62.Text = "IP intern";
             this.label62.Location = new System.Drawing.Point(470, 209);
@@ -2705,7 +2655,6 @@ namespace PelroTra
             this.IPint.Name = "IPint";
             this.IPint.Location = new System.Drawing.Point(592, 206);
             this.IPint.Size = new System.Drawing.Size(60, 20);
-            this.label63.Name = "label63";
             this.label63.AutoSize = false;
             this.label63.Text = "Mobil intern";
             this.label63.Location = new System.Drawing.Point(470, 237);
@@ -2737,7 +2686,6 @@ namespace PelroTra
             this.tabPage4.Text = "System 1";
             this.tabPage4.AutoScroll = true;
             this.tabPage4.UseVisualStyleBackColor = true;
-            this.label64.Name = "label64";
             this.label64.AutoSize = false;
             this.label64.Text = "Bezeichnung";
             this.label64.Location = new System.Drawing.Point(8, 13);
@@ -2745,7 +2693,6 @@ namespace PelroTra
             this.server1bez.Name = "server1bez";
             this.server1bez.Location = new System.Drawing.Point(130, 10);
             this.server1bez.Size = new System.Drawing.Size(240, 20);
-            this.label65.Name = "label65";
             this.label65.AutoSize = false;
             this.label65.Text = "IP-Adresse";
             this.label65.Location = new System.Drawing.Point(8, 41);
@@ -2754,7 +2701,6 @@ namespace PelroTra
             this.serverip1.Location = new System.Drawing.Point(130, 38);
             this.serverip1.Size = new System.Drawing.Size(240, 20);
             this.serverip1.ContextMenuStrip = this.contextserverip1;
-            this.label66.Name = "label66";
             this.label66.AutoSize = false;
             this.label66.Text = "Benutzer";
             this.label66.Location = new System.Drawing.Point(8, 69);
@@ -2762,7 +2708,6 @@ namespace PelroTra
             this.serverbn1.Name = "serverbn1";
             this.serverbn1.Location = new System.Drawing.Point(130, 66);
             this.serverbn1.Size = new System.Drawing.Size(240, 20);
-            this.label67.Name = "label67";
             this.label67.AutoSize = false;
             this.label67.Text = "Passwort";
             this.label67.Location = new System.Drawing.Point(8, 97);
@@ -2771,7 +2716,6 @@ namespace PelroTra
             this.serverpw1.PasswordChar = '*';
             this.serverpw1.Location = new System.Drawing.Point(130, 94);
             this.serverpw1.Size = new System.Drawing.Size(240, 20);
-            this.label68.Name = "label68";
             this.label68.AutoSize = false;
             this.label68.Text = "TeamViewer-ID";
             this.label68.Location = new System.Drawing.Point(8, 125);
@@ -2779,7 +2723,6 @@ namespace PelroTra
             this.twid1.Name = "twid1";
             this.twid1.Location = new System.Drawing.Point(130, 122);
             this.twid1.Size = new System.Drawing.Size(240, 20);
-            this.label69.Name = "label69";
             this.label69.AutoSize = false;
             this.label69.Text = "TeamViewer-PW";
             this.label69.Location = new System.Drawing.Point(8, 153);
@@ -2788,7 +2731,6 @@ namespace PelroTra
             this.twpw1.PasswordChar = '*';
             this.twpw1.Location = new System.Drawing.Point(130, 150);
             this.twpw1.Size = new System.Drawing.Size(240, 20);
-            this.label70.Name = "label70";
             this.label70.AutoSize = false;
             this.label70.Text = "VNC-Passwort";
             this.label70.Location = new System.Drawing.Point(8, 181);
@@ -2797,7 +2739,6 @@ namespace PelroTra
             this.vncpass1.PasswordChar = '*';
             this.vncpass1.Location = new System.Drawing.Point(130, 178);
             this.vncpass1.Size = new System.Drawing.Size(240, 20);
-            this.label71.Name = "label71";
             this.label71.AutoSize = false;
             this.label71.Text = "Vertrag";
             this.label71.Location = new System.Drawing.Point(8, 209);
@@ -2805,7 +2746,6 @@ namespace PelroTra
             this.serververtrag1.Name = "serververtrag1";
             this.serververtrag1.Location = new System.Drawing.Point(130, 206);
             this.serververtrag1.Size = new System.Drawing.Size(240, 20);
-            this.label72.Name = "label72";
             this.label72.AutoSize = false;
             this.label72.Text = "Vertragstext";
             this.label72.Location = new System.Drawing.Point(8, 237);
@@ -2815,7 +2755,6 @@ namespace PelroTra
             this.serververtragtext1.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.serververtragtext1.Location = new System.Drawing.Point(130, 234);
             this.serververtragtext1.Size = new System.Drawing.Size(240, 90);
-            this.label73.Name = "label73";
             this.label73.AutoSize = false;
             this.label73.Text = "Bemerkungen";
             this.label73.Location = new System.Drawing.Point(470, 13);
@@ -2849,7 +2788,6 @@ namespace PelroTra
             this.tabPage5.Text = "System 2";
             this.tabPage5.AutoScroll = true;
             this.tabPage5.UseVisualStyleBackColor = true;
-            this.label74.Name = "label74";
             this.label74.AutoSize = false;
             this.label74.Text = "Bezeichnung";
             this.label74.Location = new System.Drawing.Point(8, 13);
@@ -2857,7 +2795,6 @@ namespace PelroTra
             this.server2bez.Name = "server2bez";
             this.server2bez.Location = new System.Drawing.Point(130, 10);
             this.server2bez.Size = new System.Drawing.Size(240, 20);
-            this.label75.Name = "label75";
             this.label75.AutoSize = false;
             this.label75.Text = "IP-Adresse";
             this.label75.Location = new System.Drawing.Point(8, 41);
@@ -2866,7 +2803,6 @@ namespace PelroTra
             this.serverip2.Location = new System.Drawing.Point(130, 38);
             this.serverip2.Size = new System.Drawing.Size(240, 20);
             this.serverip2.ContextMenuStrip = this.contextserverip2;
-            this.label76.Name = "label76";
             this.label76.AutoSize = false;
             this.label76.Text = "Benutzer";
             this.label76.Location = new System.Drawing.Point(8, 69);
@@ -2874,7 +2810,6 @@ namespace PelroTra
             this.serverbn2.Name = "serverbn2";
             this.serverbn2.Location = new System.Drawing.Point(130, 66);
             this.serverbn2.Size = new System.Drawing.Size(240, 20);
-            this.label77.Name = "label77";
             this.label77.AutoSize = false;
             this.label77.Text = "Passwort";
             this.label77.Location = new System.Drawing.Point(8, 97);
@@ -2883,7 +2818,6 @@ namespace PelroTra
             this.serverpw2.PasswordChar = '*';
             this.serverpw2.Location = new System.Drawing.Point(130, 94);
             this.serverpw2.Size = new System.Drawing.Size(240, 20);
-            this.label78.Name = "label78";
             this.label78.AutoSize = false;
             this.label78.Text = "TeamViewer-ID";
             this.label78.Location = new System.Drawing.Point(8, 125);
@@ -2891,7 +2825,6 @@ namespace PelroTra
             this.twid2.Name = "twid2";
             this.twid2.Location = new System.Drawing.Point(130, 122);
             this.twid2.Size = new System.Drawing.Size(240, 20);
-            this.label79.Name = "label79";
             this.label79.AutoSize = false;
             this.label79.Text = "TeamViewer-PW";
             this.label79.Location = new System.Drawing.Point(8, 153);
@@ -2900,7 +2833,6 @@ namespace PelroTra
             this.twpw2.PasswordChar = '*';
             this.twpw2.Location = new System.Drawing.Point(130, 150);
             this.twpw2.Size = new System.Drawing.Size(240, 20);
-            this.label80.Name = "label80";
             this.label80.AutoSize = false;
             this.label80.Text = "VNC-Passwort";
             this.label80.Location = new System.Drawing.Point(8, 181);
@@ -2909,7 +2841,6 @@ namespace PelroTra
             this.vncpass2.PasswordChar = '*';
             this.vncpass2.Location = new System.Drawing.Point(130, 178);
             this.vncpass2.Size = new System.Drawing.Size(240, 20);
-            this.label81.Name = "label81";
             this.label81.AutoSize = false;
             this.label81.Text = "Vertrag";
             this.label81.Location = new System.Drawing.Point(8, 209);
@@ -2917,7 +2848,6 @@ namespace PelroTra
             this.serververtrag2.Name = "serververtrag2";
             this.serververtrag2.Location = new System.Drawing.Point(130, 206);
             this.serververtrag2.Size = new System.Drawing.Size(240, 20);
-            this.label82.Name = "label82";
             this.label82.AutoSize = false;
             this.label82.Text = "Vertragstext";
             this.label82.Location = new System.Drawing.Point(8, 237);
@@ -2927,7 +2857,6 @@ namespace PelroTra
             this.serververtragtext2.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.serververtragtext2.Location = new System.Drawing.Point(130, 234);
             this.serververtragtext2.Size = new System.Drawing.Size(240, 90);
-            this.label83.Name = "label83";
             this.label83.AutoSize = false;
             this.label83.Text = "Bemerkungen";
             this.label83.Location = new System.Drawing.Point(470, 13);
@@ -2961,7 +2890,6 @@ namespace PelroTra
             this.tabPage6.Text = "System 3";
             this.tabPage6.AutoScroll = true;
             this.tabPage6.UseVisualStyleBackColor = true;
-            this.label84.Name = "label84";
             this.label84.AutoSize = false;
             this.label84.Text = "Bezeichnung";
             this.label84.Location = new System.Drawing.Point(8, 13);
@@ -2969,7 +2897,6 @@ namespace PelroTra
             this.server3bez.Name = "server3bez";
             this.server3bez.Location = new System.Drawing.Point(130, 10);
             this.server3bez.Size = new System.Drawing.Size(240, 20);
-            this.label85.Name = "label85";
             this.label85.AutoSize = false;
             this.label85.Text = "IP-Adresse";
             this.label85.Location = new System.Drawing.Point(8, 41);
@@ -2978,7 +2905,6 @@ namespace PelroTra
             this.serverip3.Location = new System.Drawing.Point(130, 38);
             this.serverip3.Size = new System.Drawing.Size(240, 20);
             this.serverip3.ContextMenuStrip = this.contextserverip3;
-            this.label86.Name = "label86";
             this.label86.AutoSize = false;
             this.label86.Text = "Benutzer";
             this.label86.Location = new System.Drawing.Point(8, 69);
@@ -2986,7 +2912,6 @@ namespace PelroTra
             this.serverbn3.Name = "serverbn3";
             this.serverbn3.Location = new System.Drawing.Point(130, 66);
             this.serverbn3.Size = new System.Drawing.Size(240, 20);
-            this.label87.Name = "label87";
             this.label87.AutoSize = false;
             this.label87.Text = "Passwort";
             this.label87.Location = new System.Drawing.Point(8, 97);
@@ -2995,7 +2920,6 @@ namespace PelroTra
             this.serverpw3.PasswordChar = '*';
             this.serverpw3.Location = new System.Drawing.Point(130, 94);
             this.serverpw3.Size = new System.Drawing.Size(240, 20);
-            this.label88.Name = "label88";
             this.label88.AutoSize = false;
             this.label88.Text = "TeamViewer-ID";
             this.label88.Location = new System.Drawing.Point(8, 125);
@@ -3003,7 +2927,6 @@ namespace PelroTra
             this.twid3.Name = "twid3";
             this.twid3.Location = new System.Drawing.Point(130, 122);
             this.twid3.Size = new System.Drawing.Size(240, 20);
-            this.label89.Name = "label89";
             this.label89.AutoSize = false;
             this.label89.Text = "TeamViewer-PW";
             this.label89.Location = new System.Drawing.Point(8, 153);
@@ -3012,7 +2935,6 @@ namespace PelroTra
             this.twpw3.PasswordChar = '*';
             this.twpw3.Location = new System.Drawing.Point(130, 150);
             this.twpw3.Size = new System.Drawing.Size(240, 20);
-            this.label90.Name = "label90";
             this.label90.AutoSize = false;
             this.label90.Text = "VNC-Passwort";
             this.label90.Location = new System.Drawing.Point(8, 181);
@@ -3021,7 +2943,6 @@ namespace PelroTra
             this.vncpass3.PasswordChar = '*';
             this.vncpass3.Location = new System.Drawing.Point(130, 178);
             this.vncpass3.Size = new System.Drawing.Size(240, 20);
-            this.label91.Name = "label91";
             this.label91.AutoSize = false;
             this.label91.Text = "Vertrag";
             this.label91.Location = new System.Drawing.Point(8, 209);
@@ -3029,7 +2950,6 @@ namespace PelroTra
             this.serververtrag3.Name = "serververtrag3";
             this.serververtrag3.Location = new System.Drawing.Point(130, 206);
             this.serververtrag3.Size = new System.Drawing.Size(240, 20);
-            this.label92.Name = "label92";
             this.label92.AutoSize = false;
             this.label92.Text = "Vertragstext";
             this.label92.Location = new System.Drawing.Point(8, 237);
@@ -3039,7 +2959,6 @@ namespace PelroTra
             this.serververtragtext3.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.serververtragtext3.Location = new System.Drawing.Point(130, 234);
             this.serververtragtext3.Size = new System.Drawing.Size(240, 90);
-            this.label93.Name = "label93";
             this.label93.AutoSize = false;
             this.label93.Text = "Bemerkungen";
             this.label93.Location = new System.Drawing.Point(470, 13);
@@ -3073,7 +2992,6 @@ namespace PelroTra
             this.tabPage17.Text = "System 4";
             this.tabPage17.AutoScroll = true;
             this.tabPage17.UseVisualStyleBackColor = true;
-            this.label94.Name = "label94";
             this.label94.AutoSize = false;
             this.label94.Text = "Bezeichnung";
             this.label94.Location = new System.Drawing.Point(8, 13);
@@ -3081,7 +2999,6 @@ namespace PelroTra
             this.server4bez.Name = "server4bez";
             this.server4bez.Location = new System.Drawing.Point(130, 10);
             this.server4bez.Size = new System.Drawing.Size(240, 20);
-            this.label95.Name = "label95";
             this.label95.AutoSize = false;
             this.label95.Text = "IP-Adresse";
             this.label95.Location = new System.Drawing.Point(8, 41);
@@ -3090,7 +3007,6 @@ namespace PelroTra
             this.serverip4.Location = new System.Drawing.Point(130, 38);
             this.serverip4.Size = new System.Drawing.Size(240, 20);
             this.serverip4.ContextMenuStrip = this.contextserverip4;
-            this.label96.Name = "label96";
             this.label96.AutoSize = false;
             this.label96.Text = "Benutzer";
             this.label96.Location = new System.Drawing.Point(8, 69);
@@ -3098,7 +3014,6 @@ namespace PelroTra
             this.serverbn4.Name = "serverbn4";
             this.serverbn4.Location = new System.Drawing.Point(130, 66);
             this.serverbn4.Size = new System.Drawing.Size(240, 20);
-            this.label97.Name = "label97";
             this.label97.AutoSize = false;
             this.label97.Text = "Passwort";
             this.label97.Location = new System.Drawing.Point(8, 97);
@@ -3106,7 +3021,6 @@ namespace PelroTra
             this.serverpw4.Name = "serverpw4";
             this.serverpw4.Location = new System.Drawing.Point(130, 94);
             this.serverpw4.Size = new System.Drawing.Size(240, 20);
-            this.label98.Name = "label98";
             this.label98.AutoSize = false;
             this.label98.Text = "TeamViewer-ID";
             this.label98.Location = new System.Drawing.Point(8, 125);
@@ -3114,7 +3028,6 @@ namespace PelroTra
             this.twid4.Name = "twid4";
             this.twid4.Location = new System.Drawing.Point(130, 122);
             this.twid4.Size = new System.Drawing.Size(240, 20);
-            this.label99.Name = "label99";
             this.label99.AutoSize = false;
             this.label99.Text = "TeamViewer-PW";
             this.label99.Location = new System.Drawing.Point(8, 153);
@@ -3122,7 +3035,6 @@ namespace PelroTra
             this.twpw4.Name = "twpw4";
             this.twpw4.Location = new System.Drawing.Point(130, 150);
             this.twpw4.Size = new System.Drawing.Size(240, 20);
-            this.label100.Name = "label100";
             this.label100.AutoSize = false;
             this.label100.Text = "VNC-Passwort";
             this.label100.Location = new System.Drawing.Point(8, 181);
@@ -3130,7 +3042,6 @@ namespace PelroTra
             this.vncpass4.Name = "vncpass4";
             this.vncpass4.Location = new System.Drawing.Point(130, 178);
             this.vncpass4.Size = new System.Drawing.Size(240, 20);
-            this.label101.Name = "label101";
             this.label101.AutoSize = false;
             this.label101.Text = "Vertrag";
             this.label101.Location = new System.Drawing.Point(8, 209);
@@ -3138,7 +3049,6 @@ namespace PelroTra
             this.serververtrag4.Name = "serververtrag4";
             this.serververtrag4.Location = new System.Drawing.Point(130, 206);
             this.serververtrag4.Size = new System.Drawing.Size(240, 20);
-            this.label102.Name = "label102";
             this.label102.AutoSize = false;
             this.label102.Text = "Vertragstext";
             this.label102.Location = new System.Drawing.Point(8, 237);
@@ -3148,7 +3058,6 @@ namespace PelroTra
             this.serververtragtext4.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.serververtragtext4.Location = new System.Drawing.Point(130, 234);
             this.serververtragtext4.Size = new System.Drawing.Size(240, 90);
-            this.label103.Name = "label103";
             this.label103.AutoSize = false;
             this.label103.Text = "Bemerkungen";
             this.label103.Location = new System.Drawing.Point(470, 13);
@@ -3182,7 +3091,6 @@ namespace PelroTra
             this.tabPage18.Text = "System 5";
             this.tabPage18.AutoScroll = true;
             this.tabPage18.UseVisualStyleBackColor = true;
-            this.label104.Name = "label104";
             this.label104.AutoSize = false;
             this.label104.Text = "Bezeichnung";
             this.label104.Location = new System.Drawing.Point(8, 13);
@@ -3190,7 +3098,6 @@ namespace PelroTra
             this.server5bez.Name = "server5bez";
             this.server5bez.Location = new System.Drawing.Point(130, 10);
             this.server5bez.Size = new System.Drawing.Size(240, 20);
-            this.label105.Name = "label105";
             this.label105.AutoSize = false;
             this.label105.Text = "IP-Adresse";
             this.label105.Location = new System.Drawing.Point(8, 41);
@@ -3199,7 +3106,6 @@ namespace PelroTra
             this.serverip5.Location = new System.Drawing.Point(130, 38);
             this.serverip5.Size = new System.Drawing.Size(240, 20);
             this.serverip5.ContextMenuStrip = this.contextserverip5;
-            this.label106.Name = "label106";
             this.label106.AutoSize = false;
             this.label106.Text = "Benutzer";
             this.label106.Location = new System.Drawing.Point(8, 69);
@@ -3207,7 +3113,6 @@ namespace PelroTra
             this.serverbn5.Name = "serverbn5";
             this.serverbn5.Location = new System.Drawing.Point(130, 66);
             this.serverbn5.Size = new System.Drawing.Size(240, 20);
-            this.label107.Name = "label107";
             this.label107.AutoSize = false;
             this.label107.Text = "Passwort";
             this.label107.Location = new System.Drawing.Point(8, 97);
@@ -3215,7 +3120,6 @@ namespace PelroTra
             this.serverpw5.Name = "serverpw5";
             this.serverpw5.Location = new System.Drawing.Point(130, 94);
             this.serverpw5.Size = new System.Drawing.Size(240, 20);
-            this.label108.Name = "label108";
             this.label108.AutoSize = false;
             this.label108.Text = "TeamViewer-ID";
             this.label108.Location = new System.Drawing.Point(8, 125);
@@ -3223,7 +3127,6 @@ namespace PelroTra
             this.twid5.Name = "twid5";
             this.twid5.Location = new System.Drawing.Point(130, 122);
             this.twid5.Size = new System.Drawing.Size(240, 20);
-            this.label109.Name = "label109";
             this.label109.AutoSize = false;
             this.label109.Text = "TeamViewer-PW";
             this.label109.Location = new System.Drawing.Point(8, 153);
@@ -3231,7 +3134,6 @@ namespace PelroTra
             this.twpw5.Name = "twpw5";
             this.twpw5.Location = new System.Drawing.Point(130, 150);
             this.twpw5.Size = new System.Drawing.Size(240, 20);
-            this.label110.Name = "label110";
             this.label110.AutoSize = false;
             this.label110.Text = "VNC-Passwort";
             this.label110.Location = new System.Drawing.Point(8, 181);
@@ -3239,7 +3141,6 @@ namespace PelroTra
             this.vncpass5.Name = "vncpass5";
             this.vncpass5.Location = new System.Drawing.Point(130, 178);
             this.vncpass5.Size = new System.Drawing.Size(240, 20);
-            this.label111.Name = "label111";
             this.label111.AutoSize = false;
             this.label111.Text = "Vertrag";
             this.label111.Location = new System.Drawing.Point(8, 209);
@@ -3247,7 +3148,6 @@ namespace PelroTra
             this.serververtrag5.Name = "serververtrag5";
             this.serververtrag5.Location = new System.Drawing.Point(130, 206);
             this.serververtrag5.Size = new System.Drawing.Size(240, 20);
-            this.label112.Name = "label112";
             this.label112.AutoSize = false;
             this.label112.Text = "Vertragstext";
             this.label112.Location = new System.Drawing.Point(8, 237);
@@ -3257,7 +3157,6 @@ namespace PelroTra
             this.serververtragtext5.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.serververtragtext5.Location = new System.Drawing.Point(130, 234);
             this.serververtragtext5.Size = new System.Drawing.Size(240, 90);
-            this.label113.Name = "label113";
             this.label113.AutoSize = false;
             this.label113.Text = "Bemerkungen";
             this.label113.Location = new System.Drawing.Point(470, 13);
@@ -3291,7 +3190,6 @@ namespace PelroTra
             this.tabPage19.Text = "System 6";
             this.tabPage19.AutoScroll = true;
             this.tabPage19.UseVisualStyleBackColor = true;
-            this.label114.Name = "label114";
             this.label114.AutoSize = false;
             this.label114.Text = "Bezeichnung";
             this.label114.Location = new System.Drawing.Point(8, 13);
@@ -3299,7 +3197,6 @@ namespace PelroTra
             this.server6bez.Name = "server6bez";
             this.server6bez.Location = new System.Drawing.Point(130, 10);
             this.server6bez.Size = new System.Drawing.Size(240, 20);
-            this.label115.Name = "label115";
             this.label115.AutoSize = false;
             this.label115.Text = "IP-Adresse";
             this.label115.Location = new System.Drawing.Point(8, 41);
@@ -3308,7 +3205,6 @@ namespace PelroTra
             this.serverip6.Location = new System.Drawing.Point(130, 38);
             this.serverip6.Size = new System.Drawing.Size(240, 20);
             this.serverip6.ContextMenuStrip = this.contextserverip6;
-            this.label116.Name = "label116";
             this.label116.AutoSize = false;
             this.label116.Text = "Benutzer";
             this.label116.Location = new System.Drawing.Point(8, 69);
@@ -3316,7 +3212,6 @@ namespace PelroTra
             this.serverbn6.Name = "serverbn6";
             this.serverbn6.Location = new System.Drawing.Point(130, 66);
             this.serverbn6.Size = new System.Drawing.Size(240, 20);
-            this.label117.Name = "label117";
             this.label117.AutoSize = false;
             this.label117.Text = "Passwort";
             this.label117.Location = new System.Drawing.Point(8, 97);
@@ -3324,7 +3219,6 @@ namespace PelroTra
             this.serverpw6.Name = "serverpw6";
             this.serverpw6.Location = new System.Drawing.Point(130, 94);
             this.serverpw6.Size = new System.Drawing.Size(240, 20);
-            this.label118.Name = "label118";
             this.label118.AutoSize = false;
             this.label118.Text = "TeamViewer-ID";
             this.label118.Location = new System.Drawing.Point(8, 125);
@@ -3332,7 +3226,6 @@ namespace PelroTra
             this.twid6.Name = "twid6";
             this.twid6.Location = new System.Drawing.Point(130, 122);
             this.twid6.Size = new System.Drawing.Size(240, 20);
-            this.label119.Name = "label119";
             this.label119.AutoSize = false;
             this.label119.Text = "TeamViewer-PW";
             this.label119.Location = new System.Drawing.Point(8, 153);
@@ -3340,7 +3233,6 @@ namespace PelroTra
             this.twpw6.Name = "twpw6";
             this.twpw6.Location = new System.Drawing.Point(130, 150);
             this.twpw6.Size = new System.Drawing.Size(240, 20);
-            this.label120.Name = "label120";
             this.label120.AutoSize = false;
             this.label120.Text = "VNC-Passwort";
             this.label120.Location = new System.Drawing.Point(8, 181);
@@ -3348,7 +3240,6 @@ namespace PelroTra
             this.vncpass6.Name = "vncpass6";
             this.vncpass6.Location = new System.Drawing.Point(130, 178);
             this.vncpass6.Size = new System.Drawing.Size(240, 20);
-            this.label121.Name = "label121";
             this.label121.AutoSize = false;
             this.label121.Text = "Vertrag";
             this.label121.Location = new System.Drawing.Point(8, 209);
@@ -3356,7 +3247,6 @@ namespace PelroTra
             this.serververtrag6.Name = "serververtrag6";
             this.serververtrag6.Location = new System.Drawing.Point(130, 206);
             this.serververtrag6.Size = new System.Drawing.Size(240, 20);
-            this.label122.Name = "label122";
             this.label122.AutoSize = false;
             this.label122.Text = "Vertragstext";
             this.label122.Location = new System.Drawing.Point(8, 237);
@@ -3366,7 +3256,6 @@ namespace PelroTra
             this.serververtragtext6.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.serververtragtext6.Location = new System.Drawing.Point(130, 234);
             this.serververtragtext6.Size = new System.Drawing.Size(240, 90);
-            this.label123.Name = "label123";
             this.label123.AutoSize = false;
             this.label123.Text = "Bemerkungen";
             this.label123.Location = new System.Drawing.Point(470, 13);
@@ -3405,14 +3294,11 @@ namespace PelroTra
             this.telcatadr.Controls.Add(this.contactid);
             this.telcatadr.Controls.Add(this.opencontakbt);
             this.telcatadr.Controls.Add(this.label133);
-            this.telcatadr.Controls.Add(this.dailcancelbt);
-            this.telcatadr.Controls.Add(this.label134);
             this.telcatadr.Controls.Add(this.mailadr);
             this.telcatadr.Name = "telcatadr";
             this.telcatadr.Text = "Telcat-Adressbuch (Lotus Notes)";
             this.telcatadr.Location = new System.Drawing.Point(8, 8);
             this.telcatadr.Size = new System.Drawing.Size(640, 400);
-            this.label124.Name = "label124";
             this.label124.AutoSize = false;
             this.label124.Text = "Name suchen";
             this.label124.Location = new System.Drawing.Point(10, 25);
@@ -3425,7 +3311,6 @@ namespace PelroTra
             this.searchnamebt.UseVisualStyleBackColor = true;
             this.searchnamebt.Location = new System.Drawing.Point(336, 22);
             this.searchnamebt.Size = new System.Drawing.Size(80, 23);
-            this.label125.Name = "label125";
             this.label125.AutoSize = false;
             this.label125.Text = "Treffer";
             this.label125.Location = new System.Drawing.Point(10, 54);
@@ -3434,7 +3319,6 @@ namespace PelroTra
             this.tnachname.FormattingEnabled = true;
             this.tnachname.Location = new System.Drawing.Point(132, 51);
             this.tnachname.Size = new System.Drawing.Size(260, 21);
-            this.label126.Name = "label126";
             this.label126.AutoSize = false;
             this.label126.Text = "Vorname";
             this.label126.Location = new System.Drawing.Point(10, 82);
@@ -3442,7 +3326,6 @@ namespace PelroTra
             this.vorname.Name = "vorname";
             this.vorname.Location = new System.Drawing.Point(132, 79);
             this.vorname.Size = new System.Drawing.Size(200, 20);
-            this.label127.Name = "label127";
             this.label127.AutoSize = false;
             this.label127.Text = "Nachname";
             this.label127.Location = new System.Drawing.Point(10, 110);
@@ -3450,7 +3333,6 @@ namespace PelroTra
             this.nachname.Name = "nachname";
             this.nachname.Location = new System.Drawing.Point(132, 107);
             this.nachname.Size = new System.Drawing.Size(200, 20);
-            this.label128.Name = "label128";
             this.label128.AutoSize = false;
             this.label128.Text = "Ort";
             this.label128.Location = new System.Drawing.Point(10, 138);
@@ -3458,7 +3340,6 @@ namespace PelroTra
             this.telcatort.Name = "telcatort";
             this.telcatort.Location = new System.Drawing.Point(132, 135);
             this.telcatort.Size = new System.Drawing.Size(200, 20);
-            this.label129.Name = "label129";
             this.label129.AutoSize = false;
             this.label129.Text = "Telefon";
             this.label129.Location = new System.Drawing.Point(10, 166);
@@ -3471,7 +3352,6 @@ namespace PelroTra
             this.button6.UseVisualStyleBackColor = true;
             this.button6.Location = new System.Drawing.Point(336, 163);
             this.button6.Size = new System.Drawing.Size(80, 23);
-            this.label130.Name = "label130";
             this.label130.AutoSize = false;
             this.label130.Text = "Mobil";
             this.label130.Location = new System.Drawing.Point(10, 195);
@@ -3484,7 +3364,6 @@ namespace PelroTra
             this.button8.UseVisualStyleBackColor = true;
             this.button8.Location = new System.Drawing.Point(336, 192);
             this.button8.Size = new System.Drawing.Size(80, 23);
-            this.label131.Name = "label131";
             this.label131.AutoSize = false;
             this.label131.Text = "E-Mail";
             this.label131.Location = new System.Drawing.Point(10, 224);
@@ -3497,7 +3376,6 @@ namespace PelroTra
             this.button7.UseVisualStyleBackColor = true;
             this.button7.Location = new System.Drawing.Point(336, 221);
             this.button7.Size = new System.Drawing.Size(80, 23);
-            this.label132.Name = "label132";
             this.label132.AutoSize = false;
             this.label132.Text = "Kontakt-ID";
             this.label132.Location = new System.Drawing.Point(10, 253);
@@ -3511,82 +3389,66 @@ namespace PelroTra
             this.opencontakbt.UseVisualStyleBackColor = true;
             this.opencontakbt.Location = new System.Drawing.Point(336, 250);
             this.opencontakbt.Size = new System.Drawing.Size(110, 23);
-            this.label133.Name = "label133";
             this.label133.AutoSize = false;
-            this.label133.Text = "";
+            this.label133.Text = "Alle E-Mail-Kontakte";
             this.label133.Location = new System.Drawing.Point(10, 282);
             this.label133.Size = new System.Drawing.Size(118, 16);
-            this.dailcancelbt.Name = "dailcancelbt";
-            this.dailcancelbt.Text = "Auflegen";
-            this.dailcancelbt.UseVisualStyleBackColor = true;
-            this.dailcancelbt.Location = new System.Drawing.Point(132, 279);
-            this.dailcancelbt.Size = new System.Drawing.Size(100, 23);
-            this.label134.Name = "label134";
-            this.label134.AutoSize = false;
-            this.label134.Text = "Alle E-Mail-Kontakte";
-            this.label134.Location = new System.Drawing.Point(10, 311);
-            this.label134.Size = new System.Drawing.Size(118, 16);
             this.mailadr.Name = "mailadr";
             this.mailadr.FormattingEnabled = true;
-            this.mailadr.Location = new System.Drawing.Point(132, 308);
+            this.mailadr.Location = new System.Drawing.Point(132, 279);
             this.mailadr.Size = new System.Drawing.Size(260, 21);
             this.mailadr.ContextMenuStrip = this.contextmailadr;
-            this.tabPage8.Controls.Add(this.label135);
+            this.tabPage8.Controls.Add(this.label134);
             this.tabPage8.Controls.Add(this.pingipadr);
-            this.tabPage8.Controls.Add(this.label136);
+            this.tabPage8.Controls.Add(this.label135);
             this.tabPage8.Controls.Add(this.routeziel);
-            this.tabPage8.Controls.Add(this.label137);
+            this.tabPage8.Controls.Add(this.label136);
             this.tabPage8.Controls.Add(this.routemask);
-            this.tabPage8.Controls.Add(this.label138);
+            this.tabPage8.Controls.Add(this.label137);
             this.tabPage8.Controls.Add(this.routegw);
-            this.tabPage8.Controls.Add(this.label139);
+            this.tabPage8.Controls.Add(this.label138);
             this.tabPage8.Controls.Add(this.routeperm);
             this.tabPage8.Controls.Add(this.routadd);
-            this.tabPage8.Controls.Add(this.label140);
+            this.tabPage8.Controls.Add(this.label139);
             this.tabPage8.Controls.Add(this.vncst);
             this.tabPage8.Name = "tabPage8";
             this.tabPage8.Text = "Werkzeuge";
             this.tabPage8.AutoScroll = true;
             this.tabPage8.UseVisualStyleBackColor = true;
-            this.label135.Name = "label135";
-            this.label135.AutoSize = false;
-            this.label135.Text = "Ping-Verlauf";
-            this.label135.Location = new System.Drawing.Point(8, 13);
-            this.label135.Size = new System.Drawing.Size(118, 16);
+            this.label134.AutoSize = false;
+            this.label134.Text = "Ping-Verlauf";
+            this.label134.Location = new System.Drawing.Point(8, 13);
+            this.label134.Size = new System.Drawing.Size(118, 16);
             this.pingipadr.Name = "pingipadr";
             this.pingipadr.FormattingEnabled = true;
             this.pingipadr.Location = new System.Drawing.Point(130, 10);
             this.pingipadr.Size = new System.Drawing.Size(200, 21);
             this.pingipadr.ContextMenuStrip = this.contextpingip;
-            this.label136.Name = "label136";
-            this.label136.AutoSize = false;
-            this.label136.Text = "Route: Ziel";
-            this.label136.Location = new System.Drawing.Point(8, 41);
-            this.label136.Size = new System.Drawing.Size(118, 16);
+            this.label135.AutoSize = false;
+            this.label135.Text = "Route: Ziel";
+            this.label135.Location = new System.Drawing.Point(8, 41);
+            this.label135.Size = new System.Drawing.Size(118, 16);
             this.routeziel.Name = "routeziel";
             this.routeziel.Location = new System.Drawing.Point(130, 38);
             this.routeziel.Size = new System.Drawing.Size(150, 20);
-            this.label137.Name = "label137";
-            this.label137.AutoSize = false;
-            this.label137.Text = "Route: Maske";
-            this.label137.Location = new System.Drawing.Point(8, 69);
-            this.label137.Size = new System.Drawing.Size(118, 16);
+            this.label136.AutoSize = false;
+            this.label136.Text = "Route: Maske";
+            this.label136.Location = new System.Drawing.Point(8, 69);
+            this.label136.Size = new System.Drawing.Size(118, 16);
             this.routemask.Name = "routemask";
             this.routemask.Location = new System.Drawing.Point(130, 66);
             this.routemask.Size = new System.Drawing.Size(150, 20);
-            this.label138.Name = "label138";
-            this.label138.AutoSize = false;
-            this.label138.Text = "Route: Gateway";
-            this.label138.Location = new System.Drawing.Point(8, 97);
-            this.label138.Size = new System.Drawing.Size(118, 16);
+            this.label137.AutoSize = false;
+            this.label137.Text = "Route: Gateway";
+            this.label137.Location = new System.Drawing.Point(8, 97);
+            this.label137.Size = new System.Drawing.Size(118, 16);
             this.routegw.Name = "routegw";
             this.routegw.Location = new System.Drawing.Point(130, 94);
             this.routegw.Size = new System.Drawing.Size(150, 20);
-            this.label139.Name = "label139";
-            this.label139.AutoSize = false;
-            this.label139.Text = "";
-            this.label139.Location = new System.Drawing.Point(8, 125);
-            this.label139.Size = new System.Drawing.Size(118, 16);
+            this.label138.AutoSize = false;
+            this.label138.Text = "";
+            this.label138.Location = new System.Drawing.Point(8, 125);
+            this.label138.Size = new System.Drawing.Size(118, 16);
             this.routeperm.Name = "routeperm";
             this.routeperm.Text = "permanent";
             this.routeperm.UseVisualStyleBackColor = true;
@@ -3597,11 +3459,10 @@ namespace PelroTra
             this.routadd.UseVisualStyleBackColor = true;
             this.routadd.Location = new System.Drawing.Point(230, 122);
             this.routadd.Size = new System.Drawing.Size(120, 23);
-            this.label140.Name = "label140";
-            this.label140.AutoSize = false;
-            this.label140.Text = "VNC";
-            this.label140.Location = new System.Drawing.Point(8, 154);
-            this.label140.Size = new System.Drawing.Size(118, 16);
+            this.label139.AutoSize = false;
+            this.label139.Text = "VNC";
+            this.label139.Location = new System.Drawing.Point(8, 154);
+            this.label139.Size = new System.Drawing.Size(118, 16);
             this.vncst.Name = "vncst";
             this.vncst.Text = "VNC-Viewer starten";
             this.vncst.UseVisualStyleBackColor = true;
@@ -3842,6 +3703,7 @@ namespace PelroTra
             this.treeView1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.treeView1_KeyDown);
             this.treeView1.MouseEnter += new System.EventHandler(this.treeView1_MouseEnter);
             this.dialer.Click += new System.EventHandler(this.dialer_Click);
+            this.dailcancelbt.Click += new System.EventHandler(this.dailcancelbt_Click);
             this.senmailbt.Click += new System.EventHandler(this.senmailbt_Click);
             this.sendmailtvbt.Click += new System.EventHandler(this.sendmailtvbt_Click);
             this.lotusdatencopy.Click += new System.EventHandler(this.lotusdatencopy_Click);
@@ -3923,7 +3785,6 @@ namespace PelroTra
             this.button8.Click += new System.EventHandler(this.button8_Click);
             this.button7.Click += new System.EventHandler(this.button7_Click);
             this.opencontakbt.Click += new System.EventHandler(this.opencontakbt_Click);
-            this.dailcancelbt.Click += new System.EventHandler(this.dailcancelbt_Click);
             this.searchname.KeyDown += new System.Windows.Forms.KeyEventHandler(this.searchname_KeyDown);
             this.tnachname.SelectedIndexChanged += new System.EventHandler(this.tnachname_SelectedIndexChanged);
             this.mailadr.SelectedIndexChanged += new System.EventHandler(this.mailadr_SelectedIndexChanged);
@@ -4071,7 +3932,6 @@ namespace PelroTra
         private updateSystemDotNet.updateController updateController1;
         private JulMar.Tapi3.TTapi tapi;
         private System.Windows.Forms.ToolStripMenuItem kundendatenToolStripMenuItem;
-        private System.Windows.Forms.ToolStripTextBox toolStripmailzusatz;
         private System.Windows.Forms.ToolStripMenuItem alsXMLSpeichernToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem speichernF3ToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
@@ -4164,16 +4024,19 @@ namespace PelroTra
         private System.Windows.Forms.ToolStripButton toolStripchangegn;
         private System.Windows.Forms.ToolStripButton toolStripchangebl;
         private System.Windows.Forms.ToolStripButton toolStripchangenew;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator14;
+        private System.Windows.Forms.ToolStripLabel toolStripLabelMail;
+        private System.Windows.Forms.ToolStripTextBox toolStripmailzusatz;
         private System.Windows.Forms.ToolStripLabel toolStripLabelProfil;
         private System.Windows.Forms.ToolStripComboBox userprofil;
         private System.Windows.Forms.ToolStripTextBox toolStripsuchen;
         private System.Windows.Forms.ToolStrip toolStrip2;
         private System.Windows.Forms.ToolStripButton toolStripButtonDelUserProfil;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator14;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator15;
         private System.Windows.Forms.ToolStripButton toolStripButton4;
         private System.Windows.Forms.ToolStripButton toolStripButton6;
         private System.Windows.Forms.ToolStripButton toolStripButton5;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator15;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator16;
         private System.Windows.Forms.ToolStripButton toolStripuserdir;
         private System.Windows.Forms.ToolStripButton toolStripcmd;
         private System.Windows.Forms.ToolStripButton toolStripregedit;
@@ -4186,19 +4049,19 @@ namespace PelroTra
         private System.Windows.Forms.ToolStripStatusLabel statuscountdown;
         private System.Windows.Forms.ToolStripStatusLabel statusip;
         private System.Windows.Forms.ToolStripMenuItem iPKonfigAnzeigenToolStripMenuItem;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator16;
-        private System.Windows.Forms.ToolStripComboBox msprofile;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator17;
-        private System.Windows.Forms.ToolStripMenuItem vNCViewerToolStripMenuItem;
+        private System.Windows.Forms.ToolStripComboBox msprofile;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator18;
-        private System.Windows.Forms.ToolStripMenuItem iPKonfigBeendenToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem vNCViewerToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator19;
+        private System.Windows.Forms.ToolStripMenuItem iPKonfigBeendenToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator20;
         private System.Windows.Forms.ToolStripMenuItem programmeToolStripMenuItem;
         private System.Windows.Forms.ContextMenuStrip contexticon;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem47;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem48;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem49;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator20;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator21;
         private System.Windows.Forms.ToolStripMenuItem suchenToolStripMenuItem1;
         private System.Windows.Forms.ToolStripMenuItem umbenennenToolStripMenuItem;
         private System.Windows.Forms.ContextMenuStrip contextProfil;
@@ -4330,6 +4193,7 @@ namespace PelroTra
         private System.Windows.Forms.Label label10;
         private System.Windows.Forms.TextBox durchwahl;
         private System.Windows.Forms.Button dialer;
+        private System.Windows.Forms.Button dailcancelbt;
         private System.Windows.Forms.Label label11;
         private System.Windows.Forms.TextBox fax;
         private System.Windows.Forms.Label label12;
@@ -4604,22 +4468,20 @@ namespace PelroTra
         private System.Windows.Forms.TextBox contactid;
         private System.Windows.Forms.Button opencontakbt;
         private System.Windows.Forms.Label label133;
-        private System.Windows.Forms.Button dailcancelbt;
-        private System.Windows.Forms.Label label134;
         private System.Windows.Forms.ComboBox mailadr;
         private System.Windows.Forms.TabPage tabPage8;
-        private System.Windows.Forms.Label label135;
+        private System.Windows.Forms.Label label134;
         private System.Windows.Forms.ComboBox pingipadr;
-        private System.Windows.Forms.Label label136;
+        private System.Windows.Forms.Label label135;
         private System.Windows.Forms.TextBox routeziel;
-        private System.Windows.Forms.Label label137;
+        private System.Windows.Forms.Label label136;
         private System.Windows.Forms.TextBox routemask;
-        private System.Windows.Forms.Label label138;
+        private System.Windows.Forms.Label label137;
         private System.Windows.Forms.TextBox routegw;
-        private System.Windows.Forms.Label label139;
+        private System.Windows.Forms.Label label138;
         private System.Windows.Forms.CheckBox routeperm;
         private System.Windows.Forms.Button routadd;
-        private System.Windows.Forms.Label label140;
+        private System.Windows.Forms.Label label139;
         private System.Windows.Forms.Button vncst;
 
         private InfoDialog infodialog;
