@@ -472,7 +472,30 @@ class Engine
 	}
 
 	// ---------- translation to SQLite ----------
-	List<T> Rewrite(List<T> t) => Days(Names(PreEval(t)));
+	List<T> Rewrite(List<T> t) => Top(Ci(Days(Names(PreEval(t)))));
+
+	static readonly string[] cmpOps = { "=", "!=", "<>", "<", ">", "<=", ">=" };
+	// string literals compared with something: SQL Server's case-insensitive, trailing-blank-insensitive comparison
+	static List<T> Ci(List<T> t)
+	{
+		var o = new List<T>();
+		for (int i = 0; i < t.Count; i++)
+		{
+			o.Add(t[i]);
+			if (t[i].k == K.Str && ((i > 0 && t[i - 1].k == K.Op && cmpOps.Contains(t[i - 1].s)) || (i + 1 < t.Count && t[i + 1].k == K.Op && cmpOps.Contains(t[i + 1].s))))
+				o.Add(T.Raw("COLLATE CI"));
+		}
+		return o;
+	}
+
+	// SELECT TOP n / TOP (n) ... -> ... LIMIT n
+	static List<T> Top(List<T> t)
+	{
+		if (t.Count < 3 || !t[0].Is("SELECT") || !t[1].Is("TOP")) return t;
+		int k = t[2].Is("(") ? 3 : 2; var n = t[k].s;
+		var o = new List<T> { t[0] }; o.AddRange(t.Skip(k == 3 ? 5 : 3)); o.Add(T.Raw("LIMIT " + n));
+		return o;
+	}
 
 	// system functions with literal arguments are evaluated here
 	List<T> PreEval(List<T> t)
@@ -709,7 +732,8 @@ class Engine
 			if (decl[i] is "BLOB" or "INTEGER" or "REAL" or "TEXT")
 			{
 				var v = rows.Select(r => r[i]).FirstOrDefault(x => x is not DBNull);
-				ct = v switch { long l => l is > int.MaxValue or < int.MinValue ? CT.I8 : CT.I4, double => CT.Flt, byte[] => CT.Bin, _ => CT.Str };
+				ct = v switch { long l => l is > int.MaxValue or < int.MinValue ? CT.I8 : CT.I4, double => CT.Flt, byte[] => CT.Bin,
+					string ds when Regex.IsMatch(ds, @"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3}$") => CT.Dt, _ => CT.Str }; // GETDATE() and date arithmetic
 				if (decl[i] == "INTEGER" && v is null or DBNull) ct = CT.I4;
 			}
 			string name = rd.GetName(i);
