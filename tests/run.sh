@@ -3,7 +3,7 @@
 # Prints "N passed, N failed" last; exits non-zero when the build or a test fails.
 set -uo pipefail
 cd "$(dirname "$0")/.."
-export MONO_IOMAP=all
+export MONO_IOMAP=all LANG=de_DE.UTF-8 PATH="$PWD/stubs/bin:$PATH"
 dotnet build PelroTra.slnx -nologo -v q -clp:ErrorsOnly || exit 1
 xc="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 rm -f test-results.xml
