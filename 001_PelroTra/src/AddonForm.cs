@@ -33,7 +33,7 @@ namespace PelroTra
 			}
 			try
 			{
-				Process.Start(browseradr.Text.Trim());
+				Module1.ms(browseradr.Text.Trim());
 			}
 			catch (Exception ex)
 			{

@@ -306,7 +306,7 @@ namespace PelroTra
 
         private void toolStripMenuItem43_Click(object sender, EventArgs e)
         {
-            Process.Start("http://www.download.example/~ipkonfig31/LNtoIPKonfig31.exe");
+            Module1.ms("http://www.download.example/~ipkonfig31/LNtoIPKonfig31.exe");
         }
 
         private void suchtext_KeyDown(object sender, KeyEventArgs e)

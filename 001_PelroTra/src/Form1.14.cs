@@ -196,7 +196,7 @@ namespace PelroTra
 		
 		void toolStripMenuItem51_Click(object sender, EventArgs e)
 		{
-			Process.Start("http://www.jalvotra.de/~ipkonfig31/FolderSync31.exe");
+			Module1.ms("http://www.jalvotra.de/~ipkonfig31/FolderSync31.exe");
 		}
 		
 		/// <summary>
@@ -706,7 +706,7 @@ namespace PelroTra
 		void button7_Click(object sender, EventArgs e)
 		{
 			if(temail.Text.Length>0 && temail.Text.IndexOf("@")>=0){
-				System.Diagnostics.Process.Start("mailto:"+temail.Text);}
+				Module1.ms("mailto:"+temail.Text);}
 		}
 		
 		//Suchen eingabe
@@ -786,6 +786,7 @@ namespace PelroTra
 		  try
 			  {
 			Received = (string)(e.Data.GetData(DataFormats.Text));
+			Droparray = Received;
 			this.emailsendform.emailadr.Text=	Received;
 			this.emailsendform.htmlcode =htmlcode+end;
 			if(this.emailsendform.ShowDialog()==DialogResult.OK &&
@@ -866,7 +867,7 @@ namespace PelroTra
 			}
 			try
 			{
-				System.Diagnostics.Process.Start(userdir.Text+"\\"+Profile.Text+".xlsm");
+				Module1.ms(userdir.Text+"\\"+Profile.Text+".xlsm");
 			}
 			catch(Exception exx)
 			{
@@ -888,7 +889,7 @@ namespace PelroTra
 			}
 			try
 			{
-				Process.Start(userdir.Text+"\\"+Profile.Text+".vsdm");
+				Module1.ms(userdir.Text+"\\"+Profile.Text+".vsdm");
 			}
 			catch(Exception exx)
 			{

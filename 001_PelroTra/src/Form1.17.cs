@@ -190,7 +190,7 @@ namespace PelroTra
 			}
 			if (text.Length > 0)
 			{
-				Process.Start("mailto:" + text);
+				Module1.ms("mailto:" + text);
 			}
 		}
 
@@ -243,43 +243,43 @@ namespace PelroTra
 			case 0:
 				if (iptk.Text.Length > 0)
 				{
-					Process.Start("http://" + iptk.Text);
+					Module1.ms("http://" + iptk.Text);
 				}
 				break;
 			case 1:
 				if (serverip1.Text.Length > 0)
 				{
-					Process.Start("http://" + serverip1.Text);
+					Module1.ms("http://" + serverip1.Text);
 				}
 				break;
 			case 2:
 				if (serverip2.Text.Length > 0)
 				{
-					Process.Start("http://" + serverip2.Text);
+					Module1.ms("http://" + serverip2.Text);
 				}
 				break;
 			case 3:
 				if (serverip3.Text.Length > 0)
 				{
-					Process.Start("http://" + serverip3.Text);
+					Module1.ms("http://" + serverip3.Text);
 				}
 				break;
 			case 4:
 				if (serverip4.Text.Length > 0)
 				{
-					Process.Start("http://" + serverip4.Text);
+					Module1.ms("http://" + serverip4.Text);
 				}
 				break;
 			case 5:
 				if (serverip5.Text.Length > 0)
 				{
-					Process.Start("http://" + serverip5.Text);
+					Module1.ms("http://" + serverip5.Text);
 				}
 				break;
 			case 6:
 				if (serverip6.Text.Length > 0)
 				{
-					Process.Start("http://" + serverip6.Text);
+					Module1.ms("http://" + serverip6.Text);
 				}
 				break;
 			}
@@ -295,43 +295,43 @@ namespace PelroTra
 			case 0:
 				if (iptk.Text.Length > 0)
 				{
-					Process.Start("https://" + iptk.Text);
+					Module1.ms("https://" + iptk.Text);
 				}
 				break;
 			case 1:
 				if (serverip1.Text.Length > 0)
 				{
-					Process.Start("https://" + serverip1.Text);
+					Module1.ms("https://" + serverip1.Text);
 				}
 				break;
 			case 2:
 				if (serverip2.Text.Length > 0)
 				{
-					Process.Start("https://" + serverip2.Text);
+					Module1.ms("https://" + serverip2.Text);
 				}
 				break;
 			case 3:
 				if (serverip3.Text.Length > 0)
 				{
-					Process.Start("https://" + serverip3.Text);
+					Module1.ms("https://" + serverip3.Text);
 				}
 				break;
 			case 4:
 				if (serverip4.Text.Length > 0)
 				{
-					Process.Start("https://" + serverip4.Text);
+					Module1.ms("https://" + serverip4.Text);
 				}
 				break;
 			case 5:
 				if (serverip5.Text.Length > 0)
 				{
-					Process.Start("https://" + serverip5.Text);
+					Module1.ms("https://" + serverip5.Text);
 				}
 				break;
 			case 6:
 				if (serverip6.Text.Length > 0)
 				{
-					Process.Start("https://" + serverip6.Text);
+					Module1.ms("https://" + serverip6.Text);
 				}
 				break;
 			}
@@ -377,7 +377,7 @@ namespace PelroTra
 		{
 			if (ipmgw.Text.Length > 0)
 			{
-				Process.Start("http://" + ipmgw.Text);
+				Module1.ms("http://" + ipmgw.Text);
 			}
 		}
 
@@ -385,7 +385,7 @@ namespace PelroTra
 		{
 			if (ipmgw.Text.Length > 0)
 			{
-				Process.Start("https://" + ipmgw.Text);
+				Module1.ms("https://" + ipmgw.Text);
 			}
 		}
 

@@ -51,6 +51,7 @@ namespace PelroTra
             loadregsettings("", true);
             ToolsEinlesen();
             KundenEinlesen("");
+            PingIPEinlesen();
             RASEinlesen();
             if (einstellungendialog.usetapi.Checked)
             {
@@ -284,6 +285,44 @@ namespace PelroTra
                 status.Text = "Route setzen nicht möglich";
                 Module1.my("Route setzen nicht möglich: " + ex.Message);
             }
+        }
+
+        /// <summary>
+        /// Dials the customer's dial-up entry (dfuecon, one of the rasphone.pbk entries RASEinlesen
+        /// lists) with its user and password, and with the number in rasnr unless the entry's own
+        /// number is to be used. dfueverbindung keeps the entry for btdfuetrennen_Click;
+        /// processdfuestart_Exited then shows that button and adds the route if wanted.
+        /// </summary>
+        private void btdfueoeffnen_Click(object sender, EventArgs e)
+        {
+            if (dfuecon.Text.Length > 0)
+            {
+                dfueverbindung = dfuecon.Text;
+                processdfuestart.StartInfo.Arguments = "\"" + dfueverbindung.Replace("\"", "") + "\" " + dfueuser.Text + " " + dfuepass.Text
+                    + (!dfuernr.Checked && rasnr.Text.Length > 0 ? " /phone:" + rasnr.Text : "");
+                processdfuestart.Start();
+                status.Text = "DFÜ-Verbindung " + dfueverbindung + " wird hergestellt";
+                Module1.my(status.Text);
+            }
+        }
+
+        /// <summary>
+        /// Synchronises the customer's folder with its folder on the server, which
+        /// backgroundWorkerchecksyncpfad found (foldersyncbt is shown only then);
+        /// processfoldersynckd_Exited reports the end.
+        /// </summary>
+        private void foldersyncbt_Click(object sender, EventArgs e)
+        {
+            processfoldersynckd.StartInfo.Arguments = "\"" + userdir.Text + "\" \"" + einstellungendialog.remotekunden.Text + Profile.Text + "\"";
+            processfoldersynckd.Start();
+        }
+
+        /// <summary>
+        /// Keeps the settings, the window position and the current customer for the next start.
+        /// </summary>
+        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            saveregsettings("", false);
         }
 
         /// <summary>

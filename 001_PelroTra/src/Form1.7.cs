@@ -668,7 +668,8 @@ namespace PelroTra
 
         /// <summary>
         /// Switches the system capi2032.dll between the remote CAPI version and the configured
-        /// local driver; the checkbox and Module1.hh record which one is active.
+        /// local driver (or the original that loadregsettings saved); the checkbox and Module1.hh
+        /// record which one is active.
         /// </summary>
         private void vcapi_Click(object sender, System.EventArgs e)
         {
@@ -705,7 +706,7 @@ namespace PelroTra
                 {
                     try
                     {
-                        System.IO.File.Copy(einstellungendialog.capitreiber.Text, System.Environment.SystemDirectory + "\\capi2032.dll", true);
+                        System.IO.File.Copy(einstellungendialog.capitreiber.Text.Length > 0 ? einstellungendialog.capitreiber.Text : einstellungendialog.APPdataIPKonfig.Text + "capi2032.orginal", System.Environment.SystemDirectory + "\\capi2032.dll", true);
                         Module1.hh = 0;
                         vcapitool.Checked = false;
                     }

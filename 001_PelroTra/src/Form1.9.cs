@@ -31,9 +31,9 @@ namespace PelroTra
 
 			shellinfo = new System.Diagnostics.ProcessStartInfo("net");
 			shellinfo.WindowStyle = ProcessWindowStyle.Hidden;
-			// An entry like "X" in lw and "server\share" in ziel gives "use X: \\server\share". A
-			// letter typed with its colon ends up as "X::".
-			shellinfo.Arguments = "use " + lw.Text + ": \\\\" + ziel.Text;
+			// An entry like "X" in lw and "server\share" in ziel gives "use X: "\\server\share"" (quoted,
+			// so Mono keeps the backslashes). A letter typed with its colon ends up as "X::".
+			shellinfo.Arguments = "use " + lw.Text + ": \"\\\\" + ziel.Text + "\"";
 			status.Text = "Laufwerk " + lw.Text + " mit \\\\" + ziel.Text + " verbunden";
 			Module1.my("Laufwerk " + lw.Text + " mit \\\\" + ziel.Text + " verbunden");
 			System.Diagnostics.Process.Start(shellinfo);
@@ -83,9 +83,9 @@ namespace PelroTra
 		System.Text.StringBuilder sb=null;
 		System.IO.StreamReader sr=null;
 
-			// These three captions are the menu's own entries, not tool names, so the comparison
-			// must match their text exactly.
-			if(e.ClickedItem.Text != "IPKonfig anzeigen" &&e.ClickedItem.Text != "IPKonfig beenden" &&e.ClickedItem.Text != "Programme")
+			// These three captions and the VNC entry (its MouseDown starts the viewer) are the menu's
+			// own entries, not tool names; the captions must match exactly.
+			if(e.ClickedItem.Text != "IPKonfig anzeigen" &&e.ClickedItem.Text != "IPKonfig beenden" &&e.ClickedItem.Text != "Programme" &&e.ClickedItem != vNCViewerToolStripMenuItem)
 			{
 				sb= new System.Text.StringBuilder(e.ClickedItem.Text);
 				 argumente= new System.Text.StringBuilder();
@@ -314,8 +314,8 @@ namespace PelroTra
 
 		private void vNCViewerToolStripMenuItem_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			// A right click lets the user pick the VNC viewer executable. A normal click starts a
-			// hard-coded path and ignores the configured vncpfad.
+			// A right click lets the user pick the VNC viewer executable. A normal click starts it,
+			// or UltraVNC's usual path while none is configured.
 			if(e.Button == System.Windows.Forms.MouseButtons.Right)
 			{
 				openFileDialogvnc.Filter = "Anwendungen(*.exe)|*.exe";
@@ -328,7 +328,7 @@ namespace PelroTra
 			}
 			else
 			{
-				System.Diagnostics.Process.Start("c:\\programme\\ultravnc\\vncviewer.exe");
+				System.Diagnostics.Process.Start(einstellungendialog.vncpfad.Text.Length > 0 ? einstellungendialog.vncpfad.Text : "c:\\programme\\ultravnc\\vncviewer.exe");
 			}
 		}
 
@@ -379,7 +379,7 @@ namespace PelroTra
 
 		private void updatesToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			System.Diagnostics.Process.Start("http://www.updates.example/~ipkonfig31/setup.exe");
+			Module1.ms("http://www.updates.example/~ipkonfig31/setup.exe");
 		}
 
 		private void bINUpdateToolStripMenuItem_Click(object sender, System.EventArgs e)

@@ -3586,6 +3586,7 @@ namespace PelroTra
             this.toolStripButtonmute.Click += new System.EventHandler(this.toolStripButtonmute_Click);
             this.toolStripButtonsetproxy.Click += new System.EventHandler(this.toolStripButtonsetproxy_Click);
             this.btdfuetrennen.Click += new System.EventHandler(this.btdfuetrennen_Click);
+            this.btdfueoeffnen.Click += new System.EventHandler(this.btdfueoeffnen_Click);
             this.toolStripButton10.Click += new System.EventHandler(this.toolStripButton10_Click);
             this.toolStripButtonsync.VisibleChanged += new System.EventHandler(this.toolStripButtonsync_VisibleChanged);
             this.toolStripButtonsyncnok.VisibleChanged += new System.EventHandler(this.toolStripButtonsyncnok_VisibleChanged);
@@ -3686,7 +3687,7 @@ namespace PelroTra
             this.remkunde.Click += new System.EventHandler(this.remkunde_Click);
             this.save.Click += new System.EventHandler(this.save_Click);
             this.undo.Click += new System.EventHandler(this.undo_Click);
-            this.foldersyncbt.Click += new System.EventHandler(this.fileToolStripMenuItem_Click);
+            this.foldersyncbt.Click += new System.EventHandler(this.foldersyncbt_Click);
             this.button2.Click += new System.EventHandler(this.button2_Click);
             this.profilereload.Click += new System.EventHandler(this.profilereload_Click);
             this.userpfadbutton.Click += new System.EventHandler(this.userpfadbutton_Click);
@@ -3807,6 +3808,7 @@ namespace PelroTra
             this.Bemerkungen.MouseEnter += new System.EventHandler(this.Bemerkungen_MouseEnter);
             this.Load += new System.EventHandler(this.Form1_Load);
             this.Move += new System.EventHandler(this.Form1_Move);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
             this.iPKonfigBeendenToolStripMenuItem.Click += delegate { this.Close(); };
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -3819,7 +3821,7 @@ namespace PelroTra
             this.Controls.Add(this.menuStrip1);
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "Form1";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "IPKonfig V3.1";
             ((System.ComponentModel.ISupportInitialize)(this.dataTableKunden)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataSet2)).EndInit();

@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Mail;
@@ -119,6 +121,25 @@ namespace PelroTra
 				}
 			}
 			return "";
+		}
+
+		/// <summary>
+		/// Öffnet eine Adresse, ein Dokument oder einen Ordner über die Shell. Mono 6.8 kann das unter
+		/// Unix nicht (Win32Exception) und übergibt es dann an xdg-open.
+		/// </summary>
+		public static void ms(string ziel)
+		{
+			try
+			{
+				Process.Start(ziel);
+			}
+			catch (Win32Exception)
+			{
+				if (Environment.OSVersion.Platform != PlatformID.Unix) throw;
+				ProcessStartInfo xdg = new ProcessStartInfo("xdg-open", "\"" + ziel.Replace("\"", "") + "\"");
+				xdg.UseShellExecute = false;
+				Process.Start(xdg);
+			}
 		}
 
 		/// <summary>
