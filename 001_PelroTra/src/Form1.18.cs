@@ -339,6 +339,32 @@ namespace PelroTra
         }
 
         /// <summary>
+        /// Choosing a customer in the list hands it to the tray menu's box, whose
+        /// SelectedIndexChanged saves the previous customer and loads this one.
+        /// </summary>
+        private void Profile_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            if (Profile.SelectedItem != null)
+            {
+                msprofile.Text = Profile.SelectedItem.ToString();
+            }
+        }
+
+        /// <summary>
+        /// The unsaved-change marker for the customer fields that have no handler of their own, as
+        /// the other fields' handlers set it (address, contact, network, dial-up, route, counts).
+        /// </summary>
+        private void kundenfeld_Changed(object sender, EventArgs e)
+        {
+            status.Text = "Kundendaten geändert";
+            if (toolStripchangegn.Visible)
+            {
+                toolStripchangegn.Visible = false;
+                toolStripchangebl.Visible = true;
+            }
+        }
+
+        /// <summary>
         /// Opens the settings dialog; OK stores its values in the current profile.
         /// </summary>
         private void einstellungenToolStripMenuItem_Click(object sender, EventArgs e)

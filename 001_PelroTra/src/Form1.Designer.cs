@@ -3694,6 +3694,11 @@ namespace PelroTra
             this.button1.MouseClick += new System.Windows.Forms.MouseEventHandler(this.button1_MouseClick);
             this.Profile.Click += new System.EventHandler(this.Profile_Click_1);
             this.Profile.TextChanged += new System.EventHandler(this.Profile_TextChanged);
+            this.Profile.SelectionChangeCommitted += new System.EventHandler(this.Profile_SelectionChangeCommitted);
+            foreach (System.Windows.Forms.Control feld in new System.Windows.Forms.Control[] {this.anspartner, this.durchwahl, this.kdnr, this.strasse, this.plz, this.ort, this.fax, this.email, this.vertrag, this.pcip, this.netmask, this.gateway, this.dns, this.wins, this.proxyadr, this.schnittstelle, this.s2manz, this.ppanz, this.pmpanz, this.sonstanz, this.s2mnr, this.ppnr, this.pmpnr, this.sonstnr, this.netprovider, this.nrplan, this.S0int, this.digint, this.anaint, this.IPint, this.mobilint, this.eindatum, this.destnetmypc, this.destmaskmypc, this.routegwmypc, this.dfuecon, this.dfueuser, this.dfuepass, this.rasnr, this.vncpass1, this.vncpass2, this.vncpass3})
+                feld.TextChanged += new System.EventHandler(this.kundenfeld_Changed);
+            foreach (System.Windows.Forms.CheckBox feld in new System.Windows.Forms.CheckBox[] {this.callback, this.isdn, this.analog, this.dfuernr, this.routepermmypc, this.dhcp, this.proxychk})
+                feld.CheckedChanged += new System.EventHandler(this.kundenfeld_Changed);
             this.suchtext.KeyDown += new System.Windows.Forms.KeyEventHandler(this.suchtext_KeyDown);
             this.suchtext.DragDrop += new System.Windows.Forms.DragEventHandler(this.suchtext_DragDrop);
             this.suchtext.DragEnter += new System.Windows.Forms.DragEventHandler(this.suchtext_DragEnter);
