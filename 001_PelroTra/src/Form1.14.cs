@@ -866,7 +866,7 @@ namespace PelroTra
 			}
 			try
 			{
-				System.Diagnostics.Process.Start(userdir.Text+"\\"+Profile.Text+".xlsm");
+				shellstart(userdir.Text+"\\"+Profile.Text+".xlsm");
 			}
 			catch(Exception exx)
 			{
@@ -888,7 +888,7 @@ namespace PelroTra
 			}
 			try
 			{
-				Process.Start(userdir.Text+"\\"+Profile.Text+".vsdm");
+				shellstart(userdir.Text+"\\"+Profile.Text+".vsdm");
 			}
 			catch(Exception exx)
 			{

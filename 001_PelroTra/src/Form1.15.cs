@@ -732,7 +732,7 @@ namespace PelroTra
                     // The file opens with whatever application Windows has registered for .xlsm.
                     // Any failure goes to the status line and Module1.my, and the user gets no
                     // dialog.
-                    Process.Start(einstellungendialog.remotekunden.Text + Profile.Text + @"\" + Profile.Text + ".xlsm");
+                    shellstart(einstellungendialog.remotekunden.Text + Profile.Text + @"\" + Profile.Text + ".xlsm");
                 }
                 catch (Exception e2)
                 {
@@ -751,7 +751,7 @@ namespace PelroTra
             {
                 try
                 {
-                    Process.Start(einstellungendialog.remotekunden.Text + Profile.Text + @"\" + Profile.Text + ".vsdm");
+                    shellstart(einstellungendialog.remotekunden.Text + Profile.Text + @"\" + Profile.Text + ".vsdm");
                 }
                 catch (Exception e2)
                 {
@@ -771,7 +771,7 @@ namespace PelroTra
             {
                 try
                 {
-                    Process.Start(einstellungendialog.remotekunden.Text + Profile.Text);
+                    shellstart(einstellungendialog.remotekunden.Text + Profile.Text);
                 }
                 catch (Exception e2)
                 {

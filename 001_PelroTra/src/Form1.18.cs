@@ -35,6 +35,21 @@ namespace PelroTra
             {
                 Module1.my("AppDataIPKonfig nicht anlegbar: " + ex.Message);
             }
+            // The empty workbook templates shipped beside the program, which the Mappen menu copies.
+            foreach (string vorlage in new string[] { "kunde-leer.xlsm", "kunde-leer.vsdm" })
+            {
+                if (File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, vorlage)) && !File.Exists(einstellungendialog.APPdataIPKonfig.Text + vorlage))
+                {
+                    try
+                    {
+                        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, vorlage), einstellungendialog.APPdataIPKonfig.Text + vorlage);
+                    }
+                    catch (Exception ex)
+                    {
+                        Module1.my(vorlage + " nicht kopierbar: " + ex.Message);
+                    }
+                }
+            }
             einstellungendialog.username.Text = Environment.UserName;
             einstellungendialog.pcname.Text = Environment.MachineName;
             einstellungendialog.osversion.Text = Environment.OSVersion.ToString();
@@ -335,6 +350,22 @@ namespace PelroTra
             if (!InvokeRequired)
             {
                 status.Text = meldung;
+            }
+        }
+
+        /// <summary>
+        /// Opens a document or folder with the program the desktop has for it, as Process.Start does
+        /// on Windows. Mono throws there instead, so it is handed to the desktop's opener xdg-open.
+        /// </summary>
+        private static void shellstart(string ziel)
+        {
+            try
+            {
+                Process.Start(ziel);
+            }
+            catch (System.ComponentModel.Win32Exception) when (Type.GetType("Mono.Runtime") != null)
+            {
+                Process.Start("xdg-open", "\"" + ziel.Replace("\"", "") + "\"");
             }
         }
 

@@ -59,10 +59,13 @@ namespace PelroTra
             }
 
             // In full mode the profile box takes the requested name, so that later reads of
-            // Profile.Text refer to this customer.
+            // Profile.Text refer to this customer. Module1.fp tells msprofile_SelectedIndexChanged,
+            // which this selection raises, not to save the fields that are about to be replaced.
             if (kdalg == true)
             {
+                Module1.fp = 1;
                 this.msprofile.Text = kunde;
+                Module1.fp = 0;
             }
 
             // Every field is cleared before the query, so that a customer with no matching row, or

@@ -70,7 +70,8 @@ namespace PelroTra
                 SizeF s = e.Graphics.MeasureString(zeilen[zeile], ftext, e.MarginBounds.Width, sf);
                 if (s.Height > e.MarginBounds.Bottom - y && y > e.MarginBounds.Top + h * 3)
                     break;
-                e.Graphics.DrawString(zeilen[zeile], ftext, Brushes.Black, new RectangleF(e.MarginBounds.Left, y, e.MarginBounds.Width, s.Height), sf);
+                // Die Box reicht bis zum Seitenende: libgdiplus lässt eine Zeile in einer nur textgroßen Box weg.
+                e.Graphics.DrawString(zeilen[zeile], ftext, Brushes.Black, new RectangleF(e.MarginBounds.Left, y, e.MarginBounds.Width, e.MarginBounds.Bottom - y), sf);
                 y += Math.Max(s.Height, h);
                 zeile++;
             }

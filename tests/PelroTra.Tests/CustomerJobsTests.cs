@@ -153,6 +153,15 @@ namespace PelroTra.Tests
 				Assert.Equal(b, T(app, "Profile"));
 				Assert.Equal("", T(app, "strasse"));
 
+				// customer box: choose from its list
+				var profile = app.Get<ComboBox>("Profile");
+				profile.SelectedItem = a;
+				app.Call("Profile_SelectionChangeCommitted", null, EventArgs.Empty);
+				app.Pump(100);
+				Assert.Equal("Wert strasse äöü", T(app, "strasse"));
+				app.Get<ToolStripComboBox>("msprofile").Text = b;
+				app.Pump(100);
+
 				// Enter in the tree
 				Taste(app, "treeView1_KeyDown", Keys.Return);
 				Assert.Equal(a, T(app, "Profile"));
@@ -172,6 +181,254 @@ namespace PelroTra.Tests
 				string neu = File.ReadAllText(log).Substring((int)start);
 				Assert.Contains("interface ip set address name=\"LAN-Verbindung\" static 192.0.2.10 255.255.255.0 192.0.2.1 1", neu);
 				Assert.Equal("IP-Einstellungen für LAN-Verbindung gesetzt", T(app, "status"));
+			}
+		}
+			[Fact]
+		public void Speichern_Verwerfen_Loeschen_MitAenderungsanzeigeUndServerwarnung()
+		{
+			string folder = TestEnv.TempFolder();
+			using (var app = Start(folder))
+			{
+				string c = Anlegen(app, Neu("Größe"));
+				var blau = app.Get<ToolStripItem>("toolStripchangebl");
+				Tippen(app, "server1bez", "Anlage Süd");
+				Assert.Equal("Anlage Süd", app.Get<TabPage>("tabPage4").Text);
+				Assert.True(blau.Visible);
+				Assert.True(app.Get<Button>("undo").Enabled);
+				app.Click("undo_Click");
+				Assert.Equal("", T(app, "server1bez"));
+				Assert.Equal("System 1", app.Get<TabPage>("tabPage4").Text);
+				Assert.False(blau.Visible);
+
+				// address fields mark the record as changed too, and are saved
+				Tippen(app, "strasse", "Hauptstraße 1");
+				Assert.True(blau.Visible);
+				app.Click("save_Click");
+				Assert.False(blau.Visible);
+				Assert.Equal(c + " gespeichert", T(app, "status"));
+				Assert.Equal("Hauptstraße 1", Db("SELECT strasse FROM Kunden WHERE Kundenname=@n", c));
+
+				// a newer copy on the sync server: No reloads, Yes saves anyway
+				app.Get<string[]>("srvsynckdar")[0] = c;
+				Module1.fr = 1;
+				try
+				{
+					Tippen(app, "strasse", "Nebenweg 2");
+					app.MessageAnswer = m => m.StartsWith("Auf dem Zentralen Datenbankserver") ? DialogResult.No : (DialogResult?)null;
+					app.Click("save_Click");
+					Assert.Equal("Hauptstraße 1", T(app, "strasse"));
+					Tippen(app, "strasse", "Nebenweg 2");
+					app.MessageAnswer = m => null;
+					app.Click("save_Click");
+					Assert.Equal("Nebenweg 2", Db("SELECT strasse FROM Kunden WHERE Kundenname=@n", c));
+					Assert.Equal(2, app.Messages.Count(m => m.StartsWith("Auf dem Zentralen Datenbankserver")));
+				}
+				finally
+				{
+					Module1.fr = 0;
+				}
+
+				// delete: marked in the database, gone from the lists, the empty folder removed
+				app.Click("remkunde_Click");
+				Assert.Contains("Kunde " + c + " wirklich löschen?", app.Messages);
+				Assert.Equal(true, Db("SELECT geloescht FROM Kunden WHERE Kundenname=@n", c));
+				Assert.DoesNotContain(c, Liste(app, "Profile"));
+				Assert.DoesNotContain(c, Liste(app, "msprofile"));
+				Assert.False(Directory.Exists(Path.Combine(folder, c)));
+
+				// a folder with files stays and is shown in the file manager
+				string d = Anlegen(app, Neu("Voll"));
+				File.WriteAllText(Path.Combine(folder, d, "notiz.txt"), "x");
+				app.Click("remkunde_Click");
+				Assert.Contains("Kundenverzeichnis " + d + " nicht leer!\n\nVerzeichnis wird nicht gelöscht\nBitte manuell prüfen!", app.Messages);
+				Assert.True(File.Exists(Path.Combine(folder, d, "notiz.txt")));
+				Assert.Contains(Path.Combine(folder, d), File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("HOME"), "explorer.log")));
+			}
+		}
+
+		[Fact]
+		public void Suchen_NachNameTeilUndTyp_LeereSucheLaedtAlle()
+		{
+			string tok = Guid.NewGuid().ToString("N").Substring(0, 8);
+			using (var app = Start(TestEnv.TempFolder()))
+			{
+				string e1 = Anlegen(app, "Schäfer_" + tok + "_eins");
+				Tippen(app, "TKtool", "Typ" + tok);
+				app.Click("save_Click");
+				string e2 = Anlegen(app, "Schäfer_" + tok + "_zwei");
+				int alle = Liste(app, "Profile").Count;
+
+				// toolbar search: part of the name, Enter; cancel brings back all and the customer
+				app.Click("toolStripButton4_Click");
+				Assert.True(app.Get<ToolStripItem>("toolStripsuchen").Visible);
+				app.Get<ToolStripItem>("toolStripsuchen").Text = tok;
+				Taste(app, "toolStripsuchen_KeyDown", Keys.Enter);
+				Assert.Equal(new[] { e1, e2 }, Liste(app, "Profile").OrderBy(x => x));
+				Assert.Equal(new[] { e1, e2 }, Liste(app, "msprofile").OrderBy(x => x));
+				Assert.Equal(new[] { "! Keine Ortsangabe/" + e1, "! Keine Ortsangabe/" + e2 }, Baum(app).OrderBy(x => x));
+				app.Click("toolStripButton5_Click");
+				Assert.Equal(alle, Liste(app, "Profile").Count);
+				Assert.Equal(e2, T(app, "Profile"));
+
+				// search box: Enter, drag and drop, empty Enter reloads
+				Tippen(app, "suchtext", tok + "_eins");
+				Taste(app, "suchtext_KeyDown", Keys.Enter);
+				Assert.Equal(new[] { e1 }, Liste(app, "Profile"));
+				Assert.Equal(System.Drawing.Color.Red, app.Get<Button>("button2").ForeColor);
+				app.Call("suchtext_DragDrop", null, new DragEventArgs(new DataObject(DataFormats.Text, tok + "_zwei"), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+				Assert.Equal(new[] { e2 }, Liste(app, "Profile"));
+				Tippen(app, "suchtext", "");
+				Taste(app, "suchtext_KeyDown", Keys.Enter);
+				Assert.Equal(alle, Liste(app, "Profile").Count);
+
+				// by type, exact
+				Tippen(app, "TKtool", "Typ" + tok);
+				app.Click("typSuchenToolStripMenuItem_Click");
+				Assert.Equal(new[] { e1 }, Liste(app, "Profile"));
+				app.Click("profilereload_Click");
+
+				// "Suchen" in the customer box's menu: what is typed there, then the box is empty
+				Tippen(app, "Profile", "äfer_" + tok);
+				app.Click("suchenToolStripMenuItem1_Click");
+				Assert.Equal(new[] { e1, e2 }, Liste(app, "Profile").OrderBy(x => x));
+				Assert.Equal("", T(app, "Profile"));
+				Assert.False(app.Get<Button>("button2").Enabled);
+			}
+		}
+			static string PdfText(string pdf)
+		{
+			var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = System.Text.Encoding.UTF8 });
+			string text = p.StandardOutput.ReadToEnd();
+			p.WaitForExit();
+			return text;
+		}
+
+		[Fact]
+		public void Export_XmlUndKundendatenblatt_AngezeigtGespeichertGedruckt()
+		{
+			string folder = TestEnv.TempFolder();
+			// cups-pdf writes into the printing user's home as the passwd file names it
+			string pdfs = Path.Combine(File.ReadAllLines("/etc/passwd").Select(z => z.Split(':')).First(z => z[0] == Environment.UserName)[5], "PDF");
+			using (var app = Start(folder))
+			{
+				string g = Anlegen(app, Neu("Jürgens"));
+				Tippen(app, "strasse", "Lindenallee 5");
+				Tippen(app, "tkpasswort", "geheim42");
+				app.Click("save_Click");
+
+				app.OnDialog = f => ((Button)f.AcceptButton).PerformClick();
+				app.Click("alsXMLSpeichernToolStripMenuItem_Click");
+				string xml = File.ReadAllText(Path.Combine(folder, g, g + ".xml"));
+				Assert.Contains("<Kundenname>" + g + "</Kundenname>", xml);
+				Assert.Contains("<strasse>Lindenallee 5</strasse>", xml);
+				Assert.Contains("xs:schema", xml);
+
+				string blatt = null;
+				DateTime start = DateTime.Now.AddSeconds(-1);
+				app.OnDialog = f =>
+				{
+					if (f is KundendatenDrucken)
+						f.BeginInvoke((Action)(() =>
+						{
+							blatt = f.Controls.Find("textanzeige", true)[0].Text;
+							foreach (string h in new[] { "speichern_Click", "drucken_Click" })
+								f.GetType().GetMethod(h, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+							f.DialogResult = DialogResult.Cancel;
+						}));
+					else
+						f.DialogResult = DialogResult.OK;
+				};
+				app.Click("kundendatenToolStripMenuItem_Click");
+				Assert.Contains(g, blatt);
+				Assert.Contains("geheim42", blatt);
+				string html = File.ReadAllText(Path.Combine(folder, g, g + ".html"));
+				Assert.Contains("<h1 style=\"color:red\">" + g + "</h1>", html);
+				// the printed sheet: a new PDF of the CUPS printer whose text holds the customer and the password
+				Assert.True(app.Until(() => Directory.Exists(pdfs) && Directory.GetFiles(pdfs, "*.pdf").Where(d => File.GetLastWriteTime(d) >= start).Any(d => PdfText(d).Contains(g) && PdfText(d).Contains("geheim42")), 30000), "kein Ausdruck in " + pdfs);
+			}
+		}
+
+		[Fact]
+		public void Zwischenablage_Passwoerter_Pfade()
+		{
+			string folder = TestEnv.TempFolder();
+			using (var app = Start(folder))
+			{
+				string h = Anlegen(app, Neu("Weiß"));
+				Tippen(app, "fz", "45"); Tippen(app, "km", "38"); Tippen(app, "Bemerkungen", "Schlüssel beim Pförtner");
+				Tippen(app, "tkpasswort", "alt");
+				app.Click("lotusdatencopy_Click");
+				string alles = Clipboard.GetText();
+				Assert.Contains("FAHRZEIT:\t\t\t\t45 und 38 KILOMETER", alles);
+				Assert.Contains("BEMERKUNGEN:\nSchlüssel beim Pförtner", alles);
+
+				// single fields: copy the mask, paste it as gateway
+				Tippen(app, "netmask", "255.255.0.0");
+				app.Click("toolStripMenuItem1_Click");
+				Assert.Equal("255.255.0.0", Clipboard.GetText());
+				app.Click("toolStripMenuItem4_Click");
+				Assert.Equal("255.255.0.0", T(app, "gateway"));
+
+				// TK password: No keeps it, Yes takes the set length
+				app.Get<EinstellungenDialog>("einstellungendialog").tkpwmanz.Text = "12";
+				app.MessageAnswer = m => DialogResult.No;
+				app.Click("btpw_Click");
+				Assert.Equal("alt", T(app, "tkpasswort"));
+				app.MessageAnswer = m => null;
+				app.Click("passwortGenerierenToolStripMenuItem_Click");
+				Assert.Matches("^[0-9]{12}$", T(app, "tkpasswort"));
+
+				// show passwords, kept in the settings for the next start
+				char vorher = app.Get<TextBox>("tkpasswort").PasswordChar;
+				app.Click("passwortAnzeigen_Click");
+				char nachher = app.Get<TextBox>("tkpasswort").PasswordChar;
+				Assert.NotEqual(vorher, nachher);
+				Assert.Equal(nachher == '\0' ? 1 : 0, PelroTraApp.Setting("viewkey"));
+
+				// path items of the customer box's menu
+				app.Click("toolStripMenuItem48_Click");
+				Assert.Equal(folder + "/" + h + "\\" + h, Clipboard.GetText());
+				app.Click("toolStripMenuItem49_Click");
+				Assert.Equal(folder + "/" + h + "\\", Clipboard.GetText());
+			}
+			using (var app = new PelroTraApp().Start())
+				Assert.Equal(PelroTraApp.Setting("viewkey").Equals(1) ? '\0' : '*', app.Get<TextBox>("tkpasswort").PasswordChar);
+		}
+
+		[Fact]
+		public void Mappen_AusVorlageAnlegenOeffnen_Serverkopie()
+		{
+			string folder = TestEnv.TempFolder(), server = TestEnv.TempFolder();
+			string log = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "xdg-open.log");
+			using (var app = Start(folder))
+			{
+				string k = Anlegen(app, Neu("Köhler"));
+				var excel = app.Get<ToolStripMenuItem>("excelMappeToolStripMenuItem");
+				app.Click("toolStripDropDownButton1_DropDownOpening");
+				Assert.Equal(System.Drawing.Color.Red, excel.ForeColor);
+				Assert.Equal("Excel Mappe lokal anlegen und öffnen", excel.Text);
+				app.Click("excelMappeToolStripMenuItem_Click");
+				app.Click("visioMappeToolStripMenuItem_Click");
+				Assert.StartsWith("Platzhalter für die leere Excel", File.ReadAllText(Path.Combine(folder, k, k + ".xlsm")));
+				Assert.True(File.Exists(Path.Combine(folder, k, k + ".vsdm")));
+				Assert.True(app.Until(() => File.Exists(log) && File.ReadAllText(log).Contains(k + ".vsdm")));
+				Assert.Contains(k + "\\" + k + ".xlsm", File.ReadAllText(log));
+				app.Click("toolStripDropDownButton1_DropDownOpening");
+				Assert.Equal(System.Drawing.Color.Green, excel.ForeColor);
+				Assert.Equal("Visio Mappe lokal öffnen", app.Get<ToolStripMenuItem>("visioMappeToolStripMenuItem").Text);
+
+				// the copy in the customer's server folder, found by the folder check
+				Directory.CreateDirectory(Path.Combine(server, k));
+				File.WriteAllText(Path.Combine(server, k, k + ".xlsm"), "Server");
+				app.Get<EinstellungenDialog>("einstellungendialog").remotekunden.Text = server + "/";
+				Assert.True(app.Until(() => app.Get<ToolStripMenuItem>("serververzeichnisÖffnenToolStripMenuItem").Available && Module1.ex));
+				app.Click("toolStripDropDownButton1_DropDownOpening");
+				Assert.True(app.Get<ToolStripMenuItem>("aufServerÖffnenToolStripMenuItem").Available);
+				Assert.False(app.Get<ToolStripMenuItem>("aufServerÖffnenToolStripMenuItem1").Available);
+				app.Click("aufServerÖffnenToolStripMenuItem_Click");
+				app.Click("serververzeichnisÖffnenToolStripMenuItem_Click");
+				Assert.True(app.Until(() => File.ReadAllText(log).Contains(server + "/" + k + "\\" + k + ".xlsm")));
+				Assert.True(app.Until(() => File.ReadAllText(log).Contains(server + "/" + k + "\n") || File.ReadAllText(log).Contains(server + "/" + k + " ")));
 			}
 		}
 	}
