@@ -72,7 +72,7 @@ namespace PelroTra
                         connectionString = "Data Source=" + einstellungendialog.sqlserversync.Text + ";User ID=" + einstellungendialog.sauser.Text + ";Password=" + einstellungendialog.sapass.Text + ";Connect Timeout=5";
                     }
                     // Resets all flags for this run. dbokarchiv starts as true and is cleared only
-                    // when the first connection attempt throws a SqlException. Module1.gl starts
+                    // when the first connection attempt fails. Module1.gl starts
                     // at 1 and is lowered only by that same failure.
                     con = null; cmd = null; rdr = null;
                     dbok = false; dbokarchiv = true; kundenpglok = false;
@@ -85,10 +85,13 @@ namespace PelroTra
                     try
                     {
                         //Alle da??
+                        // Mono's SqlClient hands out pooled connections without checking them, so
+                        // with the server gone Open would still succeed here.
+                        SqlConnection.ClearAllPools();
                         con = new SqlConnection(connectionString);
                         con.Open();
                     }
-                    catch (SqlException sqlEx_4)
+                    catch (Exception sqlEx_4)
                     {
                         if (!silent) MessageBox.Show("Zentraler Datenbankserver nicht verfügbar\nBitte in den Einstellungen angeben oder ändern!\nZ.B: SERVERNAME\\SQLEXPRESS\n\nOder Netzwerkverbindung prüfen\n\n" + sqlEx_4.Message, "Fehler!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         // A failed open turns every server-dependent menu item red, swaps the sync
@@ -97,9 +100,6 @@ namespace PelroTra
                         dbokarchiv = false;
                         Module1.gl = 0; statuscountdown.ForeColor = Color.Red; artikelListeToolStripMenuItem.ForeColor = Color.Red; artikelListeBearbeitenonlineToolStripMenuItem.ForeColor = Color.Red; datenSendenToolStripMenuItem.ForeColor = Color.Red; änderungenToolStripMenuItem.ForeColor = Color.Red; alleKundenZumAufSQLServerSichernToolStripMenuItem.ForeColor = Color.Red; datenbankSyncF9ToolStripMenuItem.ForeColor = Color.Red; toolStripButtonsync.Visible = false; toolStripButtonsyncnok.Visible = true; umbenennenToolStripMenuItem.Enabled = false; umbenennenToolStripMenuItem.ToolTipText = "Umbenennen nur mit Verbindung zum Server"; toolStripMenuItem50.ForeColor = Color.Red;
                         Module1.my(sqlEx_4.Message);
-                    }
-                    catch (Exception e_4)
-                    {
                     }
                     finally
                     {
@@ -1882,7 +1882,7 @@ namespace PelroTra
                     Module1.gl = 0; statuscountdown.ForeColor = Color.Red; artikelListeToolStripMenuItem.ForeColor = Color.Red; artikelListeBearbeitenonlineToolStripMenuItem.ForeColor = Color.Red; datenSendenToolStripMenuItem.ForeColor = Color.Red; änderungenToolStripMenuItem.ForeColor = Color.Red; alleKundenZumAufSQLServerSichernToolStripMenuItem.ForeColor = Color.Red; datenbankSyncF9ToolStripMenuItem.ForeColor = Color.Red; toolStripButtonsync.Visible = false; toolStripButtonsyncnok.Visible = true; umbenennenToolStripMenuItem.Enabled = false; umbenennenToolStripMenuItem.ToolTipText = "Umbenennen nur mit Verbindung zum Server"; toolStripMenuItem50.ForeColor = Color.Red;
                 }
             }
-            // Module1.gl is 1 whenever the probe did not fail with a SqlException, even if later
+            // Module1.gl is 1 whenever the probe did not fail, even if later
             // set-up steps failed and were only logged. So true means reachable, not fully set up.
             if (Module1.gl == 1)
             {

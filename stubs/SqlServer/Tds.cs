@@ -314,7 +314,7 @@ static class Program
 	static void Main()
 	{
 		Engine.Init();
-		var ports = new List<int> { 1433 };
+		var ports = new List<int> { int.TryParse(Environment.GetEnvironmentVariable("SQLSTUB_PORT"), out int mp) ? mp : 1433 };
 		foreach (var p in (Environment.GetEnvironmentVariable("SQLSTUB_PORTS") ?? "14331").Split(new[] { ' ', ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
 			if (int.TryParse(p, out int n) && !ports.Contains(n)) ports.Add(n);
 		foreach (int port in ports)
@@ -323,7 +323,7 @@ static class Program
 			new Thread(() => { while (true) { var s = l.AcceptSocket(); s.NoDelay = true; new Thread(new Session(s).Run) { IsBackground = true }.Start(); } }) { IsBackground = true }.Start();
 		}
 		int ssrpPort = int.TryParse(Environment.GetEnvironmentVariable("SQLSTUB_BROWSER_PORT"), out int bp) ? bp : ports[ports.Count - 1];
-		try
+		if (ports[0] == 1433) try
 		{
 			var u = new UdpClient(new IPEndPoint(IPAddress.Loopback, 1434));
 			new Thread(() => Browser(u, ssrpPort)) { IsBackground = true }.Start();
