@@ -605,7 +605,7 @@ namespace PelroTra
 		{
 			string server = null;
 			int i=einstellungendialog.sqlserversync.Text.IndexOf(@"\");
-			server = einstellungendialog.sqlserversync.Text.Remove(i);
+			server = i >= 0 ? einstellungendialog.sqlserversync.Text.Remove(i) : einstellungendialog.sqlserversync.Text;
 			do {
 			
 			} while(!Module1.mz(server));

@@ -401,10 +401,9 @@ namespace PelroTra
 		EventArgs arg =null;
 						
 			
-			// sqlserversync is expected in the form "host\instance". Without a backslash, IndexOf
-			// returns -1 and Remove(-1) throws, which aborts the whole tick.
+			// sqlserversync is "host\instance" or just "host"; only the host part is pinged.
 			ab = einstellungendialog.sqlserversync.Text.IndexOf("\\");
-			trmsrv=einstellungendialog.sqlserversync.Text.Remove(ab);
+			trmsrv=ab >= 0 ? einstellungendialog.sqlserversync.Text.Remove(ab) : einstellungendialog.sqlserversync.Text;
 			// The VPN is started only when auto-connect is on, the internet (google.de) answers,
 			// and the sync host does not.
 			if(einstellungendialog.vpnautoconn.Checked == true && Module1.mz("google.de")==true && Module1.mz(trmsrv)==false)
@@ -492,7 +491,7 @@ namespace PelroTra
 				Module1.fr = 0;
 
 		abr = einstellungendialog.sqlserversync.Text.IndexOf("\\");
-				trmsrv=einstellungendialog.sqlserversync.Text.Remove(abr);
+				trmsrv=abr >= 0 ? einstellungendialog.sqlserversync.Text.Remove(abr) : einstellungendialog.sqlserversync.Text;
 
 				// Nothing is queried unless the sync host answers Module1.mz. In that case
 				// srvsynckdar is left untouched and fr stays 0.

@@ -65,6 +65,25 @@ namespace PelroTra.Tests
 
 		static Color Menu(PelroTraApp app, string item) => app.Get<ToolStripMenuItem>(item).ForeColor;
 
+		static void CreateCustomer(PelroTraApp app, string name)
+		{
+			app.OnDialog = f => { ((saveasdialog)f).kunde.Text = name; f.DialogResult = DialogResult.OK; };
+			app.Click("addkunde_Click");
+			Assert.Equal(name, app.Get<ComboBox>("Profile").Text);
+		}
+
+		/// <summary>"Daten senden" from the Synchronisation menu; waits for the sync and the workers it starts. Returns the status texts shown.</summary>
+		static List<string> Sync(PelroTraApp app)
+		{
+			var texts = new List<string>();
+			EventHandler seen = (s, e) => { lock (texts) texts.Add(((ToolStripItem)s).Text); };
+			app.Get<ToolStripStatusLabel>("status").TextChanged += seen;
+			app.Click("datenSendenToolStripMenuItem_Click");
+			Assert.True(app.Until(() => Idle(app, SyncWorkers), 60000), "sync: " + app.Get<ToolStripStatusLabel>("status").Text);
+			app.Get<ToolStripStatusLabel>("status").TextChanged -= seen;
+			lock (texts) return texts.ToList();
+		}
+
 		/// <summary>A stand-in SQL server of the test's own, with its own data folder, that can go down and come back.</summary>
 		sealed class OwnServer : IDisposable
 		{
@@ -140,6 +159,140 @@ namespace PelroTra.Tests
 					Assert.True(app.Until(() => Idle(app, "backgroundWorkerSyncMouseEnter")), "up: " + app.Get<ToolStripStatusLabel>("status").Text);
 					Assert.Equal(Color.Green, Menu(app, "datenSendenToolStripMenuItem"));
 				}
+			}
+		}
+
+		[Fact]
+		public void DatenSenden_UploadsLocalChanges_DownloadsNewAndNewer_ArchivesAndPurgesDeleted()
+		{
+			string a = Unique("Sync_Koeln"), b = Unique("Sync_Neu"), old = Unique("Sync_Alt"), gone = Unique("Sync_Weg");
+			PelroTraApp.ResetSettings(SyncSettings());
+			using (var app = StartApp())
+			{
+				CreateCustomer(app, a);
+				app.Get<TextBox>("ort").Text = "Köln";
+				app.Get<TextBox>("fwnr").Text = "0221 4711";
+				app.Click("save_Click");
+				Query(SyncDb, "INSERT INTO Kunden (Kundenname, ort, Gateway, geeandertdate) VALUES (@p0, 'Bonn', '', GETDATE())", b);
+				Query(SyncDb, "INSERT INTO Kunden (Kundenname, geloescht, geeandertdate) VALUES (@p0, 1, GETDATE()-400)", old);
+				Query(LocalDb, "INSERT INTO Kunden (Kundenname, geloescht, geeandert, geeandertdate) VALUES (@p0, 1, 0, GETDATE()-300)", gone);
+
+				var texts = Sync(app);
+				Assert.Contains(a + " auf Sicherungsserver geändert /angelegt", texts);
+				Assert.Contains(b + " empfangen und lokal angelegt", texts);
+				Assert.Equal(new object[] { "Köln", "0221 4711" }, Query(SyncDb, "SELECT ort, Fernwartungsnummer FROM Kunden WHERE Kundenname=@p0", a).Single());
+				Assert.Equal(false, Query(LocalDb, "SELECT geeandert FROM Kunden WHERE Kundenname=@p0", a).Single()[0]);
+				Assert.Equal("Bonn", Query(LocalDb, "SELECT ort FROM Kunden WHERE Kundenname=@p0", b).Single()[0]);
+				Assert.Contains(b, app.Get<ComboBox>("Profile").Items.Cast<object>().Select(o => o.ToString()));
+				Assert.Equal(true, Query(SyncDb, "SELECT b2 FROM Kunden WHERE Kundenname=@p0", old).Single()[0]);
+				Assert.Empty(Query(LocalDb, "SELECT ID FROM Kunden WHERE Kundenname=@p0 OR Kundenname=@p1", old, gone));
+				Assert.Equal("0", app.Get<ToolStripStatusLabel>("toolStripStatusLabelchanges").Text);
+
+				Query(SyncDb, "UPDATE Kunden SET ort='Bonn-Beuel', geeandertdate=GETDATE()+1 WHERE Kundenname=@p0", a);
+				Assert.Contains(a + " empfangen und lokal geändert", Sync(app));
+				Assert.Equal("Bonn-Beuel", app.Get<TextBox>("ort").Text);
+			}
+		}
+
+		[Fact]
+		public void AlleKundenSenden_SendsUnchangedAndDeletedCustomersToo_WithWindowsLogin()
+		{
+			string kept = Unique("Alle_Kunde"), deleted = Unique("Alle_Geloescht");
+			Query(LocalDb, "INSERT INTO Kunden (Kundenname, ort, Gateway, geeandert, geeandertdate) VALUES (@p0, 'Aachen', '', 0, GETDATE())", kept);
+			Query(LocalDb, "INSERT INTO Kunden (Kundenname, Gateway, geloescht, geeandert, geeandertdate) VALUES (@p0, '', 1, 1, GETDATE())", deleted);
+			PelroTraApp.ResetSettings(SyncSettings(windows: true));
+			using (var app = StartApp())
+			{
+				app.Click("alleKundenZumAufSQLServerSichernToolStripMenuItem_Click");
+				Assert.True(app.Until(() => Idle(app, "backgroundsqlsendall"), 120000), "send all: " + app.Get<ToolStripStatusLabel>("status").Text);
+				Assert.Equal("Alle Kunden gesendet", app.Get<ToolStripStatusLabel>("status").Text);
+				Assert.Equal("0", app.Get<ToolStripStatusLabel>("toolStripStatusLabelchanges").Text);
+			}
+			Assert.Equal("Aachen", Query(SyncDb, "SELECT ort FROM Kunden WHERE Kundenname=@p0", kept).Single()[0]);
+			Assert.Equal(true, Query(SyncDb, "SELECT geloescht FROM Kunden WHERE Kundenname=@p0", deleted).Single()[0]);
+			Assert.Equal(false, Query(LocalDb, "SELECT geeandert FROM Kunden WHERE Kundenname=@p0", deleted).Single()[0]);
+		}
+
+		[Fact]
+		public void ACustomerNewerOnTheServer_IsListedAtStart_AndSavingItLocallyAsksFirst()
+		{
+			string a = Unique("Neuer_Kunde");
+			var settings = SyncSettings();
+			PelroTraApp.ResetSettings(settings);
+			using (var app = StartApp())
+			{
+				CreateCustomer(app, a);
+				Sync(app);
+			}
+			Query(SyncDb, "UPDATE Kunden SET Fernwartungsnummer='vom Server', geeandertdate=GETDATE()+1 WHERE Kundenname=@p0", a);
+			settings["Profil"] = a;
+			PelroTraApp.ResetSettings(settings);
+			using (var app = StartApp())
+			{
+				Assert.Contains(a, app.Get<string[]>("srvsynckdar").Take(Module1.fr));
+				Assert.Equal(a, app.Get<ComboBox>("Profile").Text);
+				app.Get<ToolStripComboBox>("msprofile").SelectedItem = a;
+				app.Get<TextBox>("fwnr").Text = "lokal";
+				app.MessageAnswer = t => DialogResult.No;
+				app.Click("save_Click");
+				Assert.Contains(app.Messages, m => m.StartsWith("Auf dem Zentralen Datenbankserver liegt eine aktuellere Version des Kunden!"));
+				Assert.Equal("", app.Get<TextBox>("fwnr").Text);
+				Assert.Equal("", Query(LocalDb, "SELECT Fernwartungsnummer FROM Kunden WHERE Kundenname=@p0", a).Single()[0]);
+
+				Sync(app);
+				Assert.Equal("vom Server", app.Get<TextBox>("fwnr").Text);
+				Assert.DoesNotContain(a, app.Get<string[]>("srvsynckdar").Take(Module1.fr));
+			}
+		}
+
+		[Fact]
+		public void AutomaticSync_WhileTheServerIsDown_BlinksAndCountsDown_AndSyncsWhenItIsBack()
+		{
+			string a = Unique("Auto_Offline");
+			using (var server = new OwnServer().Start())
+			{
+				PelroTraApp.ResetSettings(SyncSettings(server.Name));
+				using (var app = StartApp())
+				{
+					var countdown = app.Get<ToolStripStatusLabel>("statuscountdown");
+					var changes = app.Get<ToolStripStatusLabel>("toolStripStatusLabelchanges");
+					Assert.Equal(Color.Green, countdown.ForeColor);
+					server.Stop();
+					CreateCustomer(app, a);
+					app.Call("timer1_Tick", null, EventArgs.Empty);
+					Assert.Equal(1, Module1.fv);
+					Assert.Equal(Color.Red, countdown.ForeColor);
+					Assert.Equal(Color.Red, Menu(app, "datenSendenToolStripMenuItem"));
+					var blink = new HashSet<Color>();
+					var count = new HashSet<string>();
+					Assert.True(app.Until(() => { blink.Add(changes.ForeColor); count.Add(countdown.Text); return blink.Count > 1 && count.Count > 2 && countdown.ForeColor == Color.Green; }, 30000),
+						"blinking " + string.Join(",", blink) + ", countdown " + string.Join(",", count) + " in " + countdown.ForeColor);
+
+					server.Start();
+					Assert.True(app.Until(() => Module1.fv == 0 && Idle(app, SyncWorkers) && Module1.ft > 3590, 30000), "back: " + app.Get<ToolStripStatusLabel>("status").Text);
+					Assert.Equal(Color.Green, Menu(app, "datenSendenToolStripMenuItem"));
+				}
+				Assert.Single(Query("Data Source=" + server.Name + ";Initial Catalog=ipkonfigsync;User ID=sa;Password=sa", "SELECT ID FROM Kunden WHERE Kundenname=@p0", a));
+			}
+		}
+
+		[Fact]
+		public void SyncServerWithoutInstancePart_TimersCheckAndSyncAllTheSame()
+		{
+			var settings = SyncSettings("localhost");
+			settings["sapass"] = "falsch";
+			PelroTraApp.ResetSettings(settings);
+			using (var app = StartApp())
+			{
+				var countdown = app.Get<ToolStripStatusLabel>("statuscountdown");
+				Assert.Equal(Color.Red, countdown.ForeColor);
+				app.Click("timer1_Tick");
+				Assert.Equal(1, Module1.fv);
+				Assert.True(app.Until(() => countdown.ForeColor == Color.Green, 5000), "the server-online check gives up on \"localhost\"");
+
+				app.Get<EinstellungenDialog>("einstellungendialog").sapass.Text = "sa";
+				Assert.True(app.Until(() => Module1.fv == 0 && Idle(app, SyncWorkers) && Module1.ft > 3590, 30000), "sync: " + app.Get<ToolStripStatusLabel>("status").Text);
+				Assert.Equal(Color.Green, Menu(app, "datenSendenToolStripMenuItem"));
 			}
 		}
 	}
