@@ -314,22 +314,23 @@ static class Program
 	static void Main()
 	{
 		Engine.Init();
+		var ip = IPAddress.Parse(Environment.GetEnvironmentVariable("SQLSTUB_ADDRESS") ?? "127.0.0.1");
 		var ports = new List<int> { int.TryParse(Environment.GetEnvironmentVariable("SQLSTUB_PORT"), out int mp) ? mp : 1433 };
 		foreach (var p in (Environment.GetEnvironmentVariable("SQLSTUB_PORTS") ?? "14331").Split(new[] { ' ', ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
 			if (int.TryParse(p, out int n) && !ports.Contains(n)) ports.Add(n);
 		foreach (int port in ports)
 		{
-			var l = new TcpListener(IPAddress.Loopback, port); l.Start();
+			var l = new TcpListener(ip, port); l.Start();
 			new Thread(() => { while (true) { var s = l.AcceptSocket(); s.NoDelay = true; new Thread(new Session(s).Run) { IsBackground = true }.Start(); } }) { IsBackground = true }.Start();
 		}
 		int ssrpPort = int.TryParse(Environment.GetEnvironmentVariable("SQLSTUB_BROWSER_PORT"), out int bp) ? bp : ports[ports.Count - 1];
-		if (ports[0] == 1433) try
+		if (ports[0] == 1433 && ip.Equals(IPAddress.Loopback)) try
 		{
 			var u = new UdpClient(new IPEndPoint(IPAddress.Loopback, 1434));
 			new Thread(() => Browser(u, ssrpPort)) { IsBackground = true }.Start();
 		}
 		catch (SocketException e) { Log.W("SQL Browser (UDP 1434) not started: " + e.Message); }
-		Log.W($"SQL Server stand-in listening on 127.0.0.1:{string.Join(",", ports)}, browser on UDP 1434 -> {ssrpPort}, data in {Engine.Dir}");
+		Log.W($"SQL Server stand-in listening on {ip}:{string.Join(",", ports)}, browser on UDP 1434 -> {ssrpPort}, data in {Engine.Dir}");
 		Thread.Sleep(Timeout.Infinite);
 	}
 

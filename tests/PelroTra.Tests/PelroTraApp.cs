@@ -123,6 +123,9 @@ namespace PelroTra.Tests
 			if (Form != null && !Form.IsDisposed)
 			{
 				Form.Close();
+				// The dialogs Form1 keeps are never disposed by it; Mono's finalizer of their tool-strip text boxes would crash at exit.
+				foreach (FieldInfo f in typeof(Form1).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Where(f => typeof(Form).IsAssignableFrom(f.FieldType)))
+					((Form)f.GetValue(Form))?.Dispose();
 				Form.Dispose();
 			}
 			_watcher.Stop();

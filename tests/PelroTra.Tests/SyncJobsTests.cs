@@ -84,32 +84,32 @@ namespace PelroTra.Tests
 			lock (texts) return texts.ToList();
 		}
 
-		/// <summary>A stand-in SQL server of the test's own, with its own data folder, that can go down and come back.</summary>
+		/// <summary>A stand-in SQL server of the test's own on 127.0.0.2 (a name without instance part), with its own data folder, that can go down and come back.</summary>
 		sealed class OwnServer : IDisposable
 		{
-			public const int Port = 14332;
+			public const string Name = "127.0.0.2";
 			public readonly string Data = TestEnv.TempFolder();
-			public string Name => "localhost\\NEU," + Port;
 
 			public OwnServer Start()
 			{
-				var psi = new ProcessStartInfo("bash", Path.Combine(TestEnv.Root, "stubs/SqlServer/start.sh")) { UseShellExecute = false, RedirectStandardOutput = true };
-				psi.EnvironmentVariables["SQLSTUB_PORT"] = Port.ToString();
+				var psi = new ProcessStartInfo("bash", "-c \"bash " + Path.Combine(TestEnv.Root, "stubs/SqlServer/start.sh") + " 2>&1\"") { UseShellExecute = false, RedirectStandardOutput = true };
+				psi.EnvironmentVariables["SQLSTUB_ADDRESS"] = Name;
 				psi.EnvironmentVariables["SQLSTUB_DATA"] = Data;
 				using (var p = Process.Start(psi))
 				{
-					p.StandardOutput.ReadToEnd();
+					string output = p.StandardOutput.ReadToEnd();
 					p.WaitForExit();
-					Assert.Equal(0, p.ExitCode);
+					Assert.True(p.ExitCode == 0, output);
 				}
 				return this;
 			}
 
 			public void Stop()
 			{
-				string pid = "/tmp/sqlstub/server-" + Port + ".pid";
+				string pid = "/tmp/sqlstub/server-" + Name + "-1433.pid";
 				if (!File.Exists(pid))
 					return;
+				SqlConnection.ClearAllPools();
 				try
 				{
 					using (var p = Process.GetProcessById(int.Parse(File.ReadAllText(pid).Trim())))
@@ -130,11 +130,11 @@ namespace PelroTra.Tests
 		{
 			using (var server = new OwnServer().Start())
 			{
-				PelroTraApp.ResetSettings(SyncSettings(server.Name, windows: true));
+				PelroTraApp.ResetSettings(SyncSettings(OwnServer.Name, windows: true));
 				Module1.fh = false;
 				using (var app = StartApp())
 				{
-					string cs = "Data Source=" + server.Name + ";Integrated Security=True";
+					string cs = "Data Source=" + OwnServer.Name + ";Integrated Security=True";
 					Assert.Equal(Color.Green, Menu(app, "datenSendenToolStripMenuItem"));
 					Assert.True(app.Get<ToolStripButton>("toolStripButtonsync").Available, "sync");
 					Assert.Contains(Query(cs, "SELECT name FROM sys.databases"), r => (string)r[0] == "ipkonfigsync");
@@ -142,7 +142,7 @@ namespace PelroTra.Tests
 					Assert.Subset(new HashSet<string>(tables), new HashSet<string> { "Version", "Kunden", "Tools", "Kundenartikel", "Artikel", "Reparaturen" });
 					Assert.Single(Query(cs, "SELECT name FROM master.sys.sql_logins WHERE name='pelrosync'"));
 					Assert.Single(Query(cs + ";Initial Catalog=ipkonfigsync", "SELECT name FROM sys.database_principals WHERE name='pelrosync'"));
-					Assert.Contains(Query(LocalDb, "EXEC sp_linkedservers"), r => (string)r[0] == server.Name);
+					Assert.Contains(Query(LocalDb, "EXEC sp_linkedservers"), r => (string)r[0] == OwnServer.Name);
 
 					server.Stop();
 					app.Call("änderungenToolStripMenuItem_MouseEnter", null, EventArgs.Empty);
@@ -246,12 +246,12 @@ namespace PelroTra.Tests
 		}
 
 		[Fact]
-		public void AutomaticSync_WhileTheServerIsDown_BlinksAndCountsDown_AndSyncsWhenItIsBack()
+		public void AutomaticSync_ServerWithoutInstancePartDown_BlinksAndCountsDown_AndSyncsWhenItIsBack()
 		{
 			string a = Unique("Auto_Offline");
 			using (var server = new OwnServer().Start())
 			{
-				PelroTraApp.ResetSettings(SyncSettings(server.Name));
+				PelroTraApp.ResetSettings(SyncSettings(OwnServer.Name));
 				using (var app = StartApp())
 				{
 					var countdown = app.Get<ToolStripStatusLabel>("statuscountdown");
@@ -272,27 +272,75 @@ namespace PelroTra.Tests
 					Assert.True(app.Until(() => Module1.fv == 0 && Idle(app, SyncWorkers) && Module1.ft > 3590, 30000), "back: " + app.Get<ToolStripStatusLabel>("status").Text);
 					Assert.Equal(Color.Green, Menu(app, "datenSendenToolStripMenuItem"));
 				}
-				Assert.Single(Query("Data Source=" + server.Name + ";Initial Catalog=ipkonfigsync;User ID=sa;Password=sa", "SELECT ID FROM Kunden WHERE Kundenname=@p0", a));
+				Assert.Single(Query("Data Source=" + OwnServer.Name + ";Initial Catalog=ipkonfigsync;User ID=sa;Password=sa", "SELECT ID FROM Kunden WHERE Kundenname=@p0", a));
 			}
 		}
 
 		[Fact]
-		public void SyncServerWithoutInstancePart_TimersCheckAndSyncAllTheSame()
+		public void ArticleMaster_ReachesTheLocalDatabaseThroughTheLinkedServer_AndIsCounted()
 		{
-			var settings = SyncSettings("localhost");
-			settings["sapass"] = "falsch";
-			PelroTraApp.ResetSettings(settings);
+			string art = Unique("Artikel_Kabel");
+			Query(SyncDb, "INSERT INTO Artikel (Artikel, Artikelnummer, Kategorie) VALUES (@p0, 'AN-4711', 'Kabel')", art);
+			PelroTraApp.ResetSettings(SyncSettings());
+			Module1.fh = false;
 			using (var app = StartApp())
 			{
-				var countdown = app.Get<ToolStripStatusLabel>("statuscountdown");
-				Assert.Equal(Color.Red, countdown.ForeColor);
-				app.Click("timer1_Tick");
-				Assert.Equal(1, Module1.fv);
-				Assert.True(app.Until(() => countdown.ForeColor == Color.Green, 5000), "the server-online check gives up on \"localhost\"");
+				Sync(app);
+				Assert.Equal(new object[] { "AN-4711", "Kabel" }, Query(LocalDb, "SELECT Artikelnummer, Kategorie FROM Artikel WHERE Artikel=@p0", art).Single());
+				Assert.Equal(Query(SyncDb, "SELECT COUNT(*) FROM Artikel").Single()[0], Query(LocalDb, "SELECT COUNT(*) FROM Artikel").Single()[0]);
+				app.Get<BackgroundWorker>("backgroundWorkerArtikelneuEinlesen").RunWorkerAsync();
+				Assert.True(app.Until(() => Idle(app, SyncWorkers)));
+				Assert.Equal(Query(LocalDb, "SELECT COUNT(*) FROM Artikel WHERE bit1=0").Single()[0], Module1.fx);
+			}
+		}
 
-				app.Get<EinstellungenDialog>("einstellungendialog").sapass.Text = "sa";
-				Assert.True(app.Until(() => Module1.fv == 0 && Idle(app, SyncWorkers) && Module1.ft > 3590, 30000), "sync: " + app.Get<ToolStripStatusLabel>("status").Text);
-				Assert.Equal(Color.Green, Menu(app, "datenSendenToolStripMenuItem"));
+		[Fact]
+		public void TwoInstallations_WithTheirOwnLocalDatabases_ShareACustomerThroughTheSyncServer()
+		{
+			string k = Unique("Zwei_Filialen");
+			using (var branch = new OwnServer().Start())
+			{
+				PelroTraApp.ResetSettings(SyncSettings());
+				using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(PelroTraApp.SettingsKey + "\\Filiale"))
+					foreach (var v in SyncSettings(local: OwnServer.Name))
+						key.SetValue(v.Key, v.Value);
+				string branchDb = "Data Source=" + OwnServer.Name + ";Initial Catalog=ipkonfig;Integrated Security=True";
+				Action<string, Action<PelroTraApp>> run = (profile, work) =>
+				{
+					using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(PelroTraApp.SettingsKey))
+						key.SetValue("userprofil", profile);
+					using (var app = StartApp())
+					{
+						Assert.Equal(profile, app.Get<ToolStripComboBox>("userprofil").Text);
+						work(app);
+					}
+				};
+				run("Default", app =>
+				{
+					CreateCustomer(app, k);
+					app.Get<TextBox>("fwnr").Text = "aus Default";
+					app.Click("save_Click");
+					Sync(app);
+				});
+				run("Filiale", app =>
+				{
+					Sync(app);
+					Assert.Contains(k, app.Get<ComboBox>("Profile").Items.Cast<object>().Select(o => o.ToString()));
+					app.Get<ToolStripComboBox>("msprofile").SelectedItem = k;
+					Assert.Equal("aus Default", app.Get<TextBox>("fwnr").Text);
+					app.Get<TextBox>("fwnr").Text = "aus der Filiale";
+					app.Click("save_Click");
+					Sync(app);
+				});
+				Assert.Equal("aus der Filiale", Query(branchDb, "SELECT Fernwartungsnummer FROM Kunden WHERE Kundenname=@p0", k).Single()[0]);
+				Assert.Equal("aus Default", Query(LocalDb, "SELECT Fernwartungsnummer FROM Kunden WHERE Kundenname=@p0", k).Single()[0]);
+				run("Default", app =>
+				{
+					Sync(app);
+					app.Get<ToolStripComboBox>("msprofile").SelectedItem = k;
+					Assert.Equal("aus der Filiale", app.Get<TextBox>("fwnr").Text);
+				});
+				Assert.Equal("aus der Filiale", Query(LocalDb, "SELECT Fernwartungsnummer FROM Kunden WHERE Kundenname=@p0", k).Single()[0]);
 			}
 		}
 	}

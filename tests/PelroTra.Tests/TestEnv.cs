@@ -14,7 +14,7 @@ namespace PelroTra.Tests
 		{
 			get
 			{
-				string dir = AppDomain.CurrentDomain.BaseDirectory;
+				string dir = Path.GetDirectoryName(typeof(TestEnv).Assembly.Location);
 				while (!File.Exists(Path.Combine(dir, "PelroTra.slnx")))
 					dir = Path.GetDirectoryName(dir.TrimEnd('/'));
 				return dir;
