@@ -50,13 +50,13 @@ namespace PelroTra.Tests
 			}
 		}
 
-		static string Unique(string name) => name + "_" + Guid.NewGuid().ToString("N").Substring(0, 6);
+		internal static string Unique(string name) => name + "_" + Guid.NewGuid().ToString("N").Substring(0, 6);
 
 		static bool Idle(PelroTraApp app, params string[] workers) => workers.All(w => !app.Get<BackgroundWorker>(w).IsBusy);
 
 		static readonly string[] SyncWorkers = { "backgroundsqlsync", "backgroundWorkerArtikelneuEinlesen", "backgroundWorkersqlsrvsynckdchange", "backgroundsqlsyncartikel", "backgroundWorkercheckdatabasesync" };
 
-		static PelroTraApp StartApp()
+		internal static PelroTraApp StartApp()
 		{
 			var app = new PelroTraApp().Start();
 			Assert.True(app.Until(() => Idle(app, SyncWorkers)), "start: " + app.Get<ToolStripStatusLabel>("status").Text);
@@ -85,7 +85,7 @@ namespace PelroTra.Tests
 		}
 
 		/// <summary>A stand-in SQL server of the test's own on 127.0.0.2 (a name without instance part), with its own data folder, that can go down and come back.</summary>
-		sealed class OwnServer : IDisposable
+		internal sealed class OwnServer : IDisposable
 		{
 			public const string Name = "127.0.0.2";
 			public readonly string Data = TestEnv.TempFolder();
