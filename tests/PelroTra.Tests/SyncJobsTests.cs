@@ -163,6 +163,20 @@ namespace PelroTra.Tests
 		}
 
 		[Fact]
+		public void CheckDatabaseSync_WithoutAnAuthenticationChoice_DoesNotReportSuccess()
+		{
+			var settings = SyncSettings();
+			settings["sqlserversyncauth"] = "";
+			PelroTraApp.ResetSettings(settings);
+			using (var app = StartApp())
+			{
+				Assert.Equal(0, Module1.gl);
+				Assert.Equal(Color.Red, Menu(app, "datenSendenToolStripMenuItem"));
+				Assert.True(app.Get<ToolStripButton>("toolStripButtonsyncnok").Available);
+			}
+		}
+
+		[Fact]
 		public void DatenSenden_UploadsLocalChanges_DownloadsNewAndNewer_ArchivesAndPurgesDeleted()
 		{
 			string a = Unique("Sync_Koeln"), b = Unique("Sync_Neu"), old = Unique("Sync_Alt"), gone = Unique("Sync_Weg");
