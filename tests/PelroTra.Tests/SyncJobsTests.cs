@@ -188,8 +188,8 @@ namespace PelroTra.Tests
 				app.Get<TextBox>("fwnr").Text = "0221 4711";
 				app.Click("save_Click");
 				Query(SyncDb, "INSERT INTO Kunden (Kundenname, ort, Gateway, geeandertdate) VALUES (@p0, 'Bonn', '', GETDATE())", b);
-				Query(SyncDb, "INSERT INTO Kunden (Kundenname, geloescht, geeandertdate) VALUES (@p0, 1, GETDATE()-400)", old);
-				Query(LocalDb, "INSERT INTO Kunden (Kundenname, geloescht, geeandert, geeandertdate) VALUES (@p0, 1, 0, GETDATE()-300)", gone);
+				Query(SyncDb, "INSERT INTO Kunden (Kundenname, Gateway, geloescht, geeandertdate) VALUES (@p0, '', 1, GETDATE()-400)", old);
+				Query(LocalDb, "INSERT INTO Kunden (Kundenname, Gateway, geloescht, geeandert, geeandertdate) VALUES (@p0, '', 1, 0, GETDATE()-300)", gone);
 
 				var texts = Sync(app);
 				Assert.Contains(a + " auf Sicherungsserver geändert /angelegt", texts);
@@ -212,11 +212,11 @@ namespace PelroTra.Tests
 		public void AlleKundenSenden_SendsUnchangedAndDeletedCustomersToo_WithWindowsLogin()
 		{
 			string kept = Unique("Alle_Kunde"), deleted = Unique("Alle_Geloescht");
-			Query(LocalDb, "INSERT INTO Kunden (Kundenname, ort, Gateway, geeandert, geeandertdate) VALUES (@p0, 'Aachen', '', 0, GETDATE())", kept);
-			Query(LocalDb, "INSERT INTO Kunden (Kundenname, Gateway, geloescht, geeandert, geeandertdate) VALUES (@p0, '', 1, 1, GETDATE())", deleted);
 			PelroTraApp.ResetSettings(SyncSettings(windows: true));
 			using (var app = StartApp())
 			{
+				Query(LocalDb, "INSERT INTO Kunden (Kundenname, ort, Gateway, geeandert, geeandertdate) VALUES (@p0, 'Aachen', '', 0, GETDATE())", kept);
+				Query(LocalDb, "INSERT INTO Kunden (Kundenname, Gateway, geloescht, geeandert, geeandertdate) VALUES (@p0, '', 1, 1, GETDATE())", deleted);
 				app.Click("alleKundenZumAufSQLServerSichernToolStripMenuItem_Click");
 				Assert.True(app.Until(() => Idle(app, "backgroundsqlsendall"), 120000), "send all: " + app.Get<ToolStripStatusLabel>("status").Text);
 				Assert.Equal("Alle Kunden gesendet", app.Get<ToolStripStatusLabel>("status").Text);
@@ -294,11 +294,11 @@ namespace PelroTra.Tests
 		public void ArticleMaster_ReachesTheLocalDatabaseThroughTheLinkedServer_AndIsCounted()
 		{
 			string art = Unique("Artikel_Kabel");
-			Query(SyncDb, "INSERT INTO Artikel (Artikel, Artikelnummer, Kategorie) VALUES (@p0, 'AN-4711', 'Kabel')", art);
 			PelroTraApp.ResetSettings(SyncSettings());
 			Module1.fh = false;
 			using (var app = StartApp())
 			{
+				Query(SyncDb, "INSERT INTO Artikel (Artikel, Artikelnummer, Kategorie) VALUES (@p0, 'AN-4711', 'Kabel')", art);
 				Sync(app);
 				Assert.Equal(new object[] { "AN-4711", "Kabel" }, Query(LocalDb, "SELECT Artikelnummer, Kategorie FROM Artikel WHERE Artikel=@p0", art).Single());
 				Assert.Equal(Query(SyncDb, "SELECT COUNT(*) FROM Artikel").Single()[0], Query(LocalDb, "SELECT COUNT(*) FROM Artikel").Single()[0]);
