@@ -124,11 +124,6 @@ namespace PelroTra.Tests
 		{
 			if (Form != null && !Form.IsDisposed)
 			{
-				// The dialogs Form1 keeps are disposed here: left to the finalizer, Mono's
-				// ToolStripTextBox fails there and the test run's end times out.
-				foreach (FieldInfo f in typeof(Form1).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance))
-					if (typeof(Form).IsAssignableFrom(f.FieldType))
-						((Form)f.GetValue(Form))?.Dispose();
 				Form.Close();
 				// The dialogs Form1 keeps are never disposed by it; Mono's finalizer of their tool-strip text boxes would crash at exit.
 				foreach (FieldInfo f in typeof(Form1).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Where(f => typeof(Form).IsAssignableFrom(f.FieldType)))
