@@ -408,7 +408,9 @@ namespace PelroTra
                             // CreateSubKey opens the key, or creates it if it is missing, in the
                             // current user's Internet Settings. ProxyServer is written in both
                             // branches, so disabling the proxy still replaces the stored address
-                            // with this customer's value, which may be empty.
+                            // with this customer's value, which may be empty. The record's flag is
+                            // shown in either case, so that saving with the setting off keeps it.
+                            this.proxychk.Checked = sqldatareader.GetBoolean(94);
                             if (this.einstellungendialog.set_proxy.Checked == true)
                             {
 

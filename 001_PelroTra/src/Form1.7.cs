@@ -487,7 +487,8 @@ namespace PelroTra
         #region Kontextmenü
         private void toolStripMenuItem1_Click(object sender, System.EventArgs e)
         {
-            Clipboard.SetText(netmask.Text);
+            netmask.SelectAll();
+            netmask.Copy();
         }
 
         private void toolStripMenuItem2_Click(object sender, System.EventArgs e)

@@ -133,6 +133,8 @@ namespace PelroTra.Tests
 				AllesAusfuellenUndSpeichern(app, "Köln");
 				Tippen(app, "pcip", "192.0.2.10"); Tippen(app, "netmask", "255.255.255.0"); Tippen(app, "gateway", "192.0.2.1"); Tippen(app, "dns", "192.0.2.2");
 				app.Get<ComboBox>("schnittstelle").Text = "LAN-Verbindung";
+				foreach (string box in new[] { "proxychk", "callback", "isdn" })
+					app.Get<CheckBox>(box).Checked = true;
 				app.Click("save_Click");
 				string b = Anlegen(app, Neu("Zweiter"));
 				Assert.Equal("", T(app, "strasse"));
@@ -145,6 +147,9 @@ namespace PelroTra.Tests
 				foreach (string f in Felder)
 					Assert.Equal(f + "=" + (f.StartsWith("s2manz") || f.EndsWith("int") ? "3" : "Wert " + f + " äöü"), f + "=" + T(app, f));
 				Assert.Equal("192.0.2.10", T(app, "pcip"));
+				// the proxy flag too, although the proxy setting is off
+				Assert.True(new[] { "proxychk", "callback", "isdn" }.All(box => app.Get<CheckBox>(box).Checked));
+				Assert.False(app.Get<CheckBox>("analog").Checked);
 				Assert.Equal("Wert server2bez äöü", app.Get<TabPage>("tabPage5").Text);
 
 				// tray menu
@@ -362,7 +367,9 @@ namespace PelroTra.Tests
 				Assert.Contains("FAHRZEIT:\t\t\t\t45 und 38 KILOMETER", alles);
 				Assert.Contains("BEMERKUNGEN:\nSchlüssel beim Pförtner", alles);
 
-				// single fields: copy the mask, paste it as gateway
+				// single fields: copying an empty mask does not fail, a mask is pasted as gateway
+				Tippen(app, "netmask", "");
+				app.Click("toolStripMenuItem1_Click");
 				Tippen(app, "netmask", "255.255.0.0");
 				app.Click("toolStripMenuItem1_Click");
 				Assert.Equal("255.255.0.0", Clipboard.GetText());
