@@ -115,7 +115,11 @@ namespace PelroTra.Tests
 			using (var app = Start(folder, sql: false))
 			{
 				Assert.Contains(app.Messages, m => m.StartsWith("Es ist kein SQL-Server verfügbar"));
-				string name = Anlegen(app, Neu("Bäcker Köln"));
+				// the customer box is locked without a database; the name is typed into the dialog
+				Assert.False(app.Get<ComboBox>("Profile").Enabled);
+				string name = Neu("Bäcker_Köln");
+				app.OnDialog = f => { ((saveasdialog)f).kunde.Text = name; f.DialogResult = DialogResult.OK; };
+				app.Click("addkunde_Click");
 				Assert.Contains(name, Liste(app, "Profile"));
 				Assert.Contains(name, Liste(app, "msprofile"));
 				Assert.Equal("Kunde " + name + " wurde neu angelegt und gespeichert", T(app, "status"));
