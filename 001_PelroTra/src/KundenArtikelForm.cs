@@ -999,6 +999,7 @@ namespace PelroTra
                 this.status.Text = ex.Message;
             }
             this.dataGridView1.DataSource = this.bindingSource1;
+            this.dataGridView1.RefreshEdit(); // Mono's editor on the current cell starts empty after binding
         }
 
         private void alleAnzeigenToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1138,7 +1139,10 @@ namespace PelroTra
                     nr[2] = foundRows[0][2];
                     // A new row gets Anzahl 1 and Geändert true from the column defaults. It
                     // reaches the database only when the save button calls Update.
+                    this.dataGridView1.DataSource = null; // Mono's grid shows a row added to the bound table only when bound again
                     this.dataSet2.Tables[0].Rows.Add(nr);
+                    this.dataGridView1.DataSource = this.bindingSource1;
+                    this.dataGridView1.RefreshEdit(); // Mono's editor on the current cell starts empty after binding
                     this.toolStripSave.Enabled = true;
                 }
             }
@@ -1180,7 +1184,10 @@ namespace PelroTra
                     nr[1] = (object)strvar1;
                     foundRows = this.dataSetArtikel.Tables["Artikel"].Select("Artikel Like '" + nr[1].ToString().Replace("'", "''") + "%'");
                     nr[2] = foundRows[0][2];
+                    this.dataGridView1.DataSource = null; // Mono's grid shows a row added to the bound table only when bound again
                     this.dataSet2.Tables[0].Rows.Add(nr);
+                    this.dataGridView1.DataSource = this.bindingSource1;
+                    this.dataGridView1.RefreshEdit(); // Mono's editor on the current cell starts empty after binding
                     this.toolStripSave.Enabled = true;
                 }
             }

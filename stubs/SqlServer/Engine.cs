@@ -341,6 +341,14 @@ class Engine
 		catch (Exception e) { Error(e); }
 	}
 
+	/// <summary>A batch run by sp_executesql: SET options it makes end with it, as in SQL Server.</summary>
+	public void RunScoped(string sql)
+	{
+		bool b = browse, f = fmtOnly;
+		Run(sql);
+		browse = b; fmtOnly = f;
+	}
+
 	public void RunProc(string proc, List<(string name, object val)> args)
 	{
 		Failed = false;

@@ -239,7 +239,7 @@ class Session
 			if (proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase) && ps.Count > 0)
 			{
 				for (int i = 2; i < ps.Count; i++) eng.Params[ps[i].name] = Conv.Param(ps[i].val);
-				eng.Run(ps[0].val as string ?? "");
+				eng.RunScoped(ps[0].val as string ?? "");
 			}
 			else eng.RunProc(proc, ps.Select(p => (p.name, Conv.Param(p.val))).ToList());
 			w.U8(0x79); w.I32(eng.Failed ? -6 : 0);

@@ -59,6 +59,8 @@ namespace PelroTra.Tests
 
 		private void Watch(object sender, EventArgs e)
 		{
+			// Form1 shows the same dialog instance again: a hidden one is handled anew next time.
+			_handled.RemoveWhere(f => !f.Visible);
 			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
 			{
 				if (f == Form || !f.Visible || !f.Modal || !_handled.Add(f))
@@ -71,8 +73,8 @@ namespace PelroTra.Tests
 					var buttons = (MessageBoxButtons)f.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
 					f.DialogResult = MessageAnswer(message) ?? (buttons == MessageBoxButtons.YesNo || buttons == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK);
 				}
-				else
-					OnDialog(f);
+				else // from the message loop, so that dialogs the handler opens are handled too
+					f.BeginInvoke((Action)(() => OnDialog(f)));
 			}
 		}
 
