@@ -1074,7 +1074,7 @@ namespace PelroTra
             this.artikelchangeform.ShowDialog();
             try
             {
-                tsqlselect = "SELECT Artikel,Artikelnummer, ID FROM Artikel ORDER BY Artikel";
+                tsqlselect = "SELECT Artikel,Artikelnummer,Kategorie, ID FROM Artikel ORDER BY Artikel"; // Kategorie is the tree's group key
                 connection1 = new System.Data.SqlClient.SqlConnection(verbindungsstr);
                 this.dbAdapterArtikel = new System.Data.SqlClient.SqlDataAdapter(tsqlselect, connection1);
                 // Fill adds rows to what is already there, so the table is cleared first to avoid
@@ -1411,7 +1411,8 @@ namespace PelroTra
             {
                 this.repauftragform.artikelname.Text = this.dataGridView1.Rows[this.dataGridView1.SelectedRows[0].Index].Cells[2].Value.ToString();
                 this.repauftragform.seriennummer.Text = this.dataGridView1.Rows[this.dataGridView1.SelectedRows[0].Index].Cells[4].Value.ToString();
-                this.repauftragform.eindatum.Text = this.dataGridView1.Rows[this.dataGridView1.SelectedRows[0].Index].Cells[5].Value.ToString();
+                // As short date: Mono's DateTimePicker takes only its own format as Text.
+                this.repauftragform.eindatum.Text = string.Format("{0:d}", this.dataGridView1.Rows[this.dataGridView1.SelectedRows[0].Index].Cells[5].Value);
             }
             // The repair form gets the local connection as its main one and this form's server
             // connection as the sync target.

@@ -1708,8 +1708,8 @@ namespace PelroTra
 
         /// <summary>
         /// Rebuilds the article tree from the cached dataset without querying again. With search
-        /// text, it keeps rows whose second column contains it (case-insensitive) or whose third
-        /// column equals it exactly (case-sensitive). With empty text, it shows everything. The
+        /// text, it keeps rows whose second column contains it (case-insensitive) or whose category,
+        /// the group key, equals it exactly (case-sensitive). With empty text, it shows everything. The
         /// search box is cleared afterwards, so a second click shows the full list.
         /// </summary>
         private void Artikelsrcbt_Click(object sender, EventArgs e)
@@ -1726,7 +1726,7 @@ namespace PelroTra
             for (i = 0; i < AnzahlEintraege; i++)
             {
                 nodetext = Convert.ToString(dataSetArtikel.Tables[0].Rows[i][1]).ToUpper();
-                categorietext = Convert.ToString(dataSetArtikel.Tables[0].Rows[i][2]);
+                categorietext = Convert.ToString(dataSetArtikel.Tables[0].Rows[i][3]);
                 searchstring = artikelsrc.Text.ToUpper();
                 if (artikelsrc.Text.Length > 0)
                 {

@@ -66,17 +66,19 @@ namespace PelroTra.Tests
 			form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, args);
 		}
 
-		/// <summary>A new customer in the main window with address, contact and phone.</summary>
+		/// <summary>A new customer created in the main window with the address, contact and phone typed before.</summary>
 		static string NewCustomer(PelroTraApp app, string prefix)
 		{
 			string name = prefix + "_" + Id();
-			app.OnDialog = f => { ((saveasdialog)f).kunde.Text = name; f.DialogResult = DialogResult.OK; };
-			app.Click("addkunde_Click");
 			app.Get<TextBox>("strasse").Text = "Domplatz 1";
 			app.Get<TextBox>("plz").Text = "50667";
 			app.Get<TextBox>("ort").Text = "Köln";
 			app.Get<TextBox>("anspartner").Text = "Hans Meier";
 			app.Get<TextBox>("durchwahl").Text = "0221 555";
+			app.MessageAnswer = text => text.StartsWith("Alle Masken") ? DialogResult.No : (DialogResult?)null;
+			app.OnDialog = f => { ((saveasdialog)f).kunde.Text = name; f.DialogResult = DialogResult.OK; };
+			app.Click("addkunde_Click");
+			app.MessageAnswer = text => null;
 			return name;
 		}
 
@@ -188,6 +190,147 @@ namespace PelroTra.Tests
 					Assert.Contains(kunde + "/" + cat[0], both);
 				});
 			}
+		}
+
+		[Fact]
+		public void RepairOrders_NewAndChanged_ForOneAndAllCustomers_NumbersAbove32767_StartedFromAnArticle()
+		{
+			string tag = Id();
+			using (var app = Start())
+			{
+				string kunde = NewCustomer(app, "Reparatur");
+				Menu(app, "reparaturauftragToolStripMenuItem", f =>
+				{
+					var r = (RepAuftragForm)f;
+					Assert.Equal(new[] { kunde, "Domplatz 1", "50667 Köln", "Hans Meier", "0221 555" }, new[] { r.kunde.Text, r.strasse.Text, r.ort.Text, r.ansprechpartner.Text, r.telefon.Text });
+					r.repnummer.Text = "40001";
+					r.artikelname.Text = "Router " + tag;
+					r.fehler.Text = "startet nicht";
+					r.bearbeiter.Text = "Technik";
+					Invoke(r, "toolStripButton1_Click", null, EventArgs.Empty);
+					Assert.Equal("Auftrag gespeichert", Field<ToolStripStatusLabel>(r, "status").Text);
+					Invoke(r, "toolStripButton3_Click", null, EventArgs.Empty); // Neu
+					Assert.Equal(kunde, r.kunde.Text);
+					r.repnummer.Text = "7";
+					r.artikelname.Text = "Switch " + tag;
+					r.fehler.Text = "Port defekt";
+					Invoke(r, "toolStripButton1_Click", null, EventArgs.Empty);
+					Assert.Equal("Auftrag gespeichert", Field<ToolStripStatusLabel>(r, "status").Text);
+				});
+				var db = Query("SELECT idname,reperaturnummer,artikel,fehler,abgeschlossen FROM Reparaturen WHERE kundenname=@p0 ORDER BY reperaturnummer", kunde);
+				string key = kunde + "_" + DateTime.Now.ToString("d") + "_";
+				Assert.Equal(new object[] { key + "7", 7, "Switch " + tag, "Port defekt", false }, db.Rows[0].ItemArray);
+				Assert.Equal(new object[] { key + "40001", 40001, "Router " + tag, "startet nicht", false }, db.Rows[1].ItemArray);
+				Menu(app, "toolStripMenuItem50", f =>
+				{
+					var r = (RepAuftragForm)f;
+					var tree = Field<TreeView>(r, "treeViewrep");
+					TreeNode customer = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == kunde);
+					TreeNode order = customer.Nodes.Cast<TreeNode>().SelectMany(d => d.Nodes.Cast<TreeNode>()).Single(n => n.Text == "40001");
+					tree.SelectedNode = order;
+					Assert.Equal(new[] { "40001", "Router " + tag, "startet nicht", "Technik", "Domplatz 1" }, new[] { r.repnummer.Text, r.artikelname.Text, r.fehler.Text, r.bearbeiter.Text, r.strasse.Text });
+					r.fehler.Text = "Netzteil getauscht";
+					r.abgeschlossen.Checked = true;
+					Invoke(r, "toolStripButton1_Click", null, EventArgs.Empty);
+					Assert.Equal("Auftrag gespeichert", Field<ToolStripStatusLabel>(r, "status").Text);
+				});
+				db = Query("SELECT fehler,abgeschlossen FROM Reparaturen WHERE kundenname=@p0 AND reperaturnummer=40001", kunde);
+				Assert.Equal(new object[] { "Netzteil getauscht", true }, db.Rows.Cast<DataRow>().Single().ItemArray);
+
+				Query("INSERT INTO Kundenartikel (Kundenname,Artikel,Artikelnummer,Seriennummer,Einbaudatum,Anzahl) VALUES (@p0,@p1,'A-1',@p2,@p3,1)", kunde, "Telefon " + tag, "SN-" + tag, new DateTime(2024, 5, 6));
+				Menu(app, "artikelListeToolStripMenuItem", f =>
+				{
+					var grid = Field<DataGridView>(f, "dataGridView1");
+					grid.Rows[0].Selected = true;
+					app.OnDialog = d =>
+					{
+						var r = (RepAuftragForm)d;
+						Assert.Equal(new[] { kunde, "Telefon " + tag, "SN-" + tag, "06.05.2024" }, new[] { r.kunde.Text, r.artikelname.Text, r.seriennummer.Text, r.eindatum.Text });
+						r.repnummer.Text = "40002";
+						Invoke(r, "toolStripButton1_Click", null, EventArgs.Empty);
+						d.DialogResult = DialogResult.Cancel;
+					};
+					Field<ToolStripMenuItem>(f, "reparaturauftragToolStripMenuItem").PerformClick();
+				});
+				Assert.Equal("SN-" + tag, Query("SELECT seriennr FROM Reparaturen WHERE kundenname=@p0 AND reperaturnummer=40002", kunde).Rows[0][0]);
+			}
+		}
+
+		[Fact]
+		public void Catalogue_AddChangeDelete_OrderByMail_DatabaseForm()
+		{
+			string tag = Id();
+			using (var app = Start())
+			{
+				string kunde = NewCustomer(app, "Katalog");
+				Menu(app, "artikelListeBearbeitenonlineToolStripMenuItem", f =>
+				{
+					foreach (string a in new[] { "Kabel " + tag, "Dose " + tag })
+					{
+						Field<TextBox>(f, "artikel").Text = a;
+						Field<TextBox>(f, "artikelnummer").Text = "K-1";
+						Field<ComboBox>(f, "kategorie").Text = "Zubehör " + tag;
+						Invoke(f, "hinzufuegen_Click", null, EventArgs.Empty);
+					}
+					var list = Field<ListView>(f, "listView1");
+					list.Items.Cast<ListViewItem>().Single(it => it.Text == "Kabel " + tag).Selected = true;
+					Field<TextBox>(f, "artikelnummer").Text = "K-2";
+					Invoke(f, "aendern_Click", null, EventArgs.Empty);
+					list.Items.Cast<ListViewItem>().Single(it => it.Text == "Dose " + tag).Selected = true;
+					Invoke(f, "loeschen_Click", null, EventArgs.Empty);
+					Assert.Equal("Artikel gelöscht", Field<Label>(f, "status").Text);
+				});
+				Assert.Contains("Artikel \"Dose " + tag + "\" löschen?", app.Messages);
+				var db = Query("SELECT Artikel,Artikelnummer,Kategorie FROM Artikel WHERE Kategorie=@p0", "Zubehör " + tag);
+				Assert.Equal(new object[] { "Kabel " + tag, "K-2", "Zubehör " + tag }, db.Rows.Cast<DataRow>().Single().ItemArray);
+
+				Menu(app, "artikellisteToolStripMenuItem1", f =>
+				{
+					var tree = Field<TreeView>(f, "treeView1");
+					tree.SelectedNode = tree.Nodes["Zubehör " + tag].Nodes[0];
+					Invoke(f, "hinzufuegen_Click", null, EventArgs.Empty);
+					Invoke(f, "hinzufuegen_Click", null, EventArgs.Empty);
+					Invoke(f, "bestellen_Click", null, EventArgs.Empty);
+					Assert.Equal("Bestellung an bestellung@example.test verschickt", Field<Label>(f, "status").Text);
+				});
+				string mail = Directory.GetFiles(MailDir, "*.eml").Select(File.ReadAllText).Select(Decoded).Single(m => m.Contains("Kabel " + tag));
+				Assert.Contains("X-Envelope-To: bestellung@example.test", mail);
+				Assert.Contains("<td>2</td><td>Kabel " + tag + "</td><td>K-2</td>", mail);
+
+				string neu = "Neukunde_" + tag;
+				Menu(app, "datenbankFormularToolStripMenuItem", f =>
+				{
+					((DBForm)f).addkunde.Text = neu;
+					Invoke(f, "anlegen_Click", null, EventArgs.Empty);
+					Assert.Equal("Kunde " + neu + " angelegt", Field<Label>(f, "status").Text);
+				});
+				Assert.Contains(neu, app.Get<ComboBox>("Profile").Items.Cast<object>().Select(o => o.ToString()));
+
+				// the catalogue opened from the customer's article list: the tree shows the new article under its category
+				Menu(app, "artikelListeToolStripMenuItem", f =>
+				{
+					app.OnDialog = c =>
+					{
+						Field<TextBox>(c, "artikel").Text = "Stecker " + tag;
+						Field<ComboBox>(c, "kategorie").Text = "Zubehör " + tag;
+						Invoke(c, "hinzufuegen_Click", null, EventArgs.Empty);
+						c.DialogResult = DialogResult.Cancel;
+					};
+					Field<ToolStripButton>(f, "toolStripButton3").PerformClick();
+					Field<ToolStripButton>(f, "Artikelsrcbt").PerformClick();
+					var tree = Field<TreeView>(f, "treeView1");
+					Assert.Equal(new[] { "Kabel " + tag, "Stecker " + tag }, tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Zubehör " + tag).Nodes.Cast<TreeNode>().Select(n => n.Text));
+				});
+			}
+		}
+
+		/// <summary>The mail with its base64 body decoded.</summary>
+		static string Decoded(string mail)
+		{
+			int body = mail.IndexOf("\r\n\r\n");
+			if (!mail.Substring(0, body).Contains("Content-Transfer-Encoding: base64"))
+				return mail;
+			return mail.Substring(0, body) + System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(mail.Substring(body + 4).Trim()));
 		}
 	}
 }
