@@ -1439,6 +1439,7 @@ namespace PelroTra
 
         private void printArtikelliste_PrintPage(object sender, PrintPageEventArgs e)
         {
+            Module1.druckseite(sender, e);
             int intvar;
             // Rows start at y = 92 and move down 15 points each, so row n is drawn at 92 + 15n
             // (the tenth row at 227). Only one page is produced.
@@ -1517,6 +1518,7 @@ namespace PelroTra
 
         private void printlieferschein_PrintPage(object sender, PrintPageEventArgs e)
         {
+            Module1.druckseite(sender, e);
             Image variable1 = (Image)null; // null
             Font fontTabellenz = (Font)null;
             Font fontTabellenk = (Font)null;

@@ -184,5 +184,19 @@ namespace PelroTra
 				my("FTP-Upload " + datei + " fehlgeschlagen: " + e.Message);
 			}
 		}
+
+		/// <summary>
+		/// Druckseiten sind in 1/100 Zoll angelegt. Monos Druckergrafik setzt Text dabei in Punkt
+		/// (1/72 Zoll), also zu weit nach rechts und unten, Linien und Bilder richtig. In der Einheit
+		/// Point, auf 0,72 skaliert, steht alles an seinem Platz (die Schrift wird etwas kleiner).
+		/// </summary>
+		public static void druckseite(object sender, System.Drawing.Printing.PrintPageEventArgs e)
+		{
+			if (Type.GetType("Mono.Runtime") == null || ((System.Drawing.Printing.PrintDocument)sender).PrintController.IsPreview)
+				return;
+			e.Graphics.PageUnit = System.Drawing.GraphicsUnit.Point;
+			e.Graphics.ResetTransform(); // Mono gibt jeder Seite dieselbe Grafik
+			e.Graphics.ScaleTransform(0.72f, 0.72f);
+		}
 	}
 }

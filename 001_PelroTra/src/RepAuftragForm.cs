@@ -1311,10 +1311,12 @@ namespace PelroTra
         /// </summary>
         private void printReparaturauftrag_PrintPage(object sender,System.Drawing.Printing.PrintPageEventArgs e)
         {
+            Module1.druckseite(sender, e);
             Font font = null;
             Font Schriftklein = null;
             Font Schriftrepnummer = null;
-            Image imgReparaturauftrag = Image.FromFile(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\IPKonfig\\repauftrag.jpg");
+            // Joined with the system's separator: Mono's GDI+ opens the file itself, past MONO_IOMAP.
+            Image imgReparaturauftrag = Image.FromFile(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "IPKonfig", "repauftrag.jpg"));
             font = new System.Drawing.Font("Arial", 11);
             Schriftklein = new System.Drawing.Font("Arial", 5);
             Schriftrepnummer = new System.Drawing.Font("Arial", 17);

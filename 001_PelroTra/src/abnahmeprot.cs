@@ -78,6 +78,7 @@ namespace PelroTra
 
         private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)
         {
+            Module1.druckseite(sender, e);
             Graphics g = e.Graphics;
             string vorlage = (APPdataIPKonfig ?? "") + "abnahmeprotokoll.jpg";
             if (APPdataIPKonfig != null && File.Exists(vorlage))

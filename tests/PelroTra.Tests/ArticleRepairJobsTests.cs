@@ -120,7 +120,7 @@ namespace PelroTra.Tests
 			string pdf = null;
 			Assert.True(app.Until(() => Directory.Exists(dir) && (pdf = Directory.GetFiles(dir, "*.pdf").Except(before).FirstOrDefault()) != null, 30000), "no PDF in " + dir);
 			app.Pump(1000); // cups-pdf finishes the file
-			var p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+			var p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = System.Text.Encoding.UTF8 });
 			string text = p.StandardOutput.ReadToEnd();
 			p.WaitForExit();
 			return text;
@@ -331,6 +331,52 @@ namespace PelroTra.Tests
 			if (!mail.Substring(0, body).Contains("Content-Transfer-Encoding: base64"))
 				return mail;
 			return mail.Substring(0, body) + System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(mail.Substring(body + 4).Trim()));
+		}
+
+		[Fact]
+		public void Prints_ArticleList_DeliveryNote_RepairOrder_AcceptanceProtocol_OnThePdfPrinter()
+		{
+			string tag = Id();
+			Templates();
+			using (var app = Start())
+			{
+				string kunde = NewCustomer(app, "Druck");
+				foreach (string a in new[] { "Router " + tag, "Switch " + tag })
+					Query("INSERT INTO Kundenartikel (Kundenname,Artikel,Artikelnummer,Seriennummer,Einbaudatum,Anzahl) VALUES (@p0,@p1,@p2,@p3,@p4,1)", kunde, a, "Nr-" + a, "SN-" + a, new DateTime(2025, 3, 17));
+				string liste = null, lieferschein = null, auftrag = null, protokoll = null;
+				Menu(app, "artikelListeToolStripMenuItem", f =>
+				{
+					liste = Print(app, () => Field<ToolStripMenuItem>(f, "artikellisteToolStripMenuItem").PerformClick());
+					lieferschein = Print(app, () => Field<ToolStripMenuItem>(f, "lieferscheinToolStripMenuItem").PerformClick());
+				});
+				Assert.Contains("Artikelliste " + kunde, liste);
+				foreach (string a in new[] { "Router " + tag, "Switch " + tag })
+				{
+					Assert.Matches(a + @"\s+Nr-" + a + @"\s+SN-" + a + @"\s+17\.03\.2025", liste);
+					Assert.Matches(a + @"\s+1\s+SN-" + a + @"\s+Nr-" + a, lieferschein);
+				}
+				foreach (string t in new[] { "Niederlassung Köln", "Ringstraße 5", "Fon: 0221 100", kunde, "Domplatz 1", "50667 Köln" })
+					Assert.Contains(t, lieferschein);
+				Menu(app, "reparaturauftragToolStripMenuItem", f =>
+				{
+					var r = (RepAuftragForm)f;
+					r.repnummer.Text = "40003";
+					r.artikelname.Text = "Router " + tag;
+					r.fehler.Text = "Lüfter laut";
+					auftrag = Print(app, () => Invoke(r, "ReparaturauftragToolStripMenuItem_Click", null, EventArgs.Empty));
+				});
+				foreach (string t in new[] { "40003", kunde, "Hans Meier", "Domplatz 1", "50667 Köln", "Router " + tag, "Lüfter laut", DateTime.Now.ToString("d") })
+					Assert.Contains(t, auftrag);
+				Menu(app, "abnahmeprotokollToolStripMenuItem", f =>
+				{
+					Assert.Equal(new[] { kunde, "Domplatz 1", "50667 Köln", "Hans Meier", "0221 555", "Köln", Environment.UserName },
+						new[] { "kunde", "strassetext", "orttext", "ansprechpartnertext", "telefontext", "niederlassungtext", "bearbeitertext" }.Select(n => Field<TextBox>(f, n).Text));
+					Field<TextBox>(f, "anlage").Text = "TK-Anlage " + tag;
+					protokoll = Print(app, () => Invoke(f, "drucken_Click", null, EventArgs.Empty));
+				});
+				Assert.Matches("Kunde:\\s+" + kunde, protokoll);
+				Assert.Matches("Anlage:\\s+TK-Anlage " + tag, protokoll);
+			}
 		}
 	}
 }
