@@ -15,6 +15,7 @@ namespace PelroTra.Tests
 	public class ArticleRepairJobsTests
 	{
 		const string Sync = "Data Source=localhost\\SYNC,14331;Initial Catalog=ipkonfigsync;Integrated Security=True";
+		const string Local = "Data Source=localhost;Initial Catalog=ipkonfig;Integrated Security=True";
 		static readonly string MailDir = Environment.GetEnvironmentVariable("SMTP_MAILDIR") ?? Path.Combine(Environment.GetEnvironmentVariable("STUBS_HOSTS")
 			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "stubs-hosts"), "mails");
 
@@ -24,10 +25,10 @@ namespace PelroTra.Tests
 		}
 
 		/// <summary>Both servers, the branch address, the order address and the mail server.</summary>
-		static PelroTraApp Start()
+		static PelroTraApp Start(string syncServer = "localhost\\SYNC,14331")
 		{
 			var s = PelroTraApp.LocalSqlSettings(TestEnv.TempFolder());
-			s["sqlserversync"] = "localhost\\SYNC,14331";
+			s["sqlserversync"] = syncServer;
 			s["sqlserversyncauth"] = "Windows-Authentifizierung";
 			s["Niederlassung"] = "Köln";
 			s["Niederlassung_Strasse"] = "Ringstraße 5";
@@ -45,7 +46,12 @@ namespace PelroTra.Tests
 
 		static DataTable Query(string sql, params object[] values)
 		{
-			using (var con = new SqlConnection(Sync))
+			return QueryAt(Sync, sql, values);
+		}
+
+		static DataTable QueryAt(string server, string sql, params object[] values)
+		{
+			using (var con = new SqlConnection(server))
 			using (var cmd = new SqlCommand(sql, con))
 			{
 				for (int i = 0; i < values.Length; i++)
@@ -199,9 +205,14 @@ namespace PelroTra.Tests
 			using (var app = Start())
 			{
 				string kunde = NewCustomer(app, "Reparatur");
+				foreach (string a in new[] { "Router " + tag, "Switch " + tag })
+					QueryAt(Local, "INSERT INTO Artikel (Artikel,Artikelnummer,Kategorie) VALUES (@p0,'A-1',@p1)", a, "Netz " + tag);
 				Menu(app, "reparaturauftragToolStripMenuItem", f =>
 				{
 					var r = (RepAuftragForm)f;
+					Field<ToolStripTextBox>(r, "artikelsrc").Text = "Netz " + tag; // a category
+					Invoke(r, "Artikelsrcbt_Click", null, EventArgs.Empty);
+					Assert.Equal(new[] { "Router " + tag, "Switch " + tag }, Field<TreeView>(r, "treeView1").Nodes.Cast<TreeNode>().Single().Nodes.Cast<TreeNode>().Select(n => n.Text));
 					Assert.Equal(new[] { kunde, "Domplatz 1", "50667 Köln", "Hans Meier", "0221 555" }, new[] { r.kunde.Text, r.strasse.Text, r.ort.Text, r.ansprechpartner.Text, r.telefon.Text });
 					r.repnummer.Text = "40001";
 					r.artikelname.Text = "Router " + tag;
@@ -376,6 +387,37 @@ namespace PelroTra.Tests
 				});
 				Assert.Matches("Kunde:\\s+" + kunde, protokoll);
 				Assert.Matches("Anlage:\\s+TK-Anlage " + tag, protokoll);
+			}
+		}
+
+		[Fact]
+		public void RepairOrder_SavedOnlyWithCustomerAndNumericNumber_OfflineWithoutSyncServer()
+		{
+			using (var app = Start())
+			{
+				string kunde = NewCustomer(app, "Pflicht");
+				Menu(app, "reparaturauftragToolStripMenuItem", f =>
+				{
+					var r = (RepAuftragForm)f;
+					Invoke(r, "toolStripButton1_Click", null, EventArgs.Empty);
+					Assert.Contains("Bitte rot markierte Felder ausfüllen!", app.Messages);
+					r.repnummer.Text = "12a";
+					Invoke(r, "toolStripButton1_Click", null, EventArgs.Empty);
+					Assert.Equal("Datenbankfehler", Field<ToolStripStatusLabel>(r, "status").Text);
+				});
+				Assert.Equal(0, Query("SELECT idname FROM Reparaturen WHERE kundenname=@p0", kunde).Rows.Count);
+			}
+			using (var app = Start("127.0.0.1,1"))
+			{
+				bool opened = false;
+				Menu(app, "artikelListeToolStripMenuItem", f => opened = true);
+				Assert.False(opened);
+				Menu(app, "reparaturauftragToolStripMenuItem", f =>
+				{
+					var r = (RepAuftragForm)f;
+					Assert.Equal("Daten werden nicht gespeichert!", Field<ToolStripStatusLabel>(r, "status").Text);
+					Assert.Equal("Schließen (F10)", Field<ToolStripButton>(r, "toolStripButton1").Text);
+				});
 			}
 		}
 	}

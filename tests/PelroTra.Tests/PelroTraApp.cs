@@ -120,11 +120,25 @@ namespace PelroTra.Tests
 			Pump(100);
 		}
 
+		/// <summary>Disposes the dialogs a form keeps in its fields, and theirs: left to the finalizer, Mono lays out their tool strips off the UI thread and fails.</summary>
+		static void DisposeDialogs(object owner, HashSet<object> seen)
+		{
+			foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance))
+			{
+				var dialog = f.GetValue(owner) as Form;
+				if (dialog == null || !seen.Add(dialog))
+					continue;
+				DisposeDialogs(dialog, seen);
+				dialog.Dispose();
+			}
+		}
+
 		public void Dispose()
 		{
 			if (Form != null && !Form.IsDisposed)
 			{
 				Form.Close();
+				DisposeDialogs(Form, new HashSet<object> { Form });
 				Form.Dispose();
 			}
 			_watcher.Stop();
