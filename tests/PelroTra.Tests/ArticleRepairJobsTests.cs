@@ -171,6 +171,7 @@ namespace PelroTra.Tests
 					Assert.Equal(new[] { cat[0], cat[1] }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[2].Value));
 					Assert.All(grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow), r => Assert.Equal(kunde, r.Cells[0].Value));
 					grid.Rows[0].Cells[4].Value = "SN-" + tag;
+					grid.Rows[1].Cells[4].Value = "SN2-" + tag;
 					app.OnDialog = d => { ((DatePickForm)d).monthCalendareinbaudatum.SetDate(new DateTime(2025, 3, 17)); d.DialogResult = DialogResult.OK; };
 					grid.CurrentCell = grid.Rows[0].Cells[5];
 					Invoke(f, "dataGridView1_MouseClick", grid, new MouseEventArgs(MouseButtons.Right, 1, 40, 40, 0));
@@ -180,21 +181,26 @@ namespace PelroTra.Tests
 				var db = Query("SELECT Artikel,Artikelnummer,Seriennummer,Einbaudatum,geaendert FROM Kundenartikel WHERE Kundenname=@p0 ORDER BY Artikel", kunde);
 				Assert.Equal(2, db.Rows.Count);
 				Assert.Equal(new object[] { cat[0], "Nr-" + cat[0], "SN-" + tag, new DateTime(2025, 3, 17), true }, db.Rows[0].ItemArray);
-				Assert.Equal("Nr-" + cat[1], db.Rows[1][1]);
+				Assert.Equal(new object[] { "Nr-" + cat[1], "SN2-" + tag }, new[] { db.Rows[1][1], db.Rows[1][2] });
 				Menu(app, "artikelListeToolStripMenuItem", f =>
 				{
 					var grid = Field<DataGridView>(f, "dataGridView1");
 					Assert.Equal(3, grid.Rows.Count);
 					Assert.Equal(new DateTime(2025, 3, 17), grid.Rows[0].Cells[5].Value);
+					grid.CurrentCell = grid.Rows[0].Cells[4];
+					Field<ToolStripButton>(f, "bindingNavigatorDeleteItem").PerformClick();
+					Field<ToolStripButton>(f, "toolStripSave").PerformClick();
+					Assert.Equal("1 Artikel", Field<StatusStrip>(f, "statusStrip1").Items[0].Text);
 					Field<ToolStripTextBox>(f, "srcsn").Text = tag;
 					Field<ToolStripButton>(f, "srcsnbt").PerformClick();
-					Assert.Equal(new object[] { cat[0] }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[2].Value));
+					Assert.Equal(new object[] { cat[1] }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[2].Value));
 					Field<ToolStripMenuItem>(f, "alleAnzeigenToolStripMenuItem").PerformClick();
 					Assert.Equal("Artikelliste alle Kunden", f.Text);
 					var both = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value + "/" + r.Cells[2].Value).ToList();
 					Assert.Contains(other + "/" + cat[2], both);
-					Assert.Contains(kunde + "/" + cat[0], both);
+					Assert.Contains(kunde + "/" + cat[1], both);
 				});
+				Assert.Equal(new object[] { cat[1] }, Query("SELECT Artikel FROM Kundenartikel WHERE Kundenname=@p0", kunde).Rows.Cast<DataRow>().Select(r => r[0]));
 			}
 		}
 
