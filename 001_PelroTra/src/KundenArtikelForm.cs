@@ -302,6 +302,7 @@ namespace PelroTra
             this.dataGridView1.DragEnter += new DragEventHandler(this.dataGridView1_DragEnter);
             this.dataGridView1.DataError += new DataGridViewDataErrorEventHandler(this.dataGridView1_DataError);
             this.dataGridView1.DragDrop += new DragEventHandler(this.dataGridView1_DragDrop);
+            this.dataGridView1.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(this.dataGridView1_EditingControlShowing);
             this.Column1.DataPropertyName = "Kundenname";
             dataGridViewCellStyle1.BackColor = Color.FromArgb(224, 224, 224);
             this.Column1.DefaultCellStyle = dataGridViewCellStyle1;
@@ -491,6 +492,7 @@ namespace PelroTra
             this.bindingNavigatorDeleteItem.Size = new Size(23, 22);
             this.bindingNavigatorDeleteItem.Text = "Löschen";
             this.bindingNavigatorDeleteItem.Click += new EventHandler(this.bindingNavigatorDeleteItem_Click);
+            this.bindingNavigatorDeleteItem.MouseDown += new MouseEventHandler(this.bindingNavigatorDeleteItem_MouseDown);
             this.toolStripDropDownButton2.DisplayStyle = ToolStripItemDisplayStyle.Text;
             this.toolStripDropDownButton2.DropDownItems.AddRange(new ToolStripItem[2]
       {
@@ -913,6 +915,15 @@ namespace PelroTra
         }
 
         /// <summary>
+        /// The cell being edited is finished before the navigator deletes its row: Mono's grid would
+        /// write the edit into the row that follows.
+        /// </summary>
+        private void bindingNavigatorDeleteItem_MouseDown(object sender, MouseEventArgs e)
+        {
+            this.dataGridView1.EndEdit();
+        }
+
+        /// <summary>
         /// Handling this event stops the grid from showing its own error dialog. The error is only
         /// logged.
         /// </summary>
@@ -1041,6 +1052,17 @@ namespace PelroTra
                 this.geaendert = 1;
                 this.toolStripSave.Enabled = true;
             }
+        }
+
+        /// <summary>
+        /// Mono's article box in the grid starts on the catalogue's first article, which leaving the
+        /// cell would write into the row: it is set to the cell's article.
+        /// </summary>
+        private void dataGridView1_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            ComboBox combo = e.Control as ComboBox;
+            if (combo != null)
+                combo.SelectedValue = Convert.ToString(this.dataGridView1.CurrentCell.Value);
         }
 
         private void srcsn_KeyDown(object sender, KeyEventArgs e)

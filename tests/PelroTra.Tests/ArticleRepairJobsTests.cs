@@ -187,8 +187,12 @@ namespace PelroTra.Tests
 					var grid = Field<DataGridView>(f, "dataGridView1");
 					Assert.Equal(3, grid.Rows.Count);
 					Assert.Equal(new DateTime(2025, 3, 17), grid.Rows[0].Cells[5].Value);
-					grid.CurrentCell = grid.Rows[0].Cells[4];
-					Field<ToolStripButton>(f, "bindingNavigatorDeleteItem").PerformClick();
+					grid.CurrentCell = grid.Rows[1].Cells[2]; // the article box
+					grid.CurrentCell = grid.Rows[0].Cells[2];
+					Assert.Equal(new object[] { cat[0], cat[1] }, new[] { grid.Rows[0].Cells[2].Value, grid.Rows[1].Cells[2].Value });
+					var delete = Field<ToolStripButton>(f, "bindingNavigatorDeleteItem");
+					typeof(ToolStripItem).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(delete, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+					delete.PerformClick();
 					Field<ToolStripButton>(f, "toolStripSave").PerformClick();
 					Assert.Equal("1 Artikel", Field<StatusStrip>(f, "statusStrip1").Items[0].Text);
 					Field<ToolStripTextBox>(f, "srcsn").Text = tag;
@@ -200,7 +204,7 @@ namespace PelroTra.Tests
 					Assert.Contains(other + "/" + cat[2], both);
 					Assert.Contains(kunde + "/" + cat[1], both);
 				});
-				Assert.Equal(new object[] { cat[1] }, Query("SELECT Artikel FROM Kundenartikel WHERE Kundenname=@p0", kunde).Rows.Cast<DataRow>().Select(r => r[0]));
+				Assert.Equal(new object[] { cat[1], "SN2-" + tag }, Query("SELECT Artikel,Seriennummer FROM Kundenartikel WHERE Kundenname=@p0", kunde).Rows.Cast<DataRow>().Single().ItemArray);
 			}
 		}
 
