@@ -59,7 +59,7 @@ namespace PelroTra.Tests
 
 		private void Watch(object sender, EventArgs e)
 		{
-			// A dialog the form keeps and shows again is handled again.
+			// Form1 shows the same dialog instance again: a hidden one is handled anew next time.
 			_handled.RemoveWhere(f => !f.Visible);
 			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
 			{
@@ -73,8 +73,8 @@ namespace PelroTra.Tests
 					var buttons = (MessageBoxButtons)f.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
 					f.DialogResult = MessageAnswer(message) ?? (buttons == MessageBoxButtons.YesNo || buttons == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK);
 				}
-				else
-					OnDialog(f);
+				else // from the message loop, so that dialogs the handler opens are handled too
+					f.BeginInvoke((Action)(() => OnDialog(f)));
 			}
 		}
 
@@ -120,14 +120,25 @@ namespace PelroTra.Tests
 			Pump(100);
 		}
 
+		/// <summary>Disposes the dialogs a form keeps in its fields, and theirs: left to the finalizer, Mono lays out their tool strips off the UI thread and fails.</summary>
+		static void DisposeDialogs(object owner, HashSet<object> seen)
+		{
+			foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance))
+			{
+				var dialog = f.GetValue(owner) as Form;
+				if (dialog == null || !seen.Add(dialog))
+					continue;
+				DisposeDialogs(dialog, seen);
+				dialog.Dispose();
+			}
+		}
+
 		public void Dispose()
 		{
 			if (Form != null && !Form.IsDisposed)
 			{
 				Form.Close();
-				// The dialogs Form1 keeps are never disposed by it; Mono's finalizer of their tool-strip text boxes would crash at exit.
-				foreach (FieldInfo f in typeof(Form1).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Where(f => typeof(Form).IsAssignableFrom(f.FieldType)))
-					((Form)f.GetValue(Form))?.Dispose();
+				DisposeDialogs(Form, new HashSet<object> { Form });
 				Form.Dispose();
 			}
 			_watcher.Stop();
