@@ -3,7 +3,8 @@
 # run again: what runs already is left running):
 # - /etc/hosts points the code's host names (HOSTS below) at 127.0.0.1;
 # - SMTP (hosts/smtp.py) on 127.0.0.1:25, a web server (python3 -m http.server) on 127.0.0.1:80
-#   over WEB_ROOT (default hosts/web: ~ipkonfig31/news.txt, toolver.txt, links.txt, lnaddipkonfig.txt)
+#   over WEB_ROOT (default hosts/web: ~ipkonfig31/news.txt, toolver.txt, links.txt, lnaddipkonfig.txt,
+#   changes.txt)
 #   and FTP (hosts/ftp.py) on 127.0.0.1:21; their logs, mails and uploads go under STUBS_HOSTS
 #   (default ~/stubs-hosts);
 # - CUPS with cups-pdf: the queue PDF, the default printer, writes each print job as a PDF into

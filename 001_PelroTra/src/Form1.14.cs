@@ -283,6 +283,7 @@ namespace PelroTra
 						client.DownloadFile("http://jalvotra.de/~ipkonfig31/toolver.txt", einstellungendialog.APPdataIPKonfig.Text  + "toolver.txt");
 						client.DownloadFile("http://jalvotra.de/~ipkonfig31/links.txt", einstellungendialog.APPdataIPKonfig.Text  + "links.txt");
 						client.DownloadFile("http://jalvotra.de/~ipkonfig31/lnaddipkonfig.txt", einstellungendialog.APPdataIPKonfig.Text  + "lnaddipkonfig.txt");
+						client.DownloadFile("http://jalvotra.de/~ipkonfig31/changes.txt", einstellungendialog.APPdataIPKonfig.Text  + "changes.txt");
 						
 					} catch(Exception exx) {
 						
@@ -399,7 +400,7 @@ namespace PelroTra
 					favoritenToolStripMenuItem.DropDownItems[favoritenToolStripMenuItem.DropDownItems.Count-1].ToolTipText=linksar[i+1]+"\n\n"+linksar[i+2];
 					i = i + 3;
 				}
-				while(i<linksar.Length);
+				while(i+2<linksar.Length);
 
 
 			}
@@ -451,7 +452,7 @@ namespace PelroTra
 					}
 					i = i + 3;
 				}
-				while(i<toolversionenar.Length);
+				while(i+2<toolversionenar.Length);
 			}
 			//ReleaseNotes
 			 if(System.IO.File.Exists(einstellungendialog.APPdataIPKonfig.Text  + "changes.txt") && new System.IO.FileInfo(einstellungendialog.APPdataIPKonfig.Text  + "changes.txt").Length>0)
@@ -668,12 +669,16 @@ namespace PelroTra
 		void opencontakbt_Click(object sender, EventArgs e)
 		{
 			if(contactid.Text!="ID"){
+				//lokaler oder Server-Kontakt, wie ihn die Liste führt
+				bool server=true;
+				foreach(LotusNotesIntegrator.lnintegrator.Contact c in (ArrayList)ctList)
+					if(c.ContactId==contactid.Text) server=c.IsServerData;
 				if(this.ltsNtsIntegrator != null){
-					ltsNtsIntegrator.POPContactDetail(contactid.Text,true);
+					ltsNtsIntegrator.POPContactDetail(contactid.Text,server);
 				}
 				else
 				{
-					ltsNtsIntegratoralle.POPContactDetail(contactid.Text,true);
+					ltsNtsIntegratoralle.POPContactDetail(contactid.Text,server);
 				}
 			}
 		}
@@ -786,6 +791,7 @@ namespace PelroTra
 		  try
 			  {
 			Received = (string)(e.Data.GetData(DataFormats.Text));
+			Droparray = Received;
 			this.emailsendform.emailadr.Text=	Received;
 			this.emailsendform.htmlcode =htmlcode+end;
 			if(this.emailsendform.ShowDialog()==DialogResult.OK &&

@@ -341,6 +341,7 @@ namespace PelroTra
 		{
 			IEnumerator enumerator = null;
 			string text = null;
+			bool server = true;
 			// Starts empty rather than with the typed text, so no Notes contact is opened without
 			// a name match.
 			text = "";
@@ -355,6 +356,7 @@ namespace PelroTra
 						if (ct.LastName + ", " + ct.FirstName == mailadr.Text)
 						{
 							text = ct.ContactId;
+							server = ct.IsServerData;
 						}
 					}
 				}
@@ -369,7 +371,7 @@ namespace PelroTra
 			}
 			if (text.Length > 0)
 			{
-				ltsNtsIntegratoralle.POPContactDetail(text, true);
+				ltsNtsIntegratoralle.POPContactDetail(text, server);
 			}
 		}
 
@@ -452,8 +454,17 @@ namespace PelroTra
 		{
 			try
 			{
-				// Keeps the surname box on the same entry; an index out of range during list
-				// rebuilding is swallowed.
+				// After a name search tnachname holds only its hits: the full list comes back first,
+				// so the surname box shows the same entry and its contact is loaded.
+				if (ctList != ctListalle)
+				{
+					ctList = ctListalle;
+					tnachname.Items.Clear();
+					foreach (object name in mailadr.Items)
+					{
+						tnachname.Items.Add(name);
+					}
+				}
 				tnachname.SelectedIndex = mailadr.SelectedIndex;
 			}
 			catch (Exception)

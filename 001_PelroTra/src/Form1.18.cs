@@ -63,6 +63,12 @@ namespace PelroTra
             {
                 backgroundWorkercheckdatabasesync.RunWorkerAsync();
             }
+            // With autoupdate on, the update check, news, links and tool versions come at the
+            // start, not only at timer1's first tick an hour later.
+            if (autoupdateToolStripMenuItem.Checked)
+            {
+                backgroundWorkerupdownsupporter.RunWorkerAsync();
+            }
         }
 
         /// <summary>
@@ -346,7 +352,20 @@ namespace PelroTra
             if (einstellungendialog.ShowDialog() == DialogResult.OK)
             {
                 saveregsettings("", false);
+                // A line chosen (or TAPI switched on) in the settings is opened at once, as at the start.
+                if (einstellungendialog.usetapi.Checked)
+                {
+                    tapiini();
+                }
             }
+        }
+
+        /// <summary>
+        /// Hilfe → Info: versions, licence key and locking id, change log and news.
+        /// </summary>
+        private void infoToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            infodialog.ShowDialog();
         }
     }
 }

@@ -646,9 +646,8 @@ namespace PelroTra
                 }
 
                 // toolversionenar is read as triples that start with a tool name, with the
-                // expected version at the next index. The check steps by 3. Example: for a 6-entry
-                // array, indices 0 and 3 are compared with 1 and 4. An array whose length is not a
-                // multiple of 3 can read one past the end at i + 1.
+                // expected version at the next index. The check steps by 3 and stops before an
+                // incomplete triple (such as the empty entry after the file's last newline).
                 if (Module1.gc == 1 && Module1.gp == 1)
                 {
                     int i = 0;
@@ -672,7 +671,7 @@ namespace PelroTra
 
                             i = i + 3;
 
-                        } while (i < toolversionenar.Length);
+                        } while (i + 2 < toolversionenar.Length);
 
                     }
                 }

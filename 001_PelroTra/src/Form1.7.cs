@@ -789,7 +789,8 @@ namespace PelroTra
 
         private void toolStriptools_Click(object sender, EventArgs e)
         {
-
+            // The tool versions on the server (toolver.txt), listed by backgroundWorkerupdownsupporter.
+            tooldialog.ShowDialog();
         }
 
         private void toolStripuserdir_Click(object sender, EventArgs e)

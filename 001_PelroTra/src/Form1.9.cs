@@ -663,8 +663,30 @@ namespace PelroTra
 			}
 		}
 
+		/// <summary>
+		/// Mail an den Kunden (Betreff: Kundenname): der Mailtext aus der Symbolleiste geht nach
+		/// Bestätigung des Empfängers als Text über den Mailserver mit dessen Anmeldung.
+		/// </summary>
 		private void senmailbt_Click(object sender, System.EventArgs e)
 		{
+			this.emailsendform.emailadr.Text = this.email.Text;
+			this.emailsendform.htmlcode = toolStripmailzusatz.Text;
+			this.emailsendform.ontop = this.allwaysOnTop.Checked;
+			if (this.emailsendform.ShowDialog() == DialogResult.OK && this.emailsendform.emailadr.Text.IndexOf("@") > 0)
+			{
+				try
+				{
+					Sendmail(this.emailsendform.emailadr.Text, einstellungendialog.fromadr.Text, Profile.Text, toolStripmailzusatz.Text,
+						einstellungendialog.mailsrv.Text, einstellungendialog.smtpuser.Text, einstellungendialog.smtppass.Text, "");
+					status.Text = "Mail an " + this.emailsendform.emailadr.Text + " versendet";
+					Module1.my(status.Text);
+				}
+				catch (System.Exception ex)
+				{
+					status.Text = ex.Message;
+					Module1.my("Mailversand: " + ex.Message);
+				}
+			}
 		}
 
 		/// <summary>

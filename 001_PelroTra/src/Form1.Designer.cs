@@ -736,6 +736,7 @@ namespace PelroTra
             this.extrasToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.favoritenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.hilfeToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.infoToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.updateSuchenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.updatesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.bINUpdateToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
@@ -1466,7 +1467,9 @@ namespace PelroTra
             this.toolStripMenuItem43.Text = "LNtoIPKonfig herunterladen";
             this.toolStripMenuItem51.Name = "toolStripMenuItem51";
             this.toolStripMenuItem51.Text = "FolderSync herunterladen";
-            this.hilfeToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {this.hilfeToolStripMenuItem1, this.updateSuchenToolStripMenuItem, this.updatesToolStripMenuItem, this.updateToolStripMenuItem, this.toolStripSeparator8, this.toolStripMenuItem43, this.toolStripMenuItem51});
+            this.hilfeToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {this.hilfeToolStripMenuItem1, this.updateSuchenToolStripMenuItem, this.updatesToolStripMenuItem, this.updateToolStripMenuItem, this.toolStripSeparator8, this.toolStripMenuItem43, this.toolStripMenuItem51, this.infoToolStripMenuItem});
+            this.infoToolStripMenuItem.Name = "infoToolStripMenuItem";
+            this.infoToolStripMenuItem.Text = "Info";
             this.hilfeToolStripMenuItem.Name = "hilfeToolStripMenuItem";
             this.hilfeToolStripMenuItem.Text = "&Hilfe";
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {this.dateiToolStripMenuItem, this.kundeToolStripMenuItem, this.änderungenToolStripMenuItem, this.extrasToolStripMenuItem, this.favoritenToolStripMenuItem, this.hilfeToolStripMenuItem});
@@ -3568,6 +3571,7 @@ namespace PelroTra
             this.teamviewerToolStripMenuItem.Click += new System.EventHandler(this.teamviewerToolStripMenuItem_Click);
             this.toolStripMenuItem20.Click += new System.EventHandler(this.toolStripMenuItem20_Click);
             this.hilfeToolStripMenuItem1.Click += new System.EventHandler(this.hilfeToolStripMenuItem1_Click);
+            this.infoToolStripMenuItem.Click += new System.EventHandler(this.infoToolStripMenuItem_Click);
             this.updateSuchenToolStripMenuItem.Click += new System.EventHandler(this.updateSuchenToolStripMenuItem_Click);
             this.updatesToolStripMenuItem.Click += new System.EventHandler(this.updatesToolStripMenuItem_Click);
             this.bINUpdateToolStripMenuItem1.Click += new System.EventHandler(this.bINUpdateToolStripMenuItem_Click);
@@ -3988,6 +3992,7 @@ namespace PelroTra
         private System.Windows.Forms.ToolStripMenuItem extrasToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem favoritenToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem hilfeToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem infoToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem updateSuchenToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem updatesToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem bINUpdateToolStripMenuItem1;

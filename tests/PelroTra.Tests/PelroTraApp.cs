@@ -59,10 +59,15 @@ namespace PelroTra.Tests
 
 		private void Watch(object sender, EventArgs e)
 		{
+			// A dialog the form keeps and shows again is handled again.
+			_handled.RemoveWhere(f => !f.Visible);
 			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
 			{
 				if (f == Form || !f.Visible || !f.Modal || !_handled.Add(f))
 					continue;
+				EventHandler hidden = null; // also when it is shown again before the next tick
+				hidden = (s, a) => { if (!f.Visible) { _handled.Remove(f); f.VisibleChanged -= hidden; } };
+				f.VisibleChanged += hidden;
 				FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 				if (text != null)
 				{
@@ -122,6 +127,11 @@ namespace PelroTra.Tests
 		{
 			if (Form != null && !Form.IsDisposed)
 			{
+				// The dialogs Form1 keeps are disposed here: left to the finalizer, Mono's
+				// ToolStripTextBox fails there and the test run's end times out.
+				foreach (FieldInfo f in typeof(Form1).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance))
+					if (typeof(Form).IsAssignableFrom(f.FieldType))
+						((Form)f.GetValue(Form))?.Dispose();
 				Form.Close();
 				Form.Dispose();
 			}
