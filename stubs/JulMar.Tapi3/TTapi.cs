@@ -4,7 +4,9 @@
 // CS_INPROGRESS, CS_CONNECTED and CS_DISCONNECTED (after Disconnect or TAPI_CALL_SECONDS,
 // default 20, 0 = until Disconnect) and raises TE_CALLSTATE/TE_CALLMEDIA; each state is appended
 // with time, line and number to the file TAPI_LOG (default ~/tapi-anrufe.log).
-// This line takes no incoming calls, so TE_CALLNOTIFICATION and TE_FILETERMINAL never fire.
+// A call comes in when a line "<line>;<number>" is appended to the file TAPI_INCOMING (default
+// ~/tapi-eingehend.txt) while that line is open: TE_CALLNOTIFICATION and TE_CALLSTATE (CS_OFFERING)
+// fire. TE_FILETERMINAL never fires (nothing is played).
 using System;
 using System.ComponentModel;
 using System.IO;
@@ -16,6 +18,8 @@ namespace JulMar.Tapi3
 	{
 		readonly SynchronizationContext sync = SynchronizationContext.Current;
 		TAddress[] addresses;
+		Timer ring;
+		long ringRead;
 
 #pragma warning disable 67
 		public event EventHandler<TapiCallNotificationEventArgs> TE_CALLNOTIFICATION;
@@ -55,6 +59,9 @@ namespace JulMar.Tapi3
 			foreach (TAddress a in addresses)
 				a.Close();
 			addresses = null;
+			if (ring != null)
+				ring.Dispose();
+			ring = null;
 		}
 
 		protected override void Dispose(bool disposing)
@@ -73,6 +80,43 @@ namespace JulMar.Tapi3
 				sync.Post(delegate { handler(this, args); }, null);
 			else
 				handler(this, args);
+		}
+
+		// Watches TAPI_INCOMING from its present end once a line is open; each new line rings.
+		internal void WatchIncoming()
+		{
+			if (ring != null)
+				return;
+			string file = Environment.GetEnvironmentVariable("TAPI_INCOMING");
+			if (string.IsNullOrEmpty(file))
+				file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "tapi-eingehend.txt");
+			ringRead = File.Exists(file) ? new FileInfo(file).Length : 0;
+			ring = new Timer(delegate
+			{
+				if (!File.Exists(file) || new FileInfo(file).Length <= ringRead)
+					return;
+				string text;
+				using (FileStream f = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+				{
+					f.Seek(ringRead, SeekOrigin.Begin);
+					text = new StreamReader(f).ReadToEnd();
+				}
+				int end = text.LastIndexOf('\n') + 1;
+				ringRead += System.Text.Encoding.UTF8.GetByteCount(text.Substring(0, end));
+				foreach (string line in text.Substring(0, end).Split('\n'))
+				{
+					string[] f = line.Trim().Split(';');
+					TAddress[] a = addresses;
+					if (f.Length == 2 && a != null)
+						foreach (TAddress address in a)
+							if (address.IsOpen && address.AddressName == f[0].Trim())
+							{
+								TCall call = new TCall(address, f[1].Trim());
+								Raise(TE_CALLNOTIFICATION, new TapiCallNotificationEventArgs(call));
+								call.Offer();
+							}
+				}
+			}, null, 300, 300);
 		}
 
 		internal void OnCallState(TCall call, CALL_STATE state, string detail)
@@ -114,7 +158,10 @@ namespace JulMar.Tapi3
 			if (open)
 				throw new TapiException("Leitung " + AddressName + " ist bereits geöffnet.");
 			open = true;
+			Tapi.WatchIncoming();
 		}
+
+		internal bool IsOpen { get { return open; } }
 
 		public void Close()
 		{
@@ -194,6 +241,14 @@ namespace JulMar.Tapi3
 					Monitor.Wait(gate, seconds > 0 ? Math.Max(1, (int)(end - DateTime.Now).TotalMilliseconds) : Timeout.Infinite);
 			}
 			End(" (Gegenstelle aufgelegt)");
+		}
+
+		// An incoming call rings until the caller or this side hangs up.
+		internal void Offer()
+		{
+			lock (gate)
+				state = CALL_STATE.CS_OFFERING;
+			Address.Tapi.OnCallState(this, CALL_STATE.CS_OFFERING, " (eingehend)");
 		}
 
 		public void Disconnect(DISCONNECT_CODE code)

@@ -4,7 +4,7 @@ using System;
 
 namespace JulMar.Tapi3
 {
-	public enum CALL_STATE { CS_IDLE = 0, CS_INPROGRESS = 1, CS_CONNECTED = 2, CS_DISCONNECTED = 3 }
+	public enum CALL_STATE { CS_IDLE = 0, CS_INPROGRESS = 1, CS_CONNECTED = 2, CS_DISCONNECTED = 3, CS_OFFERING = 4 }
 
 	public enum DISCONNECT_CODE { DC_NORMAL = 0, DC_NOANSWER = 1, DC_REJECTED = 2 }
 

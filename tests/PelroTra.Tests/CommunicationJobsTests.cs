@@ -146,8 +146,9 @@ namespace PelroTra.Tests
 		[Fact]
 		public void Dialling_TheExtension_ReachesTheTapiLineOfTheSettings_HangsUp_AndWithoutTapiDialdll()
 		{
-			string temp = TestEnv.TempFolder(), tapiLog = Path.Combine(temp, "tapi.log"), dialLog = Path.Combine(temp, "dial.log");
+			string temp = TestEnv.TempFolder(), tapiLog = Path.Combine(temp, "tapi.log"), dialLog = Path.Combine(temp, "dial.log"), ring = Path.Combine(temp, "ring.txt");
 			Environment.SetEnvironmentVariable("TAPI_LOG", tapiLog);
+			Environment.SetEnvironmentVariable("TAPI_INCOMING", ring);
 			Environment.SetEnvironmentVariable("DIAL_LOG", dialLog);
 			Environment.SetEnvironmentVariable("TAPI_CALL_SECONDS", "0");
 			PelroTraApp.ResetSettings(Settings("usetapi", 1, "TapiLeitung", "Leitung 2", "Amtprefix", "0", "Amtprefixb", 1));
@@ -155,6 +156,10 @@ namespace PelroTra.Tests
 			{
 				EinstellungenDialog settings = app.Get<EinstellungenDialog>("einstellungendialog");
 				Assert.Equal(new[] { "Leitung 1", "Leitung 2" }, settings.tapiltg.Items.Cast<object>().Select(o => o.ToString()));
+				// a call coming in on the open line, and none on the other
+				File.AppendAllText(ring, "Leitung 1;0228 1\nLeitung 2;0241 555000\n");
+				Assert.True(app.Until(() => app.Get<ToolStripStatusLabel>("status").Text == "0241 555000 (Leitung 2)"));
+				Assert.DoesNotContain("0228 1", Read(tapiLog));
 				app.Get<TextBox>("durchwahl").Text = "+49 (221) 12-34";
 				app.Get<Button>("dialer").PerformClick();
 				Assert.True(app.Until(() => Read(tapiLog).Contains("Leitung 2\t002211234\tCS_CONNECTED")));
