@@ -69,7 +69,7 @@ namespace PelroTra.Tests
 		{
 			string id = Id(), from = "support-" + id + "@pelrotra.test";
 			PelroTraApp.ResetSettings(Settings("Mailserver", "localhost", "EMailAdresse", from, "MailserverUser", "support", "MailserverPasswort", "geheim",
-				"tvlink", "http://tools.example/tv.exe", "EMailSignatur", "<p>Ihr Support</p>"));
+				"tvlink", "http://tools.example/tv.exe", "EMailSignatur", "<p>Ihr Support</p>", "BestellAdresse", "lager-" + id + "@example.test"));
 			using (var app = new PelroTraApp().Start())
 			{
 				app.Get<ComboBox>("Profile").Text = "Mail_" + id;
@@ -88,6 +88,15 @@ namespace PelroTra.Tests
 				app.Call("sendmailtvbt_DragDrop", null, new DragEventArgs(new DataObject(DataFormats.Text, "drop-" + id + "@example.test"), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
 				app.OnDialog = f => f.DialogResult = DialogResult.OK;
 				app.Click("teamviewerEinladungToolStripMenuItem_Click");
+				// the article order from the article list
+				app.OnDialog = f =>
+				{
+					var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+					((DataGridView)typeof(ArtikelForm).GetField("bestellung", flags).GetValue(f)).Rows.Add("2", "Systemtelefon", "ST-40");
+					((Button)typeof(ArtikelForm).GetField("bestellen", flags).GetValue(f)).PerformClick();
+					f.DialogResult = DialogResult.Cancel;
+				};
+				app.Get<ToolStripMenuItem>("artikellisteToolStripMenuItem1").PerformClick();
 				Assert.Empty(app.Messages);
 			}
 			string sheet = Mails("blatt-" + id + "@example.test").Single();
@@ -99,6 +108,7 @@ namespace PelroTra.Tests
 			Assert.Contains(customer, m => m.Contains("Subject: Teamviewer Einladung") && m.Contains("tools.example/tv.exe") && m.Contains("Ihr Support"));
 			Assert.Contains(customer, m => m.Contains("Subject: Mail_" + id) && m.Contains("Wie besprochen"));
 			Assert.Equal(2, Mails("drop-" + id + "@example.test").Length);
+			Assert.Contains("<td>2</td><td>Systemtelefon</td><td>ST-40</td>", Mails("lager-" + id + "@example.test").Single());
 		}
 
 		[Fact]
