@@ -204,7 +204,9 @@ namespace PelroTra.Tests
 				bin.PerformClick();
 				Assert.True(app.Until(() => app.Form.IsDisposed || !app.Form.Visible));
 			}
-			Assert.Equal("Paket " + version, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "update-" + version + ".txt")));
+			string applied = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "update-" + version + ".txt");
+			Assert.Equal("Paket " + version, File.ReadAllText(applied));
+			File.Delete(applied);
 		}
 
 		[Fact]
@@ -213,10 +215,9 @@ namespace PelroTra.Tests
 			string version;
 			UpdateSource(out version);
 			string user = Path.Combine(FtpRoot, "public_html", "supervisors", Environment.UserName + "@" + Environment.MachineName + ".user");
-			File.Delete(user);
+			if (File.Exists(user))
+				File.Delete(user);
 			PelroTraApp.ResetSettings(Settings("autoupdate", 1, "lizenz", "LIZ-" + Id()));
-			try
-			{
 			using (var app = new PelroTraApp().Start())
 			{
 				ToolStripMenuItem favourites = app.Get<ToolStripMenuItem>("favoritenToolStripMenuItem");
@@ -247,11 +248,6 @@ namespace PelroTra.Tests
 				Assert.StartsWith(Environment.MachineName.ToUpperInvariant(), info[3]);
 				Assert.Contains("Neuigkeiten vom Support-Server", info[4]);
 				Assert.Contains("3.1.6: Telefonie", info[5]);
-			}
-			}
-			finally
-			{
-				Module1.gc = 0; // the next window in this process has no tool list yet
 			}
 		}
 	}

@@ -51,6 +51,8 @@ namespace PelroTra.Tests
 		{
 			_watcher.Tick += Watch;
 			_watcher.Start();
+			// As in a new process: no tool-version list yet (Module1.gc is static, the list is Form1's).
+			Module1.gc = 0;
 			Form = new Form1();
 			Form.Show();
 			Pump(300);
@@ -125,14 +127,14 @@ namespace PelroTra.Tests
 
 		public void Dispose()
 		{
-			if (Form != null && !Form.IsDisposed)
+			if (Form != null)
 			{
-				// The dialogs Form1 keeps are disposed here: left to the finalizer, Mono's
-				// ToolStripTextBox fails there and the test run's end times out.
-				foreach (FieldInfo f in typeof(Form1).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance))
-					if (typeof(Form).IsAssignableFrom(f.FieldType))
-						((Form)f.GetValue(Form))?.Dispose();
-				Form.Close();
+				// Workers still running (the sync check started at load takes seconds) would go on
+				// into the next test and hold Module1's locks: the window closes when they are done.
+				foreach (FieldInfo f in typeof(Form1).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(System.ComponentModel.BackgroundWorker)))
+					Until(() => !((System.ComponentModel.BackgroundWorker)f.GetValue(Form)).IsBusy, 30000);
+				if (!Form.IsDisposed)
+					Form.Close();
 				// The dialogs Form1 keeps are never disposed by it; Mono's finalizer of their tool-strip text boxes would crash at exit.
 				foreach (FieldInfo f in typeof(Form1).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Where(f => typeof(Form).IsAssignableFrom(f.FieldType)))
 					((Form)f.GetValue(Form))?.Dispose();
