@@ -51,6 +51,8 @@ namespace PelroTra.Tests
 		{
 			_watcher.Tick += Watch;
 			_watcher.Start();
+			// As in a new process: no tool-version list yet (Module1.gc is static, the list is Form1's).
+			Module1.gc = 0;
 			Form = new Form1();
 			Form.Show();
 			Pump(300);
@@ -65,6 +67,9 @@ namespace PelroTra.Tests
 			{
 				if (f == Form || !f.Visible || !f.Modal || !_handled.Add(f))
 					continue;
+				EventHandler hidden = null; // also when it is shown again before the next tick
+				hidden = (s, a) => { if (!f.Visible) { _handled.Remove(f); f.VisibleChanged -= hidden; } };
+				f.VisibleChanged += hidden;
 				FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 				if (text != null)
 				{
@@ -135,9 +140,14 @@ namespace PelroTra.Tests
 
 		public void Dispose()
 		{
-			if (Form != null && !Form.IsDisposed)
+			if (Form != null)
 			{
-				Form.Close();
+				// Workers still running (the sync check started at load takes seconds) would go on
+				// into the next test and hold Module1's locks: the window closes when they are done.
+				foreach (FieldInfo f in typeof(Form1).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(System.ComponentModel.BackgroundWorker)))
+					Until(() => !((System.ComponentModel.BackgroundWorker)f.GetValue(Form)).IsBusy, 30000);
+				if (!Form.IsDisposed)
+					Form.Close();
 				DisposeDialogs(Form, new HashSet<object> { Form });
 				Form.Dispose();
 			}
