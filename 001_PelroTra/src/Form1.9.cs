@@ -371,6 +371,13 @@ namespace PelroTra
 		/// </summary>
 		private void Profile_TextChanged(object sender, System.EventArgs e)
 		{
+			// Mono raises TextChanged before the selection events whose handlers save the previous
+			// customer, so a choice of another listed customer saves the edits here, while the
+			// marker still shows them.
+			if(toolStripchangebl.Visible && Module1.fp == 0 && del == false && letzterkunde.Length > 0 && Profile.Text != letzterkunde && Profile.Items.Contains(Profile.Text))
+			{
+				savedata(letzterkunde,false,true,true);
+			}
 			toolStripchangenew.Visible = true;
 			toolStripchangegn.Visible = false;
 			toolStripchangebl.Visible = false;

@@ -156,10 +156,12 @@ namespace PelroTra.Tests
 				Assert.False(app.Get<CheckBox>("analog").Checked);
 				Assert.Equal("Wert server2bez äöü", app.Get<TabPage>("tabPage5").Text);
 
-				// tray menu
+				// tray menu; the edit of the customer left is saved first
+				Tippen(app, "fwnr", "vom Tray");
 				app.Get<ToolStripComboBox>("msprofile").Text = b;
 				app.Pump(100);
 				Assert.Equal(b, T(app, "Profile"));
+				Assert.Equal("vom Tray", Db("SELECT Fernwartungsnummer FROM Kunden WHERE Kundenname=@n", a));
 				Assert.Equal("", T(app, "strasse"));
 
 				// customer box: choose from its list
@@ -440,7 +442,6 @@ namespace PelroTra.Tests
 				app.Click("serververzeichnisÖffnenToolStripMenuItem_Click");
 				Assert.True(app.Until(() => File.ReadAllText(log).Contains(server + "/" + k + "\\" + k + ".xlsm")));
 				Assert.True(app.Until(() => File.ReadAllText(log).Contains(server + "/" + k + "\n") || File.ReadAllText(log).Contains(server + "/" + k + " ")));
-			}
-		}
+			}		}
 	}
 }
