@@ -688,6 +688,10 @@ namespace PelroTra
             if (this.userprofil.Text.Length > 0)
             {
                 loadregsettings (this.userprofil.Text, false);
+                // Mono drops all handles to a key when one of them is closed, as saveregsettings
+                // and loadregsettings close theirs, so the key is opened again.
+                key.Close();
+                key = Registry.CurrentUser.CreateSubKey(@"Software\tallevio\" + "ipkonfig31" + @"\CurrentVersion\Settings");
                 // Stores the chosen profile name so it can be read back from the registry later.
                 // An empty selection loads nothing and stores nothing.
                 key.SetValue("userprofil", this.userprofil.Text, Microsoft.Win32.RegistryValueKind.String);
@@ -709,10 +713,10 @@ namespace PelroTra
                 {
                     // DeleteSubKey throws if the subkey for this name does not exist.
                     key.DeleteSubKey(userprofil.Text);
-                    userprofil.Items.Remove(userprofil.Text);
                     // Clearing the name means the next profile change finds it empty and skips
-                    // saving under the removed profile.
+                    // saving under the removed profile; under Mono, removing the item is one.
                     letztesuserprofil = "";
+                    userprofil.Items.Remove(userprofil.Text);
                     loadregsettings ("Default",false);
                 }
             }

@@ -339,7 +339,21 @@ namespace PelroTra
         }
 
         /// <summary>
-        /// Opens the settings dialog; OK stores its values in the current profile.
+        /// A profile name typed into userprofil is taken with Enter: a new name is listed, and
+        /// selecting it saves the current profile and loads (and so creates) the typed one.
+        /// </summary>
+        private void userprofil_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter && userprofil.Text.Length > 0)
+            {
+                int i = userprofil.FindStringExact(userprofil.Text);
+                userprofil.SelectedIndex = i >= 0 ? i : userprofil.Items.Add(userprofil.Text);
+            }
+        }
+
+        /// <summary>
+        /// Opens the settings dialog; OK stores its values in the current profile. The tools the
+        /// dialog added or deleted are already in the database, so the lists are read again.
         /// </summary>
         private void einstellungenToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -347,6 +361,7 @@ namespace PelroTra
             {
                 saveregsettings("", false);
             }
+            ToolsEinlesen();
         }
     }
 }

@@ -3591,6 +3591,7 @@ namespace PelroTra
             this.toolStripButtonsyncnok.VisibleChanged += new System.EventHandler(this.toolStripButtonsyncnok_VisibleChanged);
             this.toolStripchangebl.VisibleChanged += new System.EventHandler(this.toolStripchangebl_VisibleChanged);
             this.userprofil.SelectedIndexChanged += new System.EventHandler(this.userprofil_SelectedIndexChanged);
+            this.userprofil.KeyDown += new System.Windows.Forms.KeyEventHandler(this.userprofil_KeyDown);
             this.toolStripsuchen.KeyDown += new System.Windows.Forms.KeyEventHandler(this.toolStripsuchen_KeyDown);
             this.toolStripButtonDelUserProfil.Click += new System.EventHandler(this.toolStripButtonDelUserProfil_Click);
             this.toolStripButton4.Click += new System.EventHandler(this.toolStripButton4_Click);

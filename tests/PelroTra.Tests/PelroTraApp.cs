@@ -59,6 +59,8 @@ namespace PelroTra.Tests
 
 		private void Watch(object sender, EventArgs e)
 		{
+			// Mono shows a file or folder dialog in the same form each time.
+			_handled.RemoveWhere(f => !f.Visible);
 			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
 			{
 				if (f == Form || !f.Visible || !f.Modal || !_handled.Add(f))
