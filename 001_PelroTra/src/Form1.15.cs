@@ -1087,7 +1087,8 @@ namespace PelroTra
         private void einstellungenSichernToolStripMenuItem_Click(object sender, EventArgs e)
         {
             filesaveasdialog.Title="Registry exportieren";
-            filesaveasdialog.ShowDialog();
+            if (filesaveasdialog.ShowDialog() != DialogResult.OK)
+                return;
             processalg.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             processalg.StartInfo.FileName = "regedit";
             processalg.StartInfo.WorkingDirectory = einstellungendialog.APPdataIPKonfig.Text;
@@ -1103,7 +1104,8 @@ namespace PelroTra
         private void einstellungenWiederherstellenToolStripMenuItem_Click(object sender, EventArgs e)
         {
             fileopenFileDialog.Title = "Registry importieren";
-            fileopenFileDialog.ShowDialog();
+            if (fileopenFileDialog.ShowDialog() != DialogResult.OK)
+                return;
             processalgregload.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             processalgregload.StartInfo.FileName = "regedit";
             processalgregload.StartInfo.WorkingDirectory = einstellungendialog.APPdataIPKonfig.Text;
@@ -1126,7 +1128,9 @@ namespace PelroTra
             status.Text = fileopenFileDialog.FileName + " geladen";
             Module1.my(fileopenFileDialog.FileName + " geladen");
             // Passing an empty name together with true selects the reload mode of loadregsettings,
-            // which here differs from loading a single profile.
+            // which here differs from loading a single profile. With no last profile, the profile
+            // selection it makes saves nothing over the imported values.
+            letztesuserprofil = "";
             loadregsettings("",true);
             KundenEinlesen("");
             Profile.Enabled = true;

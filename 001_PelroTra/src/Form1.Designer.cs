@@ -27,9 +27,11 @@ namespace PelroTra
             // Profilnamen ggf. laden
             if (profil.Length == 0)
             {
+                // Read first: a changed selection switches the profile, and under Mono the closing
+                // of the key there also closes REGKEY.
+                sKeyNames = REGKEY.GetSubKeyNames();
                 userprofil.Text = REGKEY.GetValue("userprofil", "Default").ToString();
 
-                sKeyNames = REGKEY.GetSubKeyNames();
                 userprofil.Items.Clear();
                 userprofil.Items.Add("Default");
                 for (int i = 0; i < sKeyNames.Length; i++)

@@ -78,6 +78,14 @@ namespace PelroTra.Tests
 			}
 		}
 
+		/// <summary>In a shown file dialog (Mono's own), types the file name and presses Save/Open as a user does.</summary>
+		public static void ChooseFile(FileDialog dialog, string file)
+		{
+			BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
+			((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", own).GetValue(dialog)).Text = file;
+			((Button)typeof(FileDialog).GetField("openSaveButton", own).GetValue(dialog)).PerformClick();
+		}
+
 		/// <summary>Runs the window's message loop for a while.</summary>
 		public void Pump(int milliseconds)
 		{
