@@ -302,6 +302,7 @@ namespace PelroTra
             this.dataGridView1.DragEnter += new DragEventHandler(this.dataGridView1_DragEnter);
             this.dataGridView1.DataError += new DataGridViewDataErrorEventHandler(this.dataGridView1_DataError);
             this.dataGridView1.DragDrop += new DragEventHandler(this.dataGridView1_DragDrop);
+            this.dataGridView1.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(this.dataGridView1_EditingControlShowing);
             this.Column1.DataPropertyName = "Kundenname";
             dataGridViewCellStyle1.BackColor = Color.FromArgb(224, 224, 224);
             this.Column1.DefaultCellStyle = dataGridViewCellStyle1;
@@ -491,6 +492,7 @@ namespace PelroTra
             this.bindingNavigatorDeleteItem.Size = new Size(23, 22);
             this.bindingNavigatorDeleteItem.Text = "Löschen";
             this.bindingNavigatorDeleteItem.Click += new EventHandler(this.bindingNavigatorDeleteItem_Click);
+            this.bindingNavigatorDeleteItem.MouseDown += new MouseEventHandler(this.bindingNavigatorDeleteItem_MouseDown);
             this.toolStripDropDownButton2.DisplayStyle = ToolStripItemDisplayStyle.Text;
             this.toolStripDropDownButton2.DropDownItems.AddRange(new ToolStripItem[2]
       {
@@ -913,6 +915,15 @@ namespace PelroTra
         }
 
         /// <summary>
+        /// The cell being edited is finished before the navigator deletes its row: Mono's grid would
+        /// write the edit into the row that follows.
+        /// </summary>
+        private void bindingNavigatorDeleteItem_MouseDown(object sender, MouseEventArgs e)
+        {
+            this.dataGridView1.EndEdit();
+        }
+
+        /// <summary>
         /// Handling this event stops the grid from showing its own error dialog. The error is only
         /// logged.
         /// </summary>
@@ -999,6 +1010,7 @@ namespace PelroTra
                 this.status.Text = ex.Message;
             }
             this.dataGridView1.DataSource = this.bindingSource1;
+            this.dataGridView1.RefreshEdit(); // Mono's editor on the current cell starts empty after binding
         }
 
         private void alleAnzeigenToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1042,6 +1054,17 @@ namespace PelroTra
             }
         }
 
+        /// <summary>
+        /// Mono's article box in the grid starts on the catalogue's first article, which leaving the
+        /// cell would write into the row: it is set to the cell's article.
+        /// </summary>
+        private void dataGridView1_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            ComboBox combo = e.Control as ComboBox;
+            if (combo != null)
+                combo.SelectedValue = Convert.ToString(this.dataGridView1.CurrentCell.Value);
+        }
+
         private void srcsn_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
@@ -1073,7 +1096,7 @@ namespace PelroTra
             this.artikelchangeform.ShowDialog();
             try
             {
-                tsqlselect = "SELECT Artikel,Artikelnummer, ID FROM Artikel ORDER BY Artikel";
+                tsqlselect = "SELECT Artikel,Artikelnummer,Kategorie, ID FROM Artikel ORDER BY Artikel"; // Kategorie is the tree's group key
                 connection1 = new System.Data.SqlClient.SqlConnection(verbindungsstr);
                 this.dbAdapterArtikel = new System.Data.SqlClient.SqlDataAdapter(tsqlselect, connection1);
                 // Fill adds rows to what is already there, so the table is cleared first to avoid
@@ -1138,7 +1161,10 @@ namespace PelroTra
                     nr[2] = foundRows[0][2];
                     // A new row gets Anzahl 1 and Geändert true from the column defaults. It
                     // reaches the database only when the save button calls Update.
+                    this.dataGridView1.DataSource = null; // Mono's grid shows a row added to the bound table only when bound again
                     this.dataSet2.Tables[0].Rows.Add(nr);
+                    this.dataGridView1.DataSource = this.bindingSource1;
+                    this.dataGridView1.RefreshEdit(); // Mono's editor on the current cell starts empty after binding
                     this.toolStripSave.Enabled = true;
                 }
             }
@@ -1180,7 +1206,10 @@ namespace PelroTra
                     nr[1] = (object)strvar1;
                     foundRows = this.dataSetArtikel.Tables["Artikel"].Select("Artikel Like '" + nr[1].ToString().Replace("'", "''") + "%'");
                     nr[2] = foundRows[0][2];
+                    this.dataGridView1.DataSource = null; // Mono's grid shows a row added to the bound table only when bound again
                     this.dataSet2.Tables[0].Rows.Add(nr);
+                    this.dataGridView1.DataSource = this.bindingSource1;
+                    this.dataGridView1.RefreshEdit(); // Mono's editor on the current cell starts empty after binding
                     this.toolStripSave.Enabled = true;
                 }
             }
@@ -1404,7 +1433,8 @@ namespace PelroTra
             {
                 this.repauftragform.artikelname.Text = this.dataGridView1.Rows[this.dataGridView1.SelectedRows[0].Index].Cells[2].Value.ToString();
                 this.repauftragform.seriennummer.Text = this.dataGridView1.Rows[this.dataGridView1.SelectedRows[0].Index].Cells[4].Value.ToString();
-                this.repauftragform.eindatum.Text = this.dataGridView1.Rows[this.dataGridView1.SelectedRows[0].Index].Cells[5].Value.ToString();
+                // As short date: Mono's DateTimePicker takes only its own format as Text.
+                this.repauftragform.eindatum.Text = string.Format("{0:d}", this.dataGridView1.Rows[this.dataGridView1.SelectedRows[0].Index].Cells[5].Value);
             }
             // The repair form gets the local connection as its main one and this form's server
             // connection as the sync target.
@@ -1431,6 +1461,7 @@ namespace PelroTra
 
         private void printArtikelliste_PrintPage(object sender, PrintPageEventArgs e)
         {
+            Module1.druckseite(sender, e);
             int intvar;
             // Rows start at y = 92 and move down 15 points each, so row n is drawn at 92 + 15n
             // (the tenth row at 227). Only one page is produced.
@@ -1509,6 +1540,7 @@ namespace PelroTra
 
         private void printlieferschein_PrintPage(object sender, PrintPageEventArgs e)
         {
+            Module1.druckseite(sender, e);
             Image variable1 = (Image)null; // null
             Font fontTabellenz = (Font)null;
             Font fontTabellenk = (Font)null;

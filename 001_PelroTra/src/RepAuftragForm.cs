@@ -1311,10 +1311,12 @@ namespace PelroTra
         /// </summary>
         private void printReparaturauftrag_PrintPage(object sender,System.Drawing.Printing.PrintPageEventArgs e)
         {
+            Module1.druckseite(sender, e);
             Font font = null;
             Font Schriftklein = null;
             Font Schriftrepnummer = null;
-            Image imgReparaturauftrag = Image.FromFile(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\IPKonfig\\repauftrag.jpg");
+            // Joined with the system's separator: Mono's GDI+ opens the file itself, past MONO_IOMAP.
+            Image imgReparaturauftrag = Image.FromFile(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "IPKonfig", "repauftrag.jpg"));
             font = new System.Drawing.Font("Arial", 11);
             Schriftklein = new System.Drawing.Font("Arial", 5);
             Schriftrepnummer = new System.Drawing.Font("Arial", 17);
@@ -1708,8 +1710,8 @@ namespace PelroTra
 
         /// <summary>
         /// Rebuilds the article tree from the cached dataset without querying again. With search
-        /// text, it keeps rows whose second column contains it (case-insensitive) or whose third
-        /// column equals it exactly (case-sensitive). With empty text, it shows everything. The
+        /// text, it keeps rows whose second column contains it (case-insensitive) or whose category,
+        /// the group key, equals it exactly (case-sensitive). With empty text, it shows everything. The
         /// search box is cleared afterwards, so a second click shows the full list.
         /// </summary>
         private void Artikelsrcbt_Click(object sender, EventArgs e)
@@ -1726,7 +1728,7 @@ namespace PelroTra
             for (i = 0; i < AnzahlEintraege; i++)
             {
                 nodetext = Convert.ToString(dataSetArtikel.Tables[0].Rows[i][1]).ToUpper();
-                categorietext = Convert.ToString(dataSetArtikel.Tables[0].Rows[i][2]);
+                categorietext = Convert.ToString(dataSetArtikel.Tables[0].Rows[i][3]);
                 searchstring = artikelsrc.Text.ToUpper();
                 if (artikelsrc.Text.Length > 0)
                 {

@@ -51,6 +51,8 @@ namespace PelroTra.Tests
 		{
 			_watcher.Tick += Watch;
 			_watcher.Start();
+			// As in a new process: no tool-version list yet (Module1.gc is static, the list is Form1's).
+			Module1.gc = 0;
 			Form = new Form1();
 			Form.Show();
 			Pump(300);
@@ -59,12 +61,15 @@ namespace PelroTra.Tests
 
 		private void Watch(object sender, EventArgs e)
 		{
-			// Mono shows a file or folder dialog in the same form each time.
+			// Form1 shows the same dialog instance again: a hidden one is handled anew next time.
 			_handled.RemoveWhere(f => !f.Visible);
 			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
 			{
 				if (f == Form || !f.Visible || !f.Modal || !_handled.Add(f))
 					continue;
+				EventHandler hidden = null; // also when it is shown again before the next tick
+				hidden = (s, a) => { if (!f.Visible) { _handled.Remove(f); f.VisibleChanged -= hidden; } };
+				f.VisibleChanged += hidden;
 				FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 				if (text != null)
 				{
@@ -73,8 +78,8 @@ namespace PelroTra.Tests
 					var buttons = (MessageBoxButtons)f.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
 					f.DialogResult = MessageAnswer(message) ?? (buttons == MessageBoxButtons.YesNo || buttons == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK);
 				}
-				else
-					OnDialog(f);
+				else // from the message loop, so that dialogs the handler opens are handled too
+					f.BeginInvoke((Action)(() => OnDialog(f)));
 			}
 		}
 
@@ -128,14 +133,30 @@ namespace PelroTra.Tests
 			Pump(100);
 		}
 
+		/// <summary>Disposes the dialogs a form keeps in its fields, and theirs: left to the finalizer, Mono lays out their tool strips off the UI thread and fails.</summary>
+		static void DisposeDialogs(object owner, HashSet<object> seen)
+		{
+			foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance))
+			{
+				var dialog = f.GetValue(owner) as Form;
+				if (dialog == null || !seen.Add(dialog))
+					continue;
+				DisposeDialogs(dialog, seen);
+				dialog.Dispose();
+			}
+		}
+
 		public void Dispose()
 		{
-			if (Form != null && !Form.IsDisposed)
+			if (Form != null)
 			{
-				Form.Close();
-				// The dialogs Form1 keeps are never disposed by it; Mono's finalizer of their tool-strip text boxes would crash at exit.
-				foreach (FieldInfo f in typeof(Form1).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Where(f => typeof(Form).IsAssignableFrom(f.FieldType)))
-					((Form)f.GetValue(Form))?.Dispose();
+				// Workers still running (the sync check started at load takes seconds) would go on
+				// into the next test and hold Module1's locks: the window closes when they are done.
+				foreach (FieldInfo f in typeof(Form1).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(System.ComponentModel.BackgroundWorker)))
+					Until(() => !((System.ComponentModel.BackgroundWorker)f.GetValue(Form)).IsBusy, 30000);
+				if (!Form.IsDisposed)
+					Form.Close();
+				DisposeDialogs(Form, new HashSet<object> { Form });
 				Form.Dispose();
 			}
 			_watcher.Stop();
