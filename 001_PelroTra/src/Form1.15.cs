@@ -714,7 +714,8 @@ namespace PelroTra
                     // DeleteSubKey throws if the subkey for this name does not exist.
                     key.DeleteSubKey(userprofil.Text);
                     // Clearing the name means the next profile change finds it empty and skips
-                    // saving under the removed profile; under Mono removing the item already raises one.
+                    // saving under the removed profile. Under Mono, removing the item is such a
+                    // change already.
                     letztesuserprofil = "";
                     userprofil.Items.Remove(userprofil.Text);
                     loadregsettings ("Default",false);
