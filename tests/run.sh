@@ -7,7 +7,7 @@ export MONO_IOMAP=all LANG=de_DE.UTF-8 PATH="$PWD/stubs/bin:$PATH"
 dotnet build PelroTra.slnx -nologo -v q -clp:ErrorsOnly || exit 1
 xc="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 rm -f test-results.xml
-xvfb-run -a -s "-screen 0 1600x1200x24" timeout -k 10 1500 mono "$xc" tests/PelroTra.Tests/bin/Debug/net48/PelroTra.Tests.dll -xml test-results.xml -noshadow "$@"
+xvfb-run -a -s "-screen 0 1600x1200x24" timeout -k 10 1500 mono "$xc" tests/PelroTra.Tests/bin/Debug/net48/PelroTra.Tests.dll -xml test-results.xml -noshadow -noappdomain "$@"
 rc=$?
 if [ -f test-results.xml ]; then
   grep '<assembly ' test-results.xml | sed -E 's/.* passed="([0-9]+)" failed="([0-9]+)" skipped="([0-9]+)".*/\1 \2 \3/' |
