@@ -27,9 +27,11 @@ namespace PelroTra
             // Profilnamen ggf. laden
             if (profil.Length == 0)
             {
+                // Read first: a changed selection switches the profile, and under Mono the closing
+                // of the key there also closes REGKEY.
+                sKeyNames = REGKEY.GetSubKeyNames();
                 userprofil.Text = REGKEY.GetValue("userprofil", "Default").ToString();
 
-                sKeyNames = REGKEY.GetSubKeyNames();
                 userprofil.Items.Clear();
                 userprofil.Items.Add("Default");
                 for (int i = 0; i < sKeyNames.Length; i++)
@@ -3595,6 +3597,7 @@ namespace PelroTra
             this.toolStripButtonsyncnok.VisibleChanged += new System.EventHandler(this.toolStripButtonsyncnok_VisibleChanged);
             this.toolStripchangebl.VisibleChanged += new System.EventHandler(this.toolStripchangebl_VisibleChanged);
             this.userprofil.SelectedIndexChanged += new System.EventHandler(this.userprofil_SelectedIndexChanged);
+            this.userprofil.KeyDown += new System.Windows.Forms.KeyEventHandler(this.userprofil_KeyDown);
             this.toolStripsuchen.KeyDown += new System.Windows.Forms.KeyEventHandler(this.toolStripsuchen_KeyDown);
             this.toolStripButtonDelUserProfil.Click += new System.EventHandler(this.toolStripButtonDelUserProfil_Click);
             this.toolStripButton4.Click += new System.EventHandler(this.toolStripButton4_Click);
