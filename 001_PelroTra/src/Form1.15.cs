@@ -688,6 +688,10 @@ namespace PelroTra
             if (this.userprofil.Text.Length > 0)
             {
                 loadregsettings (this.userprofil.Text, false);
+                // Mono drops all handles to a key when one of them is closed, as saveregsettings
+                // and loadregsettings close theirs, so the key is opened again.
+                key.Close();
+                key = Registry.CurrentUser.CreateSubKey(@"Software\tallevio\" + "ipkonfig31" + @"\CurrentVersion\Settings");
                 // Stores the chosen profile name so it can be read back from the registry later.
                 // An empty selection loads nothing and stores nothing.
                 key.SetValue("userprofil", this.userprofil.Text, Microsoft.Win32.RegistryValueKind.String);
@@ -709,10 +713,11 @@ namespace PelroTra
                 {
                     // DeleteSubKey throws if the subkey for this name does not exist.
                     key.DeleteSubKey(userprofil.Text);
-                    userprofil.Items.Remove(userprofil.Text);
                     // Clearing the name means the next profile change finds it empty and skips
-                    // saving under the removed profile.
+                    // saving under the removed profile. Under Mono, removing the item is such a
+                    // change already.
                     letztesuserprofil = "";
+                    userprofil.Items.Remove(userprofil.Text);
                     loadregsettings ("Default",false);
                 }
             }
@@ -1083,7 +1088,8 @@ namespace PelroTra
         private void einstellungenSichernToolStripMenuItem_Click(object sender, EventArgs e)
         {
             filesaveasdialog.Title="Registry exportieren";
-            filesaveasdialog.ShowDialog();
+            if (filesaveasdialog.ShowDialog() != DialogResult.OK)
+                return;
             processalg.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             processalg.StartInfo.FileName = "regedit";
             processalg.StartInfo.WorkingDirectory = einstellungendialog.APPdataIPKonfig.Text;
@@ -1099,7 +1105,8 @@ namespace PelroTra
         private void einstellungenWiederherstellenToolStripMenuItem_Click(object sender, EventArgs e)
         {
             fileopenFileDialog.Title = "Registry importieren";
-            fileopenFileDialog.ShowDialog();
+            if (fileopenFileDialog.ShowDialog() != DialogResult.OK)
+                return;
             processalgregload.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             processalgregload.StartInfo.FileName = "regedit";
             processalgregload.StartInfo.WorkingDirectory = einstellungendialog.APPdataIPKonfig.Text;
@@ -1122,7 +1129,9 @@ namespace PelroTra
             status.Text = fileopenFileDialog.FileName + " geladen";
             Module1.my(fileopenFileDialog.FileName + " geladen");
             // Passing an empty name together with true selects the reload mode of loadregsettings,
-            // which here differs from loading a single profile.
+            // which here differs from loading a single profile. With no last profile, the profile
+            // selection it makes saves nothing over the imported values.
+            letztesuserprofil = "";
             loadregsettings("",true);
             KundenEinlesen("");
             Profile.Enabled = true;

@@ -23,6 +23,12 @@ namespace PelroTra
             path = Application.StartupPath;
             Directory.SetCurrentDirectory(path);
             einstellungendialog.progpfad.Text = path;
+            // Mono's text boxes show their own menu unless ContextMenu is set, even to null: then the
+            // fields' menus (copy, paste, ping, ...) open on a right click.
+            foreach (TextBoxBase feld in new TextBoxBase[] { netmask, gateway, dns, wins, proxyadr, iptk, ipmgw, fwnr, tkpasswort, Bemerkungen, serverip1, serverip2, serverip3, serverip4, serverip5, serverip6 })
+            {
+                feld.ContextMenu = null;
+            }
             // Both folders end with a separator, since the code appends file names directly.
             einstellungendialog.APPdata.Text = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + Path.DirectorySeparatorChar;
             // The shared IPKonfig folder, the one the log and repauftrag.jpg are read from.
@@ -34,6 +40,21 @@ namespace PelroTra
             catch (Exception ex)
             {
                 Module1.my("AppDataIPKonfig nicht anlegbar: " + ex.Message);
+            }
+            // The empty workbook templates shipped beside the program, which the Mappen menu copies.
+            foreach (string vorlage in new string[] { "kunde-leer.xlsm", "kunde-leer.vsdm" })
+            {
+                if (File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, vorlage)) && !File.Exists(einstellungendialog.APPdataIPKonfig.Text + vorlage))
+                {
+                    try
+                    {
+                        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, vorlage), einstellungendialog.APPdataIPKonfig.Text + vorlage);
+                    }
+                    catch (Exception ex)
+                    {
+                        Module1.my(vorlage + " nicht kopierbar: " + ex.Message);
+                    }
+                }
             }
             einstellungendialog.username.Text = Environment.UserName;
             einstellungendialog.pcname.Text = Environment.MachineName;
@@ -63,6 +84,12 @@ namespace PelroTra
             if (!backgroundWorkercheckdatabasesync.IsBusy)
             {
                 backgroundWorkercheckdatabasesync.RunWorkerAsync();
+            }
+            // With autoupdate on, the update check, news, links and tool versions come at the
+            // start, not only at timer1's first tick an hour later.
+            if (autoupdateToolStripMenuItem.Checked)
+            {
+                backgroundWorkerupdownsupporter.RunWorkerAsync();
             }
         }
 
@@ -378,14 +405,68 @@ namespace PelroTra
         }
 
         /// <summary>
-        /// Opens the settings dialog; OK stores its values in the current profile.
+        /// A profile name typed into userprofil is taken with Enter: a new name is listed, and
+        /// selecting it saves the current profile and loads (and so creates) the typed one.
+        /// </summary>
+        private void userprofil_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter && userprofil.Text.Length > 0)
+            {
+                int i = userprofil.FindStringExact(userprofil.Text);
+                userprofil.SelectedIndex = i >= 0 ? i : userprofil.Items.Add(userprofil.Text);
+            }
+        }
+
+        /// <summary>
+        /// Choosing a customer in the list hands it to the tray menu's box, whose
+        /// SelectedIndexChanged saves the previous customer and loads this one.
+        /// </summary>
+        private void Profile_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            if (Profile.SelectedItem != null)
+            {
+                msprofile.Text = Profile.SelectedItem.ToString();
+            }
+        }
+
+        /// <summary>
+        /// The unsaved-change marker for the customer fields that have no handler of their own, as
+        /// the other fields' handlers set it (address, contact, network, dial-up, route, counts).
+        /// </summary>
+        private void kundenfeld_Changed(object sender, EventArgs e)
+        {
+            status.Text = "Kundendaten geändert";
+            if (toolStripchangegn.Visible)
+            {
+                toolStripchangegn.Visible = false;
+                toolStripchangebl.Visible = true;
+            }
+        }
+
+        /// <summary>
+        /// Opens the settings dialog; OK stores its values in the current profile. The tools the
+        /// dialog added or deleted are already in the database, so the lists are read again.
         /// </summary>
         private void einstellungenToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (einstellungendialog.ShowDialog() == DialogResult.OK)
             {
                 saveregsettings("", false);
+                // A line chosen (or TAPI switched on) in the settings is opened at once, as at the start.
+                if (einstellungendialog.usetapi.Checked)
+                {
+                    tapiini();
+                }
             }
+            ToolsEinlesen();
+        }
+
+        /// <summary>
+        /// Hilfe → Info: versions, licence key and locking id, change log and news.
+        /// </summary>
+        private void infoToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            infodialog.ShowDialog();
         }
     }
 }

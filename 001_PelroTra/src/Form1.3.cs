@@ -59,10 +59,13 @@ namespace PelroTra
             }
 
             // In full mode the profile box takes the requested name, so that later reads of
-            // Profile.Text refer to this customer.
+            // Profile.Text refer to this customer. Module1.fp tells msprofile_SelectedIndexChanged,
+            // which this selection raises, not to save the fields that are about to be replaced.
             if (kdalg == true)
             {
+                Module1.fp = 1;
                 this.msprofile.Text = kunde;
+                Module1.fp = 0;
             }
 
             // Every field is cleared before the query, so that a customer with no matching row, or
@@ -405,7 +408,9 @@ namespace PelroTra
                             // CreateSubKey opens the key, or creates it if it is missing, in the
                             // current user's Internet Settings. ProxyServer is written in both
                             // branches, so disabling the proxy still replaces the stored address
-                            // with this customer's value, which may be empty.
+                            // with this customer's value, which may be empty. The record's flag is
+                            // shown in either case, so that saving with the setting off keeps it.
+                            this.proxychk.Checked = sqldatareader.GetBoolean(94);
                             if (this.einstellungendialog.set_proxy.Checked == true)
                             {
 
@@ -646,9 +651,8 @@ namespace PelroTra
                 }
 
                 // toolversionenar is read as triples that start with a tool name, with the
-                // expected version at the next index. The check steps by 3. Example: for a 6-entry
-                // array, indices 0 and 3 are compared with 1 and 4. An array whose length is not a
-                // multiple of 3 can read one past the end at i + 1.
+                // expected version at the next index. The check steps by 3 and stops before an
+                // incomplete triple (such as the empty entry after the file's last newline).
                 if (Module1.gc == 1 && Module1.gp == 1)
                 {
                     int i = 0;
@@ -672,7 +676,7 @@ namespace PelroTra
 
                             i = i + 3;
 
-                        } while (i < toolversionenar.Length);
+                        } while (i + 2 < toolversionenar.Length);
 
                     }
                 }

@@ -487,7 +487,8 @@ namespace PelroTra
         #region Kontextmenü
         private void toolStripMenuItem1_Click(object sender, System.EventArgs e)
         {
-            Clipboard.SetText(netmask.Text);
+            netmask.SelectAll();
+            netmask.Copy();
         }
 
         private void toolStripMenuItem2_Click(object sender, System.EventArgs e)
@@ -790,7 +791,8 @@ namespace PelroTra
 
         private void toolStriptools_Click(object sender, EventArgs e)
         {
-
+            // The tool versions on the server (toolver.txt), listed by backgroundWorkerupdownsupporter.
+            tooldialog.ShowDialog();
         }
 
         private void toolStripuserdir_Click(object sender, EventArgs e)

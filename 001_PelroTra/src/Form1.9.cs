@@ -371,6 +371,13 @@ namespace PelroTra
 		/// </summary>
 		private void Profile_TextChanged(object sender, System.EventArgs e)
 		{
+			// Mono raises TextChanged before the selection events whose handlers save the previous
+			// customer, so a choice of another listed customer saves the edits here, while the
+			// marker still shows them.
+			if(toolStripchangebl.Visible && Module1.fp == 0 && del == false && letzterkunde.Length > 0 && Profile.Text != letzterkunde && Profile.Items.Contains(Profile.Text))
+			{
+				savedata(letzterkunde,false,true,true);
+			}
 			toolStripchangenew.Visible = true;
 			toolStripchangegn.Visible = false;
 			toolStripchangebl.Visible = false;
@@ -401,10 +408,9 @@ namespace PelroTra
 		EventArgs arg =null;
 						
 			
-			// sqlserversync is expected in the form "host\instance". Without a backslash, IndexOf
-			// returns -1 and Remove(-1) throws, which aborts the whole tick.
+			// sqlserversync is "host\instance" or just "host"; only the host part is pinged.
 			ab = einstellungendialog.sqlserversync.Text.IndexOf("\\");
-			trmsrv=einstellungendialog.sqlserversync.Text.Remove(ab);
+			trmsrv=ab >= 0 ? einstellungendialog.sqlserversync.Text.Remove(ab) : einstellungendialog.sqlserversync.Text;
 			// The VPN is started only when auto-connect is on, the internet (google.de) answers,
 			// and the sync host does not.
 			if(einstellungendialog.vpnautoconn.Checked == true && Module1.mz("google.de")==true && Module1.mz(trmsrv)==false)
@@ -492,7 +498,7 @@ namespace PelroTra
 				Module1.fr = 0;
 
 		abr = einstellungendialog.sqlserversync.Text.IndexOf("\\");
-				trmsrv=einstellungendialog.sqlserversync.Text.Remove(abr);
+				trmsrv=abr >= 0 ? einstellungendialog.sqlserversync.Text.Remove(abr) : einstellungendialog.sqlserversync.Text;
 
 				// Nothing is queried unless the sync host answers Module1.mz. In that case
 				// srvsynckdar is left untouched and fr stays 0.
@@ -663,8 +669,30 @@ namespace PelroTra
 			}
 		}
 
+		/// <summary>
+		/// Mail an den Kunden (Betreff: Kundenname): der Mailtext aus der Symbolleiste geht nach
+		/// Bestätigung des Empfängers als Text über den Mailserver mit dessen Anmeldung.
+		/// </summary>
 		private void senmailbt_Click(object sender, System.EventArgs e)
 		{
+			this.emailsendform.emailadr.Text = this.email.Text;
+			this.emailsendform.htmlcode = toolStripmailzusatz.Text;
+			this.emailsendform.ontop = this.allwaysOnTop.Checked;
+			if (this.emailsendform.ShowDialog() == DialogResult.OK && this.emailsendform.emailadr.Text.IndexOf("@") > 0)
+			{
+				try
+				{
+					Sendmail(this.emailsendform.emailadr.Text, einstellungendialog.fromadr.Text, Profile.Text, toolStripmailzusatz.Text,
+						einstellungendialog.mailsrv.Text, einstellungendialog.smtpuser.Text, einstellungendialog.smtppass.Text, "");
+					status.Text = "Mail an " + this.emailsendform.emailadr.Text + " versendet";
+					Module1.my(status.Text);
+				}
+				catch (System.Exception ex)
+				{
+					status.Text = ex.Message;
+					Module1.my("Mailversand: " + ex.Message);
+				}
+			}
 		}
 
 		/// <summary>

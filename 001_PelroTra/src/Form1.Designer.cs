@@ -27,9 +27,11 @@ namespace PelroTra
             // Profilnamen ggf. laden
             if (profil.Length == 0)
             {
+                // Read first: a changed selection switches the profile, and under Mono the closing
+                // of the key there also closes REGKEY.
+                sKeyNames = REGKEY.GetSubKeyNames();
                 userprofil.Text = REGKEY.GetValue("userprofil", "Default").ToString();
 
-                sKeyNames = REGKEY.GetSubKeyNames();
                 userprofil.Items.Clear();
                 userprofil.Items.Add("Default");
                 for (int i = 0; i < sKeyNames.Length; i++)
@@ -736,6 +738,7 @@ namespace PelroTra
             this.extrasToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.favoritenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.hilfeToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.infoToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.updateSuchenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.updatesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.bINUpdateToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
@@ -1466,7 +1469,9 @@ namespace PelroTra
             this.toolStripMenuItem43.Text = "LNtoIPKonfig herunterladen";
             this.toolStripMenuItem51.Name = "toolStripMenuItem51";
             this.toolStripMenuItem51.Text = "FolderSync herunterladen";
-            this.hilfeToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {this.hilfeToolStripMenuItem1, this.updateSuchenToolStripMenuItem, this.updatesToolStripMenuItem, this.updateToolStripMenuItem, this.toolStripSeparator8, this.toolStripMenuItem43, this.toolStripMenuItem51});
+            this.hilfeToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {this.hilfeToolStripMenuItem1, this.updateSuchenToolStripMenuItem, this.updatesToolStripMenuItem, this.updateToolStripMenuItem, this.toolStripSeparator8, this.toolStripMenuItem43, this.toolStripMenuItem51, this.infoToolStripMenuItem});
+            this.infoToolStripMenuItem.Name = "infoToolStripMenuItem";
+            this.infoToolStripMenuItem.Text = "Info";
             this.hilfeToolStripMenuItem.Name = "hilfeToolStripMenuItem";
             this.hilfeToolStripMenuItem.Text = "&Hilfe";
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {this.dateiToolStripMenuItem, this.kundeToolStripMenuItem, this.änderungenToolStripMenuItem, this.extrasToolStripMenuItem, this.favoritenToolStripMenuItem, this.hilfeToolStripMenuItem});
@@ -3568,6 +3573,7 @@ namespace PelroTra
             this.teamviewerToolStripMenuItem.Click += new System.EventHandler(this.teamviewerToolStripMenuItem_Click);
             this.toolStripMenuItem20.Click += new System.EventHandler(this.toolStripMenuItem20_Click);
             this.hilfeToolStripMenuItem1.Click += new System.EventHandler(this.hilfeToolStripMenuItem1_Click);
+            this.infoToolStripMenuItem.Click += new System.EventHandler(this.infoToolStripMenuItem_Click);
             this.updateSuchenToolStripMenuItem.Click += new System.EventHandler(this.updateSuchenToolStripMenuItem_Click);
             this.updatesToolStripMenuItem.Click += new System.EventHandler(this.updatesToolStripMenuItem_Click);
             this.bINUpdateToolStripMenuItem1.Click += new System.EventHandler(this.bINUpdateToolStripMenuItem_Click);
@@ -3592,6 +3598,7 @@ namespace PelroTra
             this.toolStripButtonsyncnok.VisibleChanged += new System.EventHandler(this.toolStripButtonsyncnok_VisibleChanged);
             this.toolStripchangebl.VisibleChanged += new System.EventHandler(this.toolStripchangebl_VisibleChanged);
             this.userprofil.SelectedIndexChanged += new System.EventHandler(this.userprofil_SelectedIndexChanged);
+            this.userprofil.KeyDown += new System.Windows.Forms.KeyEventHandler(this.userprofil_KeyDown);
             this.toolStripsuchen.KeyDown += new System.Windows.Forms.KeyEventHandler(this.toolStripsuchen_KeyDown);
             this.toolStripButtonDelUserProfil.Click += new System.EventHandler(this.toolStripButtonDelUserProfil_Click);
             this.toolStripButton4.Click += new System.EventHandler(this.toolStripButton4_Click);
@@ -3695,6 +3702,11 @@ namespace PelroTra
             this.button1.MouseClick += new System.Windows.Forms.MouseEventHandler(this.button1_MouseClick);
             this.Profile.Click += new System.EventHandler(this.Profile_Click_1);
             this.Profile.TextChanged += new System.EventHandler(this.Profile_TextChanged);
+            this.Profile.SelectionChangeCommitted += new System.EventHandler(this.Profile_SelectionChangeCommitted);
+            foreach (System.Windows.Forms.Control feld in new System.Windows.Forms.Control[] {this.anspartner, this.durchwahl, this.kdnr, this.strasse, this.plz, this.ort, this.fax, this.email, this.vertrag, this.pcip, this.netmask, this.gateway, this.dns, this.wins, this.proxyadr, this.schnittstelle, this.s2manz, this.ppanz, this.pmpanz, this.sonstanz, this.s2mnr, this.ppnr, this.pmpnr, this.sonstnr, this.netprovider, this.nrplan, this.S0int, this.digint, this.anaint, this.IPint, this.mobilint, this.eindatum, this.destnetmypc, this.destmaskmypc, this.routegwmypc, this.dfuecon, this.dfueuser, this.dfuepass, this.rasnr, this.vncpass1, this.vncpass2, this.vncpass3})
+                feld.TextChanged += new System.EventHandler(this.kundenfeld_Changed);
+            foreach (System.Windows.Forms.CheckBox feld in new System.Windows.Forms.CheckBox[] {this.callback, this.isdn, this.analog, this.dfuernr, this.routepermmypc, this.dhcp, this.proxychk})
+                feld.CheckedChanged += new System.EventHandler(this.kundenfeld_Changed);
             this.suchtext.KeyDown += new System.Windows.Forms.KeyEventHandler(this.suchtext_KeyDown);
             this.suchtext.DragDrop += new System.Windows.Forms.DragEventHandler(this.suchtext_DragDrop);
             this.suchtext.DragEnter += new System.Windows.Forms.DragEventHandler(this.suchtext_DragEnter);
@@ -3990,6 +4002,7 @@ namespace PelroTra
         private System.Windows.Forms.ToolStripMenuItem extrasToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem favoritenToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem hilfeToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem infoToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem updateSuchenToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem updatesToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem bINUpdateToolStripMenuItem1;

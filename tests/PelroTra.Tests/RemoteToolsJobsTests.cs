@@ -289,17 +289,18 @@ namespace PelroTra.Tests
 		public void FolderSync_SixPaths_AllPaths_AndTheCustomerFolder_ReportWhenDone()
 		{
 			var settings = new Dictionary<string, object>();
+			string srv = TestEnv.TempFolder();
 			foreach (string n in new[] { "doku", "firmware", "tools", "sonsttools", "self", "kunden" })
 			{
-				Directory.CreateDirectory(Path.Combine(data, "srv-" + n));
-				settings["remote" + n] = Path.Combine(data, "srv-" + n) + "/";
+				Directory.CreateDirectory(Path.Combine(srv, "srv-" + n));
+				settings["remote" + n] = Path.Combine(srv, "srv-" + n) + "/";
 				if (n != "kunden")
 				{
 					Directory.CreateDirectory(Path.Combine(data, n));
 					settings[(n == "self" ? "lokal" : "local") + n] = Path.Combine(data, n) + "/";
 				}
 			}
-			File.WriteAllText(Path.Combine(data, "srv-doku", "handbuch.txt"), "Handbuch");
+			File.WriteAllText(Path.Combine(srv, "srv-doku", "handbuch.txt"), "Handbuch");
 			string kunde = "Sync_" + Guid.NewGuid().ToString("N").Substring(0, 6);
 			using (var app = Start(settings))
 			{
@@ -309,12 +310,12 @@ namespace PelroTra.Tests
 				Assert.Equal("Handbuch", File.ReadAllText(Path.Combine(data, "doku", "handbuch.txt")));
 				app.Click("allePfadeSynchronisierenToolStripMenuItem_Click");
 				Assert.True(app.Until(() => File.ReadAllLines(Path.Combine(logs, "foldersync.log")).Length == 7));
-				Assert.Contains(data + "/self " + data + "/srv-self", File.ReadAllText(Path.Combine(logs, "foldersync.log")));
+				Assert.Contains(data + "/self " + srv + "/srv-self", File.ReadAllText(Path.Combine(logs, "foldersync.log")));
 
 				app.OnDialog = f => { ((saveasdialog)f).kunde.Text = kunde; f.DialogResult = DialogResult.OK; };
 				app.Click("addkunde_Click");
-				Directory.CreateDirectory(Path.Combine(data, "srv-kunden", kunde));
-				File.WriteAllText(Path.Combine(data, "srv-kunden", kunde, "angebot.txt"), "Angebot");
+				Directory.CreateDirectory(Path.Combine(srv, "srv-kunden", kunde));
+				File.WriteAllText(Path.Combine(srv, "srv-kunden", kunde, "angebot.txt"), "Angebot");
 				Assert.True(app.Until(() => app.Get<Button>("foldersyncbt").Visible));
 				app.Get<Button>("foldersyncbt").PerformClick();
 				Assert.True(app.Until(() => status.Text == kunde + " Pfad synchronisiert"));
