@@ -13,19 +13,26 @@ namespace PelroTra.Tests
 	/// Jobs that start outside programs (stand-ins in stubs/bin, their logs in a folder of the test):
 	/// ping, remote access, web pages, network helpers, tools, folder sync, window and tray.
 	/// </summary>
-	public class RemoteToolsJobsTests
+	public class RemoteToolsJobsTests : IDisposable
 	{
 		private readonly string logs = TestEnv.TempFolder();
 		private readonly string data = TestEnv.TempFolder();
 		private static readonly string Bin = Path.Combine(TestEnv.Root, "stubs", "bin");
 
+		private static readonly string[] Variablen = { "MSTSC_LOG", "TEAMVIEWER_LOG", "VNCVIEWER_LOG", "VPNCLIENT_LOG", "KONFIGTOOL_LOG", "REGEDIT_LOG", "CMD_LOG", "EXPLORER_LOG",
+			"FOLDERSYNC_LOG", "RASDIAL_LOG", "ROUTE_LOG", "NET_LOG", "IPCONFIG_LOG", "XDG_OPEN_LOG", "CHMSEE_LOG", "NET_STATE", "ROUTE_STATE", "RASDIAL_STATE" };
+
+		/// <summary>The stand-ins write into this test's folder (with NAME_LOG's name in lower case).</summary>
 		public RemoteToolsJobsTests()
 		{
-			foreach (string n in new[] { "MSTSC", "TEAMVIEWER", "VNCVIEWER", "VPNCLIENT", "KONFIGTOOL", "REGEDIT", "CMD", "EXPLORER", "FOLDERSYNC", "RASDIAL", "ROUTE", "NET", "IPCONFIG", "XDG_OPEN", "CHMSEE" })
-				Environment.SetEnvironmentVariable(n + "_LOG", Path.Combine(logs, n.ToLower() + ".log"));
-			Environment.SetEnvironmentVariable("NET_STATE", Path.Combine(logs, "net-laufwerke"));
-			Environment.SetEnvironmentVariable("ROUTE_STATE", Path.Combine(logs, "routen"));
-			Environment.SetEnvironmentVariable("RASDIAL_STATE", Path.Combine(logs, "ras-verbindungen"));
+			foreach (string n in Variablen)
+				Environment.SetEnvironmentVariable(n, Path.Combine(logs, n.Replace("_LOG", ".log").ToLower()));
+		}
+
+		public void Dispose()
+		{
+			foreach (string n in Variablen)
+				Environment.SetEnvironmentVariable(n, null);
 		}
 
 		private PelroTraApp Start(Dictionary<string, object> extra = null)
@@ -208,7 +215,7 @@ namespace PelroTra.Tests
 				app.Click("btdfuetrennen_Click");
 				Assert.True(app.Until(() => app.Get<ToolStripButton>("btdfueoeffnen").Available));
 				Assert.EndsWith("\"" + eintrag + "\" /disconnect", Log(app, "rasdial", "/disconnect").Last());
-				Assert.Equal("", File.ReadAllText(Path.Combine(logs, "ras-verbindungen")));
+				Assert.Equal("", File.ReadAllText(Path.Combine(logs, "rasdial_state")));
 
 				app.Click("btnvpnclient_Click");
 				Log(app, "vpnclient", "(in ");
