@@ -289,6 +289,13 @@ namespace PelroTra.Tests
 				Assert.Equal(2, Log(app, "explorer", data + "/").Length);
 				Log(app, "chmsee", "ipkonfig3.chm (in " + app.Get<string>("path") + ")");
 				Assert.Empty(app.Messages);
+				using (var sql = new SqlConnection("Data Source=localhost;Initial Catalog=ipkonfig;Integrated Security=True"))
+				{
+					sql.Open();
+					SqlCommand cmd = new SqlCommand("DELETE FROM Tools WHERE Toolname = @n", sql);
+					cmd.Parameters.AddWithValue("@n", tool);
+					cmd.ExecuteNonQuery();
+				}
 			}
 		}
 
