@@ -35,6 +35,19 @@ namespace PelroTra
         }
 
         /// <summary>
+        /// Zeigt das HTML im Browser, unter Mono (ohne Browser-Engine) als Text in der TextBox.
+        /// </summary>
+        internal static void zeigehtml(WebBrowser browser, TextBox text, string html)
+        {
+            browser.Visible = browserok();
+            text.Visible = !browser.Visible;
+            if (browser.Visible)
+                browser.DocumentText = html;
+            else
+                text.Text = htmlzutext(html);
+        }
+
+        /// <summary>
         /// HTML in lesbaren Text: Zeilen bei br/p/tr/h, Tabulator zwischen Tabellenzellen.
         /// </summary>
         internal static string htmlzutext(string html)
@@ -84,18 +97,7 @@ namespace PelroTra
         {
             this.TopMost = ontop;
             status.Text = htmldatei;
-            if (browserok())
-            {
-                textanzeige.Visible = false;
-                webBrowser1.Visible = true;
-                webBrowser1.DocumentText = htmlcode;
-            }
-            else
-            {
-                webBrowser1.Visible = false;
-                textanzeige.Visible = true;
-                textanzeige.Text = htmlzutext(htmlcode);
-            }
+            zeigehtml(webBrowser1, textanzeige, htmlcode);
         }
 
         private void speichern_Click(object sender, EventArgs e)

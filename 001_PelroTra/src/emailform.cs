@@ -19,18 +19,7 @@ namespace PelroTra
         private void emailform_Shown(object sender, EventArgs e)
         {
             this.TopMost = ontop;
-            if (KundendatenDrucken.browserok())
-            {
-                textanzeige.Visible = false;
-                webBrowser1.Visible = true;
-                webBrowser1.DocumentText = htmlcode;
-            }
-            else
-            {
-                webBrowser1.Visible = false;
-                textanzeige.Visible = true;
-                textanzeige.Text = KundendatenDrucken.htmlzutext(htmlcode);
-            }
+            KundendatenDrucken.zeigehtml(webBrowser1, textanzeige, htmlcode);
             emailadr.Focus();
         }
     }
