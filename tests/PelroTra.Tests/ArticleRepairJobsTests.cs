@@ -132,14 +132,14 @@ namespace PelroTra.Tests
 			return text;
 		}
 
-		/// <summary>The logo and the repair template as the installation places them where the program reads them.</summary>
-		static void Templates()
+		/// <summary>The templates (logo, repair form, empty workbooks) as the installation places them where the program reads them.</summary>
+		internal static void Templates()
 		{
 			string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "IPKonfig");
 			Directory.CreateDirectory(dir);
-			foreach (string f in new[] { "lieferscheinkunde.jpg", "repauftrag.jpg" })
-				if (!File.Exists(Path.Combine(dir, f)))
-					File.Copy(Path.Combine(TestEnv.Root, "001_PelroTra", "vorlagen", f), Path.Combine(dir, f));
+			foreach (string f in Directory.GetFiles(Path.Combine(TestEnv.Root, "001_PelroTra", "vorlagen")))
+				if (!File.Exists(Path.Combine(dir, Path.GetFileName(f))))
+					File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
 		}
 
 		static TreeNode Leaf(TreeView tree, string text)

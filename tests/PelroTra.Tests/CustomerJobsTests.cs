@@ -413,6 +413,7 @@ namespace PelroTra.Tests
 		{
 			string folder = TestEnv.TempFolder(), server = TestEnv.TempFolder();
 			string log = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "xdg-open.log");
+			ArticleRepairJobsTests.Templates();
 			using (var app = Start(folder))
 			{
 				string k = Anlegen(app, Neu("Köhler"));
