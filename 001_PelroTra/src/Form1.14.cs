@@ -199,6 +199,11 @@ namespace PelroTra
 			Module1.ms("http://www.jalvotra.de/~ipkonfig31/FolderSync31.exe");
 		}
 		
+		void favoritenToolStripMenuItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+		{
+			Module1.ms((string)e.ClickedItem.Tag);
+		}
+		
 		/// <summary>
 		/// Suchen im LNDominoContactdb  
 		/// 
@@ -398,6 +403,7 @@ namespace PelroTra
 				do {
 					favoritenToolStripMenuItem.DropDownItems.Add(linksar[i]);
 					favoritenToolStripMenuItem.DropDownItems[favoritenToolStripMenuItem.DropDownItems.Count-1].ToolTipText=linksar[i+1]+"\n\n"+linksar[i+2];
+					favoritenToolStripMenuItem.DropDownItems[favoritenToolStripMenuItem.DropDownItems.Count-1].Tag=linksar[i+1];
 					i = i + 3;
 				}
 				while(i+2<linksar.Length);

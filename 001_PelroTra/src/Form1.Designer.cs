@@ -3579,6 +3579,7 @@ namespace PelroTra
             this.bINUpdateToolStripMenuItem1.Click += new System.EventHandler(this.bINUpdateToolStripMenuItem_Click);
             this.toolStripMenuItem43.Click += new System.EventHandler(this.toolStripMenuItem43_Click);
             this.toolStripMenuItem51.Click += new System.EventHandler(this.toolStripMenuItem51_Click);
+            this.favoritenToolStripMenuItem.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.favoritenToolStripMenuItem_DropDownItemClicked);
             this.excelMappeToolStripMenuItem.Click += new System.EventHandler(this.excelMappeToolStripMenuItem_Click);
             this.visioMappeToolStripMenuItem.Click += new System.EventHandler(this.visioMappeToolStripMenuItem_Click);
             this.aufServerÖffnenToolStripMenuItem.Click += new System.EventHandler(this.aufServerÖffnenToolStripMenuItem_Click);

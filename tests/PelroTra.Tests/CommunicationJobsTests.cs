@@ -224,6 +224,12 @@ namespace PelroTra.Tests
 				// links.txt ends with a newline: two links, no crash
 				Assert.True(app.Until(() => favourites.DropDownItems.Count > 0));
 				Assert.Equal(new[] { "Support-Portal", "Ping-Test" }, favourites.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+				// each favourite opens its own address (the line after its name in links.txt)
+				string opened = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "xdg-open.log"), before = Read(opened);
+				foreach (ToolStripItem item in favourites.DropDownItems)
+					item.PerformClick();
+				Assert.True(app.Until(() => Read(opened).Length > before.Length && Read(opened).Substring(before.Length).Contains("http://127.0.0.1/")));
+				Assert.Matches("http://jalvotra.de/~ipkonfig31/(.|\n)*http://127.0.0.1/", Read(opened).Substring(before.Length));
 				Assert.True(app.Until(() => app.Get<ToolStripMenuItem>("bINUpdateToolStripMenuItem1").Text == version));
 				Assert.True(app.Until(() => File.Exists(user)));
 				Assert.Contains("LIC: " + PelroTraApp.Setting("lizenz"), File.ReadAllText(user));
