@@ -1449,11 +1449,11 @@ namespace PelroTra
             // The form's TopMost is switched off so the preview window is not hidden behind it.
             // TopMost comes back only when the topmost field is set.
             this.TopMost = false;
-            // A null printer name selects the system default printer.
+            // A null printer name selects the system default printer (under Mono, Module1.vorschau names it).
             this.printArtikelliste.PrinterSettings.PrinterName = (string)null;
             this.printArtikelliste.DocumentName = this.Text;
             this.printPreviewArtikelliste.WindowState = FormWindowState.Maximized;
-            this.printPreviewArtikelliste.ShowDialog();
+            Module1.vorschau(this.printPreviewArtikelliste);
             if (!this.topmost)
                 return;
             this.TopMost = true;
@@ -1532,7 +1532,7 @@ namespace PelroTra
             // The delivery note title is the form title without its "Artikelliste " prefix.
             this.printlieferschein.DocumentName = this.Text.Replace("Artikelliste ", "");
             this.printPreviewDialoglieferschein.WindowState = FormWindowState.Maximized;
-            this.printPreviewDialoglieferschein.ShowDialog();
+            Module1.vorschau(this.printPreviewDialoglieferschein);
             if (!this.topmost)
                 return;
             this.TopMost = true;

@@ -136,7 +136,7 @@ namespace PelroTra
         {
             this.TopMost = false;
             printPreviewDialog1.WindowState = FormWindowState.Maximized;
-            printPreviewDialog1.ShowDialog();
+            Module1.vorschau(printPreviewDialog1);
             this.TopMost = ontop;
         }
 

@@ -219,5 +219,24 @@ namespace PelroTra
 			e.Graphics.ResetTransform(); // Mono gibt jeder Seite dieselbe Grafik
 			e.Graphics.ScaleTransform(0.72f, 0.72f);
 		}
+
+		/// <summary>
+		/// Zeigt die Druckvorschau des Dokuments. Mono nimmt den Druckernamen null als leeren,
+		/// ungültigen Namen (Windows: den Standarddrucker), darum wird dann der Standarddrucker
+		/// genannt. Monos Vorschau setzt ihren PrintController nur ein, wo kein Controller mit
+		/// Statusdialog am Dokument steht (den hinterlässt Monos Druckdialog: die Vorschau ginge auf
+		/// den Drucker), und lässt ihn danach stehen (der nächste Druck ginge nur in die Vorschau):
+		/// darum bekommt sie einen schlichten, und der vorige wird danach wieder eingesetzt.
+		/// </summary>
+		public static void vorschau(PrintPreviewDialog dialog)
+		{
+			System.Drawing.Printing.PrintDocument dokument = dialog.Document;
+			System.Drawing.Printing.PrintController controller = dokument.PrintController;
+			if (string.IsNullOrEmpty(dokument.PrinterSettings.PrinterName))
+				dokument.PrinterSettings.PrinterName = new System.Drawing.Printing.PrinterSettings().PrinterName;
+			dokument.PrintController = new System.Drawing.Printing.StandardPrintController();
+			dialog.ShowDialog();
+			dokument.PrintController = controller;
+		}
 	}
 }

@@ -1392,11 +1392,11 @@ namespace PelroTra
         private void druckvorschaubt_Click(object sender, EventArgs e)
         {
             TopMost = false;
-            // A null printer name makes PrinterSettings fall back to the default printer.
+            // A null printer name makes PrinterSettings fall back to the default printer (under Mono, Module1.vorschau names it).
             printReparaturauftrag.PrinterSettings.PrinterName = null;
             printReparaturauftrag.DocumentName = "Reparaturauftrag " + kunde.Text;
             printPreviewRepAuftrag.WindowState = FormWindowState.Maximized;
-            printPreviewRepAuftrag.ShowDialog();
+            Module1.vorschau(printPreviewRepAuftrag);
             if (topmost) { TopMost = true; }
         }
 

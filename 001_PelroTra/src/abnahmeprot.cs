@@ -55,7 +55,7 @@ namespace PelroTra
             this.TopMost = false;
             printDocument1.DocumentName = "Abnahmeprotokoll " + kunde.Text;
             printPreviewDialog1.WindowState = FormWindowState.Maximized;
-            printPreviewDialog1.ShowDialog();
+            Module1.vorschau(printPreviewDialog1);
             this.TopMost = top;
         }
 

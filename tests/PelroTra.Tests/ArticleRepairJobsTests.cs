@@ -113,14 +113,40 @@ namespace PelroTra.Tests
 				throw new Exception(item, error);
 		}
 
-		/// <summary>Runs a print through the print dialog (answered with OK) and returns the text of the PDF the printer "PDF" writes.</summary>
+		/// <summary>Where the printer "PDF" writes: PDF/ in the user's home from /etc/passwd.</summary>
+		static readonly string PdfFolder = Path.Combine(File.ReadAllLines("/etc/passwd").Select(l => l.Split(':')).First(u => u[0] == Environment.UserName)[5], "PDF");
+
+		static string[] Pdfs()
+		{
+			return Directory.Exists(PdfFolder) ? Directory.GetFiles(PdfFolder, "*.pdf") : new string[0];
+		}
+
+		/// <summary>Opens a print preview and returns the number of pages it shows once drawn (0 where it failed).</summary>
+		static int Preview(PelroTraApp app, object form, string handler)
+		{
+			int pages = -1;
+			Action<Form> outer = app.OnDialog;
+			app.OnDialog = f =>
+			{
+				var d = f as PrintPreviewDialog;
+				if (d == null) { outer(f); return; }
+				FieldInfo infos = typeof(PrintPreviewControl).GetField("page_infos", BindingFlags.NonPublic | BindingFlags.Instance);
+				app.Until(() => infos.GetValue(d.PrintPreviewControl) != null, 15000);
+				pages = ((Array)infos.GetValue(d.PrintPreviewControl) ?? new object[0]).Length;
+				d.DialogResult = DialogResult.Cancel;
+			};
+			Invoke(form, handler, null, EventArgs.Empty);
+			app.OnDialog = outer;
+			return pages;
+		}
+
+		/// <summary>Runs a print through the print dialog (its OK button pressed) and returns the text of the PDF the printer "PDF" writes.</summary>
 		static string Print(PelroTraApp app, Action print)
 		{
-			string home = File.ReadAllLines("/etc/passwd").Select(l => l.Split(':')).First(u => u[0] == Environment.UserName)[5];
-			string dir = Path.Combine(home, "PDF");
+			string dir = PdfFolder;
 			var before = Directory.Exists(dir) ? Directory.GetFiles(dir, "*.pdf") : new string[0];
 			Action<Form> outer = app.OnDialog;
-			app.OnDialog = f => { if (f.GetType().FullName.Contains("CommonDialog")) f.DialogResult = DialogResult.OK; else outer(f); };
+			app.OnDialog = f => { if (f.GetType().FullName.Contains("CommonDialog")) ((Button)f.AcceptButton).PerformClick(); else outer(f); };
 			print();
 			app.OnDialog = outer;
 			string pdf = null;
@@ -355,20 +381,29 @@ namespace PelroTra.Tests
 		}
 
 		[Fact]
-		public void Prints_ArticleList_DeliveryNote_RepairOrder_AcceptanceProtocol_OnThePdfPrinter()
+		public void Prints_ArticleList_DeliveryNote_RepairOrder_AcceptanceProtocol_OnThePdfPrinter_EachBetweenTwoPreviews()
 		{
 			string tag = Id();
 			Templates();
 			using (var app = Start())
 			{
 				string kunde = NewCustomer(app, "Druck");
+				int pdfs = Pdfs().Length;
+				// a print between two previews of the same page: both previews show it, the print makes one job
+				Func<Form, string, Action, string> previewed = (f, preview, print) =>
+				{
+					Assert.True(1 == Preview(app, f, preview), string.Join("|", app.Messages));
+					string text = Print(app, print);
+					Assert.Equal(1, Preview(app, f, preview));
+					return text;
+				};
 				foreach (string a in new[] { "Router " + tag, "Switch " + tag })
 					Query("INSERT INTO Kundenartikel (Kundenname,Artikel,Artikelnummer,Seriennummer,Einbaudatum,Anzahl) VALUES (@p0,@p1,@p2,@p3,@p4,1)", kunde, a, "Nr-" + a, "SN-" + a, new DateTime(2025, 3, 17));
 				string liste = null, lieferschein = null, auftrag = null, protokoll = null;
 				Menu(app, "artikelListeToolStripMenuItem", f =>
 				{
-					liste = Print(app, () => Field<ToolStripMenuItem>(f, "artikellisteToolStripMenuItem").PerformClick());
-					lieferschein = Print(app, () => Field<ToolStripMenuItem>(f, "lieferscheinToolStripMenuItem").PerformClick());
+					liste = previewed(f, "artikellisteDruckenToolStripMenuItem_Click", () => Field<ToolStripMenuItem>(f, "artikellisteToolStripMenuItem").PerformClick());
+					lieferschein = previewed(f, "lieferscheinDruckenToolStripMenuItem_Click", () => Field<ToolStripMenuItem>(f, "lieferscheinToolStripMenuItem").PerformClick());
 				});
 				Assert.Contains("Artikelliste " + kunde, liste);
 				foreach (string a in new[] { "Router " + tag, "Switch " + tag })
@@ -384,7 +419,7 @@ namespace PelroTra.Tests
 					r.repnummer.Text = "40003";
 					r.artikelname.Text = "Router " + tag;
 					r.fehler.Text = "Lüfter laut";
-					auftrag = Print(app, () => Invoke(r, "ReparaturauftragToolStripMenuItem_Click", null, EventArgs.Empty));
+					auftrag = previewed(r, "druckvorschaubt_Click", () => Invoke(r, "ReparaturauftragToolStripMenuItem_Click", null, EventArgs.Empty));
 				});
 				foreach (string t in new[] { "40003", kunde, "Hans Meier", "Domplatz 1", "50667 Köln", "Router " + tag, "Lüfter laut", DateTime.Now.ToString("d") })
 					Assert.Contains(t, auftrag);
@@ -393,10 +428,12 @@ namespace PelroTra.Tests
 					Assert.Equal(new[] { kunde, "Domplatz 1", "50667 Köln", "Hans Meier", "0221 555", "Köln", Environment.UserName },
 						new[] { "kunde", "strassetext", "orttext", "ansprechpartnertext", "telefontext", "niederlassungtext", "bearbeitertext" }.Select(n => Field<TextBox>(f, n).Text));
 					Field<TextBox>(f, "anlage").Text = "TK-Anlage " + tag;
-					protokoll = Print(app, () => Invoke(f, "drucken_Click", null, EventArgs.Empty));
+					protokoll = previewed(f, "druckvorschau_Click", () => Invoke(f, "drucken_Click", null, EventArgs.Empty));
 				});
 				Assert.Matches("Kunde:\\s+" + kunde, protokoll);
 				Assert.Matches("Anlage:\\s+TK-Anlage " + tag, protokoll);
+				app.Pump(3000);
+				Assert.Equal(pdfs + 4, Pdfs().Length);
 			}
 		}
 
