@@ -449,6 +449,9 @@ namespace PelroTra
         /// </summary>
         private void einstellungenToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // The dialog is reused: a cancel gives its fields back what they held when it was opened.
+            Dictionary<Control, object> vorher = new Dictionary<Control, object>();
+            einstellungsfelder(einstellungendialog, vorher);
             if (einstellungendialog.ShowDialog() == DialogResult.OK)
             {
                 saveregsettings("", false);
@@ -458,7 +461,33 @@ namespace PelroTra
                     tapiini();
                 }
             }
+            else
+            {
+                foreach (KeyValuePair<Control, object> feld in vorher)
+                {
+                    if (feld.Key is CheckBox && ((CheckBox)feld.Key).Checked != (bool)feld.Value)
+                        ((CheckBox)feld.Key).Checked = (bool)feld.Value;
+                    else if (!(feld.Key is CheckBox) && feld.Key.Text != (string)feld.Value)
+                        feld.Key.Text = (string)feld.Value;
+                }
+            }
             ToolsEinlesen();
+        }
+
+        /// <summary>
+        /// Collects the text of each text and combo box below the control, and the state of each
+        /// check box.
+        /// </summary>
+        private static void einstellungsfelder(Control control, Dictionary<Control, object> werte)
+        {
+            foreach (Control feld in control.Controls)
+            {
+                if (feld is CheckBox)
+                    werte[feld] = ((CheckBox)feld).Checked;
+                else if (feld is TextBoxBase || feld is ComboBox)
+                    werte[feld] = feld.Text;
+                einstellungsfelder(feld, werte);
+            }
         }
 
         /// <summary>

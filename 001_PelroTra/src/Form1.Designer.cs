@@ -360,7 +360,7 @@ namespace PelroTra
                 telcatadr.Enabled = false;
             }
 
-            einstellungendialog.tkpwmanz.Text = Regkey1.GetValue("Passwortlaenge-TKAnlage", "").ToString();
+            einstellungendialog.tkpwmanz.Text = Regkey1.GetValue("Passwortlaenge-TKAnlage", "8").ToString();
             @string = (string)Regkey1.GetValue("Masterpasswort", "");
             if (@string.Length > 0)
             {

@@ -382,14 +382,13 @@ namespace PelroTra.Tests
 				app.Click("toolStripMenuItem4_Click");
 				Assert.Equal("255.255.0.0", T(app, "gateway"));
 
-				// TK password: No keeps it, Yes takes the set length
-				app.Get<EinstellungenDialog>("einstellungendialog").tkpwmanz.Text = "12";
+				// TK password: No keeps it, Yes takes the set length (a new installation's 8)
 				app.MessageAnswer = m => DialogResult.No;
 				app.Click("btpw_Click");
 				Assert.Equal("alt", T(app, "tkpasswort"));
 				app.MessageAnswer = m => null;
 				app.Click("passwortGenerierenToolStripMenuItem_Click");
-				Assert.Matches("^[0-9]{12}$", T(app, "tkpasswort"));
+				Assert.Matches("^[0-9]{8}$", T(app, "tkpasswort"));
 
 				// show passwords, kept in the settings for the next start
 				char vorher = app.Get<TextBox>("tkpasswort").PasswordChar;

@@ -17,15 +17,15 @@ namespace PelroTra.Tests
 			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
 		}
 
-		/// <summary>Opens Datei → Einstellungen…, lets the user work in it on the given tab and closes it with OK.</summary>
-		static void Settings(PelroTraApp app, int tab, Action<EinstellungenDialog> work)
+		/// <summary>Opens Datei → Einstellungen…, lets the user work in it on the given tab and closes it with OK (or the given result).</summary>
+		static void Settings(PelroTraApp app, int tab, Action<EinstellungenDialog> work, DialogResult result = DialogResult.OK)
 		{
 			Exception error = null;
 			app.OnDialog = f => {
 				var d = (EinstellungenDialog)f;
 				d.tabControl1.SelectedIndex = tab;
 				try { work(d); } catch (Exception e) { error = e; }
-				f.DialogResult = DialogResult.OK;
+				f.DialogResult = result;
 			};
 			app.Get<ToolStripMenuItem>("einstellungenToolStripMenuItem").PerformClick();
 			app.Pump(100);
@@ -41,7 +41,7 @@ namespace PelroTra.Tests
 		}
 
 		[Fact]
-		public void SettingsDialog_ValuesOnEachTab_SavedUnderTheProfile_AndShownAfterRestart()
+		public void SettingsDialog_ValuesOnEachTab_SavedUnderTheProfile_AndShownAfterRestart_CancelledChangesNotKept()
 		{
 			PelroTraApp.ResetSettings(PelroTraApp.LocalSqlSettings(TestEnv.TempFolder()));
 			using (var app = new PelroTraApp().Start())
@@ -63,6 +63,16 @@ namespace PelroTra.Tests
 				Assert.Equal(new[] { "localhost\\SYNC,14331", "SQL Server-Authentifizierung", "sa", "sa", "/srv/kunden/", "Leitung 2", "0", "localhost", "technik@example.test", "NL Köln", "50667 Köln", "/opt/tv.exe", "/opt/vnc.exe", "/opt/vpn.exe", "DOMSRV01", "notes123" },
 					new Control[] { d.sqlserversync, d.sqlserversyncauth, d.sauser, d.sapass, d.remotekunden, d.tapiltg, d.amtprefix, d.mailsrv, d.fromadr, d.niederlassung, d.nlort, d.tvpfad, d.vncpfad, d.vpnpfad, d.dominosrv, d.dominopass }.Select(c => c.Text));
 				Assert.True(d.usetapi.Checked && d.amtprefixb.Checked && d.amtprefix.Enabled && d.sauser.Enabled);
+
+				// changes on two tabs, cancelled: the reused dialog shows the stored values again, also after closing
+				Settings(app, 2, e => { e.mailsrv.Text = "mail.cancel.example"; e.sqlserversync.Text = "cancel\\SYNC"; }, DialogResult.Cancel);
+				Assert.Equal(new[] { "localhost", "localhost\\SYNC,14331" }, new[] { d.mailsrv.Text, d.sqlserversync.Text });
+			}
+			Assert.Equal("localhost", PelroTraApp.Setting("Mailserver"));
+			using (var app = new PelroTraApp().Start())
+			{
+				var d = app.Get<EinstellungenDialog>("einstellungendialog");
+				Assert.Equal(new[] { "localhost", "localhost\\SYNC,14331" }, new[] { d.mailsrv.Text, d.sqlserversync.Text });
 			}
 		}
 
