@@ -61,10 +61,13 @@ namespace PelroTra
             // In full mode the profile box takes the requested name, so that later reads of
             // Profile.Text refer to this customer. Module1.fp tells msprofile_SelectedIndexChanged,
             // which this selection raises, not to save the fields that are about to be replaced.
+            // Mono raises msprofile_TextChanged with the old text, which would hand the profile
+            // box the name of the customer left (after a delete, the deleted one): it is set here.
             if (kdalg == true)
             {
                 Module1.fp = 1;
                 this.msprofile.Text = kunde;
+                this.Profile.Text = kunde;
                 Module1.fp = 0;
             }
 

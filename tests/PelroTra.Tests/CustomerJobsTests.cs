@@ -63,9 +63,9 @@ namespace PelroTra.Tests
 			app.Pump(100);
 		}
 
-		static object Db(string sql, string name)
+		static object Db(string sql, string name, string server = "localhost")
 		{
-			using (var c = new SqlConnection("Data Source=localhost;Initial Catalog=ipkonfig;Integrated Security=True"))
+			using (var c = new SqlConnection("Data Source=" + server + ";Initial Catalog=ipkonfig;Integrated Security=True"))
 			{
 				c.Open();
 				var cmd = new SqlCommand(sql, c);
@@ -254,6 +254,45 @@ namespace PelroTra.Tests
 				Assert.Contains("Kundenverzeichnis " + d + " nicht leer!\n\nVerzeichnis wird nicht gelöscht\nBitte manuell prüfen!", app.Messages);
 				Assert.True(File.Exists(Path.Combine(folder, d, "notiz.txt")));
 				Assert.Contains(Path.Combine(folder, d), File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("HOME"), "explorer.log")));
+			}
+		}
+
+		[Fact]
+		public void Loeschen_ZehnNeueKundenHintereinander_BleibenGeloescht_AndereUnveraendert()
+		{
+			string folder = TestEnv.TempFolder();
+			using (var sql = new TestEnv.PrivateSqlServer("127.0.0.4"))
+			{
+				var settings = PelroTraApp.LocalSqlSettings(folder);
+				settings["sqlserver"] = sql.Address;
+				PelroTraApp.ResetSettings(settings);
+				using (var app = new PelroTraApp().Start())
+				{
+					foreach (string ort in new[] { "Aachen", "Bonn" })
+					{
+						Anlegen(app, Neu("Kunde"));
+						Tippen(app, "ort", ort);
+						app.Click("save_Click");
+					}
+					// every column of the customers left, the one loaded after each delete among them
+					Func<string> andere = () =>
+					{
+						var t = new System.Data.DataTable();
+						new SqlDataAdapter("SELECT * FROM Kunden WHERE geloescht=0", "Data Source=" + sql.Address + ";Initial Catalog=ipkonfig;Integrated Security=True").Fill(t);
+						return string.Join("\n", t.Rows.Cast<System.Data.DataRow>().Select(r => string.Join("|", r.ItemArray)));
+					};
+					string vorher = andere();
+					for (int i = 0; i < 10; i++)
+					{
+						string c = Anlegen(app, Neu("Neu"));
+						Tippen(app, "ort", "Köln " + i);
+						app.Click("save_Click");
+						app.Click("remkunde_Click");
+						Assert.Equal(true, Db("SELECT geloescht FROM Kunden WHERE Kundenname=@n", c, sql.Address));
+						Assert.Equal(vorher, andere());
+					}
+					Assert.DoesNotContain(app.Messages, m => m.StartsWith("Kundenverzeichnis wurde geändert"));
+				}
 			}
 		}
 

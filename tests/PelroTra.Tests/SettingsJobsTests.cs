@@ -153,28 +153,22 @@ namespace PelroTra.Tests
 		[Fact]
 		public void LocalDatabase_CreatedFromEmptyByLocalSql_UpgradedOnTheNextStart_FileModeWhenTheServerFails()
 		{
-			const string server = "127.0.0.3";
-			string data = TestEnv.TempFolder();
-			Func<string, int> sh = cmd => { using (var p = Process.Start(new ProcessStartInfo("bash", "-c \"" + cmd + "\"") { UseShellExecute = false })) { p.WaitForExit(); return p.ExitCode; } };
-			string stop = "kill $(cat /tmp/sqlstub/server-" + server + "-1433.pid) 2>/dev/null; sleep 0.5";
-			sh(stop);
-			Assert.Equal(0, sh("SQLSTUB_ADDRESS=" + server + " SQLSTUB_DATA=" + data + " bash " + TestEnv.Root + "/stubs/SqlServer/start.sh >/dev/null"));
-			try
+			using (var sql = new TestEnv.PrivateSqlServer("127.0.0.3"))
 			{
 				var settings = PelroTraApp.LocalSqlSettings(TestEnv.TempFolder());
 				settings["usesqlserver"] = 0;
-				settings["sqlserver"] = server;
+				settings["sqlserver"] = sql.Address;
 				PelroTraApp.ResetSettings(settings);
 				using (var app = new PelroTraApp().Start())
 				{
 					Assert.Equal(0, Module1.gp);
-					Assert.False(File.Exists(Path.Combine(data, "ipkonfig.sqlite")));
+					Assert.False(File.Exists(Path.Combine(sql.Data, "ipkonfig.sqlite")));
 					app.Click("toolStripButtonlocalsql_Click");
 					Assert.Equal(1, Module1.gp);
 					Assert.Equal(1, PelroTraApp.Setting("usesqlserver"));
 					Assert.True(app.Get<ComboBox>("Profile").Enabled);
 				}
-				using (var c = new System.Data.SqlClient.SqlConnection("Data Source=" + server + ";Initial Catalog=ipkonfig;Integrated Security=True"))
+				using (var c = new System.Data.SqlClient.SqlConnection("Data Source=" + sql.Address + ";Initial Catalog=ipkonfig;Integrated Security=True"))
 				{
 					c.Open();
 					var tables = new System.Collections.Generic.List<string>();
@@ -188,8 +182,7 @@ namespace PelroTra.Tests
 					Assert.Equal(1, Module1.gp);
 					Assert.Empty(app.Messages);
 				}
-				System.Data.SqlClient.SqlConnection.ClearAllPools();
-				sh(stop);
+				sql.Stop();
 				using (var app = new PelroTraApp().Start())
 				{
 					Assert.Equal(0, Module1.gp);
@@ -197,11 +190,6 @@ namespace PelroTra.Tests
 					Assert.False(app.Get<ToolStripButton>("toolStripButtonlocalsql").Checked);
 					Assert.False(app.Get<ComboBox>("Profile").Enabled);
 				}
-			}
-			finally
-			{
-				System.Data.SqlClient.SqlConnection.ClearAllPools();
-				sh(stop);
 			}
 		}
 
