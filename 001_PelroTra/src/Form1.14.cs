@@ -151,7 +151,7 @@ namespace PelroTra
 		
 		void openkundenverzeichnisToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Process.Start("explorer", einstellungendialog.localkunden.Text);
+			Process.Start("explorer", Module1.ordnerarg(einstellungendialog.localkunden.Text));
 		}
 		/// <summary>
 		/// Lokales Dokuverzeichnis öffnen
@@ -159,7 +159,7 @@ namespace PelroTra
 		
 		void dokumentationenToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Process.Start("explorer", einstellungendialog.localdoku.Text);
+			Process.Start("explorer", Module1.ordnerarg(einstellungendialog.localdoku.Text));
 		}
 		/// <summary>
 		/// Lokales Firmware-verzeichnis öffnen
@@ -167,7 +167,7 @@ namespace PelroTra
 		
 		void firmwareToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Process.Start("explorer", einstellungendialog.localfirmware.Text);
+			Process.Start("explorer", Module1.ordnerarg(einstellungendialog.localfirmware.Text));
 		}
 		/// <summary>
 		/// Konfigurationstoolverzeichnis öffnen
@@ -175,7 +175,7 @@ namespace PelroTra
 		
 		void konfigurationstoolsToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Process.Start("explorer", einstellungendialog.localtools.Text);
+			Process.Start("explorer", Module1.ordnerarg(einstellungendialog.localtools.Text));
 		}
 		/// <summary>
 		/// Sonstverzeichnis öffnen
@@ -183,7 +183,7 @@ namespace PelroTra
 		
 		void sonstigeProgrammeToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Process.Start("explorer", einstellungendialog.localsonsttools.Text);
+			Process.Start("explorer", Module1.ordnerarg(einstellungendialog.localsonsttools.Text));
 		}
 		/// <summary>
 		/// Eigenesverzeichnis öffnen
@@ -191,7 +191,7 @@ namespace PelroTra
 		
 		void eigenesToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Process.Start("explorer", einstellungendialog.lokalself.Text);
+			Process.Start("explorer", Module1.ordnerarg(einstellungendialog.lokalself.Text));
 		}
 		
 		void toolStripMenuItem51_Click(object sender, EventArgs e)

@@ -553,7 +553,7 @@ namespace PelroTra
                             System.Drawing.Color tredcolor = System.Drawing.Color.Red;
                             this.userdir.ForeColor = tredcolor;
 
-                            Process.Start("explorer", userdir.Text);
+                            Process.Start("explorer", Module1.ordnerarg(userdir.Text));
                             userdir.Text = einstellungendialog.kundendatenpfad.Text + kunde;
                             try
                             {
@@ -561,7 +561,7 @@ namespace PelroTra
                                 {
                                     Directory.CreateDirectory(einstellungendialog.kundendatenpfad.Text + kunde);
                                 }
-                                Process.Start("explorer", userdir.Text);
+                                Process.Start("explorer", Module1.ordnerarg(userdir.Text));
                                 MessageBox.Show("Kundenverzeichnis wurde geändert!\nBitte Dateien ins Standardverzeichnis umkopieren\nund altes Verzeichnis löschen", "Achtung!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 kfolder = true;
                             }

@@ -373,7 +373,7 @@ namespace PelroTra
                     status.Text = "Kundenverzeichnis " + Profile.Text + " nicht leer!";
                     Module1.my("Kundenverzeichnis " + Profile.Text + " nicht leer!");
                     MessageBox.Show("Kundenverzeichnis " + Profile.Text + " nicht leer!\n\nVerzeichnis wird nicht gelöscht\nBitte manuell prüfen!", "Achtung!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    System.Diagnostics.Process.Start("explorer", userdir.Text);
+                    System.Diagnostics.Process.Start("explorer", Module1.ordnerarg(userdir.Text));
                 };
                 // The combo box is cleared before reloading so the removed name is not shown as
                 // current.
@@ -797,7 +797,7 @@ namespace PelroTra
 
         private void toolStripuserdir_Click(object sender, EventArgs e)
         {
-            Process.Start("explorer", userdir.Text);
+            Process.Start("explorer", Module1.ordnerarg(userdir.Text));
         }
     }
 }

@@ -143,6 +143,18 @@ namespace PelroTra
 		}
 
 		/// <summary>
+		/// Ein Ordner als Argument für Process.Start("explorer", …). Mono zerlegt die Argumente wie
+		/// eine Shell, ein Backslash maskiert dort das nächste Zeichen (am Ende: "Unfinished escape"):
+		/// unter Mono wird der Ordner darum in Anführungszeichen mit maskierten Backslashes übergeben.
+		/// </summary>
+		public static string ordnerarg(string ordner)
+		{
+			if (Type.GetType("Mono.Runtime") == null)
+				return ordner;
+			return "\"" + ordner.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+		}
+
+		/// <summary>
 		/// Oberster Knoten des TreeView mit diesem Text, oder null.
 		/// </summary>
 		public static TreeNode nb(string text, TreeView tv)

@@ -16,7 +16,7 @@ namespace PelroTra.Tests
 		static readonly string[] Felder = new[] { "Bemerkungen", "anlnr", "anspartner", "destnetmypc", "dfuepass", "dfueuser", "durchwahl", "email", "fax", "fwnr", "fz", "ipmgw", "iptk", "kdnr", "km", "netprovider", "nrplan", "pincode", "plz", "pmpnr", "ppnr", "proxyadr", "rasnr", "routegwmypc", "s2mnr", "sonstnr", "strasse", "tkpasswort", "tkuser", "tkversion", "vertrag", "vertragtext", "TKtool", "s2manz", "S0int", "mobilint" }
 			.Concat(Enumerable.Range(1, 6).SelectMany(i => new[] { "server" + i + "bez", "serverbem" + i, "serverbn" + i, "serverip" + i, "serverpw" + i, "serververtrag" + i, "serververtragtext" + i, "twid" + i, "twpw" + i, "vncpass" + i })).ToArray();
 
-		static string Neu(string prefix) { return prefix + "_" + Guid.NewGuid().ToString("N").Substring(0, 6); }
+		internal static string Neu(string prefix) { return prefix + "_" + Guid.NewGuid().ToString("N").Substring(0, 6); }
 
 		static PelroTraApp Start(string folder, bool sql = true)
 		{
@@ -27,7 +27,7 @@ namespace PelroTra.Tests
 		}
 
 		/// <summary>Types the name into the customer box and creates it through "Anlegen", taking the name the dialog proposes.</summary>
-		static string Anlegen(PelroTraApp app, string name)
+		internal static string Anlegen(PelroTraApp app, string name)
 		{
 			string vorschlag = null;
 			app.Get<ComboBox>("Profile").Text = name;

@@ -300,6 +300,45 @@ namespace PelroTra.Tests
 		}
 
 		[Fact]
+		public void Explorer_GetsTheFoldersWithBackslashes_LocalFolders_CustomerFolder_OnDelete_WhenMoved()
+		{
+			// a new installation's default folders (<home>\IPKonfig\…\) and a customer data path typed with a backslash
+			string home = Environment.GetFolderPath(Environment.SpecialFolder.Personal), kunden = data + "\\", alt = TestEnv.TempFolder();
+			var erwartet = new List<string> { kunden, home + "\\IPKonfig\\Dokumentation\\", home + "\\IPKonfig\\Firmware\\", home + "\\IPKonfig\\Konfigurations-Tools\\", home + "\\IPKonfig\\Sonstige-Tools\\", home + "\\" };
+			using (var app = Start(new Dictionary<string, object> { { "kundendatenpfad", kunden } }))
+			{
+				foreach (string menu in new[] { "openkundenverzeichnis", "dokumentationen", "firmware", "konfigurationstools", "sonstigeProgramme", "eigenes" })
+					app.Click(menu + "ToolStripMenuItem_Click");
+				string k = CustomerJobsTests.Anlegen(app, CustomerJobsTests.Neu("Ordner"));
+				app.Click("toolStripuserdir_Click");
+				File.WriteAllText(Path.Combine(data, k, "notiz.txt"), "x");
+				app.Click("remkunde_Click");
+				// a customer whose folder lies outside the data path: it and the new one are opened
+				string m = CustomerJobsTests.Anlegen(app, CustomerJobsTests.Neu("Umzug"));
+				Directory.CreateDirectory(Path.Combine(alt, m));
+				using (var sql = new SqlConnection("Data Source=localhost;Initial Catalog=ipkonfig;Integrated Security=True"))
+				{
+					sql.Open();
+					SqlCommand cmd = new SqlCommand("UPDATE Kunden SET userdir = @d WHERE Kundenname = @n", sql);
+					cmd.Parameters.AddWithValue("@d", alt + "\\" + m);
+					cmd.Parameters.AddWithValue("@n", m);
+					cmd.ExecuteNonQuery();
+				}
+				app.Call("loaddata", m, true);
+				erwartet.AddRange(new[] { kunden + k, kunden + k, alt + "\\" + m, kunden + m });
+				string[] zeilen = Log(app, "explorer", kunden + m);
+				Assert.DoesNotContain(zeilen, z => z.Contains("FEHLER"));
+				// in this order (the customer loaded after the delete may open its folders in between)
+				var rest = zeilen.Select(z => z.Substring(20)).ToList();
+				foreach (string ordner in erwartet)
+				{
+					Assert.Contains(ordner, rest);
+					rest.RemoveRange(0, rest.IndexOf(ordner) + 1);
+				}
+			}
+		}
+
+		[Fact]
 		public void FolderSync_SixPaths_AllPaths_AndTheCustomerFolder_ReportWhenDone()
 		{
 			var settings = new Dictionary<string, object>();
