@@ -228,8 +228,8 @@ namespace PelroTra.Tests
 				string opened = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "xdg-open.log"), before = Read(opened);
 				foreach (ToolStripItem item in favourites.DropDownItems)
 					item.PerformClick();
-				Assert.True(app.Until(() => Read(opened).Length > before.Length && Read(opened).Substring(before.Length).Contains("http://127.0.0.1/")));
-				Assert.Matches("http://jalvotra.de/~ipkonfig31/(.|\n)*http://127.0.0.1/", Read(opened).Substring(before.Length));
+				foreach (string adresse in new[] { "http://jalvotra.de/~ipkonfig31/", "http://127.0.0.1/" })
+					Assert.True(app.Until(() => Read(opened).Substring(before.Length).Contains(" " + adresse + "\n")), adresse);
 				Assert.True(app.Until(() => app.Get<ToolStripMenuItem>("bINUpdateToolStripMenuItem1").Text == version));
 				Assert.True(app.Until(() => File.Exists(user)));
 				Assert.Contains("LIC: " + PelroTraApp.Setting("lizenz"), File.ReadAllText(user));

@@ -261,7 +261,7 @@ namespace PelroTra.Tests
 		public void Loeschen_ZehnNeueKundenHintereinander_BleibenGeloescht_AndereUnveraendert()
 		{
 			string folder = TestEnv.TempFolder();
-			using (var sql = new TestEnv.PrivateSqlServer("127.0.0.4"))
+			using (var sql = new SyncJobsTests.OwnServer("127.0.0.4").Start())
 			{
 				var settings = PelroTraApp.LocalSqlSettings(folder);
 				settings["sqlserver"] = sql.Address;

@@ -152,7 +152,7 @@ namespace PelroTra.Tests
 		[Fact]
 		public void LocalDatabase_CreatedFromEmptyByLocalSql_UpgradedOnTheNextStart_FileModeWhenTheServerFails()
 		{
-			using (var sql = new TestEnv.PrivateSqlServer("127.0.0.3"))
+			using (var sql = new SyncJobsTests.OwnServer("127.0.0.3").Start())
 			{
 				var settings = PelroTraApp.LocalSqlSettings(TestEnv.TempFolder());
 				settings["usesqlserver"] = 0;

@@ -84,16 +84,23 @@ namespace PelroTra.Tests
 			lock (texts) return texts.ToList();
 		}
 
-		/// <summary>A stand-in SQL server of the test's own on 127.0.0.2 (a name without instance part), with its own data folder, that can go down and come back.</summary>
+		/// <summary>A stand-in SQL server of the test's own on 127.0.0.2 or another address (a name without instance part), with its own data folder, that can go down and come back.</summary>
 		internal sealed class OwnServer : IDisposable
 		{
 			public const string Name = "127.0.0.2";
-			public readonly string Data = TestEnv.TempFolder();
+			public readonly string Address, Data = TestEnv.TempFolder();
 
+			public OwnServer(string address = Name)
+			{
+				Address = address;
+			}
+
+			/// <summary>Starts it on an empty data folder (one left running by an earlier test is stopped first).</summary>
 			public OwnServer Start()
 			{
+				Stop();
 				var psi = new ProcessStartInfo("bash", "-c \"bash " + Path.Combine(TestEnv.Root, "stubs/SqlServer/start.sh") + " 2>&1\"") { UseShellExecute = false, RedirectStandardOutput = true };
-				psi.EnvironmentVariables["SQLSTUB_ADDRESS"] = Name;
+				psi.EnvironmentVariables["SQLSTUB_ADDRESS"] = Address;
 				psi.EnvironmentVariables["SQLSTUB_DATA"] = Data;
 				using (var p = Process.Start(psi))
 				{
@@ -106,7 +113,7 @@ namespace PelroTra.Tests
 
 			public void Stop()
 			{
-				string pid = "/tmp/sqlstub/server-" + Name + "-1433.pid";
+				string pid = "/tmp/sqlstub/server-" + Address + "-1433.pid";
 				if (!File.Exists(pid))
 					return;
 				SqlConnection.ClearAllPools();
