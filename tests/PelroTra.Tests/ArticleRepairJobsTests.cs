@@ -155,7 +155,8 @@ namespace PelroTra.Tests
 			var p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = System.Text.Encoding.UTF8 });
 			string text = p.StandardOutput.ReadToEnd();
 			p.WaitForExit();
-			return text;
+			// the font draws "ff" (as in a hex suffix) as one ligature character
+			return text.Replace("\uFB00", "ff");
 		}
 
 		/// <summary>The templates (logo, repair form, empty workbooks) as the installation places them where the program reads them.</summary>

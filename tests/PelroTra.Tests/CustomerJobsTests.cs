@@ -350,7 +350,8 @@ namespace PelroTra.Tests
 			var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = System.Text.Encoding.UTF8 });
 			string text = p.StandardOutput.ReadToEnd();
 			p.WaitForExit();
-			return text;
+			// the font draws "ff" (as in a hex suffix) as one ligature character
+			return text.Replace("\uFB00", "ff");
 		}
 
 		[Fact]
