@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -152,11 +151,7 @@ namespace PelroTra.Tests
 			string pdf = null;
 			Assert.True(app.Until(() => Directory.Exists(dir) && (pdf = Directory.GetFiles(dir, "*.pdf").Except(before).FirstOrDefault()) != null, 30000), "no PDF in " + dir);
 			app.Pump(1000); // cups-pdf finishes the file
-			var p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = System.Text.Encoding.UTF8 });
-			string text = p.StandardOutput.ReadToEnd();
-			p.WaitForExit();
-			// the font draws "ff" (as in a hex suffix) as one ligature character
-			return text.Replace("\uFB00", "ff");
+			return CustomerJobsTests.PdfText(pdf);
 		}
 
 		/// <summary>The templates (logo, repair form, empty workbooks) as the installation places them where the program reads them.</summary>

@@ -345,9 +345,9 @@ namespace PelroTra.Tests
 				Assert.False(app.Get<Button>("button2").Enabled);
 			}
 		}
-			static string PdfText(string pdf)
+		internal static string PdfText(string pdf)
 		{
-			var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = System.Text.Encoding.UTF8 });
+			var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = System.Text.Encoding.UTF8 });
 			string text = p.StandardOutput.ReadToEnd();
 			p.WaitForExit();
 			// the font draws "ff" (as in a hex suffix) as one ligature character
