@@ -794,9 +794,9 @@ namespace PelroTra
             this.toolStriptools = new System.Windows.Forms.ToolStripButton();
             this.toolStripvnc = new System.Windows.Forms.ToolStripButton();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
-            this.status = new System.Windows.Forms.ToolStripStatusLabel();
+            this.status = new StatusLabel();
             this.ProgressBarsql = new System.Windows.Forms.ToolStripProgressBar();
-            this.toolStripStatusLabelchanges = new System.Windows.Forms.ToolStripStatusLabel();
+            this.toolStripStatusLabelchanges = new StatusLabel();
             this.statuscountdown = new System.Windows.Forms.ToolStripStatusLabel();
             this.statusip = new System.Windows.Forms.ToolStripStatusLabel();
             this.iPKonfigAnzeigenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -4059,9 +4059,9 @@ namespace PelroTra
         private System.Windows.Forms.ToolStripButton toolStriptools;
         private System.Windows.Forms.ToolStripButton toolStripvnc;
         private System.Windows.Forms.StatusStrip statusStrip1;
-        private System.Windows.Forms.ToolStripStatusLabel status;
+        private StatusLabel status;
         private System.Windows.Forms.ToolStripProgressBar ProgressBarsql;
-        private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabelchanges;
+        private StatusLabel toolStripStatusLabelchanges;
         private System.Windows.Forms.ToolStripStatusLabel statuscountdown;
         private System.Windows.Forms.ToolStripStatusLabel statusip;
         private System.Windows.Forms.ToolStripMenuItem iPKonfigAnzeigenToolStripMenuItem;

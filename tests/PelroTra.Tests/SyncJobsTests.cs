@@ -76,11 +76,14 @@ namespace PelroTra.Tests
 		static List<string> Sync(PelroTraApp app)
 		{
 			var texts = new List<string>();
-			EventHandler seen = (s, e) => { lock (texts) texts.Add(((ToolStripItem)s).Text); };
+			var ui = System.Threading.Thread.CurrentThread;
+			bool offUiThread = false; // the worker's status texts reach the status bar through the UI thread
+			EventHandler seen = (s, e) => { lock (texts) { texts.Add(((ToolStripItem)s).Text); offUiThread |= System.Threading.Thread.CurrentThread != ui; } };
 			app.Get<ToolStripStatusLabel>("status").TextChanged += seen;
 			app.Click("datenSendenToolStripMenuItem_Click");
 			Assert.True(app.Until(() => Idle(app, SyncWorkers), 60000), "sync: " + app.Get<ToolStripStatusLabel>("status").Text);
 			app.Get<ToolStripStatusLabel>("status").TextChanged -= seen;
+			Assert.False(offUiThread, "status set off the UI thread");
 			lock (texts) return texts.ToList();
 		}
 
