@@ -69,7 +69,7 @@ namespace PelroTra
             {
                 sql = new SqlConnection(verbindungsstr);
                 sql.Open();
-                SqlCommand cmd = befehl(sql, "SELECT Kundenname,geloescht FROM Kunden WHERE (Kundenname LIKE @kunde)");
+                SqlCommand cmd = befehl(sql, "SELECT Kundenname,geloescht FROM Kunden WHERE (Kundenname = @kunde)");
                 cmd.Parameters.AddWithValue("@kunde", name);
                 bool vorhanden = false, geloescht = false;
                 SqlDataReader rd = cmd.ExecuteReader();
@@ -86,7 +86,7 @@ namespace PelroTra
                 }
                 // Ein gelöschter Kunde gleichen Namens wird wieder aktiviert, sonst neu angelegt.
                 cmd = befehl(sql, vorhanden
-                    ? "UPDATE Kunden SET geloescht=@geloescht,geeandert=@geeandert,geeandertdate=@geeandertdate WHERE (Kundenname LIKE @kunde)"
+                    ? "UPDATE Kunden SET geloescht=@geloescht,geeandert=@geeandert,geeandertdate=@geeandertdate WHERE (Kundenname = @kunde)"
                     : "INSERT INTO Kunden (Kundenname,Gateway,geeandert,geeandertdate,geloescht) VALUES (@kunde,@gateway,@geeandert,@geeandertdate,@geloescht)");
                 cmd.Parameters.AddWithValue("@kunde", name);
                 cmd.Parameters.AddWithValue("@gateway", "");

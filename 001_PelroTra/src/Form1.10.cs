@@ -35,6 +35,9 @@ namespace PelroTra
                 int[] idsql = new int[10];
                 string[] kundesql = new string[10];
                 int kzsql;
+                // Stays true only while every locally changed row reached the backup server; the
+                // change flags are cleared only then, so a failed row is sent again next time.
+                bool hochgeladen = true;
                 // Holds the geeandertdate of the last matching local row during the download step.
                 // It is not reset between backup rows, so it matters only when that row's own
                 // lookup found at least one match.
@@ -130,10 +133,9 @@ namespace PelroTra
                             sqlcon = new SqlConnection(sql_string_ipsync);
                             sqlcon.Open();
                             sqlcmd = sqlcon.CreateCommand();
-                            // LIKE treats % and _ in a customer name as wildcards, so one name can
-                            // match several rows on the backup server. The matches are collected
-                            // here but the upload below does not use them.
-                            sqlcmd.CommandText = "SELECT ID, Kundenname FROM Kunden WHERE (Kundenname LIKE @kunde)";
+                            // The name is compared exactly (% and _ are no wildcards). The matches
+                            // are collected here but the upload below does not use them.
+                            sqlcmd.CommandText = "SELECT ID, Kundenname FROM Kunden WHERE (Kundenname = @kunde)";
                             // GetString throws on a NULL Kundenname; the catch below then logs it,
                             // and the same row fails again in the upsert.
                             sqlcmd.Parameters.AddWithValue("@kunde", sqlreader2.GetString(1));
@@ -313,30 +315,30 @@ namespace PelroTra
                             // The delete flag is copied as it is, so a local deletion reaches the
                             // backup server and is later archived there.
                             sqlcmd.Parameters.AddWithValue("@geloescht", sqlreader2.GetBoolean(118));
-                            // One batch decides between UPDATE and INSERT on the server. If any
-                            // name matches by LIKE, every matching row is overwritten; otherwise a
+                            // One batch decides between UPDATE and INSERT on the server. If the
+                            // name matches exactly, that row is overwritten; otherwise a
                             // new row is inserted. b2 is not set here, so an updated row keeps its
                             // archive flag and an inserted row gets the column default.
-                            sqlcmd.CommandText = "if(select count(Kundenname) from Kunden WHERE (Kundenname LIKE @kunde))>0 UPDATE Kunden SET vertragtext=@vertragtext, serververtragtext6=@serververtragtext6, serververtragtext5=@serververtragtext5, serververtragtext4=@serververtragtext4, serververtragtext3=@serververtragtext3, serververtragtext2=@serververtragtext2, serververtragtext1=@serververtragtext1,serververtrag6=@serververtrag6,serververtrag5=@serververtrag5,serververtrag4=@serververtrag4,serververtrag3=@serververtrag3,serververtrag2=@serververtrag2,serververtrag1=@serververtrag1,server4bem=@serverbem4,server5bem=@serverbem5,server6bem=@serverbem6,twpw4=@twpw4,twpw5=@twpw5,twpw6=@twpw6,serverpw4=@serverpw4,serverpw5=@serverpw5,serverpw6=@serverpw6,server4benutzer=@serverbn4,server5benutzer=@serverbn5,server6benutzer=@serverbn6,server4tvid=@twid4,server5tvid=@twid5,server6tvid=@twid6,server4vncpw=@vncpass4,server5vncpw=@vncpass5,server6vncpw=@vncpass6,server4ip=@serverip4,server5ip=@serverip5,server6ip=@serverip6,server4bez=@server4bez,server5bez=@server5bez,server6bez=@server6bez, IPAdresse = @pcip, Netzmaske = @netmask, Gateway = @gateway, BemerkungenAlg = @Bemerkungen, DNS = @dns, WINS= @wins, Fernwartungsnummer= @fwnr, IPTK= @iptk, Anlagennummer= @anlnr, Vertrag= @vertrag, Typ= @TKtool, Version=@tkversion, Ansprechpartner= @anspartner, Durchwahl= @durchwahl, Benutzer= @tkuser, Passwort=@tkpasswort, Proxy= @proxyadr, fz= @fz, km=@km, pincode=@pincode, mgw=@ipmgw, geeandert= @geeandert, geeandertdate=@geeandertdate, text7=@rasnr,server1bez=@server1bez, server2bez=@server2bez,server3bez=@server3bez,server1tvid=@twid1,server2tvid=@twid2,server3tvid=@twid3,text1=@twpw1,text2=@twpw2,text3=@twpw3,server1vncpw=@vncpass1,server2vncpw=@vncpass2,server3vncpw=@vncpass3,server1ip=@serverip1,server2ip=@serverip2,server3ip=@serverip3,server1benutzer=@serverbn1,server2benutzer=@serverbn2,server3benutzer=@serverbn3,text4=@serverpw1,text5=@serverpw2,text6=@serverpw3,kdnr=@kdnr,strasse=@strasse,plz=@plz,ort=@ort,fax=@fax,email=@email,destnetmypc=@destnetmypc,destmaskmypc=@destmaskmypc,routegwmypc=@routegwmypc,dfuecon=@dfuecon,dfueuser=@dfueuser,dfuepass=@dfuepass,dfuernr=@dfuernr,routepermmypc=@routepermmypc,callback=@callback,isdn=@isdn,analog=@analog,s2manz=@s2manz,ppanz=@ppanz,pmpanz=@pmpanz,sonstanz=@sonstanz,s2mnr=@s2mnr,ppnr=@ppnr,pmpnr=@pmpnr,sonstnr=@sonstnr,netprovider=@netprovider,nrplan=@nrplan,S0int=@S0int,digint=@digint,anint=@anint,IPint=@IPint,mobilint=@mobilint,eindatum=@eindatum,server1bem=@serverbem1,server2bem=@serverbem2,server3bem=@serverbem3,BProxy=@proxychk,BDHCP=@dhcp,geloescht=@geloescht WHERE (Kundenname LIKE @kunde) else INSERT INTO Kunden (Kundenname,  IPAdresse, Netzmaske, Gateway, BemerkungenAlg,geeandert,DNS,WINS,Fernwartungsnummer,IPTK,Anlagennummer,Vertrag,Typ,Version,Ansprechpartner,Durchwahl,Benutzer,Passwort,Proxy,fz,km,pincode,mgw,text7,server1bez,server2bez,server3bez,server1tvid,server2tvid,server3tvid,text1,text2,text3,server1vncpw,server2vncpw,server3vncpw,server1ip,server2ip,server3ip,server1benutzer,server2benutzer,server3benutzer,text4,text5,text6,kdnr,strasse,plz,ort,fax,email,destnetmypc,destmaskmypc,routegwmypc,dfuecon,dfueuser,dfuepass,dfuernr,routepermmypc,callback,isdn,analog,s2manz,ppanz,pmpanz,sonstanz,s2mnr,ppnr,pmpnr,sonstnr,netprovider,nrplan,S0int,digint,anint,IPint,mobilint,eindatum,server1bem,server2bem,server3bem,BProxy,BDHCP,geeandertdate,geloescht,server4bez,server5bez,server6bez,server4ip,server5ip,server6ip,server4vncpw,server5vncpw,server6vncpw,server4tvid,server5tvid,server6tvid,server4benutzer,server5benutzer,server6benutzer,serverpw4,serverpw5,serverpw6,twpw4,twpw5,twpw6,server4bem,server5bem,server6bem,serververtrag1,serververtrag2,serververtrag3,serververtrag4,serververtrag5,serververtrag6,serververtragtext1,serververtragtext2,serververtragtext3,serververtragtext4,serververtragtext5,serververtragtext6,vertragtext) VALUES (@kunde,@pcip,@netmask,@gateway,@Bemerkungen,@geeandert,@dns,@wins,@fwnr,@iptk,@anlnr,@vertrag,@TKtool,@tkversion,@anspartner,@durchwahl,@tkuser,@tkpasswort,@proxyadr,@fz,@km,@pincode,@ipmgw,@rasnr,@server1bez,@server2bez,@server3bez,@twid1,@twid2,@twid3,@twpw1,@twpw2,@twpw3,@vncpass1,@vncpass2,@vncpass3,@serverip1,@serverip2,@serverip3,@serverbn1,@serverbn2,@serverbn3,@serverpw1,@serverpw2,@serverpw3,@kdnr,@strasse,@plz,@ort,@fax,@email,@destnetmypc,@destmaskmypc,@routegwmypc,@dfuecon,@dfueuser,@dfuepass,@dfuernr,@routepermmypc,@callback,@isdn,@analog,@s2manz,@ppanz,@pmpanz,@sonstanz,@s2mnr,@ppnr,@pmpnr,@sonstnr,@netprovider,@nrplan,@S0int,@digint,@anint,@IPint,@mobilint,@eindatum,@serverbem1,@serverbem2,@serverbem3,@proxychk,@dhcp,@geeandertdate,@geloescht,@server4bez,@server5bez,@server6bez,@serverip4,@serverip5,@serverip6,@vncpass4,@vncpass5,@vncpass6,@twid4,@twid5,@twid6,@serverbn4,@serverbn5,@serverbn6,@serverpw4,@serverpw5,@serverpw6,@twpw4,@twpw5,@twpw6,@serverbem4,@serverbem5,@serverbem6,@serververtrag1,@serververtrag2,@serververtrag3,@serververtrag4,@serververtrag5,@serververtrag6,@serververtragtext1,@serververtragtext2,@serververtragtext3,@serververtragtext4,@serververtragtext5,@serververtragtext6,@vertragtext) ";
+                            sqlcmd.CommandText = "if(select count(Kundenname) from Kunden WHERE (Kundenname = @kunde))>0 UPDATE Kunden SET vertragtext=@vertragtext, serververtragtext6=@serververtragtext6, serververtragtext5=@serververtragtext5, serververtragtext4=@serververtragtext4, serververtragtext3=@serververtragtext3, serververtragtext2=@serververtragtext2, serververtragtext1=@serververtragtext1,serververtrag6=@serververtrag6,serververtrag5=@serververtrag5,serververtrag4=@serververtrag4,serververtrag3=@serververtrag3,serververtrag2=@serververtrag2,serververtrag1=@serververtrag1,server4bem=@serverbem4,server5bem=@serverbem5,server6bem=@serverbem6,twpw4=@twpw4,twpw5=@twpw5,twpw6=@twpw6,serverpw4=@serverpw4,serverpw5=@serverpw5,serverpw6=@serverpw6,server4benutzer=@serverbn4,server5benutzer=@serverbn5,server6benutzer=@serverbn6,server4tvid=@twid4,server5tvid=@twid5,server6tvid=@twid6,server4vncpw=@vncpass4,server5vncpw=@vncpass5,server6vncpw=@vncpass6,server4ip=@serverip4,server5ip=@serverip5,server6ip=@serverip6,server4bez=@server4bez,server5bez=@server5bez,server6bez=@server6bez, IPAdresse = @pcip, Netzmaske = @netmask, Gateway = @gateway, BemerkungenAlg = @Bemerkungen, DNS = @dns, WINS= @wins, Fernwartungsnummer= @fwnr, IPTK= @iptk, Anlagennummer= @anlnr, Vertrag= @vertrag, Typ= @TKtool, Version=@tkversion, Ansprechpartner= @anspartner, Durchwahl= @durchwahl, Benutzer= @tkuser, Passwort=@tkpasswort, Proxy= @proxyadr, fz= @fz, km=@km, pincode=@pincode, mgw=@ipmgw, geeandert= @geeandert, geeandertdate=@geeandertdate, text7=@rasnr,server1bez=@server1bez, server2bez=@server2bez,server3bez=@server3bez,server1tvid=@twid1,server2tvid=@twid2,server3tvid=@twid3,text1=@twpw1,text2=@twpw2,text3=@twpw3,server1vncpw=@vncpass1,server2vncpw=@vncpass2,server3vncpw=@vncpass3,server1ip=@serverip1,server2ip=@serverip2,server3ip=@serverip3,server1benutzer=@serverbn1,server2benutzer=@serverbn2,server3benutzer=@serverbn3,text4=@serverpw1,text5=@serverpw2,text6=@serverpw3,kdnr=@kdnr,strasse=@strasse,plz=@plz,ort=@ort,fax=@fax,email=@email,destnetmypc=@destnetmypc,destmaskmypc=@destmaskmypc,routegwmypc=@routegwmypc,dfuecon=@dfuecon,dfueuser=@dfueuser,dfuepass=@dfuepass,dfuernr=@dfuernr,routepermmypc=@routepermmypc,callback=@callback,isdn=@isdn,analog=@analog,s2manz=@s2manz,ppanz=@ppanz,pmpanz=@pmpanz,sonstanz=@sonstanz,s2mnr=@s2mnr,ppnr=@ppnr,pmpnr=@pmpnr,sonstnr=@sonstnr,netprovider=@netprovider,nrplan=@nrplan,S0int=@S0int,digint=@digint,anint=@anint,IPint=@IPint,mobilint=@mobilint,eindatum=@eindatum,server1bem=@serverbem1,server2bem=@serverbem2,server3bem=@serverbem3,BProxy=@proxychk,BDHCP=@dhcp,geloescht=@geloescht WHERE (Kundenname = @kunde) else INSERT INTO Kunden (Kundenname,  IPAdresse, Netzmaske, Gateway, BemerkungenAlg,geeandert,DNS,WINS,Fernwartungsnummer,IPTK,Anlagennummer,Vertrag,Typ,Version,Ansprechpartner,Durchwahl,Benutzer,Passwort,Proxy,fz,km,pincode,mgw,text7,server1bez,server2bez,server3bez,server1tvid,server2tvid,server3tvid,text1,text2,text3,server1vncpw,server2vncpw,server3vncpw,server1ip,server2ip,server3ip,server1benutzer,server2benutzer,server3benutzer,text4,text5,text6,kdnr,strasse,plz,ort,fax,email,destnetmypc,destmaskmypc,routegwmypc,dfuecon,dfueuser,dfuepass,dfuernr,routepermmypc,callback,isdn,analog,s2manz,ppanz,pmpanz,sonstanz,s2mnr,ppnr,pmpnr,sonstnr,netprovider,nrplan,S0int,digint,anint,IPint,mobilint,eindatum,server1bem,server2bem,server3bem,BProxy,BDHCP,geeandertdate,geloescht,server4bez,server5bez,server6bez,server4ip,server5ip,server6ip,server4vncpw,server5vncpw,server6vncpw,server4tvid,server5tvid,server6tvid,server4benutzer,server5benutzer,server6benutzer,serverpw4,serverpw5,serverpw6,twpw4,twpw5,twpw6,server4bem,server5bem,server6bem,serververtrag1,serververtrag2,serververtrag3,serververtrag4,serververtrag5,serververtrag6,serververtragtext1,serververtragtext2,serververtragtext3,serververtragtext4,serververtragtext5,serververtragtext6,vertragtext) VALUES (@kunde,@pcip,@netmask,@gateway,@Bemerkungen,@geeandert,@dns,@wins,@fwnr,@iptk,@anlnr,@vertrag,@TKtool,@tkversion,@anspartner,@durchwahl,@tkuser,@tkpasswort,@proxyadr,@fz,@km,@pincode,@ipmgw,@rasnr,@server1bez,@server2bez,@server3bez,@twid1,@twid2,@twid3,@twpw1,@twpw2,@twpw3,@vncpass1,@vncpass2,@vncpass3,@serverip1,@serverip2,@serverip3,@serverbn1,@serverbn2,@serverbn3,@serverpw1,@serverpw2,@serverpw3,@kdnr,@strasse,@plz,@ort,@fax,@email,@destnetmypc,@destmaskmypc,@routegwmypc,@dfuecon,@dfueuser,@dfuepass,@dfuernr,@routepermmypc,@callback,@isdn,@analog,@s2manz,@ppanz,@pmpanz,@sonstanz,@s2mnr,@ppnr,@pmpnr,@sonstnr,@netprovider,@nrplan,@S0int,@digint,@anint,@IPint,@mobilint,@eindatum,@serverbem1,@serverbem2,@serverbem3,@proxychk,@dhcp,@geeandertdate,@geloescht,@server4bez,@server5bez,@server6bez,@serverip4,@serverip5,@serverip6,@vncpass4,@vncpass5,@vncpass6,@twid4,@twid5,@twid6,@serverbn4,@serverbn5,@serverbn6,@serverpw4,@serverpw5,@serverpw6,@twpw4,@twpw5,@twpw6,@serverbem4,@serverbem5,@serverbem6,@serververtrag1,@serververtrag2,@serververtrag3,@serververtrag4,@serververtrag5,@serververtrag6,@serververtragtext1,@serververtragtext2,@serververtragtext3,@serververtragtext4,@serververtragtext5,@serververtragtext6,@vertragtext) ";
                             sqlcmd.ExecuteNonQuery();
+                            status.Text =sqlreader2.GetString(1) + " auf Sicherungsserver geändert /angelegt";
+                            Module1.my(sqlreader2.GetString(1) + " auf Sicherungsserver geändert /angelegt");
                         }
                         catch (SqlException x)
                         {
+                            hochgeladen = false;
                             status.Text = "Datenbankfehler";
                             Module1.my("Datenbankfehler (Sync vorhanden) " + x.Message);
                         }
                         catch (Exception x)
                         {
+                            hochgeladen = false;
                             status.Text = "Datenbankfehler";
                             Module1.my("Datenbankfehler (Sync vorhanden) " + x.Message);
 
                         }
                         finally
                         {
-                            // A finally block runs even when the upsert failed, so this success
-                            // message is also written after an error entry for the same customer.
-                            status.Text =sqlreader2.GetString(1) + " auf Sicherungsserver geändert /angelegt";
-                            Module1.my(sqlreader2.GetString(1) + " auf Sicherungsserver geändert /angelegt");
                             if (sqlcon != null)
                             {
                                 sqlcon.Close();
@@ -348,11 +350,13 @@ namespace PelroTra
                 }
                 catch (SqlException x)
                 {
+                    hochgeladen = false;
                     status.Text = "Datenbankfehler";
                     Module1.my("Datenbankfehler (Sync) " + x.Message);
                 }
                 catch (Exception x)
                 {
+                    hochgeladen = false;
                     status.Text = "Datenbankfehler";
                     Module1.my("Datenbankfehler (Sync) " + x.Message);
                 }
@@ -370,12 +374,11 @@ namespace PelroTra
                     }
                  }
                 }
-                if (Module1.gl == 1)
+                if (Module1.gl == 1 && hochgeladen)
                 {try
                 {
-                    // Clearing step. It runs only after the whole upload loop has ended and resets
-                    // every flagged row in one statement, whatever the outcome of each individual
-                    // upload.
+                    // Clearing step. It runs only after the whole upload loop has ended without a
+                    // failed upload and resets every flagged row in one statement.
                     sqlcon3 = new SqlConnection(sql_string_ip);
                     sqlcon3.Open();
                     sqlcmd3 = sqlcon3.CreateCommand();
@@ -434,10 +437,10 @@ namespace PelroTra
                             sqlcon3 = new SqlConnection(sql_string_ip);
                             sqlcon3.Open();
                             sqlcmd3 = sqlcon3.CreateCommand();
-                            // LIKE allows wildcards, so several local rows can match. earchzeit
-                            // ends up holding the date of the last one read, and that single date
-                            // drives the update decision.
-                            sqlcmd3.CommandText = "SELECT ID, Kundenname,geeandertdate FROM Kunden WHERE (Kundenname LIKE @kunde)";
+                            // The name is compared exactly, so only the customer's own row
+                            // matches. earchzeit holds its date, and that date drives the update
+                            // decision.
+                            sqlcmd3.CommandText = "SELECT ID, Kundenname,geeandertdate FROM Kunden WHERE (Kundenname = @kunde)";
                             sqlcmd3.Parameters.AddWithValue("@kunde", sqlreader2.GetString(1));
                             sqlreader = sqlcmd3.ExecuteReader();
 
@@ -622,10 +625,8 @@ namespace PelroTra
                                 // the reverse gives none.
                                 if (earchzeit < sqlreader2.GetDateTime(95))
                                 {
-                                    // Every local row matching the name by LIKE is overwritten, so
-                                    // wildcard characters in a name can spread one customer's data
-                                    // to others.
-                                    sqlcmd3.CommandText = "UPDATE Kunden SET vertragtext=@vertragtext,serververtragtext6=@serververtragtext6,serververtragtext5=@serververtragtext5,serververtragtext4=@serververtragtext4,serververtragtext3=@serververtragtext3,serververtragtext2=@serververtragtext2,serververtragtext1=@serververtragtext1,serververtrag6=@serververtrag6,serververtrag5=@serververtrag5,serververtrag4=@serververtrag4,serververtrag3=@serververtrag3,serververtrag2=@serververtrag2,serververtrag1=@serververtrag1,server4bem=@serverbem4,server5bem=@serverbem5,server6bem=@serverbem6,twpw4=@twpw4,twpw5=@twpw5,twpw6=@twpw6,serverpw4=@serverpw4,serverpw5=@serverpw5,serverpw6=@serverpw6,server4benutzer=@serverbn4,server5benutzer=@serverbn5,server6benutzer=@serverbn6,server4tvid=@twid4,server5tvid=@twid5,server6tvid=@twid6,server4vncpw=@vncpass4,server5vncpw=@vncpass5,server6vncpw=@vncpass6,server4ip=@serverip4,server5ip=@serverip5,server6ip=@serverip6,server4bez=@server4bez,server5bez=@server5bez,server6bez=@server6bez, IPAdresse = @pcip, Netzmaske = @netmask, Gateway = @gateway, BemerkungenAlg = @Bemerkungen, DNS = @dns, WINS= @wins, Fernwartungsnummer= @fwnr, IPTK= @iptk, Anlagennummer= @anlnr, Vertrag= @vertrag, Typ= @TKtool, Version=@tkversion, Ansprechpartner= @anspartner, Durchwahl= @durchwahl, Benutzer= @tkuser, Passwort=@tkpasswort, Proxy= @proxyadr, fz= @fz, km=@km, pincode=@pincode, mgw=@ipmgw, geeandert= @geeandert, geeandertdate=@geeandertdate, text7=@rasnr,server1bez=@server1bez, server2bez=@server2bez,server3bez=@server3bez,server1tvid=@twid1,server2tvid=@twid2,server3tvid=@twid3,text1=@twpw1,text2=@twpw2,text3=@twpw3,server1vncpw=@vncpass1,server2vncpw=@vncpass2,server3vncpw=@vncpass3,server1ip=@serverip1,server2ip=@serverip2,server3ip=@serverip3,server1benutzer=@serverbn1,server2benutzer=@serverbn2,server3benutzer=@serverbn3,text4=@serverpw1,text5=@serverpw2,text6=@serverpw3,kdnr=@kdnr,strasse=@strasse,plz=@plz,ort=@ort,fax=@fax,email=@email,destnetmypc=@destnetmypc,destmaskmypc=@destmaskmypc,routegwmypc=@routegwmypc,dfuecon=@dfuecon,dfueuser=@dfueuser,dfuepass=@dfuepass,dfuernr=@dfuernr,routepermmypc=@routepermmypc,callback=@callback,isdn=@isdn,analog=@analog,s2manz=@s2manz,ppanz=@ppanz,pmpanz=@pmpanz,sonstanz=@sonstanz,s2mnr=@s2mnr,ppnr=@ppnr,pmpnr=@pmpnr,sonstnr=@sonstnr,netprovider=@netprovider,nrplan=@nrplan,S0int=@S0int,digint=@digint,anint=@anint,IPint=@IPint,mobilint=@mobilint,eindatum=@eindatum,server1bem=@serverbem1,server2bem=@serverbem2,server3bem=@serverbem3,BProxy=@proxychk,BDHCP=@dhcp,geloescht=@geloescht,b2=@b2 WHERE (Kundenname LIKE @kunde)";
+                                    // The local row with exactly this name is overwritten.
+                                    sqlcmd3.CommandText = "UPDATE Kunden SET vertragtext=@vertragtext,serververtragtext6=@serververtragtext6,serververtragtext5=@serververtragtext5,serververtragtext4=@serververtragtext4,serververtragtext3=@serververtragtext3,serververtragtext2=@serververtragtext2,serververtragtext1=@serververtragtext1,serververtrag6=@serververtrag6,serververtrag5=@serververtrag5,serververtrag4=@serververtrag4,serververtrag3=@serververtrag3,serververtrag2=@serververtrag2,serververtrag1=@serververtrag1,server4bem=@serverbem4,server5bem=@serverbem5,server6bem=@serverbem6,twpw4=@twpw4,twpw5=@twpw5,twpw6=@twpw6,serverpw4=@serverpw4,serverpw5=@serverpw5,serverpw6=@serverpw6,server4benutzer=@serverbn4,server5benutzer=@serverbn5,server6benutzer=@serverbn6,server4tvid=@twid4,server5tvid=@twid5,server6tvid=@twid6,server4vncpw=@vncpass4,server5vncpw=@vncpass5,server6vncpw=@vncpass6,server4ip=@serverip4,server5ip=@serverip5,server6ip=@serverip6,server4bez=@server4bez,server5bez=@server5bez,server6bez=@server6bez, IPAdresse = @pcip, Netzmaske = @netmask, Gateway = @gateway, BemerkungenAlg = @Bemerkungen, DNS = @dns, WINS= @wins, Fernwartungsnummer= @fwnr, IPTK= @iptk, Anlagennummer= @anlnr, Vertrag= @vertrag, Typ= @TKtool, Version=@tkversion, Ansprechpartner= @anspartner, Durchwahl= @durchwahl, Benutzer= @tkuser, Passwort=@tkpasswort, Proxy= @proxyadr, fz= @fz, km=@km, pincode=@pincode, mgw=@ipmgw, geeandert= @geeandert, geeandertdate=@geeandertdate, text7=@rasnr,server1bez=@server1bez, server2bez=@server2bez,server3bez=@server3bez,server1tvid=@twid1,server2tvid=@twid2,server3tvid=@twid3,text1=@twpw1,text2=@twpw2,text3=@twpw3,server1vncpw=@vncpass1,server2vncpw=@vncpass2,server3vncpw=@vncpass3,server1ip=@serverip1,server2ip=@serverip2,server3ip=@serverip3,server1benutzer=@serverbn1,server2benutzer=@serverbn2,server3benutzer=@serverbn3,text4=@serverpw1,text5=@serverpw2,text6=@serverpw3,kdnr=@kdnr,strasse=@strasse,plz=@plz,ort=@ort,fax=@fax,email=@email,destnetmypc=@destnetmypc,destmaskmypc=@destmaskmypc,routegwmypc=@routegwmypc,dfuecon=@dfuecon,dfueuser=@dfueuser,dfuepass=@dfuepass,dfuernr=@dfuernr,routepermmypc=@routepermmypc,callback=@callback,isdn=@isdn,analog=@analog,s2manz=@s2manz,ppanz=@ppanz,pmpanz=@pmpanz,sonstanz=@sonstanz,s2mnr=@s2mnr,ppnr=@ppnr,pmpnr=@pmpnr,sonstnr=@sonstnr,netprovider=@netprovider,nrplan=@nrplan,S0int=@S0int,digint=@digint,anint=@anint,IPint=@IPint,mobilint=@mobilint,eindatum=@eindatum,server1bem=@serverbem1,server2bem=@serverbem2,server3bem=@serverbem3,BProxy=@proxychk,BDHCP=@dhcp,geloescht=@geloescht,b2=@b2 WHERE (Kundenname = @kunde)";
                                     sqlcmd3.ExecuteNonQuery();
                                     Module1.my(sqlreader2.GetString(1) + " empfangen und lokal geändert");
                                     status.Text = sqlreader2.GetString(1) + " empfangen und lokal geändert";
@@ -661,6 +662,8 @@ namespace PelroTra
                             }
                         }
                     }
+                    status.Text = "Alle geänderten empfangen";
+                    Module1.my("Alle geänderten empfangen");
 
                 }
                 catch (SqlException x)
@@ -675,10 +678,6 @@ namespace PelroTra
                 }
                 finally
                 {
-                    // These messages run in finally, so they are also written after a failed
-                    // download.
-                    status.Text = "Alle geänderten empfangen";
-                    Module1.my("Alle geänderten empfangen");
                     if (sqlreader2 != null)
                     {
                         sqlreader2.Close();
@@ -694,17 +693,14 @@ namespace PelroTra
                     try
                     {
                         // Purge step. It removes local rows that are marked deleted and were last
-                        // changed more than 265 days ago. Removed rows are gone for good, and the
-                        // download step will not restore them once the backup server has archived
-                        // them after 365 days.
+                        // changed more than 365 days ago, the age at which the archive step above
+                        // has set b2 on the backup server, so the download step does not restore
+                        // them.
                         sqlcon3 = new SqlConnection(sql_string_ip);
                         sqlcon3.Open();
                         sqlcmd3 = sqlcon3.CreateCommand();
-                        // GetDate()-265 subtracts days. A deleted row changed on 1 January is
-                        // purged on runs after about 23 September of that year, well before the
-                        // backup server archives it. Between those two dates a purged row can be
-                        // downloaded again, because the backup copy still has b2=0.
-                        sqlcmd3.CommandText = "DELETE FROM Kunden WHERE (geeandertdate<GetDate()-265)and (geloescht=1)";
+                        // GetDate()-365 subtracts days.
+                        sqlcmd3.CommandText = "DELETE FROM Kunden WHERE (geeandertdate<GetDate()-365)and (geloescht=1)";
                         // The log entry is written only when rows were actually removed.
                         if (sqlcmd3.ExecuteNonQuery() > 0)
                         {

@@ -104,7 +104,7 @@ namespace PelroTra
 					sqlConnection.Open();
 
 					sqlCommand = sqlConnection.CreateCommand();
-					sqlCommand.CommandText = "SELECT t1 FROM Tools where (Toolname LIKE @tool)";
+					sqlCommand.CommandText = "SELECT t1 FROM Tools where (Toolname = @tool)";
 					sqlCommand.Parameters.AddWithValue("@tool", (object)tool ?? DBNull.Value);
 					sqlDataReader = sqlCommand.ExecuteReader();
 
@@ -202,9 +202,9 @@ namespace PelroTra
 				sqlConnection.Open();
 
 				sqlCommand = sqlConnection.CreateCommand();
-				// Rows are selected by LIKE on the old name. REPLACE then swaps every occurrence
+				// Rows are selected by the exact old name. REPLACE then swaps every occurrence
 				// of the old text inside Kundenname. For example, "Meier" becomes "Meyer".
-				sqlCommand.CommandText = "UPDATE Kundenartikel SET Kundenname = REPLACE(Kundenname, @kundealt, @kundeneu) WHERE (Kundenname like @kundealt)";
+				sqlCommand.CommandText = "UPDATE Kundenartikel SET Kundenname = REPLACE(Kundenname, @kundealt, @kundeneu) WHERE (Kundenname = @kundealt)";
 				sqlCommand.Parameters.AddWithValue("@kundealt", (object)kundealt ?? "");
 				sqlCommand.Parameters.AddWithValue("@kundeneu", (object)kundeneu ?? "");
 				sqlCommand.ExecuteNonQuery();
@@ -514,7 +514,7 @@ namespace PelroTra
 
 					// Inserts the address only when no row matches it, so opening the same address
 					// again adds no duplicate row.
-					sqlCommand.CommandText = "if(select count(Adresse) from PingIP WHERE (Adresse LIKE @adresse))=0 INSERT INTO PingIP (adresse) VALUES (@adresse)";
+					sqlCommand.CommandText = "if(select count(Adresse) from PingIP WHERE (Adresse = @adresse))=0 INSERT INTO PingIP (adresse) VALUES (@adresse)";
 					sqlCommand.ExecuteNonQuery();
 
 
@@ -960,7 +960,7 @@ namespace PelroTra
 				sqlConnection.Open();
 
 				sqlCommand = sqlConnection.CreateCommand();
-				sqlCommand.CommandText = "SELECT Kundenname FROM Kunden WHERE (Kundenname LIKE @kundenname)";
+				sqlCommand.CommandText = "SELECT Kundenname FROM Kunden WHERE (Kundenname = @kundenname)";
 				sqlCommand.Parameters.AddWithValue("@kundenname", (object)KundenName ?? "");
 				sqlDataReader = sqlCommand.ExecuteReader();
 
@@ -1044,7 +1044,7 @@ namespace PelroTra
 				sqlConnection.Open();
 
 				sqlCommand = sqlConnection.CreateCommand();
-				sqlCommand.CommandText = "SELECT Kundenname,geloescht FROM Kunden WHERE (Kundenname LIKE @kundenname)";
+				sqlCommand.CommandText = "SELECT Kundenname,geloescht FROM Kunden WHERE (Kundenname = @kundenname)";
 				sqlCommand.Parameters.AddWithValue("@kundenname", (object)KundenName ?? "");
 				sqlDataReader = sqlCommand.ExecuteReader();
 

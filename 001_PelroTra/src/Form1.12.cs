@@ -48,6 +48,8 @@ namespace PelroTra
             int[] id = null;
             string[] kundenname = null;
             int k = -1;
+            // The local change flags are cleared only when every customer reached the sync server.
+            bool gesendet = true;
             id = new int[10];
             kundenname = new string[10];
 
@@ -115,9 +117,8 @@ namespace PelroTra
                 connection1 = new SqlConnection(syncsqlstr);
                 connection1.Open();
                 command1 = connection1.CreateCommand();
-                // LIKE is used for the name match, so a % or _ inside a customer name acts as a
-                // wildcard, both here and in the update/insert statement below.
-                command1.CommandText = @"SELECT ID, Kundenname FROM Kunden WHERE (Kundenname LIKE @kunde)";
+                // The name is compared exactly, here and in the update/insert statement below.
+                command1.CommandText = @"SELECT ID, Kundenname FROM Kunden WHERE (Kundenname = @kunde)";
                 // Column 1 of the local row is taken as the customer name throughout this loop.
                 command1.Parameters.AddWithValue("@kunde", reader.GetString(1));
                 datareader = command1.ExecuteReader();
@@ -333,18 +334,21 @@ namespace PelroTra
                 // A single batch decides between UPDATE and INSERT on the server side. Every
                 // parameter added above must appear in at least one branch, and the column lists
                 // of INSERT and VALUES must stay the same length and in the same order.
-                command2.CommandText = @"if(select count(Kundenname) from Kunden WHERE (Kundenname LIKE @kunde))>0 UPDATE Kunden SET vertragtext=@vertragtext, serververtragtext6=@serververtragtext6, serververtragtext5=@serververtragtext5, serververtragtext4=@serververtragtext4, serververtragtext3=@serververtragtext3, serververtragtext2=@serververtragtext2, serververtragtext1=@serververtragtext1,serververtrag6=@serververtrag6,serververtrag5=@serververtrag5,serververtrag4=@serververtrag4,serververtrag3=@serververtrag3,serververtrag2=@serververtrag2,serververtrag1=@serververtrag1,server4bem=@serverbem4,server5bem=@serverbem5,server6bem=@serverbem6,twpw4=@twpw4,twpw5=@twpw5,twpw6=@twpw6,serverpw4=@serverpw4,serverpw5=@serverpw5,serverpw6=@serverpw6,server4benutzer=@serverbn4,server5benutzer=@serverbn5,server6benutzer=@serverbn6,server4tvid=@twid4,server5tvid=@twid5,server6tvid=@twid6,server4vncpw=@vncpass4,server5vncpw=@vncpass5,server6vncpw=@vncpass6,server4ip=@serverip4,server5ip=@serverip5,server6ip=@serverip6,server4bez=@server4bez,server5bez=@server5bez,server6bez=@server6bez, IPAdresse = @pcip, Netzmaske = @netmask, Gateway =" + 
+                command2.CommandText = @"if(select count(Kundenname) from Kunden WHERE (Kundenname = @kunde))>0 UPDATE Kunden SET vertragtext=@vertragtext, serververtragtext6=@serververtragtext6, serververtragtext5=@serververtragtext5, serververtragtext4=@serververtragtext4, serververtragtext3=@serververtragtext3, serververtragtext2=@serververtragtext2, serververtragtext1=@serververtragtext1,serververtrag6=@serververtrag6,serververtrag5=@serververtrag5,serververtrag4=@serververtrag4,serververtrag3=@serververtrag3,serververtrag2=@serververtrag2,serververtrag1=@serververtrag1,server4bem=@serverbem4,server5bem=@serverbem5,server6bem=@serverbem6,twpw4=@twpw4,twpw5=@twpw5,twpw6=@twpw6,serverpw4=@serverpw4,serverpw5=@serverpw5,serverpw6=@serverpw6,server4benutzer=@serverbn4,server5benutzer=@serverbn5,server6benutzer=@serverbn6,server4tvid=@twid4,server5tvid=@twid5,server6tvid=@twid6,server4vncpw=@vncpass4,server5vncpw=@vncpass5,server6vncpw=@vncpass6,server4ip=@serverip4,server5ip=@serverip5,server6ip=@serverip6,server4bez=@server4bez,server5bez=@server5bez,server6bez=@server6bez, IPAdresse = @pcip, Netzmaske = @netmask, Gateway =" + 
                 @" @gateway, BemerkungenAlg = @Bemerkungen, DNS = @dns, WINS= @wins, Fernwartungsnummer= @fwnr, IPTK= @iptk, Anlagennummer= @anlnr, Vertrag= @vertrag, Typ= @TKtool, Version=@tkversion, Ansprechpartner= @anspartner, Durchwahl= @durchwahl, Benutzer= @tkuser, Passwort=@tkpasswort, Proxy= @proxyadr, fz= @fz, km=@km, pincode=@pincode, mgw=@ipmgw,  geeandert= @geeandert, geeandertdate=@geeandertdate, text7=@rasnr," +
                 @"server1bez=@server1bez, server2bez=@server2bez,server3bez=@server3bez,server1tvid=@twid1,server2tvid=@twid2,server3tvid=@twid3,text1=@twpw1,text2=@twpw2,text3=@twpw3,server1vncpw=@vncpass1,server2vncpw=@vncpass2,server3vncpw=@vncpass3,server1ip=@serverip1,server2ip=@serverip2,server3ip=@serverip3,server1benutzer=@serverbn1,server2benutzer=@serverbn2,server3benutzer=@serverbn3,text4=@serverpw1,text5=@serverpw2,text6=@serverpw3,kdnr=@kdnr,strasse=@strasse,plz=@plz,ort=@ort,fax=@fax,email=@email,destnetmypc=@destnetmypc,destmaskmypc=@destmaskmypc,routegwmypc=@routegwmypc,dfuecon=@dfuecon,dfueuser=@dfueuser,dfuepass=@dfuepass,dfuernr=@dfuernr,routepermmypc=@routepermmypc,callback=@callback,isdn=@isdn,analog=@analog,s2manz=@s2manz,ppanz=@ppanz,pmpanz=@pmpanz,sonstanz=@sonstanz,s2mnr=@s2mnr,ppnr=@ppnr,pmpnr=@pmpnr,sonstnr=@sonstnr,netprovider=@netprovider,nrplan=@nrplan,S0int=@S0int,digint=@digint,anint=@anint,IPint=@IPint,mobilint=@mobilint,eindatum=@eindatum,server1bem=@serverbem1,server2bem=@serverbem2,server3bem=@serverbem3,BProxy=@proxychk,BDHCP=@dhcp,geloescht=@geloescht WHERE (Kundenname LIKE" +
                 @" @kunde) else INSERT INTO Kunden (Kundenname,  IPAdresse, Netzmaske, Gateway, BemerkungenAlg,geeandert,DNS,WINS,Fernwartungsnummer,IPTK,Anlagennummer,Vertrag,Typ,Version,Ansprechpartner,Durchwahl,Benutzer,Passwort,Proxy,fz,km,pincode,mgw,text7,server1bez,server2bez,server3bez,server1tvid,server2tvid,server3tvid,text1,text2,text3,server1vncpw,server2vncpw,server3vncpw,server1ip,server2ip,server3ip,server1benutzer,server2benutzer,server3benutzer,text4,text5,text6,kdnr,strasse,plz,ort,fax,email,destnetmypc,destmaskmypc,routegwmypc,dfuecon,dfueuser,dfuepass,dfuernr,routepermmypc,callback,isdn,analog,s2manz,ppanz,pmpanz,sonstanz,s2mnr,ppnr,pmpnr,sonstnr,netprovider,nrplan,S0int,digint,anint,IPint,mobilint,eindatum,server1bem,server2bem,server3bem,BProxy,BDHCP,geeandertdate,geloescht,server4bez,server5bez,server6bez,server4ip,server5ip,server6ip,server4vncpw,server5vncpw,server6vncpw,server4tvid,server5tvid,server6tvid,server4benutzer,server5benutzer,server6benutzer,serverpw4,serverpw5,serverpw6,twpw4,twpw5,twpw6,server4bem,server5bem,server6bem,serververtrag1,serververtrag2,serververtrag3,serververtrag4,serververtrag5,serververtrag6,serververtragtext1,serververtragtext2,serververtragtext3,serververtragtext4,serververtragtext5,serververtragtext6,vertragtext) VALUES (@kunde,@pcip,@netmask,@gateway,@Bemerkungen,@geeandert,@dns,@wins,@fwnr,@iptk,@anlnr,@vertrag,@TKtool,@tkversion,@anspartner,@durchwahl,@tkuser,@tkpasswort,@proxyadr,@fz,@km,@pincode,@ipmgw,@rasnr,@server1bez,@serve" +
                 @"r2bez,@server3bez,@twid1,@twid2,@twid3,@twpw1,@twpw2,@twpw3,@vncpass1,@vncpass2,@vncpass3,@serverip1,@serverip2,@serverip3,@serverbn1,@serverbn2,@serverbn3,@serverpw1,@serverpw2,@serverpw3,@kdnr,@strasse,@plz,@ort,@fax,@email,@destnetmypc,@destmaskmypc,@routegwmypc,@dfuecon,@dfueuser,@dfuepass,@dfuernr,@routepermmypc,@callback,@isdn,@analog,@s2manz,@ppanz,@pmpanz,@sonstanz,@s2mnr,@ppnr,@pmpnr,@sonstnr,@netprovider,@nrplan,@S0int,@digint,@anint,@IPint,@mobilint,@eindatum,@serverbem1,@serverbem2,@serverbem3,@proxychk,@dhcp,@geeandertdate,@geloescht,@server4bez,@server5bez,@server6bez,@serverip4,@serverip5,@serverip6,@vncpass4,@vncpass5,@vncpass6,@twid4,@twid5,@twid6,@serverbn4,@serverbn5,@serverbn6,@serverpw4,@serverpw5,@serverpw6,@twpw4,@twpw5,@twpw6,@serverbem4,@serverbem5,@serverbem6,@serververtrag1,@serververtrag2,@serververtrag3,@serververtrag4,@serververtrag5,@serververtrag6,@serververtragtext1,@serververtragtext2,@serververtragtext3,@serververtragtext4,@serververtragtext5,@serververtragtext6,@vertragtext)";
 
                 command2.ExecuteNonQuery();
+                status.Text = reader.GetString(1) + " auf Sicherungsserver geändert";
+                Module1.my(reader.GetString(1) + " auf Sicherungsserver geändert");
 
             }
 
             catch (System.Data.SqlClient.SqlException ex)
             {
+                gesendet = false;
                 status.Text = "Datenbankfehler";
                 Module1.my("Datenbankfehler (Alle senden vorhanden) " + ex.Message);
                 
@@ -352,6 +356,7 @@ namespace PelroTra
             catch (Exception ex)
             {
 
+                gesendet = false;
                 status.Text = "Datenbankfehler";
                 Module1.my("Datenbankfehler (Alle senden vorhanden) " + ex.Message);
                
@@ -359,11 +364,6 @@ namespace PelroTra
             }
             finally
             {
-                // This finally block runs whether the write succeeded or not. reader is still
-                // positioned on the current row here, so GetString(1) reads the same customer
-                // name.
-                status.Text = reader.GetString(1) + " auf Sicherungsserver geändert";
-                Module1.my(reader.GetString(1) + " auf Sicherungsserver geändert");
                 if (connection2 != null)
                 {
                     connection2.Close();
@@ -378,6 +378,7 @@ namespace PelroTra
         }
     catch (System.Data.SqlClient.SqlException ex)
         {
+            gesendet = false;
             status.Text = "Datenbankfehler";
             Module1.my("Datenbankfehler (Alle senden) " + ex.Message);
             
@@ -386,6 +387,7 @@ namespace PelroTra
 
         catch (Exception ex)
         {
+            gesendet = false;
             status.Text = "Datenbankfehler";
             Module1.my("Datenbankfehler (Alle senden) " + ex.Message);
             
@@ -403,9 +405,9 @@ namespace PelroTra
             if (connection != null)
             {
                 connection.Close();
-                // This status text and the beep depend only on the connection object existing.
-                // They are set even when the loop above ended through one of the catch blocks.
-                status.Text = ("Alle Kunden gesendet");
+                // The beep depends only on the connection object existing; the status text
+                // only when every customer was sent.
+                if (gesendet) status.Text = ("Alle Kunden gesendet");
                 if (this.toolStripButtonloud.Visible)
                 {
                     Console.Beep();
@@ -419,10 +421,9 @@ namespace PelroTra
 //--------ende lesen
 
 
-    try
+    if (gesendet) try
         {
-            // The flag reset runs after the send loop whatever its outcome, because the block
-            // above catches every exception.
+            // The flag reset runs after the send loop only when no customer failed.
             connection = new SqlConnection(datastring);
             connection.Open();
             command = connection.CreateCommand();

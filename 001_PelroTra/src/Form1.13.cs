@@ -379,10 +379,9 @@ namespace PelroTra
             int a = 0;
             UnicastIPAddressInformation addr = null;
 
-            // Module1.fl counts ticks; the IP refresh runs only when it reaches 5 and is reset to
-            // 0 inside the try, so an exception thrown before that reset lets fl keep increasing
-            // past 5 and stops further refreshes.
-            if (Module1.fl == 5)
+            // Module1.fl counts ticks; the IP refresh runs once it reaches 5 and is reset to 0
+            // inside the try; after an exception before that reset the next tick tries again.
+            if (Module1.fl >= 5)
             {
                 try
                 {
@@ -552,9 +551,10 @@ namespace PelroTra
             {
                 tkpasswort.Text = hartgenpw.ToString();
                 // Truncates to the length set in tkpwmanz, e.g. 12 keeps the first 12 of the 40
-                // digits. Remove throws if the value is negative or above 40, and Convert.ToInt32
-                // throws on non-numeric text; neither is caught here.
-                tkpasswort.Text = tkpasswort.Text.Remove(Convert.ToInt32(einstellungendialog.tkpwmanz.Text));
+                // digits. A length of 40 or more, a negative one or non-numeric text keeps all 40.
+                int laenge;
+                if (int.TryParse(einstellungendialog.tkpwmanz.Text, out laenge) && laenge >= 0 && laenge < 40)
+                    tkpasswort.Text = tkpasswort.Text.Remove(laenge);
             }
         }
 
@@ -849,7 +849,8 @@ namespace PelroTra
             }
             catch (Exception er)
             {
-
+                status.Text = er.Message;
+                Module1.my(er.Message);
             }
         }
 
@@ -890,7 +891,8 @@ namespace PelroTra
             }
             catch (Exception er)
             {
-
+                status.Text = er.Message;
+                Module1.my(er.Message);
             }
         }
 
@@ -916,7 +918,8 @@ namespace PelroTra
             }
             catch (Exception er)
             {
-
+                status.Text = er.Message;
+                Module1.my(er.Message);
             }
         }
 

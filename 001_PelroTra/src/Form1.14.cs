@@ -234,6 +234,13 @@ namespace PelroTra
 		
 		void backgroundWorkertelcatsearch_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
+			// A failed search (e.g. wrong password, server not reachable) leaves no list.
+			if (e.Error != null)
+			{
+				status.Text = e.Error.Message;
+				Module1.my(e.Error.Message);
+				return;
+			}
 
 			ArrayList LtsContactLst = (ArrayList)ctList;
  		
@@ -400,13 +407,12 @@ namespace PelroTra
 
 
 				i = 0;
-				do {
+				while(i+2<linksar.Length) {
 					favoritenToolStripMenuItem.DropDownItems.Add(linksar[i]);
 					favoritenToolStripMenuItem.DropDownItems[favoritenToolStripMenuItem.DropDownItems.Count-1].ToolTipText=linksar[i+1]+"\n\n"+linksar[i+2];
 					favoritenToolStripMenuItem.DropDownItems[favoritenToolStripMenuItem.DropDownItems.Count-1].Tag=linksar[i+1];
 					i = i + 3;
 				}
-				while(i+2<linksar.Length);
 
 
 			}
@@ -617,7 +623,8 @@ namespace PelroTra
 			
 			} while(!Module1.mz(server));
 			Color color = Color.Green;
-			this.statuscountdown.ForeColor = color;
+			// statuscountdown belongs to the UI thread.
+			this.BeginInvoke((Action)(() => this.statuscountdown.ForeColor = color));
 			
 		}
 

@@ -896,7 +896,8 @@ namespace PelroTra
             // true for google.de and Module1.mz is false for the sync server host.
             if (einstellungendialog.vpnautoconn.Checked == true && Module1.mz("google.de") == true && Module1.mz(server) == false)
             {
-                btnvpnclient_Click(s, e2);
+                // The button handler reads the dialog's controls: on the UI thread.
+                Invoke((Action)(() => btnvpnclient_Click(s, e2)));
             }
             // The sync runs in every case, whether or not the VPN handler was triggered above.
             checkdatabasesync(false, true);

@@ -44,9 +44,7 @@ namespace PelroTra
 			// The query runs even when Open failed above; the state check below is what keeps Fill
 			// from running on a closed connection, leaving the export silently skipped apart from
 			// the status text.
-			sqlDataAdapter = new SqlDataAdapter("SELECT * FROM Kunden WHERE (Kundenname LIKE @kundenname)", sqlConnection);
-			// Kundenname is matched with LIKE, so wildcard characters in the profile name match
-			// several customers and every match lands in the exported table.
+			sqlDataAdapter = new SqlDataAdapter("SELECT * FROM Kunden WHERE (Kundenname = @kundenname)", sqlConnection);
 			sqlDataAdapter.SelectCommand.Parameters.AddWithValue("@kundenname", Profile.Text);
 
 			if (sqlConnection != null && sqlConnection.State == ConnectionState.Open)

@@ -42,8 +42,10 @@ namespace PelroTra
             // without any.
             if (user.Length > 0) {   smtp.Credentials = new System.Net.NetworkCredential(user, pass); }
             // Send blocks the calling thread until the server accepts or rejects the message. Its
-            // exceptions reach the caller.
-            smtp.Send(mail);
+            // exceptions reach the caller; the message (and so the attachment file) is released
+            // either way.
+            try { smtp.Send(mail); }
+            finally { mail.Dispose(); smtp.Dispose(); }
         }
 
         /// <summary>

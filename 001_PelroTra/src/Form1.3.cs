@@ -240,10 +240,7 @@ namespace PelroTra
                     sqlconn.Open();
 
                     sqlcommand = sqlconn.CreateCommand();
-                    // LIKE with the raw name as the parameter means any % or _ in the customer
-                    // name acts as a wildcard. Several rows can then match, and each one
-                    // overwrites the fields in turn, so the last row read wins.
-                    sqlcommand.CommandText = "SELECT * FROM Kunden WHERE (Kundenname LIKE @kunde)";
+                    sqlcommand.CommandText = "SELECT * FROM Kunden WHERE (Kundenname = @kunde)";
                     sqlcommand.Parameters.AddWithValue("@kunde", kunde);
 
                     sqldatareader = sqlcommand.ExecuteReader();
@@ -268,8 +265,6 @@ namespace PelroTra
 
                             this.TKtool.Text = sqldatareader.GetString(12);
                             this.tkversion.Text = sqldatareader.GetString(13);
-                            this.anspartner.Text = sqldatareader.GetString(14);
-                            this.durchwahl.Text = sqldatareader.GetString(15);
                             this.tkuser.Text = sqldatareader.GetString(16);
                             this.tkpasswort.Text = sqldatareader.GetString(17);
                             this.proxyadr.Text = sqldatareader.GetString(18);
@@ -417,7 +412,8 @@ namespace PelroTra
                             if (this.einstellungendialog.set_proxy.Checked == true)
                             {
 
-                                RegistryKey internetSettings = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings\");
+                                using (RegistryKey internetSettings = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings\"))
+                                {
 
                                 // The proxy is enabled only when both the record's flag is set and
                                 // an address is present. A set flag with an empty address falls
@@ -440,6 +436,7 @@ namespace PelroTra
                                 }
 
                                 internetSettings.Close();
+                                }
                             }
 
                             DateTime SQLCHNGTIME = sqldatareader.GetDateTime(95);
@@ -505,6 +502,8 @@ namespace PelroTra
                         // These fields are read for every row in both modes, unlike the kdalg-only
                         // fields above.
                         vertrag.Text = sqldatareader.GetString(11);
+                        this.anspartner.Text = sqldatareader.GetString(14);
+                        this.durchwahl.Text = sqldatareader.GetString(15);
                         this.fz.Text = sqldatareader.GetString(19);
                         this.km.Text = sqldatareader.GetString(20);
                         userdir.Text = sqldatareader.GetString(23);
@@ -639,8 +638,9 @@ namespace PelroTra
 
                         savedata(Profile.Text, false, false, true);
                     }
-                    else
+                    else if (ex == null && sqlex == null)
                     {
+                        // After an error its status text stays.
                         if (this.status.Text != "Kundendaten geladen")
                         {
                             this.status.Text = "Kundendaten geladen";

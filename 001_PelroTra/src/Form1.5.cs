@@ -180,7 +180,8 @@ namespace PelroTra
                             // other options, so that all later objects are created under that
                             // level.
                             cmd.CommandText = "ALTER DATABASE [ipkonfig] SET COMPATIBILITY_LEVEL = 90";
-                            cmd.ExecuteNonQuery();
+                            // Newer servers no longer know level 90; the options below are set all the same.
+                            try { cmd.ExecuteNonQuery(); } catch (SqlException levelEx) { Module1.my(levelEx.Message); }
 
                             // The IF keeps this statement from failing on servers without
                             // full-text installed. Without it the exception would skip every ALTER
@@ -272,13 +273,13 @@ namespace PelroTra
                             cmd.CommandText = "ALTER DATABASE [ipkonfig] SET DB_CHAINING OFF";
                             cmd.ExecuteNonQuery();
                         }
-                        catch (SqlException)
+                        catch (SqlException createEx)
                         {
-
+                            Module1.my(createEx.Message);
                         }
-                        catch (Exception)
+                        catch (Exception createEx)
                         {
-
+                            Module1.my(createEx.Message);
                         }
                         finally
                         {

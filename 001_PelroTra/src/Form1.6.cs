@@ -271,7 +271,8 @@ namespace PelroTra
                             // Level 90 fixes the T-SQL behaviour of the new database regardless of
                             // the server version it is created on.
                             cmd.CommandText = "ALTER DATABASE [ipkonfigsync] SET COMPATIBILITY_LEVEL = 90";
-                            cmd.ExecuteNonQuery();
+                            // Newer servers no longer know level 90; the options below are set all the same.
+                            try { cmd.ExecuteNonQuery(); } catch (SqlException levelEx) { Module1.my(levelEx.Message); }
                             //FULLTEXT aktivieren
                             cmd.CommandText = "IF (1 = FULLTEXTSERVICEPROPERTY('IsFullTextInstalled')) begin EXEC [ipkonfigsync].[dbo].[sp_fulltext_database] @action = 'enable' end";
                             cmd.ExecuteNonQuery();
@@ -338,10 +339,11 @@ namespace PelroTra
                         catch (SqlException sqlEx_7)
                         {
                             //Bei 2tem Start ist DB schon da
-
+                            Module1.my(sqlEx_7.Message);
                         }
                         catch (Exception e_7)
                         {
+                            Module1.my(e_7.Message);
                         }
                         finally
                         {

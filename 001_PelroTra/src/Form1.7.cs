@@ -354,7 +354,11 @@ namespace PelroTra
                 savedata(Profile.Text, true, true, true);
                 // A folder that still holds files is never deleted; instead it is opened in
                 // Explorer so the user can check it by hand.
-                if (System.IO.Directory.Exists(userdir.Text) == true && IsFolderEmpty(userdir.Text) == true)
+                if (!System.IO.Directory.Exists(userdir.Text))
+                {
+                    // No folder: nothing to delete or to check.
+                }
+                else if (IsFolderEmpty(userdir.Text) == true)
                 {
                     try
                     {
@@ -415,14 +419,21 @@ namespace PelroTra
                 serverpw1.PasswordChar = '*';
                 serverpw2.PasswordChar = '*';
                 serverpw3.PasswordChar = '*';
-                // Only the password fields of systems 1 to 3 are toggled here; those of systems 4
-                // to 6 keep their current PasswordChar.
+                serverpw4.PasswordChar = '*';
+                serverpw5.PasswordChar = '*';
+                serverpw6.PasswordChar = '*';
                 twpw1.PasswordChar = '*';
                 twpw2.PasswordChar = '*';
                 twpw3.PasswordChar = '*';
+                twpw4.PasswordChar = '*';
+                twpw5.PasswordChar = '*';
+                twpw6.PasswordChar = '*';
                 vncpass1.PasswordChar = '*';
                 vncpass2.PasswordChar = '*';
                 vncpass3.PasswordChar = '*';
+                vncpass4.PasswordChar = '*';
+                vncpass5.PasswordChar = '*';
+                vncpass6.PasswordChar = '*';
                 dfuepass.PasswordChar = '*';
                 einstellungendialog.sapass.PasswordChar = '*';
             }
@@ -435,12 +446,21 @@ namespace PelroTra
                 serverpw1.PasswordChar = '\0'; ;
                 serverpw2.PasswordChar = '\0';
                 serverpw3.PasswordChar = '\0';
+                serverpw4.PasswordChar = '\0';
+                serverpw5.PasswordChar = '\0';
+                serverpw6.PasswordChar = '\0';
                 twpw1.PasswordChar = '\0'; ;
                 twpw2.PasswordChar = '\0';
                 twpw3.PasswordChar = '\0';
+                twpw4.PasswordChar = '\0';
+                twpw5.PasswordChar = '\0';
+                twpw6.PasswordChar = '\0';
                 vncpass1.PasswordChar = '\0'; ;
                 vncpass2.PasswordChar = '\0';
                 vncpass3.PasswordChar = '\0';
+                vncpass4.PasswordChar = '\0';
+                vncpass5.PasswordChar = '\0';
+                vncpass6.PasswordChar = '\0';
                 dfuepass.PasswordChar = '\0';
                 einstellungendialog.sapass.PasswordChar = '\0';
             };

@@ -92,9 +92,8 @@ namespace PelroTra
 				sr = null;
 				checki=false;
 
-				// The tool definition is read from the local database only when Module1.gp is 1.
-				// Otherwise Programmname, Pfad and the parameter strings stay null, and the
-				// IndexOf calls further down throw.
+				// The tool definition is read from the local database only when Module1.gp is 1;
+				// without it the tool is reported as not found.
 				if(Module1.gp == 1)
 				{
 					ca =0;
@@ -109,9 +108,7 @@ namespace PelroTra
 						dbConnec.Open();
 
 						catcmd = dbConnec.CreateCommand();
-						// LIKE with a parameter means a '%' or '_' in the menu caption acts as a
-						// wildcard. When several rows match, the loop keeps the last one.
-						catcmd.CommandText = "SELECT * FROM Tools WHERE Toolname LIKE @toolname";
+						catcmd.CommandText = "SELECT * FROM Tools WHERE Toolname = @toolname";
 						catcmd.Parameters.AddWithValue("@toolname", e.ClickedItem.Text);
 						rdr = catcmd.ExecuteReader();
 
@@ -142,9 +139,11 @@ namespace PelroTra
                         einstellungendialog.bsqlserver.Checked = false;
                         toolStripButtonlocalsql.Checked = false;
                         Module1.gp = 0;
+                        ca = 0;
                     }
 					catch (Exception gehtnicht)
 					{
+						ca = 0;
 						status.Text = "Datenbankfehler";
 						Module1.my("Datenbankfehler (Tool starten) " + gehtnicht.Message);
 					}
@@ -167,6 +166,11 @@ namespace PelroTra
                         System.Windows.Forms.MessageBox.Show("Programm nicht gefunden:\n" + Programmname + " "+ argumente.ToString()+ "\n\nBitte Rechtsklick auf das Tool und hinzufügen/ bearbeiten!\n\nOder anderes Tool wählen!", "Achtung!", MessageBoxButtons.OK);
                         return;
 					}
+				}
+				else
+				{
+					System.Windows.Forms.MessageBox.Show("Programm nicht gefunden!", "Achtung!", MessageBoxButtons.OK);
+					return;
 				}
 
 				// A value starting with "kein" marks an unused slot. Any other value is a prefix.
@@ -524,7 +528,7 @@ namespace PelroTra
 								conn = con.CreateCommand();
 
 								se = rd.GetString(1);
-								conn.CommandText = "SELECT     Kunden.* FROM Kunden WHERE(Kundenname LIKE @kundenname)";
+								conn.CommandText = "SELECT     Kunden.* FROM Kunden WHERE(Kundenname = @kundenname)";
 								conn.Parameters.AddWithValue("@kundenname", se);
 								rder = conn.ExecuteReader();
 

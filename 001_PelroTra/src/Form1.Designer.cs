@@ -211,10 +211,11 @@ namespace PelroTra
                             if ((dr["InstanceName"] != System.DBNull.Value))
                             {
                                 instanz = instanz + string.Format("\\{0}", dr["InstanceName"]);
-                                einstellungendialog.sqlserver.Items.Add(instanz);
-                                einstellungendialog.sqlserversync.Items.Add(instanz);
-                                einstellungendialog.sqlserver.Text = instanz;
                             }
+                            // A default instance has no instance name and is listed by its server name.
+                            einstellungendialog.sqlserver.Items.Add(instanz);
+                            einstellungendialog.sqlserversync.Items.Add(instanz);
+                            einstellungendialog.sqlserver.Text = instanz;
                         }
                     }
                     finally
@@ -620,7 +621,11 @@ namespace PelroTra
             }
 
             Regkey1.Close();
-            loaddata(Profile.Text, true);
+            // Only when asked, and once: a stored customer profile was loaded above.
+            if (kundeladen && @string.Length == 0)
+            {
+                loaddata(Profile.Text, true);
+            }
 
             fileToolStripMenuItem_MouseEnter(sender, e);
             dokupfadSynchronisierenToolStripMenuItem_MouseEnter(sender, e);
