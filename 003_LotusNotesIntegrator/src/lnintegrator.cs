@@ -237,6 +237,7 @@ namespace LotusNotesIntegrator
 		
 			public ContactsList SearchContact(string FieldValueToSearch)
 			{
+				_contactsList = new ContactsList();
 				try
 				{
 					//Session start fot both local lotus client 
@@ -257,15 +258,16 @@ namespace LotusNotesIntegrator
 				}
 				catch(Exception e)
 				{
+					throw;
 				}
-				// The same list instance is returned every time and is never cleared. Results from
-				// successive searches accumulate, and indexes used with HandleClickToPopContact
-				// refer to this combined list.
+				// Each search starts a new list, so indexes used with HandleClickToPopContact refer
+				// to the last search's contacts.
 				return _contactsList;
 			}
 
 			public ContactsList SearchContactall()
 			{
+				_contactsList = new ContactsList();
 				try
 				{
 					//Session start fot both local lotus client 
@@ -284,16 +286,16 @@ namespace LotusNotesIntegrator
 				}
 				catch(Exception e)
 				{
+					throw;
 				}
-				// The same accumulated list instance is returned as in SearchContact.
+				// As in SearchContact, the list holds this call's contacts only.
 				return _contactsList;
 			}
 
 			public void HandleClickToPopContact(int Index)
 			{
-				// Only the upper bound is checked here before the contact is read from the shared
-				// list.
-				if (Index < _contactsList.Count)
+				// An index outside the last search's list (e.g. -1 for no selection) opens nothing.
+				if (Index >= 0 && Index < _contactsList.Count)
 				{
 					Contact contact = _contactsList[Index];
 					POPContactDetail(contact.ContactId,contact.IsServerData);
@@ -333,8 +335,9 @@ namespace LotusNotesIntegrator
 				}
 				catch(Exception e)
 				{
+					// The client is missing or the launch failed.
+					return false;
 				}
-				// The result is always true, even when the client is missing or the launch fails.
 				return true;		
 			}
 
@@ -372,8 +375,9 @@ namespace LotusNotesIntegrator
 				}
 				catch
 				{
-					// Any failure while opening sessions or views returns false. The caller then
-					// throws, catches that exception itself and returns the list unchanged.
+					// Any failure while opening sessions or views drops the session, so that the
+					// next call starts it again, and returns false. The caller then throws.
+					_lotesNotesSession = null;
 					return false;
 				}
 				return true;
@@ -474,6 +478,7 @@ namespace LotusNotesIntegrator
 				}
 				catch(Exception e)
 				{
+					throw;
 				}	
 			}
 
@@ -566,6 +571,7 @@ namespace LotusNotesIntegrator
 				}
 				catch(Exception e)
 				{
+					throw;
 				}	
 			}
 

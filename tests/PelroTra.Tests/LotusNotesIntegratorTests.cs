@@ -16,7 +16,7 @@ namespace PelroTra.Tests
 		}
 
 		[Fact]
-		public void Search_MatchesPrefixOfAnyItemIgnoringCase_LocalFirst_AndAccumulates()
+		public void Search_MatchesPrefixOfAnyItemIgnoringCase_LocalFirst_EachSearchAfresh()
 		{
 			var notes = new lnintegrator.LotusNotesIntegrator("notes123", "DOMSRV01", true);
 			lnintegrator.ContactsList list = notes.SearchContact("me");
@@ -27,11 +27,11 @@ namespace PelroTra.Tests
 			Assert.True(list[1].IsServerData);
 			Assert.Equal("", list[0].Ort);
 
-			// a prefix of another item (the mail address), and the list keeps the earlier hits
+			// a prefix of another item (the mail address); the list holds this search's hits only
 			list = notes.SearchContact("ANNA.S");
-			Assert.Equal(3, list.Count);
-			Assert.Equal("Schmidt", list[2].LastName);
-			Assert.Equal("K.", list[2].MiddleName);
+			Assert.Equal(1, list.Count);
+			Assert.Equal("Schmidt", list[0].LastName);
+			Assert.Equal("K.", list[0].MiddleName);
 		}
 
 		[Fact]
@@ -43,11 +43,13 @@ namespace PelroTra.Tests
 		}
 
 		[Fact]
-		public void WrongPassword_OrMissingServer_ReturnsListUnchanged()
+		public void WrongPassword_OrMissingServer_Throws_AlsoWhenTriedAgain()
 		{
-			Assert.Equal(0, new lnintegrator.LotusNotesIntegrator("falsch", "DOMSRV01", true).SearchContact("M").Count);
-			// a server that has no address book fails the session start: nothing, not even the local hits
-			Assert.Equal(0, new lnintegrator.LotusNotesIntegrator("notes123", "NOSUCHSRV", true).SearchContactall().Count);
+			Assert.Throws<Exception>(() => new lnintegrator.LotusNotesIntegrator("falsch", "DOMSRV01", true).SearchContact("M"));
+			// a server that has no address book fails the session start, and again on the next search
+			var notes = new lnintegrator.LotusNotesIntegrator("notes123", "NOSUCHSRV", true);
+			Assert.Throws<Exception>(() => notes.SearchContactall());
+			Assert.Throws<Exception>(() => notes.SearchContact("M"));
 			Assert.Equal(2, new lnintegrator.LotusNotesIntegrator("notes123", "NOSUCHSRV", false).SearchContactall().Count);
 		}
 
@@ -61,6 +63,7 @@ namespace PelroTra.Tests
 
 			var notes = new lnintegrator.LotusNotesIntegrator("notes123", "DOMSRV01", true);
 			notes.SearchContactall();
+			notes.HandleClickToPopContact(-1);	// no selection: opens nothing
 			notes.HandleClickToPopContact(2);
 			notes.HandleClickToPopContact(0);
 			for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < 2); i++)
