@@ -219,6 +219,32 @@ namespace PelroTra.Tests
 				Assert.Equal(c + " gespeichert", T(app, "status"));
 				Assert.Equal("Hauptstraße 1", Db("SELECT strasse FROM Kunden WHERE Kundenname=@n", c));
 
+				// a failed save (text in a count box) stays marked as unsaved
+				Tippen(app, "s2manz", "drei");
+				app.Click("save_Click");
+				Assert.Equal("Datenbankfehler", T(app, "status"));
+				Assert.True(blau.Visible);
+				Tippen(app, "s2manz", "3");
+				app.Click("save_Click");
+				Assert.False(blau.Visible);
+				Assert.Equal(3, Convert.ToInt32(Db("SELECT s2manz FROM Kunden WHERE Kundenname=@n", c)));
+
+				// "_" in a name is a plain character: saving and loading touch only its own row
+				string hex = Guid.NewGuid().ToString("N").Substring(0, 6);
+				string w = Anlegen(app, "UnterX" + hex);
+				Tippen(app, "strasse", "Weg 1");
+				app.Click("save_Click");
+				string u = Anlegen(app, "Unter_" + hex);
+				Tippen(app, "strasse", "Weg 2");
+				app.Click("save_Click");
+				Assert.Equal("Weg 1", Db("SELECT strasse FROM Kunden WHERE Kundenname=@n", w));
+				Assert.Equal("Weg 2", Db("SELECT strasse FROM Kunden WHERE Kundenname=@n", u));
+				app.Get<ToolStripComboBox>("msprofile").Text = w;
+				app.Pump(100);
+				Assert.Equal("Weg 1", T(app, "strasse"));
+				app.Get<ToolStripComboBox>("msprofile").Text = c;
+				app.Pump(100);
+
 				// a newer copy on the sync server: No reloads, Yes saves anyway
 				app.Get<string[]>("srvsynckdar")[0] = c;
 				Module1.fr = 1;
@@ -429,6 +455,13 @@ namespace PelroTra.Tests
 				app.MessageAnswer = m => null;
 				app.Click("passwortGenerierenToolStripMenuItem_Click");
 				Assert.Matches("^[0-9]{8}$", T(app, "tkpasswort"));
+				// a length past the 40 digits, or no number, keeps all 40
+				foreach (string laenge in new[] { "45", "acht" })
+				{
+					app.Get<EinstellungenDialog>("einstellungendialog").tkpwmanz.Text = laenge;
+					app.Click("btpw_Click");
+					Assert.Matches("^[0-9]{40}$", T(app, "tkpasswort"));
+				}
 
 				// show passwords, kept in the settings for the next start
 				char vorher = app.Get<TextBox>("tkpasswort").PasswordChar;

@@ -289,6 +289,13 @@ namespace PelroTra.Tests
 				Assert.Equal(2, Log(app, "explorer", data + "/").Length);
 				Log(app, "chmsee", "ipkonfig3.chm (in " + app.Get<string>("path") + ")");
 				Assert.Empty(app.Messages);
+
+				// without the local database the tool is reported as not found
+				Module1.gp = 0;
+				try { app.Call("contexticon_ItemClicked", menu, new ToolStripItemClickedEventArgs(eintrag)); }
+				finally { Module1.gp = 1; }
+				Assert.Equal(new[] { "Programm nicht gefunden!" }, app.Messages);
+				Assert.Single(Log(app, "konfigtool", "/ip:"));
 				using (var sql = new SqlConnection("Data Source=localhost;Initial Catalog=ipkonfig;Integrated Security=True"))
 				{
 					sql.Open();

@@ -199,7 +199,10 @@ namespace PelroTra.Tests
 				app.Click("save_Click");
 				Query(SyncDb, "INSERT INTO Kunden (Kundenname, ort, Gateway, geeandertdate) VALUES (@p0, 'Bonn', '', GETDATE())", b);
 				Query(SyncDb, "INSERT INTO Kunden (Kundenname, Gateway, geloescht, geeandertdate) VALUES (@p0, '', 1, GETDATE()-400)", old);
-				Query(LocalDb, "INSERT INTO Kunden (Kundenname, Gateway, geloescht, geeandert, geeandertdate) VALUES (@p0, '', 1, 0, GETDATE()-300)", gone);
+				Query(LocalDb, "INSERT INTO Kunden (Kundenname, Gateway, geloescht, geeandert, geeandertdate) VALUES (@p0, '', 1, 0, GETDATE()-400)", gone);
+				// "_" is a plain character: the upload of a leaves this customer alone
+				string other = a.Replace("_", "x");
+				Query(SyncDb, "INSERT INTO Kunden (Kundenname, ort, Gateway, geeandertdate) VALUES (@p0, 'Trier', '', GETDATE()-1)", other);
 
 				var texts = Sync(app);
 				Assert.Contains(a + " auf Sicherungsserver geändert /angelegt", texts);
@@ -211,10 +214,25 @@ namespace PelroTra.Tests
 				Assert.Equal(true, Query(SyncDb, "SELECT b2 FROM Kunden WHERE Kundenname=@p0", old).Single()[0]);
 				Assert.Empty(Query(LocalDb, "SELECT ID FROM Kunden WHERE Kundenname=@p0 OR Kundenname=@p1", old, gone));
 				Assert.Equal("0", app.Get<ToolStripStatusLabel>("toolStripStatusLabelchanges").Text);
+				Assert.Equal("Trier", Query(SyncDb, "SELECT ort FROM Kunden WHERE Kundenname=@p0", other).Single()[0]);
 
 				Query(SyncDb, "UPDATE Kunden SET ort='Bonn-Beuel', geeandertdate=GETDATE()+1 WHERE Kundenname=@p0", a);
 				Assert.Contains(a + " empfangen und lokal geändert", Sync(app));
 				Assert.Equal("Bonn-Beuel", app.Get<TextBox>("ort").Text);
+
+				// a change that does not reach the server (a NULL column) stays flagged, and so does the rest
+				string broken = Unique("Sync_Kaputt");
+				Query(LocalDb, "INSERT INTO Kunden (Kundenname, Gateway, fax, geeandert, geeandertdate) VALUES (@p0, '', NULL, 1, GETDATE())", broken);
+				Query(LocalDb, "UPDATE Kunden SET geeandert=1 WHERE Kundenname=@p0", a);
+				try
+				{
+					Assert.DoesNotContain(broken + " auf Sicherungsserver geändert /angelegt", Sync(app));
+					Assert.Equal(new object[] { true, true }, Query(LocalDb, "SELECT geeandert FROM Kunden WHERE Kundenname=@p0 OR Kundenname=@p1 ORDER BY Kundenname", broken, a).Select(r => r[0]));
+				}
+				finally
+				{
+					Query(LocalDb, "DELETE FROM Kunden WHERE Kundenname=@p0", broken);
+				}
 			}
 		}
 
@@ -231,6 +249,21 @@ namespace PelroTra.Tests
 				Assert.True(app.Until(() => Idle(app, "backgroundsqlsendall"), 120000), "send all: " + app.Get<ToolStripStatusLabel>("status").Text);
 				Assert.Equal("Alle Kunden gesendet", app.Get<ToolStripStatusLabel>("status").Text);
 				Assert.Equal("0", app.Get<ToolStripStatusLabel>("toolStripStatusLabelchanges").Text);
+
+				// a customer that cannot be sent (a NULL column) keeps the change flags
+				string broken = Unique("Alle_Kaputt");
+				Query(LocalDb, "INSERT INTO Kunden (Kundenname, Gateway, fax, geeandert, geeandertdate) VALUES (@p0, '', NULL, 1, GETDATE())", broken);
+				try
+				{
+					app.Click("alleKundenZumAufSQLServerSichernToolStripMenuItem_Click");
+					Assert.True(app.Until(() => Idle(app, "backgroundsqlsendall"), 120000), "send all: " + app.Get<ToolStripStatusLabel>("status").Text);
+					Assert.NotEqual("Alle Kunden gesendet", app.Get<ToolStripStatusLabel>("status").Text);
+					Assert.Equal(true, Query(LocalDb, "SELECT geeandert FROM Kunden WHERE Kundenname=@p0", broken).Single()[0]);
+				}
+				finally
+				{
+					Query(LocalDb, "DELETE FROM Kunden WHERE Kundenname=@p0", broken);
+				}
 			}
 			Assert.Equal("Aachen", Query(SyncDb, "SELECT ort FROM Kunden WHERE Kundenname=@p0", kept).Single()[0]);
 			Assert.Equal(true, Query(SyncDb, "SELECT geloescht FROM Kunden WHERE Kundenname=@p0", deleted).Single()[0]);
