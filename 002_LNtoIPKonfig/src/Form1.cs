@@ -265,7 +265,7 @@ namespace LNtoIPKonfig {
             int contractId = 0;
             // The array has fixed slots, and every one is preset to an empty string. A missing
             // trailing argument therefore reads as "" instead of failing, and the Replace calls
-            // below can run unconditionally.
+            // below can run unconditionally. Arguments beyond slot 19 are not copied.
             args = new string[20];
             args2 = System.Environment.GetCommandLineArgs();
             for (int i = 0; i <= 19; ++i) {
@@ -273,7 +273,7 @@ namespace LNtoIPKonfig {
             }
             // Slot 0 of GetCommandLineArgs is the program path, so copying starts at 1. Argument n
             // lands in args[n], which makes the meaning of each argument purely positional.
-            for (int i = 1; i <= args2.Length - 1; ++i) {
+            for (int i = 1; i <= args2.Length - 1 && i <= 19; ++i) {
                 args[i] = args2[i];
             }
             // Arguments are matched by position, not by key, so callers must keep this order.
@@ -398,8 +398,8 @@ namespace LNtoIPKonfig {
                 SqlConnection myConnection = null;
                 SqlDataReader dbReader = null;
                 // anzahl holds the index of the last row read, so -1 means that no customer
-                // matched, and two matches leave it at 1. If the lookup fails, it stays -1 and the
-                // insert branch runs.
+                // matched, and two matches leave it at 1. If the lookup fails, it is set to -2, so
+                // neither the updates nor the insert run.
                 int anzahl = -1;
                 int[] dbId = new int[10];
                 string[] dbKName = new string[10];
@@ -407,23 +407,28 @@ namespace LNtoIPKonfig {
                     myConnection = new SqlConnection(myConnectionString);
                     myConnection.Open();
                     command = myConnection.CreateCommand();
-                    // Kundenname is compared with LIKE. A name with no % or _ behaves like an
-                    // equality test under the column's collation, while those characters act as
-                    // wildcards.
-                    command.CommandText = "SELECT ID, Kundenname FROM Kunden WHERE (Kundenname LIKE @kunde)";
+                    // Kundenname is compared for equality under the column's collation, so %, _
+                    // and brackets in a name are plain characters, not wildcards.
+                    command.CommandText = "SELECT ID, Kundenname FROM Kunden WHERE (Kundenname = @kunde)";
                     command.Parameters.AddWithValue("@kunde", kundenname.Text);
                     dbReader = command.ExecuteReader();
                     while (dbReader.Read()) {
                         anzahl = anzahl + 1;
+                        if (anzahl == dbId.Length) {
+                            Array.Resize(ref dbId, anzahl * 2);
+                            Array.Resize(ref dbKName, anzahl * 2);
+                        }
                         dbId[anzahl] = dbReader.GetInt32(0);
                         dbKName[anzahl] = dbReader.GetString(1);
                     }
                 }
                 catch (SqlException ex) {
                     status.Text = "Datenbankfehler (vorhanden ?) " + ex.Message;
+                    anzahl = -2;
                 }
                 catch (Exception ex) {
                     status.Text = "Datenbankfehler (vorhanden ?) " + ex.Message;
+                    anzahl = -2;
                 }
                 finally {
                     // Either object may still be null if opening the connection or the reader
@@ -431,8 +436,8 @@ namespace LNtoIPKonfig {
                     dbReader?.Close();
                     myConnection?.Close();
                 }
-                // Any match leads to updates. Since every UPDATE below filters with the same LIKE,
-                // all matching rows are changed, not just the first one.
+                // Any match leads to updates. Since every UPDATE below filters with the same
+                // equality, all rows of this name are changed, not just the first one.
                 if (anzahl > -1) {
                     // The label shows the chosen path and the contract target, e.g. "... UPDATE 3"
                     // for serververtrag2.
@@ -465,60 +470,60 @@ namespace LNtoIPKonfig {
                             // argument never clears a stored column. Every UPDATE that runs also
                             // stamps geeandertdate with the current time and sets geloescht to
                             // false.
-                            case 1: command.CommandText = "if @vertrag !=''  UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,Vertrag=@vertrag WHERE (Kundenname LIKE @kunde)";
+                            case 1: command.CommandText = "if @vertrag !=''  UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,Vertrag=@vertrag WHERE (Kundenname = @kunde)";
                                 command.ExecuteNonQuery();
-                                command.CommandText = "if @vertragtext !=''  UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,vertragtext=@vertragtext WHERE (Kundenname LIKE @kunde)";
-                                command.ExecuteNonQuery();
-                                break;
-                            case 2: command.CommandText = "if @vertrag !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtrag1=@vertrag WHERE (Kundenname LIKE @kunde)";
-                                command.ExecuteNonQuery();
-                                command.CommandText = "if @vertragtext !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtragtext1=@vertragtext WHERE (Kundenname LIKE @kunde)";
+                                command.CommandText = "if @vertragtext !=''  UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,vertragtext=@vertragtext WHERE (Kundenname = @kunde)";
                                 command.ExecuteNonQuery();
                                 break;
-                            case 3: command.CommandText = "if @vertrag !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtrag2=@vertrag WHERE (Kundenname LIKE @kunde)";
+                            case 2: command.CommandText = "if @vertrag !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtrag1=@vertrag WHERE (Kundenname = @kunde)";
                                 command.ExecuteNonQuery();
-                                command.CommandText = "if @vertragtext !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtragtext2=@vertragtext WHERE (Kundenname LIKE @kunde)";
-                                command.ExecuteNonQuery();
-                                break;
-                            case 4: command.CommandText = "if @vertrag !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtrag3=@vertrag WHERE (Kundenname LIKE @kunde)";
-                                command.ExecuteNonQuery();
-                                command.CommandText = "if @vertragtext !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtragtext3=@vertragtext WHERE (Kundenname LIKE @kunde)";
+                                command.CommandText = "if @vertragtext !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtragtext1=@vertragtext WHERE (Kundenname = @kunde)";
                                 command.ExecuteNonQuery();
                                 break;
-                            case 5: command.CommandText = "if @vertrag !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtrag4=@vertrag WHERE (Kundenname LIKE @kunde)";
+                            case 3: command.CommandText = "if @vertrag !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtrag2=@vertrag WHERE (Kundenname = @kunde)";
                                 command.ExecuteNonQuery();
-                                command.CommandText = "if @vertragtext !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtragtext4=@vertragtext WHERE (Kundenname LIKE @kunde)";
-                                command.ExecuteNonQuery();
-                                break;
-                            case 6: command.CommandText = "if @vertrag !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtrag5=@vertrag WHERE (Kundenname LIKE @kunde)";
-                                command.ExecuteNonQuery();
-                                command.CommandText = "if @vertragtext !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtragtext5=@vertragtext WHERE (Kundenname LIKE @kunde)";
+                                command.CommandText = "if @vertragtext !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtragtext2=@vertragtext WHERE (Kundenname = @kunde)";
                                 command.ExecuteNonQuery();
                                 break;
-                            case 7: command.CommandText = "if @vertrag !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtrag6=@vertrag WHERE (Kundenname LIKE @kunde)";
+                            case 4: command.CommandText = "if @vertrag !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtrag3=@vertrag WHERE (Kundenname = @kunde)";
                                 command.ExecuteNonQuery();
-                                command.CommandText = "if @vertragtext !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtragtext6=@vertragtext WHERE (Kundenname LIKE @kunde)";
+                                command.CommandText = "if @vertragtext !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtragtext3=@vertragtext WHERE (Kundenname = @kunde)";
+                                command.ExecuteNonQuery();
+                                break;
+                            case 5: command.CommandText = "if @vertrag !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtrag4=@vertrag WHERE (Kundenname = @kunde)";
+                                command.ExecuteNonQuery();
+                                command.CommandText = "if @vertragtext !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtragtext4=@vertragtext WHERE (Kundenname = @kunde)";
+                                command.ExecuteNonQuery();
+                                break;
+                            case 6: command.CommandText = "if @vertrag !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtrag5=@vertrag WHERE (Kundenname = @kunde)";
+                                command.ExecuteNonQuery();
+                                command.CommandText = "if @vertragtext !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtragtext5=@vertragtext WHERE (Kundenname = @kunde)";
+                                command.ExecuteNonQuery();
+                                break;
+                            case 7: command.CommandText = "if @vertrag !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtrag6=@vertrag WHERE (Kundenname = @kunde)";
+                                command.ExecuteNonQuery();
+                                command.CommandText = "if @vertragtext !='' UPDATE Kunden SET geeandertdate=@geeandertdate,geloescht=@geloescht,serververtragtext6=@vertragtext WHERE (Kundenname = @kunde)";
                                 command.ExecuteNonQuery();
                                 break;
                             // Without contract data, only the contact and address fields are
                             // updated, one column per statement. With contract data, those fields
                             // are left untouched, and only the two contract columns change.
                             default:
-                                command.CommandText = "if @anspartner !='' UPDATE Kunden SET Ansprechpartner= @anspartner,geeandertdate=@geeandertdate,geloescht=@geloescht WHERE (Kundenname LIKE @kunde)";
+                                command.CommandText = "if @anspartner !='' UPDATE Kunden SET Ansprechpartner= @anspartner,geeandertdate=@geeandertdate,geloescht=@geloescht WHERE (Kundenname = @kunde)";
                                 command.ExecuteNonQuery();
-                                command.CommandText = "if @durchwahl !='' UPDATE Kunden SET Durchwahl= @durchwahl,geeandertdate=@geeandertdate,geloescht=@geloescht WHERE (Kundenname LIKE @kunde)";
+                                command.CommandText = "if @durchwahl !='' UPDATE Kunden SET Durchwahl= @durchwahl,geeandertdate=@geeandertdate,geloescht=@geloescht WHERE (Kundenname = @kunde)";
                                 command.ExecuteNonQuery();
-                                command.CommandText = "if @kdnr !='' UPDATE Kunden SET kdnr= @kdnr,geeandertdate=@geeandertdate,geloescht=@geloescht WHERE (Kundenname LIKE @kunde)";
+                                command.CommandText = "if @kdnr !='' UPDATE Kunden SET kdnr= @kdnr,geeandertdate=@geeandertdate,geloescht=@geloescht WHERE (Kundenname = @kunde)";
                                 command.ExecuteNonQuery();
-                                command.CommandText = "if @strasse !='' UPDATE Kunden SET strasse= @strasse,geeandertdate=@geeandertdate,geloescht=@geloescht WHERE (Kundenname LIKE @kunde)";
+                                command.CommandText = "if @strasse !='' UPDATE Kunden SET strasse= @strasse,geeandertdate=@geeandertdate,geloescht=@geloescht WHERE (Kundenname = @kunde)";
                                 command.ExecuteNonQuery();
-                                command.CommandText = "if @plz !='' UPDATE Kunden SET plz= @plz,geeandertdate=@geeandertdate,geloescht=@geloescht WHERE (Kundenname LIKE @kunde)";
+                                command.CommandText = "if @plz !='' UPDATE Kunden SET plz= @plz,geeandertdate=@geeandertdate,geloescht=@geloescht WHERE (Kundenname = @kunde)";
                                 command.ExecuteNonQuery();
-                                command.CommandText = "if @ort !='' UPDATE Kunden SET ort= @ort,geeandertdate=@geeandertdate,geloescht=@geloescht WHERE (Kundenname LIKE @kunde)";
+                                command.CommandText = "if @ort !='' UPDATE Kunden SET ort= @ort,geeandertdate=@geeandertdate,geloescht=@geloescht WHERE (Kundenname = @kunde)";
                                 command.ExecuteNonQuery();
-                                command.CommandText = "if @fax !='' UPDATE Kunden SET fax= @fax,geeandertdate=@geeandertdate,geloescht=@geloescht WHERE (Kundenname LIKE @kunde)";
+                                command.CommandText = "if @fax !='' UPDATE Kunden SET fax= @fax,geeandertdate=@geeandertdate,geloescht=@geloescht WHERE (Kundenname = @kunde)";
                                 command.ExecuteNonQuery();
-                                command.CommandText = "if @email !='' UPDATE Kunden SET email= @email,geeandertdate=@geeandertdate,geloescht=@geloescht WHERE (Kundenname LIKE @kunde)";
+                                command.CommandText = "if @email !='' UPDATE Kunden SET email= @email,geeandertdate=@geeandertdate,geloescht=@geloescht WHERE (Kundenname = @kunde)";
                                 command.ExecuteNonQuery();
                                 break;
                            
@@ -537,7 +542,7 @@ namespace LNtoIPKonfig {
                         myConnection?.Close();
                         
                     }
-                } else {
+                } else if (anzahl == -1) {
                     // A new row receives all customer fields, including empty ones. This differs
                     // from the update path, which skips empty values.
                     label1.Text = label1.Text + " INSERT";
