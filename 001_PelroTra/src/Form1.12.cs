@@ -685,8 +685,9 @@ private void backgroundsqlsyncartikel_DoWork(object sender, DoWorkEventArgs e)
             sql.Open();
 
             command = sql.CreateCommand();
-            // TRUNCATE and INSERT are not wrapped in a transaction. If the INSERT fails, the local
-            // Artikel table stays empty until the next successful run.
+            // TRUNCATE and INSERT run in one transaction. If the INSERT fails, it is not committed and
+            // sql.Close() below rolls it back, so the local Artikel table keeps its rows.
+            command.Transaction = sql.BeginTransaction();
             command.CommandText = "TRUNCATE TABLE ipkonfig.dbo.Artikel";
             command.ExecuteNonQuery();
 
@@ -694,6 +695,7 @@ private void backgroundsqlsyncartikel_DoWork(object sender, DoWorkEventArgs e)
             // contains "]" from closing the bracket early, so for example a]b becomes [a]]b].
             command.CommandText = @"INSERT INTO ipkonfig.dbo.Artikel (Artikel,Artikelnummer,Kategorie) SELECT Artikel,Artikelnummer,Kategorie FROM [" + einstellungendialog.sqlserversync.Text.Replace("]", "]]") + @"].ipkonfigsync.dbo.Artikel";
               command.ExecuteNonQuery();
+              command.Transaction.Commit();
 
     }
      catch (System.Data.SqlClient.SqlException ez)

@@ -214,6 +214,7 @@ class Engine
 	public SqliteConnection C;
 	public Dictionary<string, object> Params = new Dictionary<string, object>();
 	public W Out; public bool InProc, Failed;
+	public long Tran; // descriptor of the transaction begun by a Transaction Manager Request, 0 = none
 	bool browse, fmtOnly; // SET NO_BROWSETABLE / SET FMTONLY (SqlCommandBuilder's KeyInfo/SchemaOnly reads)
 	readonly HashSet<string> attached = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 	readonly Dictionary<long, (string sch, string tbl)> objIds = new Dictionary<long, (string, string)>();
@@ -230,8 +231,8 @@ class Engine
 	}
 
 	public Engine(string db, string user) { Db = LoginDb = db; User = user; C = Open(FileOf(db)); }
-	public void Close() { C?.Dispose(); C = null; }
-	public void Reset() { Close(); Db = LoginDb; attached.Clear(); browse = fmtOnly = false; C = Open(FileOf(Db)); }
+	public void Close() { C?.Dispose(); C = null; } // closing the SQLite connection rolls back an open transaction
+	public void Reset() { Close(); Tran = 0; Db = LoginDb; attached.Clear(); browse = fmtOnly = false; C = Open(FileOf(Db)); }
 
 	// ---------- databases and files ----------
 	public static string FileOf(string db)
@@ -347,6 +348,13 @@ class Engine
 		bool b = browse, f = fmtOnly;
 		Run(sql);
 		browse = b; fmtOnly = f;
+	}
+
+	public void RunTran(string sql)
+	{
+		Failed = false;
+		try { Log.W($"[{Db}] {sql} TRANSACTION (transaction manager request)"); X(C, sql); }
+		catch (Exception e) { Error(e); }
 	}
 
 	public void RunProc(string proc, List<(string name, object val)> args)

@@ -1,5 +1,5 @@
 // Stand-in for Microsoft SQL Server: the TDS 7.4 wire protocol (PRELOGIN, LOGIN7 with SQL or SSPI/Kerberos login,
-// SQL batches, RPC sp_executesql) on 127.0.0.1, plus the SQL Browser (SSRP) answer on UDP 1434.
+// SQL batches, RPC sp_executesql, transaction manager requests) on 127.0.0.1, plus the SQL Browser (SSRP) answer on UDP 1434.
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -25,6 +25,8 @@ class W
 		U8(0xE3); U16((int)w.M.Length); Bytes(w.M.ToArray());
 	}
 	public void EnvCollation() { U8(0xE3); U16(8); U8(7); U8(5); Bytes(Collation); U8(0); }
+	// begin (8), commit (9) or rollback (10) transaction: new and old descriptor, 0 = none
+	public void EnvTran(int type, long nv, long ov) { U8(0xE3); U16(3 + (nv != 0 ? 8 : 0) + (ov != 0 ? 8 : 0)); U8(type); foreach (long v in new[] { nv, ov }) if (v == 0) U8(0); else { U8(8); I64(v); } }
 	public void Done(int token, int status, int cmd, long rows) { U8(token); U16(status); U16(cmd); I64(rows); }
 	public void Msg(int token, int num, int state, int cls, string msg, string srv)
 	{
@@ -99,7 +101,7 @@ class W
 // one client connection
 class Session
 {
-	static int spids = 50;
+	static int spids = 50; static long trans;
 	readonly Socket sock; readonly NetworkStream ns; readonly int spid = Interlocked.Increment(ref spids);
 	int pktSize = 4096; byte pktId; Engine eng;
 	public Session(Socket s) { sock = s; ns = new NetworkStream(s, true); }
@@ -151,12 +153,12 @@ class Session
 					case 0x10: if (!Login(data)) return; break;
 					case 0x01:
 					case 0x03:
+					case 0x0E:
 						if (eng == null) return;
 						if ((status & 0x18) != 0) eng.Reset();
-						Send(type == 1 ? Batch(data) : Rpc(data));
+						Send(type == 1 ? Batch(data) : type == 3 ? Rpc(data) : Tm(data));
 						break;
 					case 0x06: { var w = new W(); w.Done(0xFD, 0x20, 0, 0); Send(w.M.ToArray()); break; }
-					case 0x0E: { var w = new W(); w.Done(0xFD, 0, 0, 0); Send(w.M.ToArray()); break; }
 					default: Log.W($"spid {spid}: unsupported packet type {type:X2}"); return;
 				}
 			}
@@ -213,6 +215,18 @@ class Session
 		var w = new W(); eng.Out = w; eng.InProc = false;
 		eng.Params.Clear();
 		eng.Run(sql);
+		w.Done(0xFD, eng.Failed ? 2 : 0, 0, 0);
+		return w.M.ToArray();
+	}
+
+	// Transaction Manager Request: begin (5), commit (7) and rollback (8) as a SQLite transaction on the session's connection
+	byte[] Tm(byte[] d)
+	{
+		int req = BitConverter.ToUInt16(d, SkipHeaders(d)); long id = eng.Tran;
+		string sql = req == 5 ? "BEGIN" : req == 7 ? "COMMIT" : req == 8 ? "ROLLBACK" : null;
+		var w = new W(); eng.Out = w; eng.InProc = false; eng.Failed = false;
+		if (sql != null) eng.RunTran(sql);
+		if (sql != null && !eng.Failed) { eng.Tran = req == 5 ? Interlocked.Increment(ref trans) : 0; w.EnvTran(req == 5 ? 8 : req + 2, eng.Tran, id); }
 		w.Done(0xFD, eng.Failed ? 2 : 0, 0, 0);
 		return w.M.ToArray();
 	}

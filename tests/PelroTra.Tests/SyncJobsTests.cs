@@ -319,6 +319,23 @@ namespace PelroTra.Tests
 		}
 
 		[Fact]
+		public void ArticleMaster_CopyFromTheSyncServerFails_LocalArticlesStay()
+		{
+			string art = Unique("Artikel_Lokal");
+			using (var local = new OwnServer().Start())
+			{
+				PelroTraApp.ResetSettings(SyncSettings(local: OwnServer.Name));
+				string localDb = "Data Source=" + OwnServer.Name + ";Initial Catalog=ipkonfig;Integrated Security=True";
+				using (var app = StartApp())
+				{
+					Query(localDb, "INSERT INTO Artikel (Artikel, Artikelnummer, Kategorie) VALUES (@p0, 'AN-0815', 'Kabel')", art);
+					Sync(app); // the own server cannot reach the sync server's ipkonfigsync: the INSERT ... SELECT fails after the TRUNCATE
+					Assert.Single(Query(localDb, "SELECT Artikel FROM Artikel WHERE Artikel=@p0", art));
+				}
+			}
+		}
+
+		[Fact]
 		public void TwoInstallations_WithTheirOwnLocalDatabases_ShareACustomerThroughTheSyncServer()
 		{
 			string k = Unique("Zwei_Filialen");
