@@ -150,6 +150,12 @@ namespace PelroTra.Tests
 				mails.SelectedIndex = 1;
 				app.Click("toolStripMenuItem68_Click");
 				Assert.True(app.Until(() => Read(dialLog).Contains("\t0228987654")));
+
+				// a wrong password: the search's error is shown, the hits stay
+				app.Get<EinstellungenDialog>("einstellungendialog").dominopass.Text = "falsch";
+				app.Get<Button>("searchnamebt").PerformClick();
+				Assert.True(app.Until(() => app.Get<ToolStripStatusLabel>("status").Text == "Config error"), app.Get<ToolStripStatusLabel>("status").Text);
+				Assert.Equal(3, mails.Items.Count);
 			}
 		}
 
