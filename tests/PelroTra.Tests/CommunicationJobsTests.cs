@@ -260,6 +260,19 @@ namespace PelroTra.Tests
 				Assert.StartsWith(Environment.MachineName.ToUpperInvariant(), info[3]);
 				Assert.Contains("Neuigkeiten vom Support-Server", info[4]);
 				Assert.Contains("3.1.6: Telefonie", info[5]);
+
+				// a links file of fewer than three fields gives no favourite, and no crash
+				string links = app.Get<EinstellungenDialog>("einstellungendialog").APPdataIPKonfig.Text + "links.txt", saved = File.ReadAllText(links);
+				try
+				{
+					File.WriteAllText(links, "Nur ein Name\n");
+					app.Call("backgroundWorkerupdownsupporter_RunWorkerCompleted", null, new System.ComponentModel.RunWorkerCompletedEventArgs(null, null, false));
+					Assert.Equal(0, favourites.DropDownItems.Count);
+				}
+				finally
+				{
+					File.WriteAllText(links, saved);
+				}
 			}
 		}
 	}
