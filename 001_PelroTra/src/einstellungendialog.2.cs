@@ -66,11 +66,18 @@ namespace PelroTra
             }
 
 
-            if (!EventLog.SourceExists("IPKonfig"))
+            try
             {
-                // Registers the source in a custom log also named IPKonfig. Creating an event
-                // source needs administrative rights.
-                EventLog.CreateEventSource("IPKonfig", "IPKonfig");
+                if (!EventLog.SourceExists("IPKonfig"))
+                {
+                    // Registers the source in a custom log also named IPKonfig. Creating an event
+                    // source needs administrative rights; without them the check or the creation
+                    // throws, which is swallowed like the writes.
+                    EventLog.CreateEventSource("IPKonfig", "IPKonfig");
+                }
+            }
+            catch (Exception)
+            {
             }
 
 
@@ -91,8 +98,8 @@ namespace PelroTra
 
 
         /// <summary>
-        /// Deletes every Tools row whose name matches via LIKE, so a name containing % or _ can
-        /// remove several rows. Uses a 5 s connect timeout, where the lookups wait 30 s.
+        /// Deletes the Tools row of that name. Uses a 5 s connect timeout, where the lookups wait
+        /// 30 s.
         /// </summary>
         public void deltooldb(string tooltodel)
         {
@@ -113,7 +120,7 @@ namespace PelroTra
 
                     command = connection.CreateCommand();
                     command.Parameters.AddWithValue("@Toolname", tooltodel);
-                    command.CommandText = "DELETE FROM Tools WHERE (Toolname LIKE @Toolname)";
+                    command.CommandText = "DELETE FROM Tools WHERE (Toolname = @Toolname)";
                     command.ExecuteNonQuery();
 
                 }
@@ -158,8 +165,8 @@ namespace PelroTra
 
 
         /// <summary>
-        /// Returns true when a Tools row matches the name via LIKE, where % and _ in the name act
-        /// as wildcards. Any database error also yields false, the same result as "not present".
+        /// Returns true when a Tools row has that name. Any database error also yields false, the
+        /// same result as "not present".
         /// </summary>
         public bool ToolVorhanden(string toolfind)
         {
@@ -188,7 +195,7 @@ namespace PelroTra
                                     
                   command = connection.CreateCommand();
                   command.Parameters.AddWithValue("@Toolname", toolfind);
-                  command.CommandText = "SELECT Toolname FROM Tools WHERE (Toolname LIKE @Toolname)";
+                  command.CommandText = "SELECT Toolname FROM Tools WHERE (Toolname = @Toolname)";
 
                   reader = command.ExecuteReader();
 
@@ -248,7 +255,7 @@ namespace PelroTra
                 reader = null;
 
 
-                if (bsqlserver != null)
+                if (bsqlserver.Checked)
                 {
 
                     sqlConn1 = "Data Source=" + sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
@@ -350,7 +357,7 @@ namespace PelroTra
 
                     command = connection.CreateCommand();
                     command.Parameters.AddWithValue("@Toolname", tooltosave);
-                    command.CommandText = "SELECT Toolname FROM Tools WHERE (Toolname LIKE @Toolname)";
+                    command.CommandText = "SELECT Toolname FROM Tools WHERE (Toolname = @Toolname)";
 
                     reader = command.ExecuteReader();
                     
@@ -442,7 +449,7 @@ namespace PelroTra
                         // @Toolname is both the match key and the new value, so the stored name
                         // itself does not change. @Version goes into column t1 and the
                         // parameterdefault state into b1.
-                        command.CommandText = "UPDATE Tools SET Toolname = @Toolname, Tool = @Tool, Pfad = @Pfad, Parameter1 = @Parameter1, Parameter2 = @Parameter2, Parameter3 = @Parameter3, INI1= @INI1, INI2= @INI2, INI3= @INI3, b1=@b1,t1=@Version WHERE (Toolname LIKE @Toolname)";
+                        command.CommandText = "UPDATE Tools SET Toolname = @Toolname, Tool = @Tool, Pfad = @Pfad, Parameter1 = @Parameter1, Parameter2 = @Parameter2, Parameter3 = @Parameter3, INI1= @INI1, INI2= @INI2, INI3= @INI3, b1=@b1,t1=@Version WHERE (Toolname = @Toolname)";
                         command.ExecuteNonQuery();
 
                     }
@@ -589,8 +596,8 @@ namespace PelroTra
                     }
                     else
                     {
-                        // Setting Checked raises this handler again with the reverted state, which
-                        // runs the rename logic a second time.
+                        // The handler is wired to Click, so setting Checked does not raise it
+                        // again.
                         vtapi.Checked = false;
                     }
                 }
@@ -602,8 +609,8 @@ namespace PelroTra
                     }
                     else
                     {
-                        // Setting Checked raises this handler again with the reverted state, which
-                        // runs the rename logic a second time.
+                        // The handler is wired to Click, so setting Checked does not raise it
+                        // again.
                         vtapi.Checked = true;
                     }
 
@@ -762,7 +769,7 @@ namespace PelroTra
             toolnameadd.Text = "";
 
 
-            if (bsqlserver != null)
+            if (bsqlserver.Checked)
             {
 
                 connection = null;
@@ -780,7 +787,7 @@ namespace PelroTra
                     command = connection.CreateCommand();
 
                     command.Parameters.AddWithValue("@Toolname", toolslistinst.Text);
-                    command.CommandText = "SELECT * FROM Tools WHERE Toolname LIKE @Toolname";
+                    command.CommandText = "SELECT * FROM Tools WHERE Toolname = @Toolname";
                     reader = command.ExecuteReader();
 
 
@@ -861,7 +868,7 @@ namespace PelroTra
                 deltooldb(toolslistinst.Text);
             }
 
-            // The list is reloaded even when the database option is off and nothing was deleted.
+            // ToolsEinlesen reloads the list only while the database option is checked.
             ToolsEinlesen();
 
         }
@@ -927,8 +934,8 @@ namespace PelroTra
 
 
             // The name is added locally even when the database option is off. ToolsEinlesen then
-            // reloads from the database and replaces it, but the name stays if the reload fails
-            // before the clear.
+            // reloads from the database and replaces it, but the name stays if the option is off
+            // or the reload fails before the clear.
             toolslistinst.Items.Add(toolnameadd.Text);
             tooladd.Enabled = false;
             toolnameadd.Text = "";

@@ -115,19 +115,23 @@ namespace PelroTra.Tests
 		[Fact]
 		public void ToolCatalogue_AddChangeDelete_InTheSettings_TheTrayMenuListsTheTool()
 		{
-			string name = "Konfig_" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			string name = "Konfig_" + Guid.NewGuid().ToString("N").Substring(0, 6), other = name.Replace("_", "-");
 			PelroTraApp.ResetSettings(PelroTraApp.LocalSqlSettings(TestEnv.TempFolder()));
 			using (var app = new PelroTraApp().Start())
 			{
 				Func<bool> listed = () => app.Get<ContextMenuStrip>("contexticon").Items.Cast<ToolStripItem>().Any(i => i.Text == name) && app.Get<ComboBox>("TKtool").Items.Contains(name);
 				Settings(app, 3, d => {
-					Own<TextBox>(d, "tool").Text = "/opt/tools/konfig.exe";
-					Own<TextBox>(d, "toolnameadd").Text = name;
-					Own<TextBox>(d, "toolverinst").Text = "1.2";
-					Own<CheckBox>(d, "parameterdefault").Checked = true;
-					Assert.True(Own<Button>(d, "tooladd").Enabled);
-					Own<Button>(d, "tooladd").PerformClick();
-					Assert.Contains(name, Own<ListBox>(d, "toolslistinst").Items.Cast<string>());
+					// a tool whose name differs from the next one only where that one has "_"
+					foreach (string n in new[] { other, name })
+					{
+						Own<TextBox>(d, "tool").Text = "/opt/tools/konfig.exe";
+						Own<TextBox>(d, "toolnameadd").Text = n;
+						Own<TextBox>(d, "toolverinst").Text = "1.2";
+						Own<CheckBox>(d, "parameterdefault").Checked = true;
+						Assert.True(Own<Button>(d, "tooladd").Enabled, n);
+						Own<Button>(d, "tooladd").PerformClick();
+						Assert.Contains(n, Own<ListBox>(d, "toolslistinst").Items.Cast<string>());
+					}
 					Own<TextBox>(d, "toolnameadd").Text = name;
 					Assert.False(Own<Button>(d, "tooladd").Enabled);
 				});
@@ -143,8 +147,22 @@ namespace PelroTra.Tests
 					Assert.Equal("2.0", Own<TextBox>(d, "toolverinst").Text);
 					Own<Button>(d, "tooldel").PerformClick();
 					Assert.DoesNotContain(name, Own<ListBox>(d, "toolslistinst").Items.Cast<string>());
+					Assert.Contains(other, Own<ListBox>(d, "toolslistinst").Items.Cast<string>());
 				});
 				Assert.False(listed());
+				// with the database option off, selecting and deleting do not reach the (unreachable) server
+				Settings(app, 3, d => {
+					Own<CheckBox>(d, "bsqlserver").Checked = false;
+					d.sqlserver.Text = "localhost\\KEINE";
+					Own<ListBox>(d, "toolslistinst").SelectedItem = other;
+					Own<Button>(d, "tooldel").PerformClick();
+					Assert.NotEqual("Datenbankfehler", Own<Label>(d, "status").Text);
+					Assert.Contains(other, Own<ListBox>(d, "toolslistinst").Items.Cast<string>());
+					Own<CheckBox>(d, "bsqlserver").Checked = true;
+					d.sqlserver.Text = "localhost";
+					Own<Button>(d, "tooldel").PerformClick();
+					Assert.DoesNotContain(other, Own<ListBox>(d, "toolslistinst").Items.Cast<string>());
+				}, DialogResult.Cancel);
 				Assert.Empty(app.Messages);
 			}
 		}
