@@ -820,10 +820,16 @@ namespace PelroTra
                 if (sw != null)
                     sw.Close();
             }
-            // These two calls are outside any try, so their exceptions reach the caller. Creating
-            // an event source needs administrative rights.
-            if (!EventLog.SourceExists("IPKonfig"))
-                EventLog.CreateEventSource("IPKonfig", "IPKonfig");
+            // Creating an event source needs administrative rights; without them the check or the
+            // creation throws, which is swallowed like the writes.
+            try
+            {
+                if (!EventLog.SourceExists("IPKonfig"))
+                    EventLog.CreateEventSource("IPKonfig", "IPKonfig");
+            }
+            catch (Exception)
+            {
+            }
             myLog = new EventLog();
             myLog.Source = "IPKonfig";
             try
@@ -892,16 +898,17 @@ namespace PelroTra
                 exception2 = ex;
                 this.SaveError(exception2.Message);
                 this.status.Text = exception2.Message;
-                this.toolStripButton2_Click(sender, e);
+                return;
             }
             catch (Exception ex)
             {
                 exception1 = ex;
                 this.SaveError(exception1.Message);
                 this.status.Text = exception1.Message;
-                this.toolStripButton2_Click(sender, e);
+                return;
             }
-            // Reloads the list after every attempt, so the grid shows what the database now holds.
+            // Reloads the list after a successful save, so the grid shows what the database now
+            // holds. A failed save keeps the edits in the grid to be saved again.
             this.toolStripButton2_Click(sender, e);
         }
 
@@ -1510,6 +1517,7 @@ namespace PelroTra
                     intlines += 15;
                 }
             }
+            fontTabellenz.Dispose(); fontTabellenk.Dispose(); fonttextk.Dispose(); fonttextg.Dispose();
         }
 
         private void druckenToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1563,6 +1571,7 @@ namespace PelroTra
             System.Drawing.Point p = new System.Drawing.Point(0, 0);
             point = p;
             e.Graphics.DrawImage(variable1, point);
+            variable1.Dispose();
             intlines = 400; // Startzeile
             selrows = true;
             this.marketartikelint = this.dataGridView1.Rows.GetRowCount(DataGridViewElementStates.Selected);
@@ -1634,6 +1643,7 @@ namespace PelroTra
                     intlines += 22;
                 }
             }
+            fontTabellenz.Dispose(); fontTabellenk.Dispose(); fonttextk.Dispose(); fonttextg.Dispose();
         }
 
         private void lieferscheinToolStripMenuItem_Click(object sender, EventArgs e)

@@ -468,7 +468,7 @@ namespace PelroTra
             this.repnummer.Size = new System.Drawing.Size(51, 22);
             this.repnummer.TabIndex = 87;
             this.toolTip1.SetToolTip(this.repnummer, "Reparaturnummer auf Gerät");
-            this.repnummer.TextChanged += new System.EventHandler(this.autragsdatum_ValueChanged);
+            this.repnummer.Leave += new System.EventHandler(this.autragsdatum_ValueChanged);
 
             this.label12.AutoSize = true;
             this.label12.Location = new System.Drawing.Point(13, 219);
@@ -1121,10 +1121,9 @@ namespace PelroTra
                 {
                     sqlverbindung.Open();
                     sqlbefehlrep = sqlverbindung.CreateCommand();
-                    // LIKE with the raw key means '%' or '_' inside customer names act as
-                    // wildcards. If several rows match, the loop leaves the last row's values in
-                    // the form.
-                    sqlbefehlrep.CommandText = "SELECT * FROM Reparaturen WHERE (idname LIKE @idname)";
+                    // If several rows hold the key, the loop leaves the last row's values in the
+                    // form.
+                    sqlbefehlrep.CommandText = "SELECT * FROM Reparaturen WHERE (idname = @idname)";
                     sqlbefehlrep.Parameters.AddWithValue("@idname", idname);
                     SqlReaderRep = sqlbefehlrep.ExecuteReader();
                     while (SqlReaderRep.Read())
@@ -1189,7 +1188,7 @@ namespace PelroTra
                 {
                     sqlverbindung.Open();
                     sqlbefehlrep = sqlverbindung.CreateCommand();
-                    sqlbefehlrep.CommandText = "SELECT * FROM Kunden WHERE (Kundenname LIKE @kundenname)";
+                    sqlbefehlrep.CommandText = "SELECT * FROM Kunden WHERE (Kundenname = @kundenname)";
                     sqlbefehlrep.Parameters.AddWithValue("@kundenname", kunde.Text);
                     SqlReaderRep = sqlbefehlrep.ExecuteReader();
                     while (SqlReaderRep.Read())
@@ -1281,9 +1280,8 @@ namespace PelroTra
                 sqlbefehl.Parameters.AddWithValue("@geraetankunde", this.geraetankunde.Checked);
                 sqlbefehl.Parameters.AddWithValue("@abgeschlossen", this.abgeschlossen.Checked);
                 sqlbefehl.Parameters.AddWithValue("@idname", idname);
-                // The UPDATE uses the same LIKE predicate as the existence check, so a key
-                // containing wildcards can update more than one row.
-                sqlbefehl.CommandText = @"if(select count(idname) from Reparaturen WHERE (idname LIKE @idname))>0 UPDATE Reparaturen SET kundenname = @kundenname,garantie=@garantie,reperaturnummer=@reperaturnummer,hersteller=@hersteller,artikel=@artikel,snummer=@snummer,version=@version,seriennr=@seriennr,kaufdatum=@kaufdatum,fehler=@fehler,austauschgeraet=@austauschgeraet,leihgeraet=@leihgeraet,leihtyp=@leihtyp,reptelcat=@reptelcat,repsz=@repsz,rephersteller=@rephersteller,repherstellername=@repherstellername,versandam=@versandam,versandpost=@versandpost,versandups=@versandups,datum=@datum,bearbeiter=@bearbeiter,kosten=@kosten,kundennachricht=@kundennachricht,kundennachrichtdatum=@kundennachrichtdatum,verschrottet=@verschrottet,leihgeraetzurueck=@leihgeraetzurueck,geraetinslager=@geraetinslager,geraetankunde=@geraetankunde,geraetankundedatum=@geraetankundedatum,bemerkungen=@bemerkungen,abgeschlossen=@abgeschlossen WHERE (idname LIKE @idname)else INSERT INTO Reparaturen (idname,kundenname,garantie,reperaturnummer,hersteller,artikel,snummer,version,seriennr,kaufdatum,fehler,austauschgeraet,leihgeraet,leihtyp,reptelcat,repsz,rephersteller,repherstellername,versandam,versandpost,versandups,datum,bearbeiter,kosten,kundennachricht,kundennachrichtdatum,verschrottet,leihgeraetzurueck,geraetinslager,geraetankunde,geraetankundedatum,bemerkungen,abgeschlossen) VALUES (@idname,@kundenname,@garantie,@reperaturnummer,@hersteller,@artikel,@snummer,@version,@seriennr,@kaufdatum,@fehler,@austauschgeraet,@leihgeraet,@leihtyp,@reptelcat,@repsz,@rephersteller,@repherstellername,@versandam,@versandpost,@versandups,@datum,@bearbeiter,@kosten,@kundennachricht,@kundennachrichtdatum,@verschrottet,@leihgeraetzurueck,@geraetinslager,@geraetankunde,@geraetankundedatum,@bemerkungen,@abgeschlossen)";
+                // The UPDATE uses the same predicate as the existence check.
+                sqlbefehl.CommandText = @"if(select count(idname) from Reparaturen WHERE (idname = @idname))>0 UPDATE Reparaturen SET kundenname = @kundenname,garantie=@garantie,reperaturnummer=@reperaturnummer,hersteller=@hersteller,artikel=@artikel,snummer=@snummer,version=@version,seriennr=@seriennr,kaufdatum=@kaufdatum,fehler=@fehler,austauschgeraet=@austauschgeraet,leihgeraet=@leihgeraet,leihtyp=@leihtyp,reptelcat=@reptelcat,repsz=@repsz,rephersteller=@rephersteller,repherstellername=@repherstellername,versandam=@versandam,versandpost=@versandpost,versandups=@versandups,datum=@datum,bearbeiter=@bearbeiter,kosten=@kosten,kundennachricht=@kundennachricht,kundennachrichtdatum=@kundennachrichtdatum,verschrottet=@verschrottet,leihgeraetzurueck=@leihgeraetzurueck,geraetinslager=@geraetinslager,geraetankunde=@geraetankunde,geraetankundedatum=@geraetankundedatum,bemerkungen=@bemerkungen,abgeschlossen=@abgeschlossen WHERE (idname = @idname)else INSERT INTO Reparaturen (idname,kundenname,garantie,reperaturnummer,hersteller,artikel,snummer,version,seriennr,kaufdatum,fehler,austauschgeraet,leihgeraet,leihtyp,reptelcat,repsz,rephersteller,repherstellername,versandam,versandpost,versandups,datum,bearbeiter,kosten,kundennachricht,kundennachrichtdatum,verschrottet,leihgeraetzurueck,geraetinslager,geraetankunde,geraetankundedatum,bemerkungen,abgeschlossen) VALUES (@idname,@kundenname,@garantie,@reperaturnummer,@hersteller,@artikel,@snummer,@version,@seriennr,@kaufdatum,@fehler,@austauschgeraet,@leihgeraet,@leihtyp,@reptelcat,@repsz,@rephersteller,@repherstellername,@versandam,@versandpost,@versandups,@datum,@bearbeiter,@kosten,@kundennachricht,@kundennachrichtdatum,@verschrottet,@leihgeraetzurueck,@geraetinslager,@geraetankunde,@geraetankundedatum,@bemerkungen,@abgeschlossen)";
                 sqlbefehl.ExecuteNonQuery();
                 status.Text = "Auftrag gespeichert";
             }
@@ -1324,6 +1322,7 @@ namespace PelroTra
             System.Drawing.Point point = new System.Drawing.Point(0, 0);
             // The template is drawn first so the text lands on top of it.
             e.Graphics.DrawImage(imgReparaturauftrag, point);
+            imgReparaturauftrag.Dispose();
             
             
             e.Graphics.DrawString("Niederlassung " + niederlassung, Schriftklein, Brushes.Black, 76, 30);
@@ -1384,6 +1383,7 @@ namespace PelroTra
 
             // The sheet carries the print date, not the order date.
             e.Graphics.DrawString(DateTime.Now.Date.ToString("d"), font, Brushes.Black, 270, 879);
+            font.Dispose(); Schriftklein.Dispose(); Schriftrepnummer.Dispose();
         }
         /// <summary>
         /// TopMost is switched off so the preview dialog can appear in front. It is restored only
@@ -1460,7 +1460,7 @@ namespace PelroTra
         }
         /// <summary>
         /// Writes to an append-only log file and then to the Windows event log. Failures of either
-        /// write are swallowed, but the event-source check and creation sit outside any try.
+        /// write, and of the event-source check and creation, are swallowed.
         /// Closing the StreamWriter also closes the FileStream.
         /// </summary>
         private void SaveError(string errormsg)
@@ -1484,9 +1484,15 @@ namespace PelroTra
                     swlist.Close();
                 }
             }
-            if (!EventLog.SourceExists("IPKonfig"))
+            try
             {
-                EventLog.CreateEventSource("IPKonfig", "IPKonfig");
+                if (!EventLog.SourceExists("IPKonfig"))
+                {
+                    EventLog.CreateEventSource("IPKonfig", "IPKonfig");
+                }
+            }
+            catch (Exception)
+            {
             }
             EventLog log = new EventLog();
             log.Source = "IPKonfig";
@@ -1890,8 +1896,8 @@ namespace PelroTra
         }
 
         /// <summary>
-        /// Also wired to repnummer.TextChanged, so every keystroke in the number or any date change
-        /// triggers a database lookup. Resetting the form fires it as well.
+        /// Also wired to repnummer.Leave, so leaving the number box or any date change triggers a
+        /// database lookup with the whole number. Resetting the form fires it as well.
         /// </summary>
         private void autragsdatum_ValueChanged(object sender, EventArgs e)
         {
@@ -1909,9 +1915,10 @@ namespace PelroTra
         }
 
         /// <summary>
-        /// Resets the order fields but keeps the customer data. Setting the date and repair number
-        /// fires autragsdatum_ValueChanged, which calls loadrep while the other fields are partly
-        /// reset. Re-enabling date and number undoes the lock loadrep sets for existing orders.
+        /// Resets the order fields but keeps the customer data. Setting the date fires
+        /// autragsdatum_ValueChanged, which calls loadrep while the other fields are partly
+        /// reset; the number is emptied before, so that no order is loaded back into them.
+        /// Re-enabling date and number undoes the lock loadrep sets for existing orders.
         /// </summary>
         private void toolStripButton3_Click(object sender, EventArgs e)
         {
@@ -1930,6 +1937,7 @@ namespace PelroTra
             abgeschlossen.Checked = false;
             artikelname.Text = "";
             austauschb.Checked = false;
+            repnummer.Text = "";
             autragsdatum.Value = DateTime.Now;
             bearbeiter.Text = "";
             bemerkungen.Text = "";

@@ -237,6 +237,9 @@ namespace PelroTra.Tests
 			using (var app = Start())
 			{
 				string kunde = NewCustomer(app, "Reparatur");
+				// another customer's order 7 of today, its key differing only where this customer's name has "_"
+				string other = kunde.Replace("_", "-");
+				Query("INSERT INTO Reparaturen (idname,kundenname,reperaturnummer,artikel,fehler,datum,abgeschlossen) VALUES (@p0,@p1,7,'Drucker','Papierstau',@p2,0)", other + "_" + DateTime.Now.ToString("d") + "_7", other, DateTime.Today);
 				foreach (string a in new[] { "Router " + tag, "Switch " + tag })
 					QueryAt(Local, "INSERT INTO Artikel (Artikel,Artikelnummer,Kategorie) VALUES (@p0,'A-1',@p1)", a, "Netz " + tag);
 				Menu(app, "reparaturauftragToolStripMenuItem", f =>
@@ -259,11 +262,24 @@ namespace PelroTra.Tests
 					r.fehler.Text = "Port defekt";
 					Invoke(r, "toolStripButton1_Click", null, EventArgs.Empty);
 					Assert.Equal("Auftrag gespeichert", Field<ToolStripStatusLabel>(r, "status").Text);
+					// 70 typed digit by digit: the order 7 is not loaded on the way; leaving the box with 7 loads it
+					Invoke(r, "toolStripButton3_Click", null, EventArgs.Empty);
+					Assert.Equal(new[] { "", "", "" }, new[] { r.artikelname.Text, r.fehler.Text, r.repnummer.Text });
+					r.artikelname.Text = "Telefon " + tag;
+					r.fehler.Text = "Display dunkel";
+					r.repnummer.Text = "7";
+					r.repnummer.Text = "70";
+					Assert.Equal(new[] { "Telefon " + tag, "Display dunkel" }, new[] { r.artikelname.Text, r.fehler.Text });
+					Assert.True(r.autragsdatum.Enabled);
+					r.repnummer.Text = "7";
+					typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(r.repnummer, new object[] { EventArgs.Empty });
+					Assert.Equal(new[] { "Switch " + tag, "Port defekt" }, new[] { r.artikelname.Text, r.fehler.Text });
 				});
 				var db = Query("SELECT idname,reperaturnummer,artikel,fehler,abgeschlossen FROM Reparaturen WHERE kundenname=@p0 ORDER BY reperaturnummer", kunde);
 				string key = kunde + "_" + DateTime.Now.ToString("d") + "_";
 				Assert.Equal(new object[] { key + "7", 7, "Switch " + tag, "Port defekt", false }, db.Rows[0].ItemArray);
 				Assert.Equal(new object[] { key + "40001", 40001, "Router " + tag, "startet nicht", false }, db.Rows[1].ItemArray);
+				Assert.Equal(new object[] { "Drucker", "Papierstau" }, Query("SELECT artikel,fehler FROM Reparaturen WHERE kundenname=@p0", other).Rows[0].ItemArray);
 				Menu(app, "toolStripMenuItem50", f =>
 				{
 					var r = (RepAuftragForm)f;
@@ -296,6 +312,35 @@ namespace PelroTra.Tests
 					Field<ToolStripMenuItem>(f, "reparaturauftragToolStripMenuItem").PerformClick();
 				});
 				Assert.Equal("SN-" + tag, Query("SELECT seriennr FROM Reparaturen WHERE kundenname=@p0 AND reperaturnummer=40002", kunde).Rows[0][0]);
+			}
+		}
+
+		[Fact]
+		public void CustomerArticles_ASaveThatFailsKeepsTheEdits_SavedWhenTheServerIsBack()
+		{
+			using (var sql = new SyncJobsTests.OwnServer("127.0.0.6").Start())
+			using (var app = Start(sql.Address))
+			{
+				string own = "Data Source=" + sql.Address + ";Initial Catalog=ipkonfigsync;Integrated Security=True";
+				// the start's sync check sets the new server up in the background
+				Assert.True(app.Until(() => !Module1.fd && QueryAt(own, "SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES").Rows.Cast<DataRow>().Any(r => (string)r[0] == "Kundenartikel"), 30000));
+				string kunde = NewCustomer(app, "Ausfall");
+				QueryAt(own, "INSERT INTO Kundenartikel (Kundenname,Artikel,Artikelnummer,Seriennummer,Anzahl) VALUES (@p0,'Router','R-1','SN-alt',1)", kunde);
+				Menu(app, "artikelListeToolStripMenuItem", f =>
+				{
+					var grid = Field<DataGridView>(f, "dataGridView1");
+					var save = Field<ToolStripButton>(f, "toolStripSave");
+					grid.Rows[0].Cells[4].Value = "SN-neu";
+					sql.Stop();
+					save.PerformClick();
+					Assert.Equal("SN-neu", grid.Rows[0].Cells[4].Value);
+					Assert.True(save.Enabled);
+					sql.Start();
+					app.Pump(6000); // SqlClient fails new connections for 5 s after a failed one
+					save.PerformClick();
+					Assert.Equal("1 Artikel", Field<StatusStrip>(f, "statusStrip1").Items[0].Text);
+				});
+				Assert.Equal("SN-neu", QueryAt(own, "SELECT Seriennummer FROM Kundenartikel WHERE Kundenname=@p0", kunde).Rows[0][0]);
 			}
 		}
 
