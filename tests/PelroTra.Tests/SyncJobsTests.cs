@@ -245,6 +245,8 @@ namespace PelroTra.Tests
 			{
 				Query(LocalDb, "INSERT INTO Kunden (Kundenname, ort, Gateway, geeandert, geeandertdate) VALUES (@p0, 'Aachen', '', 0, GETDATE())", kept);
 				Query(LocalDb, "INSERT INTO Kunden (Kundenname, Gateway, geloescht, geeandert, geeandertdate) VALUES (@p0, '', 1, 1, GETDATE())", deleted);
+				// "_" is a plain character: sending kept again (an UPDATE) leaves this customer alone
+				Query(SyncDb, "INSERT INTO Kunden (Kundenname, ort, Gateway, geeandertdate) VALUES (@p0, 'Trier', '', GETDATE()-1)", kept.Replace("_", "x"));
 				app.Click("alleKundenZumAufSQLServerSichernToolStripMenuItem_Click");
 				Assert.True(app.Until(() => Idle(app, "backgroundsqlsendall"), 120000), "send all: " + app.Get<ToolStripStatusLabel>("status").Text);
 				Assert.Equal("Alle Kunden gesendet", app.Get<ToolStripStatusLabel>("status").Text);
@@ -266,6 +268,7 @@ namespace PelroTra.Tests
 				}
 			}
 			Assert.Equal("Aachen", Query(SyncDb, "SELECT ort FROM Kunden WHERE Kundenname=@p0", kept).Single()[0]);
+			Assert.Equal("Trier", Query(SyncDb, "SELECT ort FROM Kunden WHERE Kundenname=@p0", kept.Replace("_", "x")).Single()[0]);
 			Assert.Equal(true, Query(SyncDb, "SELECT geloescht FROM Kunden WHERE Kundenname=@p0", deleted).Single()[0]);
 			Assert.Equal(false, Query(LocalDb, "SELECT geeandert FROM Kunden WHERE Kundenname=@p0", deleted).Single()[0]);
 		}
