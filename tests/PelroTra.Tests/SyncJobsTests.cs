@@ -239,14 +239,14 @@ namespace PelroTra.Tests
 		[Fact]
 		public void AlleKundenSenden_SendsUnchangedAndDeletedCustomersToo_WithWindowsLogin()
 		{
-			string kept = Unique("Alle_Kunde"), deleted = Unique("Alle_Geloescht");
+			string kept = Unique("Alle_Kunde"), deleted = Unique("Alle_Geloescht"), other = kept.Replace("_", "x");
 			PelroTraApp.ResetSettings(SyncSettings(windows: true));
 			using (var app = StartApp())
 			{
 				Query(LocalDb, "INSERT INTO Kunden (Kundenname, ort, Gateway, geeandert, geeandertdate) VALUES (@p0, 'Aachen', '', 0, GETDATE())", kept);
 				Query(LocalDb, "INSERT INTO Kunden (Kundenname, Gateway, geloescht, geeandert, geeandertdate) VALUES (@p0, '', 1, 1, GETDATE())", deleted);
 				// "_" is a plain character: sending kept again (an UPDATE) leaves this customer alone
-				Query(SyncDb, "INSERT INTO Kunden (Kundenname, ort, Gateway, geeandertdate) VALUES (@p0, 'Trier', '', GETDATE()-1)", kept.Replace("_", "x"));
+				Query(SyncDb, "INSERT INTO Kunden (Kundenname, ort, Gateway, geeandertdate) VALUES (@p0, 'Trier', '', GETDATE()-1)", other);
 				app.Click("alleKundenZumAufSQLServerSichernToolStripMenuItem_Click");
 				Assert.True(app.Until(() => Idle(app, "backgroundsqlsendall"), 120000), "send all: " + app.Get<ToolStripStatusLabel>("status").Text);
 				Assert.Equal("Alle Kunden gesendet", app.Get<ToolStripStatusLabel>("status").Text);
@@ -268,7 +268,7 @@ namespace PelroTra.Tests
 				}
 			}
 			Assert.Equal("Aachen", Query(SyncDb, "SELECT ort FROM Kunden WHERE Kundenname=@p0", kept).Single()[0]);
-			Assert.Equal("Trier", Query(SyncDb, "SELECT ort FROM Kunden WHERE Kundenname=@p0", kept.Replace("_", "x")).Single()[0]);
+			Assert.Equal("Trier", Query(SyncDb, "SELECT ort FROM Kunden WHERE Kundenname=@p0", other).Single()[0]);
 			Assert.Equal(true, Query(SyncDb, "SELECT geloescht FROM Kunden WHERE Kundenname=@p0", deleted).Single()[0]);
 			Assert.Equal(false, Query(LocalDb, "SELECT geeandert FROM Kunden WHERE Kundenname=@p0", deleted).Single()[0]);
 		}
