@@ -33,12 +33,12 @@ namespace PelroTra
 			}
 			try
 			{
-				Module1.ms(browseradr.Text.Trim());
+				Module1.oeffnen(browseradr.Text.Trim());
 			}
 			catch (Exception ex)
 			{
 				hinweis.Text = browseradr.Text + " konnte nicht geöffnet werden: " + ex.Message;
-				Module1.my("Addon-Browser: " + ex.Message);
+				Module1.log("Addon-Browser: " + ex.Message);
 			}
 		}
 

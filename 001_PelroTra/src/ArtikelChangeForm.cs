@@ -40,7 +40,7 @@ namespace PelroTra
             }
             catch (Exception ex)
             {
-                Module1.my("Artikel bearbeiten: " + ex.Message);
+                Module1.log("Artikel bearbeiten: " + ex.Message);
                 MessageBox.Show(ex.Message, "Artikel", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
@@ -82,7 +82,7 @@ namespace PelroTra
             catch (Exception ex)
             {
                 status.Text = ex.Message;
-                Module1.my("Artikel laden: " + ex.Message);
+                Module1.log("Artikel laden: " + ex.Message);
             }
             finally
             {

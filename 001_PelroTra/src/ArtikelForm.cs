@@ -72,7 +72,7 @@ namespace PelroTra
                 catch (Exception ex)
                 {
                     fehler = ex.Message;
-                    Module1.my("Artikelliste: " + ex.Message);
+                    Module1.log("Artikelliste: " + ex.Message);
                 }
                 finally
                 {
@@ -154,13 +154,13 @@ namespace PelroTra
             string betreff = "Bestellung " + niederlassung + (kundetext.Text.Trim().Length > 0 ? " für " + kundetext.Text.Trim() : "");
             try
             {
-                Module1.mv(h.ToString(), betreff, bestelladresse, bestellabsender, mailserver);
+                Module1.htmlmail(h.ToString(), betreff, bestelladresse, bestellabsender, mailserver);
                 status.Text = "Bestellung an " + bestelladresse + " verschickt";
             }
             catch (Exception ex)
             {
                 status.Text = ex.Message;
-                Module1.my("Bestellung: " + ex.Message);
+                Module1.log("Bestellung: " + ex.Message);
             }
         }
     }

@@ -51,7 +51,7 @@ namespace PelroTra
             catch (Exception ex)
             {
                 status.Text = ex.Message;
-                Module1.my("Datenbankformular: " + ex.Message);
+                Module1.log("Datenbankformular: " + ex.Message);
             }
             finally
             {
@@ -94,13 +94,13 @@ namespace PelroTra
                 cmd.Parameters.AddWithValue("@geeandertdate", DateTime.Now);
                 cmd.Parameters.AddWithValue("@geloescht", false);
                 cmd.ExecuteNonQuery();
-                Module1.my("Kunde " + name + " angelegt (Datenbankformular)");
+                Module1.log("Kunde " + name + " angelegt (Datenbankformular)");
                 addkunde.Text = "";
             }
             catch (Exception ex)
             {
                 status.Text = ex.Message;
-                Module1.my("Kunde anlegen: " + ex.Message);
+                Module1.log("Kunde anlegen: " + ex.Message);
                 return;
             }
             finally
@@ -149,7 +149,7 @@ namespace PelroTra
             catch (Exception ex)
             {
                 status.Text = ex.Message;
-                Module1.my("Datenbankformular speichern: " + ex.Message);
+                Module1.log("Datenbankformular speichern: " + ex.Message);
             }
             finally
             {
@@ -175,12 +175,12 @@ namespace PelroTra
                 cmd.Parameters.AddWithValue("@geeandertdate", DateTime.Now);
                 cmd.Parameters.AddWithValue("@id", (int)r["ID"]);
                 cmd.ExecuteNonQuery();
-                Module1.my("Kunde " + name + " gelöscht (Datenbankformular)");
+                Module1.log("Kunde " + name + " gelöscht (Datenbankformular)");
             }
             catch (Exception ex)
             {
                 status.Text = ex.Message;
-                Module1.my("Kunde löschen: " + ex.Message);
+                Module1.log("Kunde löschen: " + ex.Message);
                 return;
             }
             finally

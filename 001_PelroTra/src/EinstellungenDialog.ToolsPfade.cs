@@ -668,7 +668,7 @@ namespace PelroTra
             // toolversionenar holds three entries per line of toolver.txt, so list index i maps to
             // slots 3i, 3i+1 and 3i+2, and slot 3i+2 is the file name appended here. Example:
             // index 2 reads slot 8.
-            Module1.ms("http://tools.example/ipkonfig/tools/"+toolversionenar[(toolslist.SelectedIndex*3)+2]);
+            Module1.oeffnen("http://tools.example/ipkonfig/tools/"+toolversionenar[(toolslist.SelectedIndex*3)+2]);
         }
 
         void toolslist_SelectedIndexChanged(object sender, EventArgs e)
@@ -995,7 +995,7 @@ namespace PelroTra
         
          void linkLabel3_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Module1.ms("http://www.shamrock.de/tools.htm");
+            Module1.oeffnen("http://www.shamrock.de/tools.htm");
         }
         
 

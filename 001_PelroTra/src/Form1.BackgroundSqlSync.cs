@@ -67,7 +67,7 @@ namespace PelroTra
                 sqlcmd = null;
                 sqlreader2 = null;
                 /////////SQL Sync///////////////
-                if (Module1.gl ==1){try
+                if (Module1.syncerreichbar ==1){try
                 {//von hier SQL Sync
                     // Archiving step, on the backup server only. It sets b2 on deleted customers
                     // whose last change is more than 365 days old. The download step reads only
@@ -84,18 +84,18 @@ namespace PelroTra
                     // nothing to archive stays silent.
                     if (sqlcmd3.ExecuteNonQuery() > 0)
                     {
-                        Module1.my("Es wurden Kunden archiviert");
+                        Module1.log("Es wurden Kunden archiviert");
                     }
                 }
                 catch (SqlException x)
                 {
                     status.Text = "Datenbankfehler";
-                    Module1.my("Datenbankfehler (archiviert(b2)=1) " + x.Message);
+                    Module1.log("Datenbankfehler (archiviert(b2)=1) " + x.Message);
                 }
                 catch (Exception x)
                 {
                     status.Text = "Datenbankfehler";
-                    Module1.my("Datenbankfehler (archiviert(b2)=1) " + x.Message);
+                    Module1.log("Datenbankfehler (archiviert(b2)=1) " + x.Message);
                 }
                 finally
                 {
@@ -105,7 +105,7 @@ namespace PelroTra
                     }
                 }
                 }
-                if (Module1.gl == 1)
+                if (Module1.syncerreichbar == 1)
                 {
                 try
                 {//von hier SQL Sync
@@ -151,12 +151,12 @@ namespace PelroTra
                         catch (SqlException x)
                         {
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Sync vorhanden?) " + x.Message);
+                            Module1.log("Datenbankfehler (Sync vorhanden?) " + x.Message);
                         }
                         catch (Exception x)
                         {
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Sync vorhanden?) " + x.Message);
+                            Module1.log("Datenbankfehler (Sync vorhanden?) " + x.Message);
                         }
                         finally
                         {
@@ -322,19 +322,19 @@ namespace PelroTra
                             sqlcmd.CommandText = "if(select count(Kundenname) from Kunden WHERE (Kundenname = @kunde))>0 UPDATE Kunden SET vertragtext=@vertragtext, serververtragtext6=@serververtragtext6, serververtragtext5=@serververtragtext5, serververtragtext4=@serververtragtext4, serververtragtext3=@serververtragtext3, serververtragtext2=@serververtragtext2, serververtragtext1=@serververtragtext1,serververtrag6=@serververtrag6,serververtrag5=@serververtrag5,serververtrag4=@serververtrag4,serververtrag3=@serververtrag3,serververtrag2=@serververtrag2,serververtrag1=@serververtrag1,server4bem=@serverbem4,server5bem=@serverbem5,server6bem=@serverbem6,twpw4=@twpw4,twpw5=@twpw5,twpw6=@twpw6,serverpw4=@serverpw4,serverpw5=@serverpw5,serverpw6=@serverpw6,server4benutzer=@serverbn4,server5benutzer=@serverbn5,server6benutzer=@serverbn6,server4tvid=@twid4,server5tvid=@twid5,server6tvid=@twid6,server4vncpw=@vncpass4,server5vncpw=@vncpass5,server6vncpw=@vncpass6,server4ip=@serverip4,server5ip=@serverip5,server6ip=@serverip6,server4bez=@server4bez,server5bez=@server5bez,server6bez=@server6bez, IPAdresse = @pcip, Netzmaske = @netmask, Gateway = @gateway, BemerkungenAlg = @Bemerkungen, DNS = @dns, WINS= @wins, Fernwartungsnummer= @fwnr, IPTK= @iptk, Anlagennummer= @anlnr, Vertrag= @vertrag, Typ= @TKtool, Version=@tkversion, Ansprechpartner= @anspartner, Durchwahl= @durchwahl, Benutzer= @tkuser, Passwort=@tkpasswort, Proxy= @proxyadr, fz= @fz, km=@km, pincode=@pincode, mgw=@ipmgw, geeandert= @geeandert, geeandertdate=@geeandertdate, text7=@rasnr,server1bez=@server1bez, server2bez=@server2bez,server3bez=@server3bez,server1tvid=@twid1,server2tvid=@twid2,server3tvid=@twid3,text1=@twpw1,text2=@twpw2,text3=@twpw3,server1vncpw=@vncpass1,server2vncpw=@vncpass2,server3vncpw=@vncpass3,server1ip=@serverip1,server2ip=@serverip2,server3ip=@serverip3,server1benutzer=@serverbn1,server2benutzer=@serverbn2,server3benutzer=@serverbn3,text4=@serverpw1,text5=@serverpw2,text6=@serverpw3,kdnr=@kdnr,strasse=@strasse,plz=@plz,ort=@ort,fax=@fax,email=@email,destnetmypc=@destnetmypc,destmaskmypc=@destmaskmypc,routegwmypc=@routegwmypc,dfuecon=@dfuecon,dfueuser=@dfueuser,dfuepass=@dfuepass,dfuernr=@dfuernr,routepermmypc=@routepermmypc,callback=@callback,isdn=@isdn,analog=@analog,s2manz=@s2manz,ppanz=@ppanz,pmpanz=@pmpanz,sonstanz=@sonstanz,s2mnr=@s2mnr,ppnr=@ppnr,pmpnr=@pmpnr,sonstnr=@sonstnr,netprovider=@netprovider,nrplan=@nrplan,S0int=@S0int,digint=@digint,anint=@anint,IPint=@IPint,mobilint=@mobilint,eindatum=@eindatum,server1bem=@serverbem1,server2bem=@serverbem2,server3bem=@serverbem3,BProxy=@proxychk,BDHCP=@dhcp,geloescht=@geloescht WHERE (Kundenname = @kunde) else INSERT INTO Kunden (Kundenname,  IPAdresse, Netzmaske, Gateway, BemerkungenAlg,geeandert,DNS,WINS,Fernwartungsnummer,IPTK,Anlagennummer,Vertrag,Typ,Version,Ansprechpartner,Durchwahl,Benutzer,Passwort,Proxy,fz,km,pincode,mgw,text7,server1bez,server2bez,server3bez,server1tvid,server2tvid,server3tvid,text1,text2,text3,server1vncpw,server2vncpw,server3vncpw,server1ip,server2ip,server3ip,server1benutzer,server2benutzer,server3benutzer,text4,text5,text6,kdnr,strasse,plz,ort,fax,email,destnetmypc,destmaskmypc,routegwmypc,dfuecon,dfueuser,dfuepass,dfuernr,routepermmypc,callback,isdn,analog,s2manz,ppanz,pmpanz,sonstanz,s2mnr,ppnr,pmpnr,sonstnr,netprovider,nrplan,S0int,digint,anint,IPint,mobilint,eindatum,server1bem,server2bem,server3bem,BProxy,BDHCP,geeandertdate,geloescht,server4bez,server5bez,server6bez,server4ip,server5ip,server6ip,server4vncpw,server5vncpw,server6vncpw,server4tvid,server5tvid,server6tvid,server4benutzer,server5benutzer,server6benutzer,serverpw4,serverpw5,serverpw6,twpw4,twpw5,twpw6,server4bem,server5bem,server6bem,serververtrag1,serververtrag2,serververtrag3,serververtrag4,serververtrag5,serververtrag6,serververtragtext1,serververtragtext2,serververtragtext3,serververtragtext4,serververtragtext5,serververtragtext6,vertragtext) VALUES (@kunde,@pcip,@netmask,@gateway,@Bemerkungen,@geeandert,@dns,@wins,@fwnr,@iptk,@anlnr,@vertrag,@TKtool,@tkversion,@anspartner,@durchwahl,@tkuser,@tkpasswort,@proxyadr,@fz,@km,@pincode,@ipmgw,@rasnr,@server1bez,@server2bez,@server3bez,@twid1,@twid2,@twid3,@twpw1,@twpw2,@twpw3,@vncpass1,@vncpass2,@vncpass3,@serverip1,@serverip2,@serverip3,@serverbn1,@serverbn2,@serverbn3,@serverpw1,@serverpw2,@serverpw3,@kdnr,@strasse,@plz,@ort,@fax,@email,@destnetmypc,@destmaskmypc,@routegwmypc,@dfuecon,@dfueuser,@dfuepass,@dfuernr,@routepermmypc,@callback,@isdn,@analog,@s2manz,@ppanz,@pmpanz,@sonstanz,@s2mnr,@ppnr,@pmpnr,@sonstnr,@netprovider,@nrplan,@S0int,@digint,@anint,@IPint,@mobilint,@eindatum,@serverbem1,@serverbem2,@serverbem3,@proxychk,@dhcp,@geeandertdate,@geloescht,@server4bez,@server5bez,@server6bez,@serverip4,@serverip5,@serverip6,@vncpass4,@vncpass5,@vncpass6,@twid4,@twid5,@twid6,@serverbn4,@serverbn5,@serverbn6,@serverpw4,@serverpw5,@serverpw6,@twpw4,@twpw5,@twpw6,@serverbem4,@serverbem5,@serverbem6,@serververtrag1,@serververtrag2,@serververtrag3,@serververtrag4,@serververtrag5,@serververtrag6,@serververtragtext1,@serververtragtext2,@serververtragtext3,@serververtragtext4,@serververtragtext5,@serververtragtext6,@vertragtext) ";
                             sqlcmd.ExecuteNonQuery();
                             status.Text =sqlreader2.GetString(1) + " auf Sicherungsserver geändert /angelegt";
-                            Module1.my(sqlreader2.GetString(1) + " auf Sicherungsserver geändert /angelegt");
+                            Module1.log(sqlreader2.GetString(1) + " auf Sicherungsserver geändert /angelegt");
                         }
                         catch (SqlException x)
                         {
                             hochgeladen = false;
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Sync vorhanden) " + x.Message);
+                            Module1.log("Datenbankfehler (Sync vorhanden) " + x.Message);
                         }
                         catch (Exception x)
                         {
                             hochgeladen = false;
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Sync vorhanden) " + x.Message);
+                            Module1.log("Datenbankfehler (Sync vorhanden) " + x.Message);
 
                         }
                         finally
@@ -352,13 +352,13 @@ namespace PelroTra
                 {
                     hochgeladen = false;
                     status.Text = "Datenbankfehler";
-                    Module1.my("Datenbankfehler (Sync) " + x.Message);
+                    Module1.log("Datenbankfehler (Sync) " + x.Message);
                 }
                 catch (Exception x)
                 {
                     hochgeladen = false;
                     status.Text = "Datenbankfehler";
-                    Module1.my("Datenbankfehler (Sync) " + x.Message);
+                    Module1.log("Datenbankfehler (Sync) " + x.Message);
                 }
                 finally
                 {
@@ -374,7 +374,7 @@ namespace PelroTra
                     }
                  }
                 }
-                if (Module1.gl == 1 && hochgeladen)
+                if (Module1.syncerreichbar == 1 && hochgeladen)
                 {try
                 {
                     // Clearing step. It runs only after the whole upload loop has ended without a
@@ -387,18 +387,18 @@ namespace PelroTra
                     sqlcmd3.CommandText = "UPDATE Kunden SET geeandert = 0 WHERE (geeandert = 1)";
                     if (sqlcmd3.ExecuteNonQuery() > 0)
                     {
-                        Module1.my("Alle lokalen Kunden auf nicht geändert gesetzt");
+                        Module1.log("Alle lokalen Kunden auf nicht geändert gesetzt");
                     }
                 }
                 catch (SqlException x)
                 {
                     status.Text = "Datenbankfehler";
-                    Module1.my("Datenbankfehler (geändert=0) " + x.Message);
+                    Module1.log("Datenbankfehler (geändert=0) " + x.Message);
                 }
                 catch (Exception x)
                 {
                     status.Text = "Datenbankfehler";
-                    Module1.my("Datenbankfehler (geändert=0) " + x.Message);
+                    Module1.log("Datenbankfehler (geändert=0) " + x.Message);
                 }
                 finally
                 {
@@ -410,7 +410,7 @@ namespace PelroTra
                     toolStripStatusLabelchanges.Text = "0";
                 }
                 }
-                if (Module1.gl == 1)
+                if (Module1.syncerreichbar == 1)
                 {
                 try
             {
@@ -459,12 +459,12 @@ namespace PelroTra
                         catch (SqlException x)
                         {
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Alle empfangen schon vorhanden?) " + x.Message);
+                            Module1.log("Datenbankfehler (Alle empfangen schon vorhanden?) " + x.Message);
                         }
                         catch (Exception x)
                         {
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Alle empfangen schon vorhanden?) " + x.Message);
+                            Module1.log("Datenbankfehler (Alle empfangen schon vorhanden?) " + x.Message);
                         }
                         finally
                         {
@@ -628,7 +628,7 @@ namespace PelroTra
                                     // The local row with exactly this name is overwritten.
                                     sqlcmd3.CommandText = "UPDATE Kunden SET vertragtext=@vertragtext,serververtragtext6=@serververtragtext6,serververtragtext5=@serververtragtext5,serververtragtext4=@serververtragtext4,serververtragtext3=@serververtragtext3,serververtragtext2=@serververtragtext2,serververtragtext1=@serververtragtext1,serververtrag6=@serververtrag6,serververtrag5=@serververtrag5,serververtrag4=@serververtrag4,serververtrag3=@serververtrag3,serververtrag2=@serververtrag2,serververtrag1=@serververtrag1,server4bem=@serverbem4,server5bem=@serverbem5,server6bem=@serverbem6,twpw4=@twpw4,twpw5=@twpw5,twpw6=@twpw6,serverpw4=@serverpw4,serverpw5=@serverpw5,serverpw6=@serverpw6,server4benutzer=@serverbn4,server5benutzer=@serverbn5,server6benutzer=@serverbn6,server4tvid=@twid4,server5tvid=@twid5,server6tvid=@twid6,server4vncpw=@vncpass4,server5vncpw=@vncpass5,server6vncpw=@vncpass6,server4ip=@serverip4,server5ip=@serverip5,server6ip=@serverip6,server4bez=@server4bez,server5bez=@server5bez,server6bez=@server6bez, IPAdresse = @pcip, Netzmaske = @netmask, Gateway = @gateway, BemerkungenAlg = @Bemerkungen, DNS = @dns, WINS= @wins, Fernwartungsnummer= @fwnr, IPTK= @iptk, Anlagennummer= @anlnr, Vertrag= @vertrag, Typ= @TKtool, Version=@tkversion, Ansprechpartner= @anspartner, Durchwahl= @durchwahl, Benutzer= @tkuser, Passwort=@tkpasswort, Proxy= @proxyadr, fz= @fz, km=@km, pincode=@pincode, mgw=@ipmgw, geeandert= @geeandert, geeandertdate=@geeandertdate, text7=@rasnr,server1bez=@server1bez, server2bez=@server2bez,server3bez=@server3bez,server1tvid=@twid1,server2tvid=@twid2,server3tvid=@twid3,text1=@twpw1,text2=@twpw2,text3=@twpw3,server1vncpw=@vncpass1,server2vncpw=@vncpass2,server3vncpw=@vncpass3,server1ip=@serverip1,server2ip=@serverip2,server3ip=@serverip3,server1benutzer=@serverbn1,server2benutzer=@serverbn2,server3benutzer=@serverbn3,text4=@serverpw1,text5=@serverpw2,text6=@serverpw3,kdnr=@kdnr,strasse=@strasse,plz=@plz,ort=@ort,fax=@fax,email=@email,destnetmypc=@destnetmypc,destmaskmypc=@destmaskmypc,routegwmypc=@routegwmypc,dfuecon=@dfuecon,dfueuser=@dfueuser,dfuepass=@dfuepass,dfuernr=@dfuernr,routepermmypc=@routepermmypc,callback=@callback,isdn=@isdn,analog=@analog,s2manz=@s2manz,ppanz=@ppanz,pmpanz=@pmpanz,sonstanz=@sonstanz,s2mnr=@s2mnr,ppnr=@ppnr,pmpnr=@pmpnr,sonstnr=@sonstnr,netprovider=@netprovider,nrplan=@nrplan,S0int=@S0int,digint=@digint,anint=@anint,IPint=@IPint,mobilint=@mobilint,eindatum=@eindatum,server1bem=@serverbem1,server2bem=@serverbem2,server3bem=@serverbem3,BProxy=@proxychk,BDHCP=@dhcp,geloescht=@geloescht,b2=@b2 WHERE (Kundenname = @kunde)";
                                     sqlcmd3.ExecuteNonQuery();
-                                    Module1.my(sqlreader2.GetString(1) + " empfangen und lokal geändert");
+                                    Module1.log(sqlreader2.GetString(1) + " empfangen und lokal geändert");
                                     status.Text = sqlreader2.GetString(1) + " empfangen und lokal geändert";
                                 }
                             }
@@ -638,19 +638,19 @@ namespace PelroTra
                                 // row starts with the backup server's archive state.
                                 sqlcmd3.CommandText = "INSERT INTO Kunden (Kundenname, IPAdresse, Netzmaske, Gateway, BemerkungenAlg,geeandert,DNS,WINS,Fernwartungsnummer,IPTK,Anlagennummer,Vertrag,Typ,Version,Ansprechpartner,Durchwahl,Benutzer,Passwort,Proxy,fz,km,pincode,mgw,text7,server1bez,server2bez,server3bez,server1tvid,server2tvid,server3tvid,text1,text2,text3,server1vncpw,server2vncpw,server3vncpw,server1ip,server2ip,server3ip,server1benutzer,server2benutzer,server3benutzer,text4,text5,text6,kdnr,strasse,plz,ort,fax,email,destnetmypc,destmaskmypc,routegwmypc,dfuecon,dfueuser,dfuepass,dfuernr,routepermmypc,callback,isdn,analog,s2manz,ppanz,pmpanz,sonstanz,s2mnr,ppnr,pmpnr,sonstnr,netprovider,nrplan,S0int,digint,anint,IPint,mobilint,eindatum,server1bem,server2bem,server3bem,BProxy,BDHCP,geeandertdate,geloescht,server4bez,server5bez,server6bez,server4ip,server5ip,server6ip,server4vncpw,server5vncpw,server6vncpw,server4tvid,server5tvid,server6tvid,server4benutzer,server5benutzer,server6benutzer,serverpw4,serverpw5,serverpw6,twpw4,twpw5,twpw6,server4bem,server5bem,server6bem,serververtrag1,serververtrag2,serververtrag3,serververtrag4,serververtrag5,serververtrag6,b2,serververtragtext1,serververtragtext2,serververtragtext3,serververtragtext4,serververtragtext5,serververtragtext6,vertragtext) VALUES (@kunde,@pcip,@netmask,@gateway,@Bemerkungen,@geeandert,@dns,@wins,@fwnr,@iptk,@anlnr,@vertrag,@TKtool,@tkversion,@anspartner,@durchwahl,@tkuser,@tkpasswort,@proxyadr,@fz,@km,@pincode,@ipmgw,@rasnr,@server1bez,@server2bez,@server3bez,@twid1,@twid2,@twid3,@twpw1,@twpw2,@twpw3,@vncpass1,@vncpass2,@vncpass3,@serverip1,@serverip2,@serverip3,@serverbn1,@serverbn2,@serverbn3,@serverpw1,@serverpw2,@serverpw3,@kdnr,@strasse,@plz,@ort,@fax,@email,@destnetmypc,@destmaskmypc,@routegwmypc,@dfuecon,@dfueuser,@dfuepass,@dfuernr,@routepermmypc,@callback,@isdn,@analog,@s2manz,@ppanz,@pmpanz,@sonstanz,@s2mnr,@ppnr,@pmpnr,@sonstnr,@netprovider,@nrplan,@S0int,@digint,@anint,@IPint,@mobilint,@eindatum,@serverbem1,@serverbem2,@serverbem3,@proxychk,@dhcp,@geeandertdate,@geloescht,@server4bez,@server5bez,@server6bez,@serverip4,@serverip5,@serverip6,@vncpass4,@vncpass5,@vncpass6,@twid4,@twid5,@twid6,@serverbn4,@serverbn5,@serverbn6,@serverpw4,@serverpw5,@serverpw6,@twpw4,@twpw5,@twpw6,@serverbem4,@serverbem5,@serverbem6,@serververtrag1,@serververtrag2,@serververtrag3,@serververtrag4,@serververtrag5,@serververtrag6,@b2,@serververtragtext1,@serververtragtext2,@serververtragtext3,@serververtragtext4,@serververtragtext5,@serververtragtext6,@vertragtext)";
                                 sqlcmd3.ExecuteNonQuery();
-                                Module1.my(sqlreader2.GetString(1) + " empfangen und lokal angelegt");
+                                Module1.log(sqlreader2.GetString(1) + " empfangen und lokal angelegt");
                                 status.Text = sqlreader2.GetString(1) + " empfangen und lokal angelegt";
                             }
                         }
                         catch (SqlException x)
                         {
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Alle empfangen) " + x.Message);
+                            Module1.log("Datenbankfehler (Alle empfangen) " + x.Message);
                         }
                         catch (Exception x)
                         {
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Alle empfangen) " + x.Message);
+                            Module1.log("Datenbankfehler (Alle empfangen) " + x.Message);
                         }
                         finally
                         {
@@ -663,18 +663,18 @@ namespace PelroTra
                         }
                     }
                     status.Text = "Alle geänderten empfangen";
-                    Module1.my("Alle geänderten empfangen");
+                    Module1.log("Alle geänderten empfangen");
 
                 }
                 catch (SqlException x)
                 {
                     status.Text = "Datenbankfehler";
-                    Module1.my("Datenbankfehler (Alle empfangen) " + x.Message);
+                    Module1.log("Datenbankfehler (Alle empfangen) " + x.Message);
                 }
                 catch (Exception x)
                 {
                     status.Text = "Datenbankfehler";
-                    Module1.my("Datenbankfehler (Alle empfangen) " + x.Message);
+                    Module1.log("Datenbankfehler (Alle empfangen) " + x.Message);
                 }
                 finally
                 {
@@ -688,7 +688,7 @@ namespace PelroTra
                     }
                 }
                 }
-                if (Module1.gl == 1)
+                if (Module1.syncerreichbar == 1)
                 {
                     try
                     {
@@ -704,18 +704,18 @@ namespace PelroTra
                         // The log entry is written only when rows were actually removed.
                         if (sqlcmd3.ExecuteNonQuery() > 0)
                         {
-                            Module1.my("Alte gelöschte Kunden lokal gelöscht");
+                            Module1.log("Alte gelöschte Kunden lokal gelöscht");
                         }
                     }
                     catch (SqlException x)
                     {
                         status.Text = "Datenbankfehler";
-                        Module1.my("Datenbankfehler (Alte gelöschte Kunden lokal löschen) " + x.Message);
+                        Module1.log("Datenbankfehler (Alte gelöschte Kunden lokal löschen) " + x.Message);
                     }
                     catch (Exception x)
                     {
                         status.Text = "Datenbankfehler";
-                        Module1.my("Datenbankfehler (Alte gelöschte Kunden lokal löschen) " + x.Message);
+                        Module1.log("Datenbankfehler (Alte gelöschte Kunden lokal löschen) " + x.Message);
                     }
                     finally
                     {
@@ -727,7 +727,7 @@ namespace PelroTra
                 }
                 // Each step checked the same flag again, so this final message reflects that flag
                 // only, not whether the steps succeeded.
-                if (Module1.gl == 1)
+                if (Module1.syncerreichbar == 1)
                 {
                     status.Text = "SQL Synchronisation abgeschlossen";
                 }

@@ -43,18 +43,18 @@ namespace PelroTra
             // If (-1==ipIndex), don't remove anything from targetIPAddress.
             string strSQLServerOhneInstanz = ipIndex >= 0 ? einstellungendialog.sqlserver.Text.Remove(ipIndex) : einstellungendialog.sqlserver.Text;
             
-            // The body runs only when Module1.fb is false. fb is set to true before any connection
+            // The body runs only when Module1.checkdatabaselaeuft is false. It is set to true before any connection
             // is made, and it is reset on every path that returns or reaches the end of the
             // method, so overlapping calls skip the work.
-            if (Module1.fb == false)
+            if (Module1.checkdatabaselaeuft == false)
             {
-                // The instance suffix was stripped for the mz call only; every connection string
+                // The instance suffix was stripped for the erreichbar call only; every connection string
                 // below uses the full text including the instance. The non-short-circuit '&' means
-                // mz is called even when the text is empty.
-                if (Module1.mz(strSQLServerOhneInstanz) == true & einstellungendialog.sqlserver.Text.Length > 0)
+                // erreichbar is called even when the text is empty.
+                if (Module1.erreichbar(strSQLServerOhneInstanz) == true & einstellungendialog.sqlserver.Text.Length > 0)
                 {
                     //Sperren wenn Server derzeitig angesprochen wird
-                    Module1.fb = true;
+                    Module1.checkdatabaselaeuft = true;
                     // A short 5-second timeout is used for this first reachability probe, so the
                     // user is not kept waiting long before the error message appears. The later
                     // steps use 30 seconds.
@@ -76,12 +76,12 @@ namespace PelroTra
                     catch (SqlException)
                     {
                         // The same message, and the same switching-off of the settings, is shown
-                        // in the else branch when mz rejects the server.
+                        // in the else branch when erreichbar rejects the server.
                         MessageBox.Show("Es ist kein SQL-Server verfügbar\nDatenbankanbindung wurde deaktiviert\nBitte MS-SQL 2005/2008 oder 2012 installieren oder manuell\nin den Einstellungen angeben\nZ.B: LOCALHOST\\SQLEXPRESS", "Fehler!", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                         d = false;
                         einstellungendialog.bsqlserver.Checked = false;
                         toolStripButtonlocalsql.Checked = false;
-                        Module1.gp = 0;
+                        Module1.sqllokal = 0;
                         Profile.Enabled = false;
                     }
                     catch (Exception)
@@ -94,12 +94,12 @@ namespace PelroTra
                         if (con != null)
                             con.Close();
                     }
-                    // This check also returns when gp was already 0 before this call, not only
-                    // after the probe above failed, so no database step runs while gp is 0. The
-                    // flag fb is cleared before leaving so a later call is not skipped.
-                    if (Module1.gp == 0)
+                    // This check also returns when sqllokal was already 0 before this call, not only
+                    // after the probe above failed, so no database step runs while sqllokal is 0. The
+                    // flag checkdatabaselaeuft is cleared before leaving so a later call is not skipped.
+                    if (Module1.sqllokal == 0)
                     {
-                        Module1.fb = false;
+                        Module1.checkdatabaselaeuft = false;
                         return;
                     }
 
@@ -181,7 +181,7 @@ namespace PelroTra
                             // level.
                             cmd.CommandText = "ALTER DATABASE [ipkonfig] SET COMPATIBILITY_LEVEL = 90";
                             // Newer servers no longer know level 90; the options below are set all the same.
-                            try { cmd.ExecuteNonQuery(); } catch (SqlException levelEx) { Module1.my(levelEx.Message); }
+                            try { cmd.ExecuteNonQuery(); } catch (SqlException levelEx) { Module1.log(levelEx.Message); }
 
                             // The IF keeps this statement from failing on servers without
                             // full-text installed. Without it the exception would skip every ALTER
@@ -275,11 +275,11 @@ namespace PelroTra
                         }
                         catch (SqlException createEx)
                         {
-                            Module1.my(createEx.Message);
+                            Module1.log(createEx.Message);
                         }
                         catch (Exception createEx)
                         {
-                            Module1.my(createEx.Message);
+                            Module1.log(createEx.Message);
                         }
                         finally
                         {
@@ -358,13 +358,13 @@ namespace PelroTra
                         catch (SqlException sqlex)
                         {
                             ex = sqlex;
-                            Module1.my("Datenbankfehler (List local DB) " + ex.Message);
+                            Module1.log("Datenbankfehler (List local DB) " + ex.Message);
                             status.Text = ex.Message;
                         }
                         catch (Exception ex_)
                         {
                             ex2 = ex_;
-                            Module1.my("Datenbankfehler (List local DB) " + ex2.Message);
+                            Module1.log("Datenbankfehler (List local DB) " + ex2.Message);
                             status.Text = ex2.Message;
                         }
                         finally
@@ -393,7 +393,7 @@ namespace PelroTra
 
                             // When CommandText is only the procedure name, SQL Server runs it as
                             // an EXEC call. Column 0 of its result is the linked server name, and
-                            // it is compared exactly with the sync server text. Module1.fh is only
+                            // it is compared exactly with the sync server text. Module1.verbindungsserver is only
                             // ever set to true here, never reset.
                             cmd.CommandText = "sp_linkedservers";
 
@@ -403,19 +403,19 @@ namespace PelroTra
                             {
                                 if (rdr.GetString(0) == einstellungendialog.sqlserversync.Text)
                                 {
-                                    Module1.fh = true;
+                                    Module1.verbindungsserver = true;
                                 }
                             }
                         }
                         catch (SqlException sqlex2)
                         {
                             ex = sqlex2;
-                            Module1.my(ex.Message);
+                            Module1.log(ex.Message);
                         }
                         catch (Exception ex_2)
                         {
                             ex2 = ex_2;
-                            Module1.my(ex2.Message);
+                            Module1.log(ex2.Message);
                         }
                         finally
                         {
@@ -476,13 +476,13 @@ namespace PelroTra
                         {
                             ex = sqlex;
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Create Version) " + ex.Message);
+                            Module1.log("Datenbankfehler (Create Version) " + ex.Message);
                         }
                         catch (Exception ex_)
                         {
                             ex2 = ex_;
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Create Version) " + ex2.Message);
+                            Module1.log("Datenbankfehler (Create Version) " + ex2.Message);
                         }
                         finally
                         {
@@ -862,13 +862,13 @@ namespace PelroTra
                         {
                             ex = sqlex;
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Create Kunden) " + ex.Message);
+                            Module1.log("Datenbankfehler (Create Kunden) " + ex.Message);
                         }
                         catch (Exception ex_)
                         {
                             ex2 = ex_;
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Create Kunden) " + ex2.Message);
+                            Module1.log("Datenbankfehler (Create Kunden) " + ex2.Message);
                         }
                         finally
                         {
@@ -1039,13 +1039,13 @@ namespace PelroTra
                         {
                             ex = sqlex;
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Change Kunden) " + ex.Message);
+                            Module1.log("Datenbankfehler (Change Kunden) " + ex.Message);
                         }
                         catch (Exception ex_)
                         {
                             ex2 = ex_;
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Change Kunden) " + ex2.Message);
+                            Module1.log("Datenbankfehler (Change Kunden) " + ex2.Message);
                         }
                         finally
                         {
@@ -1185,13 +1185,13 @@ namespace PelroTra
                         {
                             ex = sqlex;
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Create Tools) " + ex.Message);
+                            Module1.log("Datenbankfehler (Create Tools) " + ex.Message);
                         }
                         catch (Exception ex_)
                         {
                             ex2 = ex_;
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Create Tools) " + ex2.Message);
+                            Module1.log("Datenbankfehler (Create Tools) " + ex2.Message);
                         }
                         finally
                         {
@@ -1384,13 +1384,13 @@ namespace PelroTra
                         {
                             ex = sqlex;
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Create Kundenartikel) " + ex.Message);
+                            Module1.log("Datenbankfehler (Create Kundenartikel) " + ex.Message);
                         }
                         catch (Exception ex_)
                         {
                             ex2 = ex_;
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Create Kundenartikel) " + ex2.Message);
+                            Module1.log("Datenbankfehler (Create Kundenartikel) " + ex2.Message);
                         }
                         finally
                         {
@@ -1506,13 +1506,13 @@ namespace PelroTra
                         {
                             ex = sqlex;
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Create Artikel) " + ex.Message);
+                            Module1.log("Datenbankfehler (Create Artikel) " + ex.Message);
                         }
                         catch (Exception ex_)
                         {
                             ex2 = ex_;
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Create Artikel) " + ex2.Message);
+                            Module1.log("Datenbankfehler (Create Artikel) " + ex2.Message);
                         }
                         finally
                         {
@@ -1606,13 +1606,13 @@ namespace PelroTra
                         {
                             ex = sqlex;
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Create PingIP) " + ex.Message);
+                            Module1.log("Datenbankfehler (Create PingIP) " + ex.Message);
                         }
                         catch (Exception ex_)
                         {
                             ex2 = ex_;
                             status.Text = "Datenbankfehler";
-                            Module1.my("Datenbankfehler (Create PingIP) " + ex2.Message);
+                            Module1.log("Datenbankfehler (Create PingIP) " + ex2.Message);
                         }
                         finally
                         {
@@ -1623,28 +1623,28 @@ namespace PelroTra
                         }
                         // This reset only runs inside the PingIP branch. The assignment at the end
                         // of the method covers every other path.
-                        Module1.fb = false;
+                        Module1.checkdatabaselaeuft = false;
                     }
                 }
                 else
                 {
 
-                    // This branch is reached when mz rejects the instance-free host name, or when
+                    // This branch is reached when erreichbar rejects the instance-free host name, or when
                     // the server text is empty. It switches off the same settings as the failed
                     // probe does.
                     MessageBox.Show("Es ist kein SQL-Server verfügbar\nDatenbankanbindung wurde deaktiviert\nBitte MS-SQL 2005/2008 oder 2012 installieren oder manuell\nin den Einstellungen angeben\nZ.B: LOCALHOST\\SQLEXPRESS", "Fehler!", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 
                     einstellungendialog.bsqlserver.Checked = false;
                     toolStripButtonlocalsql.Checked = false;
-                    Module1.gp = 0;
+                    Module1.sqllokal = 0;
                     Profile.Enabled = false;
-                    Module1.fb = false;
+                    Module1.checkdatabaselaeuft = false;
                 }
             }
 
-            // Reached on every path through the method except the early return, which clears fb
-            // itself. This leaves fb false for the next call.
-            Module1.fb = false;
+            // Reached on every path through the method except the early return, which clears checkdatabaselaeuft
+            // itself. This leaves it false for the next call.
+            Module1.checkdatabaselaeuft = false;
         }
     }
 }

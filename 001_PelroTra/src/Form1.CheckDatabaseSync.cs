@@ -27,7 +27,7 @@ namespace PelroTra
         /// <summary>
         /// Checks that the central sync server can be reached and, if so, creates or updates the
         /// ipkonfigsync database, its login and its tables, then colours the sync menus. Returns
-        /// true only when Module1.gl is 1 at the end. When silent is true, the message boxes are
+        /// true only when Module1.syncerreichbar is 1 at the end. When silent is true, the message boxes are
         /// not shown, and neither is the status text in the blocks that test it.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
@@ -50,17 +50,17 @@ namespace PelroTra
             // backslash, IndexOf returns -1 and the full text is kept.
             vtz = einstellungendialog.sqlserversync.Text.IndexOf("\\");
             s_16 = vtz >= 0 ? einstellungendialog.sqlserversync.Text.Remove(vtz) : einstellungendialog.sqlserversync.Text;
-            // The whole set-up runs only while Module1.fd is false. It is set to true right away
+            // The whole set-up runs only while Module1.checkdatabasesynclaeuft is false. It is set to true right away
             // and cleared before every return inside this branch, so a nested call skips straight
-            // to the final colouring. That call then reports whatever Module1.gl already holds.
-            if (Module1.fd == false)
+            // to the final colouring. That call then reports whatever Module1.syncerreichbar already holds.
+            if (Module1.checkdatabasesynclaeuft == false)
             {
-                // The host part goes through Module1.mz, and the full entry must not be empty. If
+                // The host part goes through Module1.erreichbar, and the full entry must not be empty. If
                 // either test fails, the else branch at the end only marks everything red and
                 // shows no server error.
-                if (Module1.mz(s_16) && einstellungendialog.sqlserversync.Text.Length > 0)
+                if (Module1.erreichbar(s_16) && einstellungendialog.sqlserversync.Text.Length > 0)
                 {
-                    Module1.fd = true;
+                    Module1.checkdatabasesynclaeuft = true;
                     // If the auth box holds neither of the two exact labels, connectionString
                     // stays null here and for every later connection in this call.
                     if (einstellungendialog.sqlserversyncauth.Text == "Windows-Authentifizierung")
@@ -72,12 +72,12 @@ namespace PelroTra
                         connectionString = "Data Source=" + einstellungendialog.sqlserversync.Text + ";User ID=" + einstellungendialog.sauser.Text + ";Password=" + einstellungendialog.sapass.Text + ";Connect Timeout=5";
                     }
                     // Resets all flags for this run. dbokarchiv starts as true and is cleared only
-                    // when the first connection attempt fails. Module1.gl starts
+                    // when the first connection attempt fails. Module1.syncerreichbar starts
                     // at 1 and is lowered only by that same failure.
                     con = null; cmd = null; rdr = null;
                     dbok = false; dbokarchiv = true; kundenpglok = false;
                     versionpglok = false; toolspglok = false; kundenartikelpglok = false; artikelpglok = false; reparaturenpglok = false;
-                    Module1.gl = 1; statuscountdown.ForeColor = Color.Green;
+                    Module1.syncerreichbar = 1; statuscountdown.ForeColor = Color.Green;
 
                     // This is a quick reachability probe with a 5 second timeout. It opens no
                     // database and runs no query; it only tests whether a connection can be
@@ -98,8 +98,8 @@ namespace PelroTra
                         // toolbar buttons and disables renaming. The check at line 90 then returns
                         // early.
                         dbokarchiv = false;
-                        Module1.gl = 0; statuscountdown.ForeColor = Color.Red; artikelListeToolStripMenuItem.ForeColor = Color.Red; artikelListeBearbeitenonlineToolStripMenuItem.ForeColor = Color.Red; datenSendenToolStripMenuItem.ForeColor = Color.Red; änderungenToolStripMenuItem.ForeColor = Color.Red; alleKundenZumAufSQLServerSichernToolStripMenuItem.ForeColor = Color.Red; datenbankSyncF9ToolStripMenuItem.ForeColor = Color.Red; toolStripButtonsync.Visible = false; toolStripButtonsyncnok.Visible = true; umbenennenToolStripMenuItem.Enabled = false; umbenennenToolStripMenuItem.ToolTipText = "Umbenennen nur mit Verbindung zum Server"; toolStripMenuItem50.ForeColor = Color.Red;
-                        Module1.my(sqlEx_4.Message);
+                        Module1.syncerreichbar = 0; statuscountdown.ForeColor = Color.Red; artikelListeToolStripMenuItem.ForeColor = Color.Red; artikelListeBearbeitenonlineToolStripMenuItem.ForeColor = Color.Red; datenSendenToolStripMenuItem.ForeColor = Color.Red; änderungenToolStripMenuItem.ForeColor = Color.Red; alleKundenZumAufSQLServerSichernToolStripMenuItem.ForeColor = Color.Red; datenbankSyncF9ToolStripMenuItem.ForeColor = Color.Red; toolStripButtonsync.Visible = false; toolStripButtonsyncnok.Visible = true; umbenennenToolStripMenuItem.Enabled = false; umbenennenToolStripMenuItem.ToolTipText = "Umbenennen nur mit Verbindung zum Server"; toolStripMenuItem50.ForeColor = Color.Red;
+                        Module1.log(sqlEx_4.Message);
                     }
                     finally
                     {
@@ -109,9 +109,9 @@ namespace PelroTra
                         if (con != null) con.Close();
                     }
 
-                    // Early exit after a failed probe. Module1.fd is cleared so the next call can
+                    // Early exit after a failed probe. Module1.checkdatabasesynclaeuft is cleared so the next call can
                     // try again from the start.
-                    if (Module1.gl == 0) { statuscountdown.ForeColor = Color.Red; artikelListeToolStripMenuItem.ForeColor = Color.Red; artikelListeBearbeitenonlineToolStripMenuItem.ForeColor = Color.Red; datenSendenToolStripMenuItem.ForeColor = Color.Red; änderungenToolStripMenuItem.ForeColor = Color.Red; alleKundenZumAufSQLServerSichernToolStripMenuItem.ForeColor = Color.Red; datenbankSyncF9ToolStripMenuItem.ForeColor = Color.Red; toolStripButtonsync.Visible = false; toolStripButtonsyncnok.Visible = true; umbenennenToolStripMenuItem.Enabled = false; umbenennenToolStripMenuItem.ToolTipText = "Umbenennen nur mit Verbindung zum Server"; toolStripMenuItem50.ForeColor = Color.Red; Module1.fd = false; return false; }
+                    if (Module1.syncerreichbar == 0) { statuscountdown.ForeColor = Color.Red; artikelListeToolStripMenuItem.ForeColor = Color.Red; artikelListeBearbeitenonlineToolStripMenuItem.ForeColor = Color.Red; datenSendenToolStripMenuItem.ForeColor = Color.Red; änderungenToolStripMenuItem.ForeColor = Color.Red; alleKundenZumAufSQLServerSichernToolStripMenuItem.ForeColor = Color.Red; datenbankSyncF9ToolStripMenuItem.ForeColor = Color.Red; toolStripButtonsync.Visible = false; toolStripButtonsyncnok.Visible = true; umbenennenToolStripMenuItem.Enabled = false; umbenennenToolStripMenuItem.ToolTipText = "Umbenennen nur mit Verbindung zum Server"; toolStripMenuItem50.ForeColor = Color.Red; Module1.checkdatabasesynclaeuft = false; return false; }
 
 
                     // tg is always true, so each "== tg" comparison in this method is simply a
@@ -135,11 +135,11 @@ namespace PelroTra
                         }
                         catch (SqlException sqlEx_6)
                         {
-                            Module1.my(sqlEx_6.Message);
+                            Module1.log(sqlEx_6.Message);
                         }
                         catch (Exception e_6)
                         {
-                            Module1.my(e_6.Message);
+                            Module1.log(e_6.Message);
                         }
                         finally
                         {
@@ -152,9 +152,9 @@ namespace PelroTra
 
                     // Registers the sync server as a linked server on the local server from
                     // einstellungendialog.sqlserver, always using Windows authentication. This
-                    // runs only while Module1.fh is false. Because fh is set in the finally block,
+                    // runs only while Module1.verbindungsserver is false. Because it is set in the finally block,
                     // a failed attempt is not repeated either.
-                    if ((dbokarchiv) && !Module1.fh)
+                    if ((dbokarchiv) && !Module1.verbindungsserver)
                     {
                         try
                         {
@@ -218,11 +218,11 @@ namespace PelroTra
                         catch (SqlException sqlEx_7p)
                         {
 
-                            Module1.my(sqlEx_7p.Message);
+                            Module1.log(sqlEx_7p.Message);
                         }
                         catch (Exception e_7p)
                         {
-                            Module1.my(e_7p.Message);
+                            Module1.log(e_7p.Message);
                         }
                         finally
                         {
@@ -230,7 +230,7 @@ namespace PelroTra
                             if (con != null) con.Close();
                             // This is set even on failure, so the linked server set-up runs at
                             // most once per process.
-                            Module1.fh = true;
+                            Module1.verbindungsserver = true;
                         }
                     }
 
@@ -272,7 +272,7 @@ namespace PelroTra
                             // the server version it is created on.
                             cmd.CommandText = "ALTER DATABASE [ipkonfigsync] SET COMPATIBILITY_LEVEL = 90";
                             // Newer servers no longer know level 90; the options below are set all the same.
-                            try { cmd.ExecuteNonQuery(); } catch (SqlException levelEx) { Module1.my(levelEx.Message); }
+                            try { cmd.ExecuteNonQuery(); } catch (SqlException levelEx) { Module1.log(levelEx.Message); }
                             //FULLTEXT aktivieren
                             cmd.CommandText = "IF (1 = FULLTEXTSERVICEPROPERTY('IsFullTextInstalled')) begin EXEC [ipkonfigsync].[dbo].[sp_fulltext_database] @action = 'enable' end";
                             cmd.ExecuteNonQuery();
@@ -339,11 +339,11 @@ namespace PelroTra
                         catch (SqlException sqlEx_7)
                         {
                             //Bei 2tem Start ist DB schon da
-                            Module1.my(sqlEx_7.Message);
+                            Module1.log(sqlEx_7.Message);
                         }
                         catch (Exception e_7)
                         {
-                            Module1.my(e_7.Message);
+                            Module1.log(e_7.Message);
                         }
                         finally
                         {
@@ -396,11 +396,11 @@ namespace PelroTra
                         }
                         catch (SqlException sqlEx_9)
                         {
-                            Module1.my("SQL User auflisten: " + sqlEx_9.Message);
+                            Module1.log("SQL User auflisten: " + sqlEx_9.Message);
                         }
                         catch (Exception e_9)
                         {
-                            Module1.my("SQL User auflisten: " + e_9.Message);
+                            Module1.log("SQL User auflisten: " + e_9.Message);
                         }
                         finally
                         {
@@ -447,11 +447,11 @@ namespace PelroTra
                             }
                             catch (SqlException sqlEx_15)
                             {
-                                Module1.my("SQL User anlegen: " + sqlEx_15.Message);
+                                Module1.log("SQL User anlegen: " + sqlEx_15.Message);
                             }
                             catch (Exception e_15)
                             {
-                                Module1.my("SQL User anlegen: " + e_15.Message);
+                                Module1.log("SQL User anlegen: " + e_15.Message);
                             }
                             finally
                             {
@@ -503,7 +503,7 @@ namespace PelroTra
                         }
                         catch (SqlException sqlEx_17)
                         {
-                            Module1.my("Datenbankfehler (List SyncServer DB) " + sqlEx_17.Message);
+                            Module1.log("Datenbankfehler (List SyncServer DB) " + sqlEx_17.Message);
                             // Unlike the create blocks, this status text is set even when silent
                             // is true, and it holds the raw exception message.
                             status.Text = sqlEx_17.Message;
@@ -511,7 +511,7 @@ namespace PelroTra
                         }
                         catch (Exception e_17)
                         {
-                            Module1.my("Datenbankfehler (List SyncServer DB) " + e_17.Message);
+                            Module1.log("Datenbankfehler (List SyncServer DB) " + e_17.Message);
                             status.Text = e_17.Message;
                         }
                         finally
@@ -571,13 +571,13 @@ namespace PelroTra
                             catch (SqlException sqlEx_21)
                             {
                                 status.Text = "Datenbankfehler";
-                                Module1.my("Datenbankfehler (Create Version Sync) " + sqlEx_21.Message);
+                                Module1.log("Datenbankfehler (Create Version Sync) " + sqlEx_21.Message);
 
                             }
                             catch (Exception e_21)
                             {
                                 status.Text = "Datenbankfehler";
-                                Module1.my("Datenbankfehler (Create Version Sync) " + e_21.Message);
+                                Module1.log("Datenbankfehler (Create Version Sync) " + e_21.Message);
                             }
                             finally
                             {
@@ -1114,12 +1114,12 @@ namespace PelroTra
                                 // In the create blocks the status line respects silent; the
                                 // Version and upgrade blocks set it regardless.
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.my("Datenbankfehler (Create Kunden Sync) " + sqlEx_23.Message);
+                                Module1.log("Datenbankfehler (Create Kunden Sync) " + sqlEx_23.Message);
                             }
                             catch (Exception e_23)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.my("Datenbankfehler (Create Kunden Sync) " + e_23.Message);
+                                Module1.log("Datenbankfehler (Create Kunden Sync) " + e_23.Message);
                             }
                             finally
                             {
@@ -1325,13 +1325,13 @@ namespace PelroTra
                                 // block. They are retried on the next call, because every step
                                 // checks first.
                                 status.Text = "Datenbankfehler";
-                                Module1.my("Datenbankfehler (Change Kunden Sync) " + sqlEx_25.Message);
+                                Module1.log("Datenbankfehler (Change Kunden Sync) " + sqlEx_25.Message);
 
                             }
                             catch (Exception e_25)
                             {
                                 status.Text = "Datenbankfehler";
-                                Module1.my("Datenbankfehler (Change Kunden Sync) " + e_25.Message);
+                                Module1.log("Datenbankfehler (Change Kunden Sync) " + e_25.Message);
                             }
                             finally
                             {
@@ -1452,12 +1452,12 @@ namespace PelroTra
                             catch (SqlException sqlEx_27)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.my("Datenbankfehler (Create Tools Sync) " + sqlEx_27.Message);
+                                Module1.log("Datenbankfehler (Create Tools Sync) " + sqlEx_27.Message);
                             }
                             catch (Exception e_27)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.my("Datenbankfehler (Create Tools Sync) " + e_27.Message);
+                                Module1.log("Datenbankfehler (Create Tools Sync) " + e_27.Message);
                             }
                             finally
                             {
@@ -1617,12 +1617,12 @@ namespace PelroTra
                             catch (SqlException sqlEx_29)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.my("Datenbankfehler (Create Kundenartikel Sync) " + sqlEx_29.Message);
+                                Module1.log("Datenbankfehler (Create Kundenartikel Sync) " + sqlEx_29.Message);
                             }
                             catch (Exception e_29)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.my("Datenbankfehler (Create Kundenartikel Sync) " + e_29.Message);
+                                Module1.log("Datenbankfehler (Create Kundenartikel Sync) " + e_29.Message);
                             }
                             finally
                             {
@@ -1722,12 +1722,12 @@ namespace PelroTra
                             catch (SqlException sqlEx_30)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.my("Datenbankfehler (Create Artikel Sync) " + sqlEx_30.Message);
+                                Module1.log("Datenbankfehler (Create Artikel Sync) " + sqlEx_30.Message);
                             }
                             catch (Exception e_30)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.my("Datenbankfehler (Create Artikel Sync) " + e_30.Message);
+                                Module1.log("Datenbankfehler (Create Artikel Sync) " + e_30.Message);
                             }
                             finally
                             {
@@ -1855,12 +1855,12 @@ namespace PelroTra
                             catch (SqlException sqlEx_31)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.my("Datenbankfehler (Create Reparaturen Sync) " + sqlEx_31.Message);
+                                Module1.log("Datenbankfehler (Create Reparaturen Sync) " + sqlEx_31.Message);
                             }
                             catch (Exception e_31)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.my("Datenbankfehler (Create Reparaturen Sync) " + e_31.Message);
+                                Module1.log("Datenbankfehler (Create Reparaturen Sync) " + e_31.Message);
                             }
                             finally
                             {
@@ -1879,14 +1879,14 @@ namespace PelroTra
                 {
                     // This is reached when the host check fails or the server entry is empty. No
                     // connection is tried, and the result returns false through line 1741 with
-                    // Module1.fd cleared.
+                    // Module1.checkdatabasesynclaeuft cleared.
                     if (!silent) MessageBox.Show("Zentraler Datenbankserver nicht verfügbar\nBitte in den Einstellungen angeben oder ändern!\nZ.B: SERVERNAME\\SQLEXPRESS\n\nOder Netzwerkverbindung prüfen", "Fehler!", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    Module1.gl = 0; statuscountdown.ForeColor = Color.Red; artikelListeToolStripMenuItem.ForeColor = Color.Red; artikelListeBearbeitenonlineToolStripMenuItem.ForeColor = Color.Red; datenSendenToolStripMenuItem.ForeColor = Color.Red; änderungenToolStripMenuItem.ForeColor = Color.Red; alleKundenZumAufSQLServerSichernToolStripMenuItem.ForeColor = Color.Red; datenbankSyncF9ToolStripMenuItem.ForeColor = Color.Red; toolStripButtonsync.Visible = false; toolStripButtonsyncnok.Visible = true; umbenennenToolStripMenuItem.Enabled = false; umbenennenToolStripMenuItem.ToolTipText = "Umbenennen nur mit Verbindung zum Server"; toolStripMenuItem50.ForeColor = Color.Red;
+                    Module1.syncerreichbar = 0; statuscountdown.ForeColor = Color.Red; artikelListeToolStripMenuItem.ForeColor = Color.Red; artikelListeBearbeitenonlineToolStripMenuItem.ForeColor = Color.Red; datenSendenToolStripMenuItem.ForeColor = Color.Red; änderungenToolStripMenuItem.ForeColor = Color.Red; alleKundenZumAufSQLServerSichernToolStripMenuItem.ForeColor = Color.Red; datenbankSyncF9ToolStripMenuItem.ForeColor = Color.Red; toolStripButtonsync.Visible = false; toolStripButtonsyncnok.Visible = true; umbenennenToolStripMenuItem.Enabled = false; umbenennenToolStripMenuItem.ToolTipText = "Umbenennen nur mit Verbindung zum Server"; toolStripMenuItem50.ForeColor = Color.Red;
                 }
             }
-            // Module1.gl is 1 whenever the probe did not fail, even if later
+            // Module1.syncerreichbar is 1 whenever the probe did not fail, even if later
             // set-up steps failed and were only logged. So true means reachable, not fully set up.
-            if (Module1.gl == 1)
+            if (Module1.syncerreichbar == 1)
             {
                 statuscountdown.ForeColor = Color.Green;
                 artikelListeToolStripMenuItem.ForeColor = Color.Green;
@@ -1900,12 +1900,12 @@ namespace PelroTra
                 umbenennenToolStripMenuItem.Enabled = true;
                 toolStripMenuItem50.ForeColor = Color.Green;
                 // Cleared before returning so the next call runs the full check again.
-                Module1.fd = false;
+                Module1.checkdatabasesynclaeuft = false;
                 return true;
             }
-            // Reached after the else branch, or on a nested call that found Module1.gl not equal
+            // Reached after the else branch, or on a nested call that found Module1.syncerreichbar not equal
             // to 1.
-            Module1.fd = false;
+            Module1.checkdatabasesynclaeuft = false;
             return false;
         }
     }

@@ -73,7 +73,7 @@ namespace PelroTra
             {
                 err = ee;
                 status.Text = "Kein Zugriff auf SOFTWARE\\Shamrock\\CapiServ";
-                Module1.my("Kein Zugriff auf SOFTWARE\\Shamrock\\CapiServ" + err.Message);
+                Module1.log("Kein Zugriff auf SOFTWARE\\Shamrock\\CapiServ" + err.Message);
             }
 
             //VCAPI-Tool setzen
@@ -146,18 +146,18 @@ namespace PelroTra
             {
                 toolStripButtonloud.Visible = true;
                 toolStripButtonmute.Visible = false;
-                Module1.ff = true;
+                Module1.ton = true;
             }
             else
             {
                 toolStripButtonloud.Visible = false;
                 toolStripButtonmute.Visible = true;
-                Module1.ff = false;
+                Module1.ton = false;
             }
 
             //Route-on-DfÜ-Option
-            Module1.hp = (int)Regkey1.GetValue("bdfueroute", 0);
-            if (Module1.hp == 1)
+            Module1.bdfueroute = (int)Regkey1.GetValue("bdfueroute", 0);
+            if (Module1.bdfueroute == 1)
             {
                 routeBeiDFÜVerbindungToolStripMenuItem.Checked = true;
             }
@@ -167,8 +167,8 @@ namespace PelroTra
             }
 
             //USE-SQL-Server-Option
-            Module1.gp = (int)Regkey1.GetValue("usesqlserver", 0);
-            if (Module1.gp == 1)
+            Module1.sqllokal = (int)Regkey1.GetValue("usesqlserver", 0);
+            if (Module1.sqllokal == 1)
             {
                 einstellungendialog.bsqlserver.Checked = true;
                 toolStripButtonlocalsql.Checked = true;
@@ -196,7 +196,7 @@ namespace PelroTra
             //SQL-Server
             //SQL-Server suchen
 
-            if ((einstellungendialog.sqlserver.Text.Length < 1) && (Module1.gp == 1))
+            if ((einstellungendialog.sqlserver.Text.Length < 1) && (Module1.sqllokal == 1))
             {
                 status.Text = "Suche SQL-Server";
                 if (einstellungendialog.sqlserver.Items.Count < 1)
@@ -236,7 +236,7 @@ namespace PelroTra
                     System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 einstellungendialog.bsqlserver.Checked = false;
                 toolStripButtonlocalsql.Checked = false;
-                Module1.gp = 0;
+                Module1.sqllokal = 0;
             }
 
             einstellungendialog.sqlserversyncauth.Text = Regkey1.GetValue("sqlserversyncauth", "").ToString();
@@ -391,7 +391,7 @@ namespace PelroTra
             einstellungendialog.sauser.Text = Regkey1.GetValue("sauser", "").ToString();
             einstellungendialog.sapass.Text = Regkey1.GetValue("sapass", "").ToString();
 
-            if (Module1.gp == 1)
+            if (Module1.sqllokal == 1)
             {
                 checkdatabase();
             }
@@ -454,8 +454,8 @@ namespace PelroTra
 
             einstellungendialog.amtprefixcapi.Text = Regkey1.GetValue("AmtprefixCAPI", "").ToString();
 
-            Module1.gr = (int)Regkey1.GetValue("autoupdate", 1);
-            if (Module1.gr == 1)
+            Module1.autoupdate = (int)Regkey1.GetValue("autoupdate", 1);
+            if (Module1.autoupdate == 1)
             {
                 autoupdateToolStripMenuItem.Checked = true;
             }
@@ -469,8 +469,8 @@ namespace PelroTra
                 System.IO.File.Delete("Tapi32.dll");
             }
 
-            Module1.gt = (int)Regkey1.GetValue("vtapi", 0);
-            if (Module1.gt == 1)
+            Module1.vtapi = (int)Regkey1.GetValue("vtapi", 0);
+            if (Module1.vtapi == 1)
             {
                 if (System.IO.File.Exists("Tapi32.dll.tmp"))
                 {
@@ -502,8 +502,8 @@ namespace PelroTra
                 einstellungendialog.vtapi.Checked = false;
             }
 
-            Module1.gz = (int)Regkey1.GetValue("Amtprefixb", 0);
-            if (Module1.gz == 1)
+            Module1.amtprefixb = (int)Regkey1.GetValue("Amtprefixb", 0);
+            if (Module1.amtprefixb == 1)
             {
                 einstellungendialog.amtprefixb.Checked = true;
                 einstellungendialog.amtprefix.Enabled = true;
@@ -515,8 +515,8 @@ namespace PelroTra
                 einstellungendialog.amtprefix.Enabled = false;
             }
 
-            Module1.gx = (int)Regkey1.GetValue("amtprefixcapib", 0);
-            if (Module1.gx == 1)
+            Module1.amtprefixcapib = (int)Regkey1.GetValue("amtprefixcapib", 0);
+            if (Module1.amtprefixcapib == 1)
             {
                 einstellungendialog.amtprefixcapib.Checked = true;
                 einstellungendialog.amtprefixcapi.Enabled = true;
@@ -527,8 +527,8 @@ namespace PelroTra
                 einstellungendialog.amtprefixcapi.Enabled = false;
             }
 
-            Module1.gv = (int)Regkey1.GetValue("lnaddipkonfigopen", 0);
-            if (Module1.gv == 1)
+            Module1.lnaddipkonfigopen = (int)Regkey1.GetValue("lnaddipkonfigopen", 0);
+            if (Module1.lnaddipkonfigopen == 1)
             {
                 einstellungendialog.lnaddipkonfigopen.Checked = true;
             }
@@ -556,9 +556,9 @@ namespace PelroTra
                 einstellungendialog.usetapi.Checked = false;
             }
 
-            Module1.hh = (int)Regkey1.GetValue("VCAPI", 0);
-            Module1.hn = (int)Regkey1.GetValue("ontop", 0);
-            Module1.hf = (int)Regkey1.GetValue("viewkey", 1);
+            Module1.vcapi = (int)Regkey1.GetValue("VCAPI", 0);
+            Module1.ontop = (int)Regkey1.GetValue("ontop", 0);
+            Module1.viewkey = (int)Regkey1.GetValue("viewkey", 1);
             {
                 System.Drawing.Point p = new System.Drawing.Point();
                 p.X = (int)Regkey1.GetValue("x", 1);
@@ -567,7 +567,7 @@ namespace PelroTra
             }
 
             // Passwort im Klartext?
-            if (Module1.hf == 1)
+            if (Module1.viewkey == 1)
             {
                 passwortAnzeigen.Checked = true;
                 tkpasswort.PasswordChar = '\0';
@@ -600,7 +600,7 @@ namespace PelroTra
                 einstellungendialog.sapass.PasswordChar = '*';
             }
 
-            if (Module1.hn == 1)
+            if (Module1.ontop == 1)
             {
                 TopMost = true;
                 allwaysOnTop.Checked = true;
@@ -611,7 +611,7 @@ namespace PelroTra
                 allwaysOnTop.Checked = false;
             }
 
-            if (Module1.hh == 1)
+            if (Module1.vcapi == 1)
             {
                 vcapitool.Checked = true;
             }

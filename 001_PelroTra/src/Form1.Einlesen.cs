@@ -46,17 +46,17 @@ namespace PelroTra
 
 		private void alleKundenZumAufSQLServerSichernToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			if (Module1.gp == 1)
+			if (Module1.sqllokal == 1)
 			{
 				// An empty sync server name shows a message and sends nothing.
 				if (einstellungendialog.sqlserversync.Text.Length > 0)
 				{
 					ProgressBarsql.Value = 0;
 					// The progress maximum is the customer count from the last customer load.
-					ProgressBarsql.Maximum = Module1.ge;
+					ProgressBarsql.Maximum = Module1.kundenanzahl;
 					checkdatabasesync(false, false);
-					// The background send starts only when Module1.gl is 1 after the sync check.
-					if (Module1.gl == 1)
+					// The background send starts only when Module1.syncerreichbar is 1 after the sync check.
+					if (Module1.syncerreichbar == 1)
 					{
 						backgroundsqlsendall.RunWorkerAsync();
 					}
@@ -118,7 +118,7 @@ namespace PelroTra
 				{
 					exs = sqlEx;
 					status.Text = "Datenbankfehler";
-					Module1.my("Datenbankfehler (Tools Version einlesen) " + exs.Message);
+					Module1.log("Datenbankfehler (Tools Version einlesen) " + exs.Message);
 					// Only SQL errors uncheck the local server toggles. Other errors are just
 					// logged.
 					einstellungendialog.bsqlserver.Checked = false;
@@ -128,7 +128,7 @@ namespace PelroTra
 				{
 					ex = eddx;
 					status.Text = "Datenbankfehler";
-					Module1.my("Datenbankfehler (Tools Version einlesen) " + ex.Message);
+					Module1.log("Datenbankfehler (Tools Version einlesen) " + ex.Message);
 				}
 				finally
 				{
@@ -213,12 +213,12 @@ namespace PelroTra
 			catch (System.Data.SqlClient.SqlException sqlExa)
 			{
 				sqlEx = sqlExa;
-				Module1.my(sqlEx.Message);
+				Module1.log(sqlEx.Message);
 			}
 			catch (System.Exception eddx)
 			{
 				ex = eddx;
-				Module1.my(ex.Message);
+				Module1.log(ex.Message);
 			}
 			finally
 			{
@@ -231,8 +231,8 @@ namespace PelroTra
 					sqlConnection.Close();
 				}
 
-				// Set in finally, so Module1.fh becomes true whether the update worked or failed.
-				Module1.fh = true;
+				// Set in finally, so Module1.verbindungsserver becomes true whether the update worked or failed.
+				Module1.verbindungsserver = true;
 
 			}
 		}
@@ -289,12 +289,12 @@ namespace PelroTra
 			catch (System.Data.SqlClient.SqlException sqlExa)
 			{
 				sqlEx = sqlExa;
-				Module1.my(sqlEx.Message);
+				Module1.log(sqlEx.Message);
 			}
 			catch (System.Exception eddx)
 			{
 				ex = eddx;
-				Module1.my(ex.Message);
+				Module1.log(ex.Message);
 			}
 			finally
 			{
@@ -307,8 +307,8 @@ namespace PelroTra
 					sqlConnection.Close();
 				}
 
-				// Set in finally, so Module1.fh becomes true whether the update worked or failed.
-				Module1.fh = true;
+				// Set in finally, so Module1.verbindungsserver becomes true whether the update worked or failed.
+				Module1.verbindungsserver = true;
 
 			}
 		}
@@ -339,7 +339,7 @@ namespace PelroTra
                         
                         
 
-			if (Module1.gp == 1)
+			if (Module1.sqllokal == 1)
 			{
 			
 
@@ -388,10 +388,10 @@ namespace PelroTra
 				{
 					exs = sqlEx;
 					status.Text = "Datenbankfehler";
-					Module1.my("Datenbankfehler (Alle Tools einlesen) " + exs.Message);
-					// A SQL error sets Module1.gp to 0, and the other loaders then skip the
+					Module1.log("Datenbankfehler (Alle Tools einlesen) " + exs.Message);
+					// A SQL error sets Module1.sqllokal to 0, and the other loaders then skip the
 					// database. Other exceptions leave it unchanged.
-					Module1.gp = 0;
+					Module1.sqllokal = 0;
 					einstellungendialog.bsqlserver.Checked = false;
 					toolStripButtonlocalsql.Checked = false;
 					Profile.Enabled = false;
@@ -400,7 +400,7 @@ namespace PelroTra
 				{
 					ex = eddx;
 					status.Text = "Datenbankfehler";
-					Module1.my("Datenbankfehler (Alle Tools einlesen) " + ex.Message);
+					Module1.log("Datenbankfehler (Alle Tools einlesen) " + ex.Message);
 				}
 				finally
 				{
@@ -445,7 +445,7 @@ namespace PelroTra
 			}
 
 
-			pf.progbeep = Module1.ff;
+			pf.progbeep = Module1.ton;
 
 			pf.Show();
 
@@ -486,9 +486,9 @@ namespace PelroTra
 			ex = null;
 			
 
-			// Nothing is stored without a server name, without Module1.gp being 1, or for an empty
+			// Nothing is stored without a server name, without Module1.sqllokal being 1, or for an empty
 			// address. str must not be null.
-			if (einstellungendialog.sqlserver.Text.Length > 0 && Module1.gp == 1 && str.Length > 0)
+			if (einstellungendialog.sqlserver.Text.Length > 0 && Module1.sqllokal == 1 && str.Length > 0)
 			{
 				constring = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
 
@@ -523,13 +523,13 @@ namespace PelroTra
 				{
 					exs = sqlEx;
 					status.Text = "Datenbankfehler";
-					Module1.my("Datenbankfehler (neu) " + exs.Message);
+					Module1.log("Datenbankfehler (neu) " + exs.Message);
 				}
 				catch (System.Exception eddx)
 				{
 					ex = eddx;
 					status.Text = "Datenbankfehler";
-					Module1.my("Datenbankfehler (neu) " + ex.Message);
+					Module1.log("Datenbankfehler (neu) " + ex.Message);
 				}
 				finally
 				{
@@ -557,7 +557,7 @@ namespace PelroTra
 			ex = null;
 			
 
-			if (Module1.gp == 1)
+			if (Module1.sqllokal == 1)
 			{
 			
 
@@ -588,10 +588,10 @@ namespace PelroTra
 				{
 					exs = sqlEx;
 					status.Text = "Datenbankfehler";
-					Module1.my("Datenbankfehler (Alle Adressen einlesen) " + exs.Message);
-					// A SQL error sets Module1.gp to 0, and the other loaders then skip the
+					Module1.log("Datenbankfehler (Alle Adressen einlesen) " + exs.Message);
+					// A SQL error sets Module1.sqllokal to 0, and the other loaders then skip the
 					// database.
-					Module1.gp = 0;
+					Module1.sqllokal = 0;
 					einstellungendialog.bsqlserver.Checked = false;
 					toolStripButtonlocalsql.Checked = false;
 				}
@@ -599,7 +599,7 @@ namespace PelroTra
 				{
 					ex = eddx;
 					status.Text = "Datenbankfehler";
-					Module1.my("Datenbankfehler (Alle Adressen einlesen) " + ex.Message);
+					Module1.log("Datenbankfehler (Alle Adressen einlesen) " + ex.Message);
 				}
 				finally
 				{
@@ -636,7 +636,7 @@ namespace PelroTra
 			exs = null;
 			ex = null;
 
-			if (Module1.gp == 1)
+			if (Module1.sqllokal == 1)
 			{
 
 				constring = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
@@ -655,14 +655,14 @@ namespace PelroTra
 					sqlCommand.CommandText = "SELECT     Artikel.Artikel FROM Artikel WHERE (bit1=0)";
 					sqlDataReader = sqlCommand.ExecuteReader();
 
-					// Module1.fx counts the rows with bit1=0. artikel keeps only the last name
+					// Module1.artikelanzahl counts the rows with bit1=0. artikel keeps only the last name
 					// read.
-					Module1.fx = 0;
+					Module1.artikelanzahl = 0;
 
 					while (sqlDataReader.Read())
 					{
 
-						Module1.fx = Module1.fx + 1;
+						Module1.artikelanzahl = Module1.artikelanzahl + 1;
 						artikel = sqlDataReader.GetString(0);
 					}
 
@@ -672,8 +672,8 @@ namespace PelroTra
 				{
 					exs = sqlEx;
 					status.Text = "Datenbankfehler";
-					Module1.my("Datenbankfehler (Alle Artikel einlesen) " + exs.Message);
-					Module1.gp = 0;
+					Module1.log("Datenbankfehler (Alle Artikel einlesen) " + exs.Message);
+					Module1.sqllokal = 0;
 					einstellungendialog.bsqlserver.Checked = false;
 					toolStripButtonlocalsql.Checked = false;
 					Profile.Enabled = false;
@@ -682,7 +682,7 @@ namespace PelroTra
 				{
 					ex = eddx;
 					status.Text = "Datenbankfehler";
-					Module1.my("Datenbankfehler (Alle Artikel einlesen) " + ex.Message);
+					Module1.log("Datenbankfehler (Alle Artikel einlesen) " + ex.Message);
 				}
 				finally
 				{
@@ -727,7 +727,7 @@ namespace PelroTra
 			artikel = null;
 
 
-			if (Module1.gp == 1)
+			if (Module1.sqllokal == 1)
 			{
 
 				constring = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
@@ -763,13 +763,13 @@ namespace PelroTra
 					}
 					sqlDataReader = sqlCommand.ExecuteReader();
 
-					// Module1.ge is reset and then counts the customers read. The menu handler
+					// Module1.kundenanzahl is reset and then counts the customers read. The menu handler
 					// uses it as the progress maximum.
-					Module1.ge = 0;
+					Module1.kundenanzahl = 0;
 
 					while (sqlDataReader.Read())
 					{
-						Module1.ge = Module1.ge + 1;
+						Module1.kundenanzahl = Module1.kundenanzahl + 1;
 						artikel = sqlDataReader.GetString(0);
 						Profile.Items.Add(artikel);
 						msprofile.Items.Add(artikel);
@@ -791,7 +791,7 @@ namespace PelroTra
 							catch (System.Exception ex)
 							{
 								status.Text = "Kundendatenpfad konnte nicht erstellt werden!";
-								Module1.my("Kundendatenpfad konnte nicht erstellt werden! " + ex.Message + "\n\n" + einstellungendialog.kundendatenpfad.Text + artikel);
+								Module1.log("Kundendatenpfad konnte nicht erstellt werden! " + ex.Message + "\n\n" + einstellungendialog.kundendatenpfad.Text + artikel);
 							}
 						}
 					}
@@ -799,8 +799,8 @@ namespace PelroTra
 				catch (System.Data.SqlClient.SqlException eddx)
 				{
 					status.Text = "Datenbankfehler";
-					Module1.my("Datenbankfehler (Alle einlesen) " + eddx.Message);
-					Module1.gp = 0;
+					Module1.log("Datenbankfehler (Alle einlesen) " + eddx.Message);
+					Module1.sqllokal = 0;
 					einstellungendialog.bsqlserver.Checked = false;
 					toolStripButtonlocalsql.Checked = false;
 					Profile.Enabled = false;
@@ -808,7 +808,7 @@ namespace PelroTra
 				catch (System.Exception ex)
 				{
 					status.Text = "Datenbankfehler";
-					Module1.my("Datenbankfehler (Alle einlesen) " + ex.Message);
+					Module1.log("Datenbankfehler (Alle einlesen) " + ex.Message);
 				}
 				finally
 				{
@@ -853,7 +853,7 @@ namespace PelroTra
 				}
 				catch (System.Data.SqlClient.SqlException exa)
 				{
-					Module1.my(exa.Message);
+					Module1.log(exa.Message);
 				}
 
 
@@ -875,9 +875,9 @@ namespace PelroTra
 					}
 
 
-					// When Module1.nb returns a node, the child goes under it. Otherwise a new top
+					// When Module1.knoten returns a node, the child goes under it. Otherwise a new top
 					// node is created with the child.
-					currentnode = Module1.nb(ortneu, treeView1);
+					currentnode = Module1.knoten(ortneu, treeView1);
 					if (currentnode != null)
 					{
 						newnode = new System.Windows.Forms.TreeNode(dataSet2.Tables[0].Rows[x][0].ToString());
@@ -984,13 +984,13 @@ namespace PelroTra
 			{
 				exs = sqlEx;
 				status.Text = "Datenbankfehler";
-				Module1.my("Datenbankfehler (Kunden vorhanden?) " + exs.Message);
+				Module1.log("Datenbankfehler (Kunden vorhanden?) " + exs.Message);
 			}
 			catch (System.Exception eddx)
 			{
 				ex = eddx;
 				status.Text = "Datenbankfehler";
-				Module1.my("Datenbankfehler (Kunden vorhanden?) " + ex.Message);
+				Module1.log("Datenbankfehler (Kunden vorhanden?) " + ex.Message);
 			}
 			finally
 			{
@@ -1067,13 +1067,13 @@ namespace PelroTra
 			{
 				exs = sqlEx;
 				status.Text = "Datenbankfehler";
-				Module1.my("Datenbankfehler (Kunden vorhanden?) " + exs.Message);
+				Module1.log("Datenbankfehler (Kunden vorhanden?) " + exs.Message);
 			}
 			catch (System.Exception eddx)
 			{
 				ex = eddx;
 				status.Text = "Datenbankfehler";
-				Module1.my("Datenbankfehler (Kunden vorhanden?) " + ex.Message);
+				Module1.log("Datenbankfehler (Kunden vorhanden?) " + ex.Message);
 			}
 			finally
 			{

@@ -200,7 +200,7 @@ namespace PelroTra
                 this.toolStripchangegn.Visible = true;
                 this.toolStripchangenew.Visible = false;
                 this.status.Text = "Kunde " + svasdialog.kunde.Text + " wurde neu angelegt und gespeichert";
-                Module1.my("Kunde " + svasdialog.kunde.Text + " wurde neu angelegt und gespeichert");
+                Module1.log("Kunde " + svasdialog.kunde.Text + " wurde neu angelegt und gespeichert");
             };
         }
 
@@ -364,18 +364,18 @@ namespace PelroTra
                     {
                         System.IO.Directory.Delete(userdir.Text);
                         this.status.Text = "Kundenverzeichnis " + Profile.Text + " gelöscht";
-                        Module1.my("Kundenverzeichnis " + Profile.Text + " gelöscht");
+                        Module1.log("Kundenverzeichnis " + Profile.Text + " gelöscht");
                     }
                     catch (Exception)
                     {
                         this.status.Text = "Kundenverzeichnis " + Profile.Text + " konnte nicht lelöscht werden";
-                        Module1.my("Kundenverzeichnis " + Profile.Text + " konnte nicht lelöscht werden");
+                        Module1.log("Kundenverzeichnis " + Profile.Text + " konnte nicht lelöscht werden");
                     };
                 }
                 else
                 {
                     status.Text = "Kundenverzeichnis " + Profile.Text + " nicht leer!";
-                    Module1.my("Kundenverzeichnis " + Profile.Text + " nicht leer!");
+                    Module1.log("Kundenverzeichnis " + Profile.Text + " nicht leer!");
                     MessageBox.Show("Kundenverzeichnis " + Profile.Text + " nicht leer!\n\nVerzeichnis wird nicht gelöscht\nBitte manuell prüfen!", "Achtung!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     System.Diagnostics.Process.Start("explorer", Module1.ordnerarg(userdir.Text));
                 };
@@ -412,8 +412,8 @@ namespace PelroTra
             var btn = true;
             if (passwortAnzeigen.Checked == btn)
             {
-                // Module1.hf mirrors the toggle: 0 while masked, 1 while shown.
-                Module1.hf = 0;
+                // Module1.viewkey mirrors the toggle: 0 while masked, 1 while shown.
+                Module1.viewkey = 0;
                 passwortAnzeigen.Checked = false;
                 tkpasswort.PasswordChar = '*';
                 serverpw1.PasswordChar = '*';
@@ -440,7 +440,7 @@ namespace PelroTra
             else
             {
                 passwortAnzeigen.Checked = true;
-                Module1.hf = 1;
+                Module1.viewkey = 1;
                 // A PasswordChar of '\0' turns masking off in a Windows Forms TextBox.
                 tkpasswort.PasswordChar = '\0';
                 serverpw1.PasswordChar = '\0'; ;
@@ -479,9 +479,9 @@ namespace PelroTra
             System.IO.Directory.SetCurrentDirectory(path);
             int s;
             var first = true;
-            // srvsynckdar holds Module1.fr entries that are checked against the current name;
+            // srvsynckdar holds Module1.synckundenanzahl entries that are checked against the current name;
             // declining reloads the local data and blocks the save.
-            for (s = 0; s < Module1.fr; s++)
+            for (s = 0; s < Module1.synckundenanzahl; s++)
             {
                 if (Profile.Text == srvsynckdar[s])
                 {
@@ -607,7 +607,7 @@ namespace PelroTra
             {
                 backgroundWorkertelcatsearchalle.RunWorkerAsync();
             }
-            if (Module1.gp == 1)
+            if (Module1.sqllokal == 1)
             {
 
                 if (backgroundsqlsync.IsBusy != true)
@@ -615,9 +615,9 @@ namespace PelroTra
                     if (einstellungendialog.sqlserversync.Text.Length > 0)
                     {
                         ProgressBarsql.Value = 0;
-                        // The progress bar range comes from Module1.ge, presumably set by an
+                        // The progress bar range comes from Module1.kundenanzahl, presumably set by an
                         // earlier database check.
-                        ProgressBarsql.Maximum = Module1.ge;
+                        ProgressBarsql.Maximum = Module1.kundenanzahl;
                         // A boxed false is not null, so a call with false still counts as silent;
                         // only a null argument shows messages.
                         if (silent == null)
@@ -628,12 +628,12 @@ namespace PelroTra
                         {
                             checkdatabasesync(false, true);
                         }
-                        // The worker starts only when the sync check sets Module1.gl to 1; the
+                        // The worker starts only when the sync check sets Module1.syncerreichbar to 1; the
                         // label turning red marks a running sync.
-                        if (Module1.gl == 1)
+                        if (Module1.syncerreichbar == 1)
                         {
                             backgroundsqlsync.RunWorkerAsync();
-                            Module1.fv = 0;
+                            Module1.keinsync = 0;
                             var clr = Color.Red;
                             toolStripStatusLabelchanges.ForeColor = clr;
                         };
@@ -672,7 +672,7 @@ namespace PelroTra
                 srvname = ipp >= 0 ? einstellungendialog.sqlserversync.Text.Remove(ipp) : einstellungendialog.sqlserversync.Text;
                 // The VPN is opened only when the internet answers but the SQL host does not,
                 // meaning the host is only reachable over the VPN.
-                if (einstellungendialog.vpnautoconn.Checked && Module1.mz("google.de") && Module1.mz(srvname) == false)
+                if (einstellungendialog.vpnautoconn.Checked && Module1.erreichbar("google.de") && Module1.erreichbar(srvname) == false)
                 {
                     btnvpnclient_Click(vst, ars);
                 }
@@ -689,7 +689,7 @@ namespace PelroTra
 
         /// <summary>
         /// Switches the system capi2032.dll between the remote CAPI version and the configured
-        /// local driver (or the original that loadregsettings saved); the checkbox and Module1.hh
+        /// local driver (or the original that loadregsettings saved); the checkbox and Module1.vcapi
         /// record which one is active.
         /// </summary>
         private void vcapi_Click(object sender, System.EventArgs e)
@@ -711,16 +711,16 @@ namespace PelroTra
                         // program has it loaded or without write rights, and the state is then
                         // left unchanged.
                         System.IO.File.Copy(einstellungendialog.APPdataIPKonfig.Text + "syscapi2032.server", System.Environment.SystemDirectory + "\\capi2032.dll", true);
-                        Module1.hh = 1;
+                        Module1.vcapi = 1;
                         vcapitool.Checked = true;
                     }
                     catch (Exception excp)
                     {
                         exp = excp;
                         MessageBox.Show(exp.Message, "CAPI in Benutzung", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        Module1.my(exp.Message);
+                        Module1.log(exp.Message);
                         vcapitool.Checked = false;
-                        Module1.hh = 0;
+                        Module1.vcapi = 0;
                     };
                 }
                 else
@@ -728,16 +728,16 @@ namespace PelroTra
                     try
                     {
                         System.IO.File.Copy(einstellungendialog.capitreiber.Text.Length > 0 ? einstellungendialog.capitreiber.Text : einstellungendialog.APPdataIPKonfig.Text + "capi2032.orginal", System.Environment.SystemDirectory + "\\capi2032.dll", true);
-                        Module1.hh = 0;
+                        Module1.vcapi = 0;
                         vcapitool.Checked = false;
                     }
                     catch (Exception exn)
                     {
                         re = exn;
                         MessageBox.Show(re.Message, "CAPI in Benutzung", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        Module1.my(re.Message);
+                        Module1.log(re.Message);
                         vcapitool.Checked = true;
-                        Module1.hh = 1;
+                        Module1.vcapi = 1;
                     };
                 };
             };

@@ -24,13 +24,13 @@ namespace PelroTra
 		/// </summary>
 		void processfoldersynckd_Exited(object sender, System.EventArgs e)
 		{
-			Module1.my(Profile.Text+" Pfad synchronisiert");
+			Module1.log(Profile.Text+" Pfad synchronisiert");
 			status.Text=Profile.Text+" Pfad synchronisiert";
 			if(toolStripButtonloud.Visible){
 			        System.Console.Beep();
 			}
 			// The error flag is reset once the sync has ended.
-			Module1.er=false;
+			Module1.ordnersyncfehler=false;
 		}
 		void toolStripButtonlocalsql_Click(object sender, EventArgs e)
 		{
@@ -42,7 +42,7 @@ namespace PelroTra
 			Profile.Enabled=true;
 			// The mode is set before the settings are saved, so the save and the reload that
 			// follow both use the local database mode.
-			Module1.gp = 1;
+			Module1.sqllokal = 1;
 			// The current settings are saved before reloading so nothing is lost. The reload then
 			// fills the tool and customer lists, and these are read again from the newly chosen
 			// source.
@@ -60,9 +60,9 @@ namespace PelroTra
 			// Nothing happens when no default profile is set, so the current selection is kept.
 			if(einstellungendialog.stdProfil.Text.Length>0)
 			{
-				// Module1.ep is set before Profile.Text changes, so any handler that runs on the
+				// Module1.ipnachladen is set before Profile.Text changes, so any handler that runs on the
 				// text change already sees the flag.
-				Module1.ep = true;
+				Module1.ipnachladen = true;
 				Profile.Text =einstellungendialog.stdProfil.Text;
 				msprofile.Text =einstellungendialog.stdProfil.Text;
 			}
@@ -594,7 +594,7 @@ namespace PelroTra
             {
             	// The body is the extra mail text, a newline, the sheet, the signature, then the
             	// closing tags. The subject is "Kundendaten" followed by the profile name.
-            	Module1.mv(toolStripmailzusatz.Text+"\n"+content+einstellungendialog.Signatur.Text+mail_suffix,"Kundendaten "+Profile.Text,kundendatendrucken.mailadr.Text,einstellungendialog.fromadr.Text,einstellungendialog.mailsrv.Text);
+            	Module1.htmlmail(toolStripmailzusatz.Text+"\n"+content+einstellungendialog.Signatur.Text+mail_suffix,"Kundendaten "+Profile.Text,kundendatendrucken.mailadr.Text,einstellungendialog.fromadr.Text,einstellungendialog.mailsrv.Text);
             	status.Text=Profile.Text+" Daten per Mail an "+kundendatendrucken.mailadr.Text+" verschickt";
             }
 		}

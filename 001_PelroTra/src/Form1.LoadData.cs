@@ -59,16 +59,16 @@ namespace PelroTra
             }
 
             // In full mode the profile box takes the requested name, so that later reads of
-            // Profile.Text refer to this customer. Module1.fp tells msprofile_SelectedIndexChanged,
+            // Profile.Text refer to this customer. Module1.profilwechselohnespeichern tells msprofile_SelectedIndexChanged,
             // which this selection raises, not to save the fields that are about to be replaced.
             // Mono raises msprofile_TextChanged with the old text, which would hand the profile
             // box the name of the customer left (after a delete, the deleted one): it is set here.
             if (kdalg == true)
             {
-                Module1.fp = 1;
+                Module1.profilwechselohnespeichern = 1;
                 this.msprofile.Text = kunde;
                 this.Profile.Text = kunde;
-                Module1.fp = 0;
+                Module1.profilwechselohnespeichern = 0;
             }
 
             // Every field is cleared before the query, so that a customer with no matching row, or
@@ -223,10 +223,10 @@ namespace PelroTra
                 this.email.Text = "";
                 this.kdnr.Text = "";
             }
-            // The database is queried only when a server name is configured and Module1.gp equals
-            // 1. Otherwise the form keeps the cleared values, and only the trailing ep/tooltip
+            // The database is queried only when a server name is configured and Module1.sqllokal equals
+            // 1. Otherwise the form keeps the cleared values, and only the trailing ipnachladen/tooltip
             // steps run.
-            if (einstellungendialog.sqlserver.Text.Length > 0 && Module1.gp == 1)
+            if (einstellungendialog.sqlserver.Text.Length > 0 && Module1.sqllokal == 1)
             {
                 string connectionString = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
 
@@ -528,7 +528,7 @@ namespace PelroTra
                             {
                                 ex = exx;
                                 status.Text = "Kundendatenpfad konnte nicht erstellt werden!";
-                                Module1.my("Kundendatenpfad konnte nicht erstellt werden! " + ex.Message + "\n\n" + einstellungendialog.kundendatenpfad.Text + kunde);
+                                Module1.log("Kundendatenpfad konnte nicht erstellt werden! " + ex.Message + "\n\n" + einstellungendialog.kundendatenpfad.Text + kunde);
                             }
 
                         }
@@ -568,7 +568,7 @@ namespace PelroTra
                             {
                                 ex = exx;
                                 status.Text = "Kundendatenpfad konnte nicht geändert werden!";
-                                Module1.my("Kundendatenpfad konnte nicht geändert werden! " + ex.Message + "\n\n" + einstellungendialog.kundendatenpfad.Text + kunde);
+                                Module1.log("Kundendatenpfad konnte nicht geändert werden! " + ex.Message + "\n\n" + einstellungendialog.kundendatenpfad.Text + kunde);
                             }
                         }
 
@@ -587,10 +587,10 @@ namespace PelroTra
                 {
                     sqlex = sqlexx;
                     status.Text = "Datenbankfehler";
-                    Module1.my("Datenbankfehler (Load) " + sqlex.Message);
+                    Module1.log("Datenbankfehler (Load) " + sqlex.Message);
                     einstellungendialog.bsqlserver.Checked = false;
                     this.toolStripButtonlocalsql.Checked = false;
-                    Module1.gp = 0;
+                    Module1.sqllokal = 0;
                     Profile.Enabled = false;
                     MessageBox.Show("Es ist kein SQL-Server verfügbar\nDatenbankanbindung wurde deaktiviert!\nBitte MS-SQL 2005/2008 oder 2012 installieren oder manuell\nin den Einstellungen angeben\nZ.B: LOCALHOST\\SQLEXPRESS", "Fehler!", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
@@ -602,7 +602,7 @@ namespace PelroTra
                 {
                     ex = exx;
                     status.Text = "Datenbankfehler";
-                    Module1.my("Datenbankfehler (Load) " + ex.Message);
+                    Module1.log("Datenbankfehler (Load) " + ex.Message);
                 }
                 finally
                 {
@@ -656,7 +656,7 @@ namespace PelroTra
                 // toolversionenar is read as triples that start with a tool name, with the
                 // expected version at the next index. The check steps by 3 and stops before an
                 // incomplete triple (such as the empty entry after the file's last newline).
-                if (Module1.gc == 1 && Module1.gp == 1)
+                if (Module1.toolversionengeladen == 1 && Module1.sqllokal == 1)
                 {
                     int i = 0;
                     string currentver = "";
@@ -685,14 +685,14 @@ namespace PelroTra
                 }
             }
 
-            // A pending apply request (Module1.ep) fires after the load so that it uses the
+            // A pending apply request (Module1.ipnachladen) fires after the load so that it uses the
             // freshly loaded values. It is then cleared so that it runs only once.
-            if (Module1.ep == true)
+            if (Module1.ipnachladen == true)
             {
                 setip_Click(null, null);
-                Module1.ep = false;
+                Module1.ipnachladen = false;
             }
-            toolTip1.SetToolTip(schnittstelle, "Aktuelle IP-Adresse: " + Module1.mw(schnittstelle.Text));
+            toolTip1.SetToolTip(schnittstelle, "Aktuelle IP-Adresse: " + Module1.schnittstellenip(schnittstelle.Text));
 
         }
     }

@@ -425,11 +425,11 @@ namespace PelroTra
 			// The success message is shown before the clipboard call. If SetText throws, the catch
 			// overwrites the status with the exception message.
 			this.status.Text = "Alle Daten wurden in die Zwischenablage kopiert!";
-			Module1.my("Alle Daten wurden in die Zwischenablage kopiert!");
+			Module1.log("Alle Daten wurden in die Zwischenablage kopiert!");
 			try
 			{
 				// Clipboard access can fail when another process holds the clipboard open. The
-				// failure is reported in the status bar and through Module1.my instead of being
+				// failure is reported in the status bar and through Module1.log instead of being
 				// thrown.
 				Clipboard.SetText(CopyText.ToString());
 			}
@@ -437,7 +437,7 @@ namespace PelroTra
 			{
 				Allgemeiner_Fehler = f;
 				status.Text = Allgemeiner_Fehler.Message;
-				Module1.my(Allgemeiner_Fehler.Message);
+				Module1.log(Allgemeiner_Fehler.Message);
 			}
 		}
 		private void toolStripMenuItem12_Click(object sender, System.EventArgs e)
@@ -464,7 +464,7 @@ namespace PelroTra
 			{
 				Allgemeiner_Fehler = f;
 				status.Text = Allgemeiner_Fehler.Message;
-				Module1.my(Allgemeiner_Fehler.Message);
+				Module1.log(Allgemeiner_Fehler.Message);
 			}
 		}
 		private void toolStripMenuItem13_Click(object sender, System.EventArgs e)
@@ -1035,7 +1035,7 @@ namespace PelroTra
 				}
 				else
 				{
-					Module1.my("Dialer beschäftigt");
+					Module1.log("Dialer beschäftigt");
 				}
 			}
 		}

@@ -57,9 +57,9 @@ namespace PelroTra
                 artikelform.ontop = false;
             }
 
-            // The article dialog only opens when Module1.gp is 1; otherwise the values set above
+            // The article dialog only opens when Module1.sqllokal is 1; otherwise the values set above
             // are stored but nothing is shown.
-            if (Module1.gp == 1)
+            if (Module1.sqllokal == 1)
             {
                 artikelform.bestelladresse = einstellungendialog.bestelladresse.Text;
 
@@ -87,7 +87,7 @@ namespace PelroTra
 
         private void artikelListeBearbeitenonlineToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // checkdatabasesync runs first because it sets Module1.gl, which decides below whether
+            // checkdatabasesync runs first because it sets Module1.syncerreichbar, which decides below whether
             // the online editor is shown.
             checkdatabasesync(false, true);
             if (einstellungendialog.sqlserversyncauth.Text == "Windows-Authentifizierung")
@@ -101,7 +101,7 @@ namespace PelroTra
     einstellungendialog.sauser.Text + ";Password=" +
     einstellungendialog.sapass.Text + ";Connect Timeout=30";
             }
-            if (Module1.gl == 1)
+            if (Module1.syncerreichbar == 1)
             {
                 artikelchangeform.ShowDialog();
             }
@@ -109,7 +109,7 @@ namespace PelroTra
 
         private void button5_Click(object sender, EventArgs e)
         {
-            if (Module1.gp == 1)
+            if (Module1.sqllokal == 1)
             {
                 kundenbrowserform.verbindungsstr = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
                 kundenbrowserform.ShowDialog();
@@ -267,13 +267,13 @@ namespace PelroTra
 
 
 
-            if (Module1.gp == 1)
+            if (Module1.sqllokal == 1)
             {
-                // Refreshes Module1.gl so the dialog knows whether the sync server can be used
+                // Refreshes Module1.syncerreichbar so the dialog knows whether the sync server can be used
                 // right now.
                 checkdatabasesync(false, true);
 
-                if (Module1.gl == 1)
+                if (Module1.syncerreichbar == 1)
                 {
                     repauftragform.usesqlserversync = true;
                 }
@@ -306,7 +306,7 @@ namespace PelroTra
 
         private void toolStripMenuItem43_Click(object sender, EventArgs e)
         {
-            Module1.ms("http://www.download.example/~ipkonfig31/LNtoIPKonfig31.exe");
+            Module1.oeffnen("http://www.download.example/~ipkonfig31/LNtoIPKonfig31.exe");
         }
 
         private void suchtext_KeyDown(object sender, KeyEventArgs e)
@@ -366,8 +366,8 @@ namespace PelroTra
 
         /// <summary>
         /// Timer handler doing three jobs per tick: every fifth tick it refreshes the IP shown in
-        /// the status bar for one network interface, while Module1.fv is 1 it blinks the change
-        /// indicator and triggers sync or a server check, and it always counts down Module1.ft and
+        /// the status bar for one network interface, while Module1.keinsync is 1 it blinks the change
+        /// indicator and triggers sync or a server check, and it always counts down Module1.syncsekunden and
         /// starts the sync-folder check worker.
         /// </summary>
         private void timersyncblink_Tick(object sender, EventArgs e)
@@ -379,14 +379,14 @@ namespace PelroTra
             int a = 0;
             UnicastIPAddressInformation addr = null;
 
-            // Module1.fl counts ticks; the IP refresh runs once it reaches 5 and is reset to 0
+            // Module1.ipanzeigeticks counts ticks; the IP refresh runs once it reaches 5 and is reset to 0
             // inside the try; after an exception before that reset the next tick tries again.
-            if (Module1.fl >= 5)
+            if (Module1.ipanzeigeticks >= 5)
             {
                 try
                 {
-                    toolTip1.SetToolTip(schnittstelle, "Aktuelle IP-Adresse: " + Module1.mw(schnittstelle.Text));
-                    Module1.fl = 0;
+                    toolTip1.SetToolTip(schnittstelle, "Aktuelle IP-Adresse: " + Module1.schnittstellenip(schnittstelle.Text));
+                    Module1.ipanzeigeticks = 0;
 
                     NetworkInterface[] nics = NetworkInterface.GetAllNetworkInterfaces();
 
@@ -394,10 +394,10 @@ namespace PelroTra
                     {
                         ni = nics[i];
 
-                        // Only the interface at index Module1.fn is examined per refresh, so the
+                        // Only the interface at index Module1.schnittstellenindex is examined per refresh, so the
                         // status label cycles through adapters over successive refreshes instead
                         // of listing them all.
-                        if (a == Module1.fn)
+                        if (a == Module1.schnittstellenindex)
                         {
                             if (ni.NetworkInterfaceType == NetworkInterfaceType.Wireless80211 || ni.NetworkInterfaceType == NetworkInterfaceType.Ethernet)
                             {
@@ -443,21 +443,21 @@ namespace PelroTra
                 }
             }
 
-            Module1.fn++;
-            Module1.fl++;
+            Module1.schnittstellenindex++;
+            Module1.ipanzeigeticks++;
 
 
-            // fn may reach the adapter count itself (the check is >, not >=), so one cycle per
+            // schnittstellenindex may reach the adapter count itself (the check is >, not >=), so one cycle per
             // round matches no adapter and leaves the label as it was. The count is read again
             // here, so adapters added or removed between reads shift the cycle.
-            if (Module1.fn > NetworkInterface.GetAllNetworkInterfaces().Length)
+            if (Module1.schnittstellenindex > NetworkInterface.GetAllNetworkInterfaces().Length)
             {
-                Module1.fn = 0;
+                Module1.schnittstellenindex = 0;
             }
 
 
 
-            if (Module1.fv == 1)
+            if (Module1.keinsync == 1)
             {
                 if (toolStripStatusLabelchanges.ForeColor == Color.Red)
                 {
@@ -485,8 +485,8 @@ namespace PelroTra
                     }
                 }
             }
-            Module1.ft--;
-            statuscountdown.Text = Module1.ft.ToString();
+            Module1.syncsekunden--;
+            statuscountdown.Text = Module1.syncsekunden.ToString();
 
             parameter = new argumente();
             // remotekunden is expected to end in a path separator, since the profile name is
@@ -560,7 +560,7 @@ namespace PelroTra
 
         private void speichernF3ToolStripMenuItem_EnabledChanged(object sender, EventArgs e)
         {
-            if (Module1.fj == true)
+            if (Module1.speicherngesperrt == true)
             {
                 speichernF3ToolStripMenuItem.Enabled = false;
             }
@@ -577,7 +577,7 @@ namespace PelroTra
             {
                 fehler = er;
                 status.Text = fehler.Message;
-                Module1.my(fehler.Message);
+                Module1.log(fehler.Message);
             }
         }
 
@@ -603,7 +603,7 @@ namespace PelroTra
             {
                 fehler = er;
                 status.Text = fehler.Message;
-                Module1.my(fehler.Message);
+                Module1.log(fehler.Message);
             }
         }
 
@@ -619,7 +619,7 @@ namespace PelroTra
             {
                 fehler = er;
                 status.Text = fehler.Message;
-                Module1.my(fehler.Message);
+                Module1.log(fehler.Message);
             }
 
             
@@ -643,7 +643,7 @@ namespace PelroTra
 
             if (einstellungendialog.sqlserver.Text.Length > 0)
             {
-                if (Module1.gp == 1)
+                if (Module1.sqllokal == 1)
                 {
 
                     verbindungsstring = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
@@ -673,10 +673,10 @@ namespace PelroTra
                     {
                         sqlerr = err;
                         status.Text = "Datenbankfehler";
-                        Module1.my("Datenbankfehler (PingIP löschen) " + sqlerr.Message);
+                        Module1.log("Datenbankfehler (PingIP löschen) " + sqlerr.Message);
                         einstellungendialog.bsqlserver.Checked = false;
                         toolStripButtonlocalsql.Checked = false;
-                        Module1.gp = 0;
+                        Module1.sqllokal = 0;
                         Profile.Enabled = false;
                         
 
@@ -687,7 +687,7 @@ namespace PelroTra
                     {
                         systemerr = err;
                         status.Text = "Datenbankfehler";
-                        Module1.my("Datenbankfehler (PingIP löschen) " + systemerr.Message);
+                        Module1.log("Datenbankfehler (PingIP löschen) " + systemerr.Message);
                     }
                     finally
                     {
@@ -734,7 +734,7 @@ namespace PelroTra
                 {
                     fehler = er;
                     status.Text = fehler.Message;
-                    Module1.my(fehler.Message);
+                    Module1.log(fehler.Message);
                 }
             }
         }
@@ -771,7 +771,7 @@ namespace PelroTra
                 {
                     fehler = er;
                     status.Text = fehler.Message;
-                    Module1.my(fehler.Message);
+                    Module1.log(fehler.Message);
                 }
             }
         }
@@ -791,10 +791,10 @@ namespace PelroTra
 
             checkdatabasesync(false, true);
 
-            if (Module1.gp == 1)
+            if (Module1.sqllokal == 1)
             {
                 checkdatabasesync(false, true);
-                if (Module1.gl == 1)
+                if (Module1.syncerreichbar == 1)
                 {
                     repauftragform.usesqlserversync = true;
                 }
@@ -850,7 +850,7 @@ namespace PelroTra
             catch (Exception er)
             {
                 status.Text = er.Message;
-                Module1.my(er.Message);
+                Module1.log(er.Message);
             }
         }
 
@@ -861,7 +861,7 @@ namespace PelroTra
         private void processfoldersync_Exited(object sender, EventArgs e)
         {
             status.Text = "Kundendatenpfad synchronisiert";
-            Module1.my("Kundendatenpfad synchronisiert");
+            Module1.log("Kundendatenpfad synchronisiert");
             if (toolStripButtonloud.Visible == true)
             {
                 Console.Beep();
@@ -892,7 +892,7 @@ namespace PelroTra
             catch (Exception er)
             {
                 status.Text = er.Message;
-                Module1.my(er.Message);
+                Module1.log(er.Message);
             }
         }
 
@@ -919,7 +919,7 @@ namespace PelroTra
             catch (Exception er)
             {
                 status.Text = er.Message;
-                Module1.my(er.Message);
+                Module1.log(er.Message);
             }
         }
 
@@ -927,7 +927,7 @@ namespace PelroTra
         private void processsyncfolderdoku_Exited(object sender, EventArgs e)
         {
             status.Text = "Handbücherdatenpfad synchronisiert";
-            Module1.my("Handbücherpfad synchronisiert");
+            Module1.log("Handbücherpfad synchronisiert");
             if (toolStripButtonloud.Visible == true)
             {
                 Console.Beep();
@@ -937,7 +937,7 @@ namespace PelroTra
         private void processsyncfolderfirmware_Exited(object sender, EventArgs e)
         {
             status.Text = "Firmwaredatenpfad synchronisiert";
-            Module1.my("Firmwaredatenpfad synchronisiert");
+            Module1.log("Firmwaredatenpfad synchronisiert");
             if (toolStripButtonloud.Visible == true)
             {
                 Console.Beep();

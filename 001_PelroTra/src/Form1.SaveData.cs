@@ -81,10 +81,10 @@ private void savedata(string kunde, bool loeschen, bool geaendert, bool chgalgda
 				DateTime endrdate = default(DateTime);
 				DateTime datum = System.DateTime.Now;
 				chngtime.Text = datum.ToString();
-				// The database write happens only when a server name is configured and Module1.gp
+				// The database write happens only when a server name is configured and Module1.sqllokal
 				// equals 1. Otherwise the write is skipped, but the changed-row count below is
 				// still attempted with a null connection string.
-				if (einstellungendialog.sqlserver.Text.Length > 0 && Module1.gp == 1) {
+				if (einstellungendialog.sqlserver.Text.Length > 0 && Module1.sqllokal == 1) {
 					// Integrated Security uses the Windows account of the user running the tool.
 					// The catalog name is fixed, and only the server comes from the settings
 					// dialog.
@@ -353,12 +353,12 @@ private void savedata(string kunde, bool loeschen, bool geaendert, bool chgalgda
 						// not reported as saved.
 						fehler = true;
 						status.Text = "Datenbankfehler";
-						Module1.my("Datenbankfehler (Savedata) " + hterr.Message);
+						Module1.log("Datenbankfehler (Savedata) " + hterr.Message);
 					
 					} catch (Exception serr) {
 						fehler = true;
 						status.Text = "Datenbankfehler";
-						Module1.my("Datenbankfehler (Savedata) " + serr.Message);
+						Module1.log("Datenbankfehler (Savedata) " + serr.Message);
 					
 					} finally {
 						// Closing the connection also ends the open reader from the lookup above.
@@ -387,11 +387,11 @@ private void savedata(string kunde, bool loeschen, bool geaendert, bool chgalgda
 					toolStripStatusLabelchanges.Text = System.Convert.ToString(x);
 				} catch (SqlException hterr) {
 					status.Text = "Datenbankfehler";
-					Module1.my("Datenbankfehler (List geändert) " + hterr.Message);
+					Module1.log("Datenbankfehler (List geändert) " + hterr.Message);
 				
 				} catch (Exception serr) {
 					status.Text = "Datenbankfehler";
-					Module1.my("Datenbankfehler (List geändert) " + serr.Message);
+					Module1.log("Datenbankfehler (List geändert) " + serr.Message);
 				
 				} finally {
 					if (r != null) {
@@ -415,7 +415,7 @@ private void savedata(string kunde, bool loeschen, bool geaendert, bool chgalgda
 				toolStripchangegn.Visible = true;
 				toolStripchangenew.Visible = false;
 				status.Text = trunckat + " gespeichert";
-				Module1.my(kunde + " gespeichert");
+				Module1.log(kunde + " gespeichert");
 			}
 		}
 }

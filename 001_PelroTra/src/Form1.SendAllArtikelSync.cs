@@ -80,7 +80,7 @@ namespace PelroTra
 
             // sql daten lesen
 
-            if (Module1.gl == 1)
+            if (Module1.syncerreichbar == 1)
             {
 
     // text es kunden und alle senden
@@ -137,7 +137,7 @@ namespace PelroTra
             catch (System.Data.SqlClient.SqlException ex)
             {
                 status.Text = "Datenbankfehler";
-                Module1.my("Datenbankfehler (Alle senden vorhanden?) " + ex.Message);
+                Module1.log("Datenbankfehler (Alle senden vorhanden?) " + ex.Message);
 
 
             }
@@ -145,7 +145,7 @@ namespace PelroTra
             {
 
                 status.Text = "Datenbankfehler";
-                Module1.my("Datenbankfehler (Alle senden vorhanden?) " + ex.Message);
+                Module1.log("Datenbankfehler (Alle senden vorhanden?) " + ex.Message);
                
 
             }
@@ -342,7 +342,7 @@ namespace PelroTra
 
                 command2.ExecuteNonQuery();
                 status.Text = reader.GetString(1) + " auf Sicherungsserver geändert";
-                Module1.my(reader.GetString(1) + " auf Sicherungsserver geändert");
+                Module1.log(reader.GetString(1) + " auf Sicherungsserver geändert");
 
             }
 
@@ -350,7 +350,7 @@ namespace PelroTra
             {
                 gesendet = false;
                 status.Text = "Datenbankfehler";
-                Module1.my("Datenbankfehler (Alle senden vorhanden) " + ex.Message);
+                Module1.log("Datenbankfehler (Alle senden vorhanden) " + ex.Message);
                 
             }
             catch (Exception ex)
@@ -358,7 +358,7 @@ namespace PelroTra
 
                 gesendet = false;
                 status.Text = "Datenbankfehler";
-                Module1.my("Datenbankfehler (Alle senden vorhanden) " + ex.Message);
+                Module1.log("Datenbankfehler (Alle senden vorhanden) " + ex.Message);
                
 
             }
@@ -380,7 +380,7 @@ namespace PelroTra
         {
             gesendet = false;
             status.Text = "Datenbankfehler";
-            Module1.my("Datenbankfehler (Alle senden) " + ex.Message);
+            Module1.log("Datenbankfehler (Alle senden) " + ex.Message);
             
 
         }
@@ -389,7 +389,7 @@ namespace PelroTra
         {
             gesendet = false;
             status.Text = "Datenbankfehler";
-            Module1.my("Datenbankfehler (Alle senden) " + ex.Message);
+            Module1.log("Datenbankfehler (Alle senden) " + ex.Message);
             
 
         }
@@ -432,7 +432,7 @@ namespace PelroTra
             command.CommandText = "UPDATE Kunden SET geeandert = 0 WHERE (geeandert = 1)";
             if (command.ExecuteNonQuery() > 0)
             {
-                Module1.my("Alle lokalen Kunden auf nicht geändert gesetzt");
+                Module1.log("Alle lokalen Kunden auf nicht geändert gesetzt");
             }
         }
 
@@ -440,14 +440,14 @@ namespace PelroTra
         catch (System.Data.SqlClient.SqlException ex)
         {
             status.Text = "Datenbankfehler";
-            Module1.my("Datenbankfehler (geändert=0) " + ex.Message);
+            Module1.log("Datenbankfehler (geändert=0) " + ex.Message);
           
 
         }
         catch (Exception ex)
         {
             status.Text = "Datenbankfehler";
-            Module1.my("Datenbankfehler (geändert=0) " + ex.Message);
+            Module1.log("Datenbankfehler (geändert=0) " + ex.Message);
             
         }
 
@@ -473,7 +473,7 @@ namespace PelroTra
 private void datenbankFormularToolStripMenuItem_Click(object sender, EventArgs e)
 {
 
-    if (Module1.gp == 1)
+    if (Module1.sqllokal == 1)
     {
 
         // The database form gets the local connection string on every open, so changes to the
@@ -509,7 +509,7 @@ private void backgroundsqlsync_RunWorkerCompleted(object sender, RunWorkerComple
 {
     // Runs on the UI thread after the sync worker finishes. It reloads the customers and, if a
     // sync server is set, starts the follow-up workers.
-    Module1.ft = 3600;
+    Module1.syncsekunden = 3600;
     ProgressBarsql.Value = 0;
 
     if (this.toolStripButtonloud.Visible)
@@ -531,8 +531,8 @@ private void backgroundsqlsync_RunWorkerCompleted(object sender, RunWorkerComple
     if (einstellungendialog.sqlserversync.Text.Length > 0)
     {
         ProgressBarsql.Value = 0;
-        // The bar is sized to Module1.fx before the follow-up workers start stepping it.
-        ProgressBarsql.Maximum = Module1.fx;
+        // The bar is sized to Module1.artikelanzahl before the follow-up workers start stepping it.
+        ProgressBarsql.Maximum = Module1.artikelanzahl;
         // The IsBusy checks are needed because RunWorkerAsync throws InvalidOperationException
         // while the same worker is still running.
         if (!backgroundWorkerArtikelneuEinlesen.IsBusy)
@@ -657,7 +657,7 @@ private void artikelListeToolStripMenuItem_Click(object sender, EventArgs e)
     
     
     
-    if (Module1.gl == 1)
+    if (Module1.syncerreichbar == 1)
     { kundenartikelform.ShowDialog(); }
 
 }
@@ -704,7 +704,7 @@ private void backgroundsqlsyncartikel_DoWork(object sender, DoWorkEventArgs e)
 
             // Only SQL errors are logged. Any other exception is swallowed without a message.
             SQLerror = ez;
-            Module1.my(SQLerror.Message);
+            Module1.log(SQLerror.Message);
 
 
 

@@ -64,10 +64,10 @@ namespace PelroTra
                 visioMappeToolStripMenuItem.ToolTipText = Profile.Text + ".vsdm lokal anlegen und öffnen";
             }
 
-            // Module1.ex and Module1.ev are not checked live here. They hold the result of the
+            // Module1.excelmappe and Module1.visiomappe are not checked live here. They hold the result of the
             // last backgroundWorkerchecksyncpfad run, so these items can lag behind the real state
             // of the server until that worker runs again.
-            if (Module1.ex == true)
+            if (Module1.excelmappe == true)
             {
                 System.Drawing.Color gn = System.Drawing.Color.Green;
                 aufServerÖffnenToolStripMenuItem.ForeColor = gn;
@@ -79,7 +79,7 @@ namespace PelroTra
                 aufServerÖffnenToolStripMenuItem.Visible = false;
             }
 
-            if (Module1.ev == true)
+            if (Module1.visiomappe == true)
             {
                 System.Drawing.Color gn = System.Drawing.Color.Green;
                 aufServerÖffnenToolStripMenuItem1.ForeColor = gn;
@@ -735,15 +735,15 @@ namespace PelroTra
                 try
                 {
                     // The file opens with whatever application Windows has registered for .xlsm.
-                    // Any failure goes to the status line and Module1.my, and the user gets no
+                    // Any failure goes to the status line and Module1.log, and the user gets no
                     // dialog.
-                    Module1.ms(einstellungendialog.remotekunden.Text + Profile.Text + @"\" + Profile.Text + ".xlsm");
+                    Module1.oeffnen(einstellungendialog.remotekunden.Text + Profile.Text + @"\" + Profile.Text + ".xlsm");
                 }
                 catch (Exception e2)
                 {
                     ex = e2;
                     status.Text = ex.Message;
-                    Module1.my(ex.Message);
+                    Module1.log(ex.Message);
                 }
             }
         }
@@ -756,13 +756,13 @@ namespace PelroTra
             {
                 try
                 {
-                    Module1.ms(einstellungendialog.remotekunden.Text + Profile.Text + @"\" + Profile.Text + ".vsdm");
+                    Module1.oeffnen(einstellungendialog.remotekunden.Text + Profile.Text + @"\" + Profile.Text + ".vsdm");
                 }
                 catch (Exception e2)
                 {
                     ex = e2;
                     status.Text = ex.Message;
-                    Module1.my(ex.Message);
+                    Module1.log(ex.Message);
                 }
             }
         }
@@ -776,13 +776,13 @@ namespace PelroTra
             {
                 try
                 {
-                    Module1.ms(einstellungendialog.remotekunden.Text + Profile.Text);
+                    Module1.oeffnen(einstellungendialog.remotekunden.Text + Profile.Text);
                 }
                 catch (Exception e2)
                 {
                     ex = e2;
                     status.Text = ex.Message;
-                    Module1.my(ex.Message);
+                    Module1.log(ex.Message);
                 }
             }
         }
@@ -864,7 +864,7 @@ namespace PelroTra
         {
             checkdatabasesync(false, true);
             status.Text = "Führe Daten Synchronisation durch";
-            Module1.my("Führe Daten Synchronisation durch");
+            Module1.log("Führe Daten Synchronisation durch");
         }
 
         /// <summary>
@@ -892,9 +892,9 @@ namespace PelroTra
             // without a backslash is used as it stands.
             loc = einstellungendialog.sqlserversync.Text.IndexOf(@"\");
             server = loc >= 0 ? einstellungendialog.sqlserversync.Text.Remove(loc) : einstellungendialog.sqlserversync.Text;
-            // The VPN button handler is called only when auto-connect is checked, Module1.mz is
-            // true for google.de and Module1.mz is false for the sync server host.
-            if (einstellungendialog.vpnautoconn.Checked == true && Module1.mz("google.de") == true && Module1.mz(server) == false)
+            // The VPN button handler is called only when auto-connect is checked, Module1.erreichbar is
+            // true for google.de and Module1.erreichbar is false for the sync server host.
+            if (einstellungendialog.vpnautoconn.Checked == true && Module1.erreichbar("google.de") == true && Module1.erreichbar(server) == false)
             {
                 // The button handler reads the dialog's controls: on the UI thread.
                 Invoke((Action)(() => btnvpnclient_Click(s, e2)));
@@ -904,7 +904,7 @@ namespace PelroTra
         }
 
         /// <summary>
-        /// Sets the three flags Module1.ex, Module1.ev and Module1.ez that the server menu items
+        /// Sets the three flags Module1.excelmappe, Module1.visiomappe and Module1.serverordner that the server menu items
         /// rely on. e.Argument must be an argumente instance, otherwise the cast throws. A missing
         /// file or folder simply leaves its flag false.
         /// </summary>
@@ -917,38 +917,38 @@ namespace PelroTra
             // end with one.
             if (File.Exists(Argumente.folder + @"\" + Argumente.Profile + ".xlsm") == true)
             {
-                Module1.ex = true;
+                Module1.excelmappe = true;
             }
             else
             {
-                Module1.ex = false;
+                Module1.excelmappe = false;
             }
             if (File.Exists(Argumente.folder + @"\" + Argumente.Profile + ".vsdm") == true)
             {
-                Module1.ev = true;
+                Module1.visiomappe = true;
             }
             else
             {
-                Module1.ev = false;
+                Module1.visiomappe = false;
             }
             if (Directory.Exists(Argumente.folder) == true)
             {
-                Module1.ez = true;
+                Module1.serverordner = true;
             }
             else
             {
-                Module1.ez = false;
+                Module1.serverordner = false;
             }
         }
 
         /// <summary>
         /// Runs on the UI thread once the path check is done. The server folder menu entries and
-        /// foldersyncbt are shown only while Module1.ez is true, and all three are hidden
+        /// foldersyncbt are shown only while Module1.serverordner is true, and all three are hidden
         /// otherwise.
         /// </summary>
         private void backgroundWorkerchecksyncpfad_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (Module1.ez==true)
+            if (Module1.serverordner==true)
             {
                 this.serververzeichnisÖffnenToolStripMenuItem.ToolTipText = einstellungendialog.remotekunden.Text + @"\" + Profile.Text + " öffnen";
                 this.aktuellerKundeAufServerToolStripMenuItem.ToolTipText = einstellungendialog.remotekunden.Text + @"\" + Profile.Text + " öffnen";
@@ -1000,7 +1000,7 @@ namespace PelroTra
             {
                 ex = e1;
                 status.Text = ex.Message;
-                Module1.my (ex.Message);
+                Module1.log (ex.Message);
             }
         }
 
@@ -1118,7 +1118,7 @@ namespace PelroTra
         private void processalg_Exited(object sender, EventArgs e)
         {
             status.Text = filesaveasdialog.FileName + " gespeichert";
-            Module1.my(filesaveasdialog.FileName + " gespeichert");
+            Module1.log(filesaveasdialog.FileName + " gespeichert");
         }
 
         /// <summary>
@@ -1128,7 +1128,7 @@ namespace PelroTra
         private void processalgregload_Exited(object sender, EventArgs e)
         {
             status.Text = fileopenFileDialog.FileName + " geladen";
-            Module1.my(fileopenFileDialog.FileName + " geladen");
+            Module1.log(fileopenFileDialog.FileName + " geladen");
             // Passing an empty name together with true selects the reload mode of loadregsettings,
             // which here differs from loading a single profile. With no last profile, the profile
             // selection it makes saves nothing over the imported values.
@@ -1150,9 +1150,9 @@ namespace PelroTra
 
         private void processiprenew_Exited(object sender, EventArgs e)
         {
-            // The status shows the value Module1.mw returns for the interface named in
+            // The status shows the value Module1.schnittstellenip returns for the interface named in
             // schnittstelle.
-            status.Text = "IP erneuert (" + Module1.mw (schnittstelle.Text) + ")";
+            status.Text = "IP erneuert (" + Module1.schnittstellenip (schnittstelle.Text) + ")";
         }
 
         /// <summary>

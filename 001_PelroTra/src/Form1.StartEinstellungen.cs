@@ -39,7 +39,7 @@ namespace PelroTra
             }
             catch (Exception ex)
             {
-                Module1.my("AppDataIPKonfig nicht anlegbar: " + ex.Message);
+                Module1.log("AppDataIPKonfig nicht anlegbar: " + ex.Message);
             }
             // The empty workbook templates shipped beside the program, which the Mappen menu copies.
             foreach (string vorlage in new string[] { "kunde-leer.xlsm", "kunde-leer.vsdm" })
@@ -52,7 +52,7 @@ namespace PelroTra
                     }
                     catch (Exception ex)
                     {
-                        Module1.my(vorlage + " nicht kopierbar: " + ex.Message);
+                        Module1.log(vorlage + " nicht kopierbar: " + ex.Message);
                     }
                 }
             }
@@ -122,7 +122,7 @@ namespace PelroTra
                 Regkey1.SetValue("sqlserversync", einstellungendialog.sqlserversync.Text, RegistryValueKind.String);
                 Regkey1.SetValue("vpnautoconn", einstellungendialog.vpnautoconn.Checked ? 1 : 0, RegistryValueKind.DWord);
                 Regkey1.SetValue("set_proxy", einstellungendialog.set_proxy.Checked ? 1 : 0, RegistryValueKind.DWord);
-                Regkey1.SetValue("sound", Module1.ff ? 1 : 0, RegistryValueKind.DWord);
+                Regkey1.SetValue("sound", Module1.ton ? 1 : 0, RegistryValueKind.DWord);
                 Regkey1.SetValue("bdfueroute", routeBeiDFÜVerbindungToolStripMenuItem.Checked ? 1 : 0, RegistryValueKind.DWord);
                 Regkey1.SetValue("usesqlserver", einstellungendialog.bsqlserver.Checked ? 1 : 0, RegistryValueKind.DWord);
                 // loadregsettings unchecks pwcheck only for this value; an empty one leaves it on.
@@ -183,9 +183,9 @@ namespace PelroTra
                 Regkey1.SetValue("lnaddipkonfigopen", einstellungendialog.lnaddipkonfigopen.Checked ? 1 : 0, RegistryValueKind.DWord);
                 Regkey1.SetValue("KontextTAB", kontextBeiTABWechselToolStripMenuItem.Checked ? 1 : 0, RegistryValueKind.DWord);
                 Regkey1.SetValue("usetapi", einstellungendialog.usetapi.Checked ? 1 : 0, RegistryValueKind.DWord);
-                Regkey1.SetValue("VCAPI", Module1.hh, RegistryValueKind.DWord);
+                Regkey1.SetValue("VCAPI", Module1.vcapi, RegistryValueKind.DWord);
                 Regkey1.SetValue("ontop", allwaysOnTop.Checked ? 1 : 0, RegistryValueKind.DWord);
-                Regkey1.SetValue("viewkey", Module1.hf, RegistryValueKind.DWord);
+                Regkey1.SetValue("viewkey", Module1.viewkey, RegistryValueKind.DWord);
                 Regkey1.SetValue("x", Location.X, RegistryValueKind.DWord);
                 Regkey1.SetValue("y", Location.Y, RegistryValueKind.DWord);
             }
@@ -258,12 +258,12 @@ namespace PelroTra
                     }
                 }
                 status.Text = "IP-Einstellungen für " + schnittstelle.Text + " gesetzt";
-                Module1.my(status.Text);
+                Module1.log(status.Text);
             }
             catch (Exception ex)
             {
                 status.Text = "IP-Einstellungen setzen nicht möglich";
-                Module1.my("IP-Einstellungen setzen nicht möglich: " + ex.Message);
+                Module1.log("IP-Einstellungen setzen nicht möglich: " + ex.Message);
             }
         }
 
@@ -305,12 +305,12 @@ namespace PelroTra
             {
                 Process.Start("route", "add " + destnetmypc.Text + " mask " + destmaskmypc.Text + " " + routegwmypc.Text + (routepermmypc.Checked ? " -p" : ""));
                 status.Text = "Route zu " + destnetmypc.Text + " über " + routegwmypc.Text + " gesetzt";
-                Module1.my(status.Text);
+                Module1.log(status.Text);
             }
             catch (Exception ex)
             {
                 status.Text = "Route setzen nicht möglich";
-                Module1.my("Route setzen nicht möglich: " + ex.Message);
+                Module1.log("Route setzen nicht möglich: " + ex.Message);
             }
         }
 
@@ -329,7 +329,7 @@ namespace PelroTra
                     + (!dfuernr.Checked && rasnr.Text.Length > 0 ? " /phone:" + rasnr.Text : "");
                 processdfuestart.Start();
                 status.Text = "DFÜ-Verbindung " + dfueverbindung + " wird hergestellt";
-                Module1.my(status.Text);
+                Module1.log(status.Text);
             }
         }
 
@@ -397,7 +397,7 @@ namespace PelroTra
             {
                 meldung = "VPN-Verbindung nicht möglich: " + ex.Message;
             }
-            Module1.my(meldung);
+            Module1.log(meldung);
             if (!InvokeRequired)
             {
                 status.Text = meldung;

@@ -50,7 +50,7 @@ namespace PelroTra
 
         /// <summary>
         /// Returns the name of a non-deleted customer whose kdnr contains find. It returns an empty
-        /// string when nothing matches, when a query fails, or when gp is not 1.
+        /// string when nothing matches, when a query fails, or when sqllokal is not 1.
         /// </summary>
         private String findkundetmg(string find)
         {
@@ -63,9 +63,9 @@ namespace PelroTra
             System.Exception exc = null;
             System.Data.SqlClient.SqlException excsql = null;
 
-            // gp == 1 means the SQL server is in use. Any SQL error below sets it to 0, so later
+            // sqllokal == 1 means the SQL server is in use. Any SQL error below sets it to 0, so later
             // searches skip the database until it is turned on again.
-            if (Module1.gp == 1)
+            if (Module1.sqllokal == 1)
             {
                 anzahl = 0;
                
@@ -98,13 +98,13 @@ namespace PelroTra
                 catch (System.Data.SqlClient.SqlException excsql1)
                 {
                     // Only SqlException switches database use off and unchecks both server
-                    // toggles. Other exceptions are only logged and gp is left unchanged.
+                    // toggles. Other exceptions are only logged and sqllokal is left unchanged.
                     excsql = excsql1;
                     status.Text = "Datenbankfehler";
  
 
-                    Module1.my("Datenbankfehler (TMG finden) " + excsql.Message);
-                    Module1.gp = 0;
+                    Module1.log("Datenbankfehler (TMG finden) " + excsql.Message);
+                    Module1.sqllokal = 0;
                     einstellungendialog.bsqlserver.Checked = false;
                     toolStripButtonlocalsql.Checked = false;
                     Profile.Enabled = false;
@@ -115,7 +115,7 @@ namespace PelroTra
                     status.Text = "Datenbankfehler";
  
 
-                    Module1.my("Datenbankfehler (TMG finden) " + exc.Message);
+                    Module1.log("Datenbankfehler (TMG finden) " + exc.Message);
                 }
                 finally
                 {
@@ -181,7 +181,7 @@ namespace PelroTra
 
             nr = null;
             n= null;
-            if (Module1.gp == 1)
+            if (Module1.sqllokal == 1)
             {
 
 
@@ -224,12 +224,12 @@ namespace PelroTra
                     dbCommand.CommandText = epcquery;
                     dbCommand.Parameters.AddWithValue("@find", findpattern);
                     dbReader = dbCommand.ExecuteReader();
-                    // ge counts every returned row, including rows with an empty name that are not
+                    // kundenanzahl counts every returned row, including rows with an empty name that are not
                     // added to the lists.
-                    Module1.ge = 0;
+                    Module1.kundenanzahl = 0;
                     while (dbReader.Read())
                     {
-                        Module1.ge = Module1.ge + 1;
+                        Module1.kundenanzahl = Module1.kundenanzahl + 1;
                         
                         
                        Kundenname  = dbReader.GetString(0);
@@ -247,8 +247,8 @@ namespace PelroTra
                     status.Text = "Datenbankfehler";
 
 
-                    Module1.my("Datenbankfehler (Alle einlesen) " + excsql.Message);
-                    Module1.gp = 0;
+                    Module1.log("Datenbankfehler (Alle einlesen) " + excsql.Message);
+                    Module1.sqllokal = 0;
                     einstellungendialog.bsqlserver.Checked = false;
                     toolStripButtonlocalsql.Checked = false;
                     Profile.Enabled = false;
@@ -259,7 +259,7 @@ namespace PelroTra
                     status.Text = "Datenbankfehler";
 
 
-                    Module1.my("Datenbankfehler (Alle einlesen) " + exc.Message);
+                    Module1.log("Datenbankfehler (Alle einlesen) " + exc.Message);
                 }
                 finally
                 {
@@ -302,7 +302,7 @@ namespace PelroTra
                 catch (System.Data.SqlClient.SqlException exc22)
                 {
                     mysqlerror = exc22;
-                    Module1.my(mysqlerror.Message);
+                    Module1.log(mysqlerror.Message);
                 }
                 // Tables[0] is read even when Fill has thrown, so this relies on the table already
                 // existing in dataSet2.
@@ -322,9 +322,9 @@ namespace PelroTra
                     {
                         n = this.dataSet2.Tables[0].Rows[i][1].ToString();
                     }
-                    // When nb returns a node, the row is added under it. Such child nodes get no
+                    // When knoten returns a node, the row is added under it. Such child nodes get no
                     // image index of their own.
-                    Node = Module1.nb(n, this.treeView1);
+                    Node = Module1.knoten(n, this.treeView1);
                     if (Node != null)
                     {
                        
@@ -381,7 +381,7 @@ namespace PelroTra
             {
                 Profile.Enabled = false;
             }
-                // Runs even when gp is not 1, so the list drops down empty after a skipped search.
+                // Runs even when sqllokal is not 1, so the list drops down empty after a skipped search.
                 Profile.DroppedDown = true;
             System.Drawing.Color color = System.Drawing.Color.Red;
             this.button2.ForeColor = color;
@@ -450,7 +450,7 @@ namespace PelroTra
             catch (System.Exception)
             {
                 status.Text = "RAS Verbindungen auslesen nicht möglich";
-                Module1.my("RAS Verbindungen auslesen nicht möglich");
+                Module1.log("RAS Verbindungen auslesen nicht möglich");
             }
         }
 
@@ -486,7 +486,7 @@ namespace PelroTra
             {
                 exc = exc2;
 
-                 Module1.my("Tapi ini: " + exc.Message);
+                 Module1.log("Tapi ini: " + exc.Message);
 
             }
                     try
@@ -503,7 +503,7 @@ namespace PelroTra
                             {
                                 tapiaddr = ta;
 
-                                Module1.my("Tapi Addresse gefunden: " + tapiaddr.AddressName);
+                                Module1.log("Tapi Addresse gefunden: " + tapiaddr.AddressName);
                             }
                             i = i + 1;
                         }
@@ -512,7 +512,7 @@ namespace PelroTra
                     {
                         exc = exc444;
 
-                        Module1.my("Tapi einlesen: " + exc.Message);
+                        Module1.log("Tapi einlesen: " + exc.Message);
                     }
 
             try
@@ -531,7 +531,7 @@ namespace PelroTra
                 exttapi = exttapi1;
 
                 
-                Module1.my("Tapi Open: " + exttapi.Message);
+                Module1.log("Tapi Open: " + exttapi.Message);
             }
         }
 
@@ -561,7 +561,7 @@ namespace PelroTra
             catch (System.Exception exc2)
             {
                   exc = exc2;
-                  Module1.my("Tapi CreateCall: " + exc.Message);
+                  Module1.log("Tapi CreateCall: " + exc.Message);
             }
 
             // currCall is not cleared when CreateCall fails, so this check sees whatever it held
@@ -574,14 +574,14 @@ namespace PelroTra
                     fileterm = currCall.RequestTerminal(TTerminal.FilePlaybackTerminal, TAPIMEDIATYPES.AUDIO, TERMINAL_DIRECTION.TD_CAPTURE);
                     if (fileterm == null)
                     {
-                        Module1.my("Tapi: Failed to retrieve playback terminal.");
+                        Module1.log("Tapi: Failed to retrieve playback terminal.");
                     }
                 }
                 catch (JulMar.Tapi3.TapiException exttapi1)
                 {
                     exttapi = exttapi1;
                    
-                    Module1.my("Tapi Playback: " + exttapi.Message);
+                    Module1.log("Tapi Playback: " + exttapi.Message);
                 }
 
                 try
@@ -593,7 +593,7 @@ namespace PelroTra
                 catch (JulMar.Tapi3.TapiException exp1)
                 {
                         exp = exp1;
-                        Module1.my("Tapi: " + exp.Message);
+                        Module1.log("Tapi: " + exp.Message);
                 }
  
             }

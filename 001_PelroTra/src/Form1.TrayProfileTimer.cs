@@ -35,7 +35,7 @@ namespace PelroTra
 			// so Mono keeps the backslashes). A letter typed with its colon ends up as "X::".
 			shellinfo.Arguments = "use " + lw.Text + ": \"\\\\" + ziel.Text + "\"";
 			status.Text = "Laufwerk " + lw.Text + " mit \\\\" + ziel.Text + " verbunden";
-			Module1.my("Laufwerk " + lw.Text + " mit \\\\" + ziel.Text + " verbunden");
+			Module1.log("Laufwerk " + lw.Text + " mit \\\\" + ziel.Text + " verbunden");
 			System.Diagnostics.Process.Start(shellinfo);
 		}
 
@@ -43,10 +43,10 @@ namespace PelroTra
 		{
 			System.Drawing.Point starten;
 			starten = new System.Drawing.Point();
-			// Centres the window from the values in Module1.gh and Module1.gg. With gh = 1920 and
-			// gg = 1080, the location is (960-253, 540-296) = (707, 244).
-			starten.X = Module1.gh/2-253;
-			starten.Y = Module1.gg/2-296;
+			// Centres the window from the values in Module1.bildschirmbreite and Module1.bildschirmhoehe. With bildschirmbreite = 1920 and
+			// bildschirmhoehe = 1080, the location is (960-253, 540-296) = (707, 244).
+			starten.X = Module1.bildschirmbreite/2-253;
+			starten.Y = Module1.bildschirmhoehe/2-296;
 			this.Location = starten;
 
 			this.WindowState = System.Windows.Forms.FormWindowState.Normal;
@@ -92,9 +92,9 @@ namespace PelroTra
 				sr = null;
 				checki=false;
 
-				// The tool definition is read from the local database only when Module1.gp is 1;
+				// The tool definition is read from the local database only when Module1.sqllokal is 1;
 				// without it the tool is reported as not found.
-				if(Module1.gp == 1)
+				if(Module1.sqllokal == 1)
 				{
 					ca =0;
 					connectionString ="Data Source="+einstellungendialog.sqlserver.Text+";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
@@ -132,20 +132,20 @@ namespace PelroTra
 					catch (SqlException DBHFehler)
                     {
                         status.Text = "Datenbankfehler";
-                        Module1.my("Datenbankfehler (Tool starten) " + DBHFehler.Message);
+                        Module1.log("Datenbankfehler (Tool starten) " + DBHFehler.Message);
                         // A SqlException switches the local-database mode off for the rest of the
                         // session, both in the settings dialog and in the toolbar, and sets
-                        // Module1.gp to 0.
+                        // Module1.sqllokal to 0.
                         einstellungendialog.bsqlserver.Checked = false;
                         toolStripButtonlocalsql.Checked = false;
-                        Module1.gp = 0;
+                        Module1.sqllokal = 0;
                         ca = 0;
                     }
 					catch (Exception gehtnicht)
 					{
 						ca = 0;
 						status.Text = "Datenbankfehler";
-						Module1.my("Datenbankfehler (Tool starten) " + gehtnicht.Message);
+						Module1.log("Datenbankfehler (Tool starten) " + gehtnicht.Message);
 					}
 					finally
 					{
@@ -266,13 +266,13 @@ namespace PelroTra
 					{
 						System.Diagnostics.Process.Start(Programmname,argumente.ToString());
 						status.Text =e.ClickedItem.Text + " "+ argumente.ToString() + " wurde gestartet";
-						Module1.my(e.ClickedItem.Text + " "+ argumente.ToString() + " wurde gestartet");
+						Module1.log(e.ClickedItem.Text + " "+ argumente.ToString() + " wurde gestartet");
 					}
 					else
 					{
 						System.Diagnostics.Process.Start(Programmname);
 						status.Text = e.ClickedItem.Text+ " wurde gestartet";
-						Module1.my(e.ClickedItem.Text + " wurde gestartet");
+						Module1.log(e.ClickedItem.Text + " wurde gestartet");
 					}
 					Directory.SetCurrentDirectory(path);
 				}
@@ -341,9 +341,9 @@ namespace PelroTra
 			if(toolStripchangegn.Visible == false)
 			{
 				// Before switching profiles, the previous customer (letzterkunde) is saved. This
-				// is skipped when the switch follows a delete (del) or when Module1.fp is set.
+				// is skipped when the switch follows a delete (del) or when Module1.profilwechselohnespeichern is set.
 				// Both flags are reset afterwards.
-				if(del == false && letzterkunde.Length > 0 && Module1.fp==0)
+				if(del == false && letzterkunde.Length > 0 && Module1.profilwechselohnespeichern==0)
 				{
 					savedata(letzterkunde,false,true,true);	
 				}
@@ -361,7 +361,7 @@ namespace PelroTra
 			}
 			contexticon.Close();
 			this.Focus();
-			Module1.fp=0;
+			Module1.profilwechselohnespeichern=0;
 		}
 	
 		private void msprofile_TextChanged(object sender, System.EventArgs e)
@@ -378,7 +378,7 @@ namespace PelroTra
 			// Mono raises TextChanged before the selection events whose handlers save the previous
 			// customer, so a choice of another listed customer saves the edits here, while the
 			// marker still shows them.
-			if(toolStripchangebl.Visible && Module1.fp == 0 && del == false && letzterkunde.Length > 0 && Profile.Text != letzterkunde && Profile.Items.Contains(Profile.Text))
+			if(toolStripchangebl.Visible && Module1.profilwechselohnespeichern == 0 && del == false && letzterkunde.Length > 0 && Profile.Text != letzterkunde && Profile.Items.Contains(Profile.Text))
 			{
 				savedata(letzterkunde,false,true,true);
 			}
@@ -390,7 +390,7 @@ namespace PelroTra
 
 		private void updatesToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			Module1.ms("http://www.updates.example/~ipkonfig31/setup.exe");
+			Module1.oeffnen("http://www.updates.example/~ipkonfig31/setup.exe");
 		}
 
 		private void bINUpdateToolStripMenuItem_Click(object sender, System.EventArgs e)
@@ -417,24 +417,24 @@ namespace PelroTra
 			trmsrv=ab >= 0 ? einstellungendialog.sqlserversync.Text.Remove(ab) : einstellungendialog.sqlserversync.Text;
 			// The VPN is started only when auto-connect is on, the internet (google.de) answers,
 			// and the sync host does not.
-			if(einstellungendialog.vpnautoconn.Checked == true && Module1.mz("google.de")==true && Module1.mz(trmsrv)==false)
+			if(einstellungendialog.vpnautoconn.Checked == true && Module1.erreichbar("google.de")==true && Module1.erreichbar(trmsrv)==false)
 			{
 				btnvpnclient_Click(obj, arg);
 				
 			}	
 		
 			// The current profile is saved before DatenSync so that local edits are included in
-			// the sync. When no sync is needed, Module1.fv is set to 1.
+			// the sync. When no sync is needed, Module1.keinsync is set to 1.
 			if(checkdatabasesync(false,true) == true)
 			{
 				savedata(Profile.Text,false,true,true);
 				status.Text = "Führe Daten Synchronisation durch";
-				Module1.my("Führe Daten Synchronisation durch");
+				Module1.log("Führe Daten Synchronisation durch");
 				DatenSync(true);
 			}
 			else
 			{
-			Module1.fv =1;
+			Module1.keinsync =1;
 			}
 			
 			// The IsBusy checks matter because calling RunWorkerAsync on a running
@@ -451,7 +451,7 @@ namespace PelroTra
 
 		/// <summary>
 		/// Collects into srvsynckdar the names of customers on the sync server that are newer than
-		/// the local copy (compared by the date in column 95) or missing locally. Module1.fr counts
+		/// the local copy (compared by the date in column 95) or missing locally. Module1.synckundenanzahl counts
 		/// them.
 		/// </summary>
 		private void getsqlsynckunden()
@@ -499,14 +499,14 @@ namespace PelroTra
 					rd=null;
 
 				zh = 0;
-				Module1.fr = 0;
+				Module1.synckundenanzahl = 0;
 
 		abr = einstellungendialog.sqlserversync.Text.IndexOf("\\");
 				trmsrv=abr >= 0 ? einstellungendialog.sqlserversync.Text.Remove(abr) : einstellungendialog.sqlserversync.Text;
 
-				// Nothing is queried unless the sync host answers Module1.mz. In that case
-				// srvsynckdar is left untouched and fr stays 0.
-				if(Module1.mz(trmsrv)==true)
+				// Nothing is queried unless the sync host answers Module1.erreichbar. In that case
+				// srvsynckdar is left untouched and synckundenanzahl stays 0.
+				if(Module1.erreichbar(trmsrv)==true)
 				{
               try
 					{
@@ -546,7 +546,7 @@ namespace PelroTra
 									{
 
 										srvsynckdar[zh] = rd.GetString(1);
-										Module1.fr = Module1.fr + 1;
+										Module1.synckundenanzahl = Module1.synckundenanzahl + 1;
 										zh = zh +1;
 									}
 									anz = anz+1;
@@ -557,16 +557,16 @@ namespace PelroTra
 								{
 									srvsynckdar[zh] = se;
 									zh = zh +1;
-									Module1.fr = Module1.fr + 1;
+									Module1.synckundenanzahl = Module1.synckundenanzahl + 1;
 								}
 							}
 							catch (SqlException DBHFehler)
 							{
-								Module1.my("Datenbankfehler (List lokalen Server geändert) " + DBHFehler.Message);
+								Module1.log("Datenbankfehler (List lokalen Server geändert) " + DBHFehler.Message);
 							}
 							catch (Exception gehtnicht)
 							{
-								Module1.my("Datenbankfehler (List lokalen Server geändert) " + gehtnicht.Message);
+								Module1.log("Datenbankfehler (List lokalen Server geändert) " + gehtnicht.Message);
 							}
 							finally
 							{
@@ -583,11 +583,11 @@ namespace PelroTra
 				}
 					catch (SqlException DBHFehler)
 					{
-						Module1.my("Datenbankfehler (List Server geändert) " + DBHFehler.Message);
+						Module1.log("Datenbankfehler (List Server geändert) " + DBHFehler.Message);
 					}
 					catch (Exception gehtnicht)
 					{
-						Module1.my("Datenbankfehler (List Server geändert) " + gehtnicht.Message);
+						Module1.log("Datenbankfehler (List Server geändert) " + gehtnicht.Message);
 					}
                     finally
                     {
@@ -689,12 +689,12 @@ namespace PelroTra
 					Sendmail(this.emailsendform.emailadr.Text, einstellungendialog.fromadr.Text, Profile.Text, toolStripmailzusatz.Text,
 						einstellungendialog.mailsrv.Text, einstellungendialog.smtpuser.Text, einstellungendialog.smtppass.Text, "");
 					status.Text = "Mail an " + this.emailsendform.emailadr.Text + " versendet";
-					Module1.my(status.Text);
+					Module1.log(status.Text);
 				}
 				catch (System.Exception ex)
 				{
 					status.Text = ex.Message;
-					Module1.my("Mailversand: " + ex.Message);
+					Module1.log("Mailversand: " + ex.Message);
 				}
 			}
 		}

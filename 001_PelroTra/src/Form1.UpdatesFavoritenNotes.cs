@@ -64,14 +64,14 @@ namespace PelroTra
 		void processfoldersyncsonsttools_Exited(object sender, EventArgs e)
 		{
 			status.Text="Pfad Sonstige Programme synchronisiert";
-			Module1.my("Pfad Sonstige Programme synchronisiert");
+			Module1.log("Pfad Sonstige Programme synchronisiert");
 			if(toolStripButtonloud.Visible)
 				System.Console.Beep();
 		}
 		void processfoldersynctools_Exited(object sender, EventArgs e)
 		{
 			status.Text="Pfad Konfigurationsprogramme synchronisiert";
-			Module1.my("Pfad Konfigurationsprogramme synchronisiert");
+			Module1.log("Pfad Konfigurationsprogramme synchronisiert");
 			if(toolStripButtonloud.Visible)
 				System.Console.Beep();
 		}
@@ -86,7 +86,7 @@ namespace PelroTra
 		void updateSuchenToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			//Online check
-			if(Module1.mz( "jalvotra.de")){
+			if(Module1.erreichbar( "jalvotra.de")){
 				//Always on top
 				if (allwaysOnTop.Checked){
 					this.TopMost=false;
@@ -109,7 +109,7 @@ namespace PelroTra
 
 
 			}
-			if(Module1.mz( "jalvotra.de"))
+			if(Module1.erreichbar( "jalvotra.de"))
 			{
 				status.Text="Lade Updates";
 				updateController1.downloadUpdates();
@@ -196,12 +196,12 @@ namespace PelroTra
 		
 		void toolStripMenuItem51_Click(object sender, EventArgs e)
 		{
-			Module1.ms("http://www.jalvotra.de/~ipkonfig31/FolderSync31.exe");
+			Module1.oeffnen("http://www.jalvotra.de/~ipkonfig31/FolderSync31.exe");
 		}
 		
 		void favoritenToolStripMenuItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
 		{
-			Module1.ms((string)e.ClickedItem.Tag);
+			Module1.oeffnen((string)e.ClickedItem.Tag);
 		}
 		
 		/// <summary>
@@ -238,7 +238,7 @@ namespace PelroTra
 			if (e.Error != null)
 			{
 				status.Text = e.Error.Message;
-				Module1.my(e.Error.Message);
+				Module1.log(e.Error.Message);
 				return;
 			}
 
@@ -283,11 +283,11 @@ namespace PelroTra
 
 			if(this.autoupdateToolStripMenuItem.Checked)
 			{
-				if(Module1.mz("jalvotra.de")) {
+				if(Module1.erreichbar("jalvotra.de")) {
 					
 					this.updateController1.checkForUpdatesAsync();
 					client = new System.Net.WebClient();
-					Module1.my("Prüfe auf Updates");
+					Module1.log("Prüfe auf Updates");
 					status.Text="Prüfe auf Updates";
 					try {
 						//Download aus dem Netz
@@ -301,7 +301,7 @@ namespace PelroTra
 						
 						ex = exx;
 						status.Text=ex.Message;
-						Module1.my(ex.Message);
+						Module1.log(ex.Message);
 						return;
 					}
 
@@ -326,7 +326,7 @@ namespace PelroTra
 				}
 					catch(Exception exex) {
 						ex2 = exex;
-						Module1.my("Up File gen Error "+ex2.Message);
+						Module1.log("Up File gen Error "+ex2.Message);
 					}
 				finally {
 					if(updateinfofile!=null){
@@ -334,7 +334,7 @@ namespace PelroTra
 						updateinfofile.Close();}
 				}
 				//upload die Datei
-				Module1.na(einstellungendialog.APPdataIPKonfig.Text + einstellungendialog.username.Text + "@"+
+				Module1.ftpupload(einstellungendialog.APPdataIPKonfig.Text + einstellungendialog.username.Text + "@"+
 				           einstellungendialog.pcname.Text + ".user","ftp://jalvotra.de/public_html/supervisors/"+
 				           einstellungendialog.username.Text + "@"+ einstellungendialog.pcname.Text + ".user","<FTP_USER>","<FTP_PASSWORD>");
 					
@@ -435,7 +435,7 @@ namespace PelroTra
 					if(verfile != null)
 					{
 						verfile.Close();
-						Module1.gc = 1;
+						Module1.toolversionengeladen = 1;
 					}
 				}
 				 
@@ -541,7 +541,7 @@ namespace PelroTra
 				catch(Exception exx)
 				{
 					ex=exx;
-					Module1.my(ex.Message);
+					Module1.log(ex.Message);
 				}
 		}
 		/// <summary>
@@ -621,7 +621,7 @@ namespace PelroTra
 			server = i >= 0 ? einstellungendialog.sqlserversync.Text.Remove(i) : einstellungendialog.sqlserversync.Text;
 			do {
 			
-			} while(!Module1.mz(server));
+			} while(!Module1.erreichbar(server));
 			Color color = Color.Green;
 			// statuscountdown belongs to the UI thread.
 			this.BeginInvoke((Action)(() => this.statuscountdown.ForeColor = color));
@@ -644,7 +644,7 @@ namespace PelroTra
 		{
 				this.toolStripButtonloud.Visible =true;
 				this.toolStripButtonmute.Visible = false;
-				Module1.ff=true;
+				Module1.ton=true;
 		}
 		/// <summary>
 		/// laut
@@ -654,7 +654,7 @@ namespace PelroTra
 		{
 				this.toolStripButtonloud.Visible =false;
 				this.toolStripButtonmute.Visible = true;
-				Module1.ff=false;
+				Module1.ton=false;
 		}
 		//Ändert den vollen Namen falls einer ausgewählt wird
 		//und tut den Rest ins Formular
@@ -724,7 +724,7 @@ namespace PelroTra
 		void button7_Click(object sender, EventArgs e)
 		{
 			if(temail.Text.Length>0 && temail.Text.IndexOf("@")>=0){
-				Module1.ms("mailto:"+temail.Text);}
+				Module1.oeffnen("mailto:"+temail.Text);}
 		}
 		
 		//Suchen eingabe
@@ -767,7 +767,7 @@ namespace PelroTra
 			   this.emailsendform.emailadr.Text.IndexOf("@")>0)
 			{
 				
-				Module1.mv(htmlcode+einstellungendialog.Signatur.Text+end,"Teamviewer Einladung ",
+				Module1.htmlmail(htmlcode+einstellungendialog.Signatur.Text+end,"Teamviewer Einladung ",
 				           this.emailsendform.emailadr.Text,einstellungendialog.fromadr.Text,einstellungendialog.mailsrv.Text);
 				status.Text="Teamviewer Einladung an "+this.emailsendform.emailadr.Text+" versendet";
 				
@@ -812,7 +812,7 @@ namespace PelroTra
 			   this.emailsendform.emailadr.Text.IndexOf("@")>0)
 			{
 
-				Module1.mv(htmlcode+einstellungendialog.Signatur.Text+end,"Teamviewer Einladung ",
+				Module1.htmlmail(htmlcode+einstellungendialog.Signatur.Text+end,"Teamviewer Einladung ",
 				           this.emailsendform.emailadr.Text,einstellungendialog.fromadr.Text,einstellungendialog.mailsrv.Text);
 				status.Text="Teamviewer Einladung an "+this.emailsendform.emailadr.Text+" versendet";
 				
@@ -823,7 +823,7 @@ namespace PelroTra
 			{
 				ex=exx;
 				status.Text=ex.Message;
-				Module1.my(ex.Message);
+				Module1.log(ex.Message);
 			}	}
 		/// <summary>
 		/// TV per DropMenu
@@ -856,7 +856,7 @@ namespace PelroTra
 				   this.emailsendform.emailadr.Text.IndexOf("@")>0)
 				{
 
-				Module1.mv(htmlcode+einstellungendialog.Signatur.Text+end,"Teamviewer Einladung ",
+				Module1.htmlmail(htmlcode+einstellungendialog.Signatur.Text+end,"Teamviewer Einladung ",
 				           this.emailsendform.emailadr.Text,einstellungendialog.fromadr.Text,einstellungendialog.mailsrv.Text);
 				status.Text="Teamviewer Einladung an "+this.emailsendform.emailadr.Text+" versendet";
 				
@@ -885,13 +885,13 @@ namespace PelroTra
 			}
 			try
 			{
-				Module1.ms(userdir.Text+"\\"+Profile.Text+".xlsm");
+				Module1.oeffnen(userdir.Text+"\\"+Profile.Text+".xlsm");
 			}
 			catch(Exception exx)
 			{
 				ex=exx;
 				status.Text=ex.Message;
-				Module1.my(ex.Message);
+				Module1.log(ex.Message);
 			}
 
 		}
@@ -907,13 +907,13 @@ namespace PelroTra
 			}
 			try
 			{
-				Module1.ms(userdir.Text+"\\"+Profile.Text+".vsdm");
+				Module1.oeffnen(userdir.Text+"\\"+Profile.Text+".vsdm");
 			}
 			catch(Exception exx)
 			{
 				ex=exx;
 				status.Text=ex.Message;
-				Module1.my(ex.Message);
+				Module1.log(ex.Message);
 			}
 		}
 	}

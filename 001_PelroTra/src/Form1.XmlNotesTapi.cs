@@ -38,7 +38,7 @@ namespace PelroTra
 			catch (Exception ex)
 			{
 				status.Text = ex.Message;
-				Module1.my("DBtoXML " + ex.Message);
+				Module1.log("DBtoXML " + ex.Message);
 			}
 
 			// The query runs even when Open failed above; the state check below is what keeps Fill
@@ -57,7 +57,7 @@ namespace PelroTra
 					// The status says saved before the dialog is shown, so it also appears when
 					// the user cancels.
 					status.Text = Profile.Text + " als XML Datei gespeichert";
-					Module1.my(Profile.Text + " als XML Datei gespeichert");
+					Module1.log(Profile.Text + " als XML Datei gespeichert");
 					stringWriter = new StringWriter();
 					// WriteSchema embeds the table schema so the file can be read back with
 					// matching column types; the table name "ipkonfig" becomes the XML element
@@ -151,7 +151,7 @@ namespace PelroTra
 			}
 			catch (Exception ex)
 			{
-				Module1.my("Telcat read all email: " + ex.Message);
+				Module1.log("Telcat read all email: " + ex.Message);
 			}
 		}
 
@@ -188,7 +188,7 @@ namespace PelroTra
 			}
 			if (text.Length > 0)
 			{
-				Module1.ms("mailto:" + text);
+				Module1.oeffnen("mailto:" + text);
 			}
 		}
 
@@ -241,43 +241,43 @@ namespace PelroTra
 			case 0:
 				if (iptk.Text.Length > 0)
 				{
-					Module1.ms("http://" + iptk.Text);
+					Module1.oeffnen("http://" + iptk.Text);
 				}
 				break;
 			case 1:
 				if (serverip1.Text.Length > 0)
 				{
-					Module1.ms("http://" + serverip1.Text);
+					Module1.oeffnen("http://" + serverip1.Text);
 				}
 				break;
 			case 2:
 				if (serverip2.Text.Length > 0)
 				{
-					Module1.ms("http://" + serverip2.Text);
+					Module1.oeffnen("http://" + serverip2.Text);
 				}
 				break;
 			case 3:
 				if (serverip3.Text.Length > 0)
 				{
-					Module1.ms("http://" + serverip3.Text);
+					Module1.oeffnen("http://" + serverip3.Text);
 				}
 				break;
 			case 4:
 				if (serverip4.Text.Length > 0)
 				{
-					Module1.ms("http://" + serverip4.Text);
+					Module1.oeffnen("http://" + serverip4.Text);
 				}
 				break;
 			case 5:
 				if (serverip5.Text.Length > 0)
 				{
-					Module1.ms("http://" + serverip5.Text);
+					Module1.oeffnen("http://" + serverip5.Text);
 				}
 				break;
 			case 6:
 				if (serverip6.Text.Length > 0)
 				{
-					Module1.ms("http://" + serverip6.Text);
+					Module1.oeffnen("http://" + serverip6.Text);
 				}
 				break;
 			}
@@ -293,43 +293,43 @@ namespace PelroTra
 			case 0:
 				if (iptk.Text.Length > 0)
 				{
-					Module1.ms("https://" + iptk.Text);
+					Module1.oeffnen("https://" + iptk.Text);
 				}
 				break;
 			case 1:
 				if (serverip1.Text.Length > 0)
 				{
-					Module1.ms("https://" + serverip1.Text);
+					Module1.oeffnen("https://" + serverip1.Text);
 				}
 				break;
 			case 2:
 				if (serverip2.Text.Length > 0)
 				{
-					Module1.ms("https://" + serverip2.Text);
+					Module1.oeffnen("https://" + serverip2.Text);
 				}
 				break;
 			case 3:
 				if (serverip3.Text.Length > 0)
 				{
-					Module1.ms("https://" + serverip3.Text);
+					Module1.oeffnen("https://" + serverip3.Text);
 				}
 				break;
 			case 4:
 				if (serverip4.Text.Length > 0)
 				{
-					Module1.ms("https://" + serverip4.Text);
+					Module1.oeffnen("https://" + serverip4.Text);
 				}
 				break;
 			case 5:
 				if (serverip5.Text.Length > 0)
 				{
-					Module1.ms("https://" + serverip5.Text);
+					Module1.oeffnen("https://" + serverip5.Text);
 				}
 				break;
 			case 6:
 				if (serverip6.Text.Length > 0)
 				{
-					Module1.ms("https://" + serverip6.Text);
+					Module1.oeffnen("https://" + serverip6.Text);
 				}
 				break;
 			}
@@ -377,7 +377,7 @@ namespace PelroTra
 		{
 			if (ipmgw.Text.Length > 0)
 			{
-				Module1.ms("http://" + ipmgw.Text);
+				Module1.oeffnen("http://" + ipmgw.Text);
 			}
 		}
 
@@ -385,7 +385,7 @@ namespace PelroTra
 		{
 			if (ipmgw.Text.Length > 0)
 			{
-				Module1.ms("https://" + ipmgw.Text);
+				Module1.oeffnen("https://" + ipmgw.Text);
 			}
 		}
 
@@ -396,7 +396,7 @@ namespace PelroTra
 		private void OnNewCall(object sender, TapiCallNotificationEventArgs e)
 		{
 			status.Text = e.Call.ToString();
-			Module1.my("Eingehender Anruf: " + e.Call.ToString());
+			Module1.log("Eingehender Anruf: " + e.Call.ToString());
 		}
 
 		private void OnMediaEvent(object sender, TapiCallMediaEventArgs e)
@@ -411,7 +411,7 @@ namespace PelroTra
 			// calls on the line are ignored.
 			if ((object)call == (object)currCall)
 			{
-				Module1.my("Rufe " + currCall.ToString());
+				Module1.log("Rufe " + currCall.ToString());
 				if (e.State == JulMar.Tapi3.CALL_STATE.CS_DISCONNECTED)
 				{
 					// Clearing currCall before closing the address keeps the cancel button from
@@ -438,13 +438,13 @@ namespace PelroTra
 					catch (JulMar.Tapi3.TapiException ex3)
 					{
 						ex2 = ex3;
-						Module1.my("CancelDial: " + ex2.Message);
+						Module1.log("CancelDial: " + ex2.Message);
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				Module1.my("Hangup: " + ex.Message);
+				Module1.log("Hangup: " + ex.Message);
 			}
 		}
 

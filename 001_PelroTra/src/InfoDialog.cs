@@ -56,7 +56,7 @@ namespace PelroTra
 			}
 			catch (Exception ex)
 			{
-				Module1.my("Locking-ID: " + ex.Message);
+				Module1.log("Locking-ID: " + ex.Message);
 			}
 			return Environment.MachineName.ToUpperInvariant() + "-" + mac;
 		}

@@ -42,7 +42,7 @@ namespace PelroTra
             }
             catch (Exception ex)
             {
-                Module1.my("Kundenbrowser: " + ex.Message);
+                Module1.log("Kundenbrowser: " + ex.Message);
                 MessageBox.Show(ex.Message, "Kundenbrowser", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally

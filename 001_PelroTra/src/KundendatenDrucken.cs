@@ -119,7 +119,7 @@ namespace PelroTra
             catch (Exception ex)
             {
                 status.Text = ex.Message;
-                Module1.my("Kundendaten speichern: " + ex.Message);
+                Module1.log("Kundendaten speichern: " + ex.Message);
             }
         }
 
@@ -151,7 +151,7 @@ namespace PelroTra
             catch (Exception ex)
             {
                 status.Text = ex.Message;
-                Module1.my("Kundendaten drucken: " + ex.Message);
+                Module1.log("Kundendaten drucken: " + ex.Message);
             }
         }
 

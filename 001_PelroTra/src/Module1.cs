@@ -16,32 +16,32 @@ namespace PelroTra
 	/// </summary>
 	public static class Module1
 	{
-		// Registry/Datenbank: gp lokaler SQL-Server an, gl Sync-Server erreichbar (1/0).
-		public static int gp, gl;
-		// ge Anzahl Kunden, fx Anzahl Artikel, fr Einträge in srvsynckdar, gc Toolversionen geladen.
-		public static int ge, fx, fr, gc;
-		// Timer: fl Ticks bis zur IP-Anzeige, fn Index der angezeigten Schnittstelle,
-		// ft Sekunden bis zum nächsten Sync, fv 1 = kein Sync läuft, fp 1 = Profilwechsel ohne Speichern.
-		public static int fl, fn, fv, fp;
-		public static int ft = 3600;
-		// Registry-Schalter: hf viewkey, hh VCAPI, hn ontop, hp bdfueroute, gr autoupdate,
-		// gt vtapi, gv lnaddipkonfigopen, gx amtprefixcapib, gz Amtprefixb.
-		public static int hf, hh, hn, hp, gr, gt, gv, gx, gz;
-		// fb/fd checkdatabase/checkdatabasesync laufen, fh Verbindungsserver eingerichtet, ff Ton an,
-		// fj Speichern gesperrt, ex/ev/ez Servermenüs, er Fehler beim Ordnersync, ep IP nach dem Laden setzen,
-		// et Lizenz gültig.
-		public static bool fb, fd, fh, ff, fj, ex, ev, ez, er, ep, et;
+		// Registry/Datenbank: lokaler SQL-Server an, Sync-Server erreichbar (1/0).
+		public static int sqllokal, syncerreichbar;
+		// Anzahl Kunden, Anzahl Artikel, Einträge in srvsynckdar, Toolversionen geladen.
+		public static int kundenanzahl, artikelanzahl, synckundenanzahl, toolversionengeladen;
+		// Timer: Ticks bis zur IP-Anzeige, Index der angezeigten Schnittstelle,
+		// keinsync 1 = kein Sync läuft, profilwechselohnespeichern 1 = Profilwechsel ohne Speichern.
+		public static int ipanzeigeticks, schnittstellenindex, keinsync, profilwechselohnespeichern;
+		// Sekunden bis zum nächsten Sync.
+		public static int syncsekunden = 3600;
+		// Registry-Schalter, benannt nach ihrem Registry-Wert (vcapi: VCAPI, amtprefixb: Amtprefixb).
+		public static int viewkey, vcapi, ontop, bdfueroute, autoupdate, vtapi, lnaddipkonfigopen, amtprefixcapib, amtprefixb;
+		// checkdatabase/checkdatabasesync laufen, Verbindungsserver eingerichtet, Ton an, Speichern gesperrt,
+		// Servermenüs (Excel-Mappe, Visio-Mappe, Serverordner vorhanden), Fehler beim Ordnersync,
+		// IP nach dem Laden setzen, et Lizenz gültig.
+		public static bool checkdatabaselaeuft, checkdatabasesynclaeuft, verbindungsserver, ton, speicherngesperrt, excelmappe, visiomappe, serverordner, ordnersyncfehler, ipnachladen, et;
 
 		/// <summary>
 		/// Bildschirmbreite und -höhe (Fenster zentrieren).
 		/// </summary>
-		public static int gh { get { return Screen.PrimaryScreen.Bounds.Width; } }
-		public static int gg { get { return Screen.PrimaryScreen.Bounds.Height; } }
+		public static int bildschirmbreite { get { return Screen.PrimaryScreen.Bounds.Width; } }
+		public static int bildschirmhoehe { get { return Screen.PrimaryScreen.Bounds.Height; } }
 
 		private static readonly object logsperre = new object();
 
 		/// <summary>
-		/// Datei-Hilfen (Form1.6.cs bindet sie als "file" ein).
+		/// Datei-Hilfen (Form1.CheckDatabaseSync.cs bindet sie als "file" ein).
 		/// </summary>
 		public static class file
 		{
@@ -50,7 +50,7 @@ namespace PelroTra
 		/// <summary>
 		/// Schreibt eine Zeile mit Datum und Uhrzeit in ipkonfig.log unter CommonApplicationData\IPKonfig.
 		/// </summary>
-		public static void my(string text)
+		public static void log(string text)
 		{
 			DateTime jetzt = DateTime.Now;
 			string ordner = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "IPKonfig");
@@ -89,7 +89,7 @@ namespace PelroTra
 		/// <summary>
 		/// true, wenn der Host auf einen Ping antwortet.
 		/// </summary>
-		public static bool mz(string host)
+		public static bool erreichbar(string host)
 		{
 			try
 			{
@@ -107,7 +107,7 @@ namespace PelroTra
 		/// <summary>
 		/// Aktuelle IPv4-Adresse der Schnittstelle mit diesem Namen, sonst "".
 		/// </summary>
-		public static string mw(string adapter)
+		public static string schnittstellenip(string adapter)
 		{
 			foreach (NetworkInterface ni in NetworkInterface.GetAllNetworkInterfaces())
 			{
@@ -127,7 +127,7 @@ namespace PelroTra
 		/// Öffnet eine Adresse, ein Dokument oder einen Ordner über die Shell. Mono 6.8 kann das unter
 		/// Unix nicht (Win32Exception) und übergibt es dann an xdg-open.
 		/// </summary>
-		public static void ms(string ziel)
+		public static void oeffnen(string ziel)
 		{
 			try
 			{
@@ -157,7 +157,7 @@ namespace PelroTra
 		/// <summary>
 		/// Oberster Knoten des TreeView mit diesem Text, oder null.
 		/// </summary>
-		public static TreeNode nb(string text, TreeView tv)
+		public static TreeNode knoten(string text, TreeView tv)
 		{
 			foreach (TreeNode n in tv.Nodes)
 			{
@@ -169,7 +169,7 @@ namespace PelroTra
 		/// <summary>
 		/// Sendet eine HTML-Mail über den SMTP-Server. Fehler werden protokolliert und gemeldet.
 		/// </summary>
-		public static void mv(string html, string betreff, string an, string von, string smtpserver)
+		public static void htmlmail(string html, string betreff, string an, string von, string smtpserver)
 		{
 			try
 			{
@@ -181,11 +181,11 @@ namespace PelroTra
 					m.SubjectEncoding = Encoding.UTF8;
 					c.Send(m);
 				}
-				my("Mail \"" + betreff + "\" an " + an + " versendet");
+				log("Mail \"" + betreff + "\" an " + an + " versendet");
 			}
 			catch (Exception e)
 			{
-				my("Mailversand an " + an + " fehlgeschlagen: " + e.Message);
+				log("Mailversand an " + an + " fehlgeschlagen: " + e.Message);
 				MessageBox.Show("Mailversand fehlgeschlagen:\n" + e.Message, "Achtung!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 		}
@@ -193,7 +193,7 @@ namespace PelroTra
 		/// <summary>
 		/// Lädt eine Datei per FTP hoch. Fehler werden protokolliert.
 		/// </summary>
-		public static void na(string datei, string ftpadr, string benutzer, string passwort)
+		public static void ftpupload(string datei, string ftpadr, string benutzer, string passwort)
 		{
 			try
 			{
@@ -209,12 +209,12 @@ namespace PelroTra
 				}
 				using (FtpWebResponse res = (FtpWebResponse)req.GetResponse())
 				{
-					my("FTP-Upload " + Path.GetFileName(datei) + ": " + res.StatusDescription.Trim());
+					log("FTP-Upload " + Path.GetFileName(datei) + ": " + res.StatusDescription.Trim());
 				}
 			}
 			catch (Exception e)
 			{
-				my("FTP-Upload " + datei + " fehlgeschlagen: " + e.Message);
+				log("FTP-Upload " + datei + " fehlgeschlagen: " + e.Message);
 			}
 		}
 

@@ -72,7 +72,7 @@ namespace PelroTra
             catch (Exception ex)
             {
                 status.Text = ex.Message;
-                Module1.my("Abnahmeprotokoll drucken: " + ex.Message);
+                Module1.log("Abnahmeprotokoll drucken: " + ex.Message);
             }
         }
 

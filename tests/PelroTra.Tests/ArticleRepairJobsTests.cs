@@ -323,7 +323,7 @@ namespace PelroTra.Tests
 			{
 				string own = "Data Source=" + sql.Address + ";Initial Catalog=ipkonfigsync;Integrated Security=True";
 				// the start's sync check sets the new server up in the background
-				Assert.True(app.Until(() => !Module1.fd && QueryAt(own, "SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES").Rows.Cast<DataRow>().Any(r => (string)r[0] == "Kundenartikel"), 30000));
+				Assert.True(app.Until(() => !Module1.checkdatabasesynclaeuft && QueryAt(own, "SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES").Rows.Cast<DataRow>().Any(r => (string)r[0] == "Kundenartikel"), 30000));
 				string kunde = NewCustomer(app, "Ausfall");
 				QueryAt(own, "INSERT INTO Kundenartikel (Kundenname,Artikel,Artikelnummer,Seriennummer,Anzahl) VALUES (@p0,'Router','R-1','SN-alt',1)", kunde);
 				Menu(app, "artikelListeToolStripMenuItem", f =>

@@ -247,7 +247,7 @@ namespace PelroTra.Tests
 
 				// a newer copy on the sync server: No reloads, Yes saves anyway
 				app.Get<string[]>("srvsynckdar")[0] = c;
-				Module1.fr = 1;
+				Module1.synckundenanzahl = 1;
 				try
 				{
 					Tippen(app, "strasse", "Nebenweg 2");
@@ -262,7 +262,7 @@ namespace PelroTra.Tests
 				}
 				finally
 				{
-					Module1.fr = 0;
+					Module1.synckundenanzahl = 0;
 				}
 
 				// delete: marked in the database, gone from the lists, the empty folder removed
@@ -507,7 +507,7 @@ namespace PelroTra.Tests
 				Directory.CreateDirectory(Path.Combine(server, k));
 				File.WriteAllText(Path.Combine(server, k, k + ".xlsm"), "Server");
 				app.Get<EinstellungenDialog>("einstellungendialog").remotekunden.Text = server + "/";
-				Assert.True(app.Until(() => app.Get<ToolStripMenuItem>("serververzeichnisÖffnenToolStripMenuItem").Available && Module1.ex));
+				Assert.True(app.Until(() => app.Get<ToolStripMenuItem>("serververzeichnisÖffnenToolStripMenuItem").Available && Module1.excelmappe));
 				app.Click("toolStripDropDownButton1_DropDownOpening");
 				Assert.True(app.Get<ToolStripMenuItem>("aufServerÖffnenToolStripMenuItem").Available);
 				Assert.False(app.Get<ToolStripMenuItem>("aufServerÖffnenToolStripMenuItem1").Available);

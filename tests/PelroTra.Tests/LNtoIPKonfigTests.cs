@@ -29,7 +29,7 @@ namespace PelroTra.Tests
 			{
 				PelroTraApp.ResetSettings(SyncJobsTests.SyncSettings(SyncJobsTests.OwnServer.Name, windows));
 				using (var app = SyncJobsTests.StartApp())
-					Assert.Equal(1, Module1.gl);
+					Assert.Equal(1, Module1.syncerreichbar);
 				using (var key = Registry.CurrentUser.CreateSubKey(PelroTraApp.SettingsKey))
 					key.Flush();
 				string db = "Data Source=" + SyncJobsTests.OwnServer.Name + ";Initial Catalog=ipkonfigsync;User ID=sa;Password=sa";

@@ -51,8 +51,8 @@ namespace PelroTra.Tests
 		{
 			_watcher.Tick += Watch;
 			_watcher.Start();
-			// As in a new process: no tool-version list yet (Module1.gc is static, the list is Form1's).
-			Module1.gc = 0;
+			// As in a new process: no tool-version list yet (Module1.toolversionengeladen is static, the list is Form1's).
+			Module1.toolversionengeladen = 0;
 			Form = new Form1();
 			Form.Show();
 			Pump(300);

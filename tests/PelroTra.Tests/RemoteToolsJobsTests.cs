@@ -240,7 +240,7 @@ namespace PelroTra.Tests
 					Assert.True(app.Get<ToolStripMenuItem>("vcapitool").Checked);
 					app.Click("vcapi_Click");
 					Assert.Equal("ORIGINAL", File.ReadAllText(capi));
-					Assert.Equal(0, Module1.hh);
+					Assert.Equal(0, Module1.vcapi);
 					Assert.Empty(app.Messages);
 				}
 			}
@@ -291,9 +291,9 @@ namespace PelroTra.Tests
 				Assert.Empty(app.Messages);
 
 				// without the local database the tool is reported as not found
-				Module1.gp = 0;
+				Module1.sqllokal = 0;
 				try { app.Call("contexticon_ItemClicked", menu, new ToolStripItemClickedEventArgs(eintrag)); }
-				finally { Module1.gp = 1; }
+				finally { Module1.sqllokal = 1; }
 				Assert.Equal(new[] { "Programm nicht gefunden!" }, app.Messages);
 				Assert.Single(Log(app, "konfigtool", "/ip:"));
 				using (var sql = new SqlConnection("Data Source=localhost;Initial Catalog=ipkonfig;Integrated Security=True"))
@@ -385,20 +385,20 @@ namespace PelroTra.Tests
 		{
 			using (var app = Start())
 			{
-				Assert.True(Module1.ff && app.Get<ToolStripButton>("toolStripButtonloud").Available);
+				Assert.True(Module1.ton && app.Get<ToolStripButton>("toolStripButtonloud").Available);
 				app.Click("toolStripButtonloud_Click");
-				Assert.False(Module1.ff);
+				Assert.False(Module1.ton);
 				app.Form.Location = new System.Drawing.Point(137, 111);
 				app.Pump(200);
 			}
 			using (var app = new PelroTraApp().Start())
 			{
-				Assert.True(!Module1.ff && app.Get<ToolStripButton>("toolStripButtonmute").Available);
+				Assert.True(!Module1.ton && app.Get<ToolStripButton>("toolStripButtonmute").Available);
 				Assert.Equal(new System.Drawing.Point(137, 111), app.Form.Location);
 				app.Form.WindowState = FormWindowState.Minimized;
 				app.Click("iPKonfigAnzeigenToolStripMenuItem_Click");
 				Assert.Equal(FormWindowState.Normal, app.Form.WindowState);
-				Assert.Equal(new System.Drawing.Point(Module1.gh / 2 - 253, Module1.gg / 2 - 296), app.Form.Location);
+				Assert.Equal(new System.Drawing.Point(Module1.bildschirmbreite / 2 - 253, Module1.bildschirmhoehe / 2 - 296), app.Form.Location);
 				app.Call("pictureBox1_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
 				Assert.True(app.Get<ContextMenuStrip>("contexticon").Visible);
 				app.Get<ContextMenuStrip>("contexticon").Close();

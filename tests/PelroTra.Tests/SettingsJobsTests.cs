@@ -178,10 +178,10 @@ namespace PelroTra.Tests
 				PelroTraApp.ResetSettings(settings);
 				using (var app = new PelroTraApp().Start())
 				{
-					Assert.Equal(0, Module1.gp);
+					Assert.Equal(0, Module1.sqllokal);
 					Assert.False(File.Exists(Path.Combine(sql.Data, "ipkonfig.sqlite")));
 					app.Click("toolStripButtonlocalsql_Click");
-					Assert.Equal(1, Module1.gp);
+					Assert.Equal(1, Module1.sqllokal);
 					Assert.Equal(1, PelroTraApp.Setting("usesqlserver"));
 					Assert.True(app.Get<ComboBox>("Profile").Enabled);
 				}
@@ -196,13 +196,13 @@ namespace PelroTra.Tests
 				}
 				using (var app = new PelroTraApp().Start())
 				{
-					Assert.Equal(1, Module1.gp);
+					Assert.Equal(1, Module1.sqllokal);
 					Assert.Empty(app.Messages);
 				}
 				sql.Stop();
 				using (var app = new PelroTraApp().Start())
 				{
-					Assert.Equal(0, Module1.gp);
+					Assert.Equal(0, Module1.sqllokal);
 					Assert.Contains(app.Messages, m => m.StartsWith("Es ist kein SQL-Server verfügbar"));
 					Assert.False(app.Get<ToolStripButton>("toolStripButtonlocalsql").Checked);
 					Assert.False(app.Get<ComboBox>("Profile").Enabled);

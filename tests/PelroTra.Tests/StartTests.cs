@@ -17,7 +17,7 @@ namespace PelroTra.Tests
 			{
 				Assert.True(app.Form.Visible);
 				Assert.Equal("Default", app.Get<ToolStripComboBox>("userprofil").Text);
-				Assert.Equal(1, Module1.gp);
+				Assert.Equal(1, Module1.sqllokal);
 				app.OnDialog = f => { ((saveasdialog)f).kunde.Text = name; f.DialogResult = DialogResult.OK; };
 				app.Click("addkunde_Click");
 				Assert.Equal(name, app.Get<ComboBox>("Profile").Text);

@@ -141,7 +141,7 @@ namespace PelroTra.Tests
 			using (var server = new OwnServer().Start())
 			{
 				PelroTraApp.ResetSettings(SyncSettings(OwnServer.Name, windows: true));
-				Module1.fh = false;
+				Module1.verbindungsserver = false;
 				using (var app = StartApp())
 				{
 					string cs = "Data Source=" + OwnServer.Name + ";Integrated Security=True";
@@ -159,7 +159,7 @@ namespace PelroTra.Tests
 					Assert.True(app.Until(() => Idle(app, "backgroundWorkerSyncMouseEnter")), "down: " + app.Get<ToolStripStatusLabel>("status").Text);
 					Assert.Equal(Color.Red, Menu(app, "datenSendenToolStripMenuItem"));
 					Assert.True(app.Get<ToolStripButton>("toolStripButtonsyncnok").Available, "syncnok");
-					Assert.Equal(0, Module1.gl);
+					Assert.Equal(0, Module1.syncerreichbar);
 
 					app.Click("alleKundenZumAufSQLServerSichernToolStripMenuItem_Click");
 					Assert.Contains(app.Messages, m => m.StartsWith("Zentraler Datenbankserver nicht verfügbar"));
@@ -180,7 +180,7 @@ namespace PelroTra.Tests
 			PelroTraApp.ResetSettings(settings);
 			using (var app = StartApp())
 			{
-				Assert.Equal(0, Module1.gl);
+				Assert.Equal(0, Module1.syncerreichbar);
 				Assert.Equal(Color.Red, Menu(app, "datenSendenToolStripMenuItem"));
 				Assert.True(app.Get<ToolStripButton>("toolStripButtonsyncnok").Available);
 			}
@@ -289,7 +289,7 @@ namespace PelroTra.Tests
 			PelroTraApp.ResetSettings(settings);
 			using (var app = StartApp())
 			{
-				Assert.Contains(a, app.Get<string[]>("srvsynckdar").Take(Module1.fr));
+				Assert.Contains(a, app.Get<string[]>("srvsynckdar").Take(Module1.synckundenanzahl));
 				Assert.Equal(a, app.Get<ComboBox>("Profile").Text);
 				app.Get<ToolStripComboBox>("msprofile").SelectedItem = a;
 				app.Get<TextBox>("fwnr").Text = "lokal";
@@ -301,7 +301,7 @@ namespace PelroTra.Tests
 
 				Sync(app);
 				Assert.Equal("vom Server", app.Get<TextBox>("fwnr").Text);
-				Assert.DoesNotContain(a, app.Get<string[]>("srvsynckdar").Take(Module1.fr));
+				Assert.DoesNotContain(a, app.Get<string[]>("srvsynckdar").Take(Module1.synckundenanzahl));
 			}
 		}
 
@@ -320,7 +320,7 @@ namespace PelroTra.Tests
 					server.Stop();
 					CreateCustomer(app, a);
 					app.Call("timer1_Tick", null, EventArgs.Empty);
-					Assert.Equal(1, Module1.fv);
+					Assert.Equal(1, Module1.keinsync);
 					Assert.Equal(Color.Red, countdown.ForeColor);
 					Assert.Equal(Color.Red, Menu(app, "datenSendenToolStripMenuItem"));
 					var blink = new HashSet<Color>();
@@ -329,7 +329,7 @@ namespace PelroTra.Tests
 						"blinking " + string.Join(",", blink) + ", countdown " + string.Join(",", count) + " in " + countdown.ForeColor);
 
 					server.Start();
-					Assert.True(app.Until(() => Module1.fv == 0 && Idle(app, SyncWorkers) && Module1.ft > 3590, 30000), "back: " + app.Get<ToolStripStatusLabel>("status").Text);
+					Assert.True(app.Until(() => Module1.keinsync == 0 && Idle(app, SyncWorkers) && Module1.syncsekunden > 3590, 30000), "back: " + app.Get<ToolStripStatusLabel>("status").Text);
 					Assert.Equal(Color.Green, Menu(app, "datenSendenToolStripMenuItem"));
 				}
 				Assert.Single(Query("Data Source=" + OwnServer.Name + ";Initial Catalog=ipkonfigsync;User ID=sa;Password=sa", "SELECT ID FROM Kunden WHERE Kundenname=@p0", a));
@@ -341,7 +341,7 @@ namespace PelroTra.Tests
 		{
 			string art = Unique("Artikel_Kabel");
 			PelroTraApp.ResetSettings(SyncSettings());
-			Module1.fh = false;
+			Module1.verbindungsserver = false;
 			using (var app = StartApp())
 			{
 				Query(SyncDb, "INSERT INTO Artikel (Artikel, Artikelnummer, Kategorie) VALUES (@p0, 'AN-4711', 'Kabel')", art);
@@ -350,7 +350,7 @@ namespace PelroTra.Tests
 				Assert.Equal(Query(SyncDb, "SELECT COUNT(*) FROM Artikel").Single()[0], Query(LocalDb, "SELECT COUNT(*) FROM Artikel").Single()[0]);
 				app.Get<BackgroundWorker>("backgroundWorkerArtikelneuEinlesen").RunWorkerAsync();
 				Assert.True(app.Until(() => Idle(app, SyncWorkers)));
-				Assert.Equal(Query(LocalDb, "SELECT COUNT(*) FROM Artikel WHERE bit1=0").Single()[0], Module1.fx);
+				Assert.Equal(Query(LocalDb, "SELECT COUNT(*) FROM Artikel WHERE bit1=0").Single()[0], Module1.artikelanzahl);
 			}
 		}
 
