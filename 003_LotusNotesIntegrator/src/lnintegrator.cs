@@ -188,13 +188,13 @@ namespace LotusNotesIntegrator
 
 		public sealed class LotusNotesIntegrator
 		{
-			private NotesSession	  _lotesNotesSession;		
+			private NotesSession	  _lotusNotesSession;		
 			private NotesSession      _lotusNotesServerSession;
 			private NotesDatabase	  _localDatabase;
 			private NotesView		  _contactsView;
 			private NotesDatabase     _serverDatabase;
 			private NotesView         _peopleView;
-			private string            _lotusCientPassword;
+			private string            _lotusClientPassword;
 			private string            _lotusnotesserverName;
 			private bool              _IsfetchServerData;
 			private ContactsList      _contactsList;
@@ -205,7 +205,7 @@ namespace LotusNotesIntegrator
 			/// </summary>
 			public LotusNotesIntegrator(string Password,string ServerName,bool isFetchServerData)
 			{
-				_lotusCientPassword		=	Password;
+				_lotusClientPassword		=	Password;
 				_lotusnotesserverName	=	ServerName;
 				_IsfetchServerData		=	isFetchServerData;
 				_contactsList           =	new ContactsList();
@@ -215,7 +215,7 @@ namespace LotusNotesIntegrator
 			{
 				get
 				{
-					return _lotusCientPassword;
+					return _lotusClientPassword;
 				}
 			}
 
@@ -315,17 +315,15 @@ namespace LotusNotesIntegrator
 					else
 						strCommandLine = "Notes:///names.nsf/0/" + ContactId ;
 			
-					string strBeginningKey=ReadRegistry();
+					string notesPath=ReadRegistry();
 					
-					if (strBeginningKey != "")
+					if (notesPath != "")
 					{
 						// The registry "path" value is a folder. The executable name is appended
 						// directly, so the stored path must end with a directory separator.
-						strBeginningKey+="notes";
+						notesPath+="notes";
 						
-						Process notesProcess = new Process();
-
-						Process.Start(strBeginningKey, strCommandLine);
+						Process.Start(notesPath, strCommandLine);
 						// This waits half a second after the client is launched before returning.
 						Thread.Sleep(500);
 
@@ -348,14 +346,14 @@ namespace LotusNotesIntegrator
 					// The sessions and views are created only on the first successful call and
 					// reused afterwards. FetchServerData is therefore consulted only at this first
 					// start.
-					if( _lotesNotesSession == null )
+					if( _lotusNotesSession == null )
 					{
 						//Session start
-						_lotesNotesSession = new NotesSession();
-						_lotesNotesSession.Initialize(NotesPassword);
+						_lotusNotesSession = new NotesSession();
+						_lotusNotesSession.Initialize(NotesPassword);
 				
 						//Accessing contacts from user's local address book
-						_localDatabase = _lotesNotesSession.GetDatabase("","names.nsf",false);
+						_localDatabase = _lotusNotesSession.GetDatabase("","names.nsf",false);
 						_contactsView = _localDatabase.GetView("Contacts");
 
 						if (FetchServerData)
@@ -377,7 +375,7 @@ namespace LotusNotesIntegrator
 				{
 					// Any failure while opening sessions or views drops the session, so that the
 					// next call starts it again, and returns false. The caller then throws.
-					_lotesNotesSession = null;
+					_lotusNotesSession = null;
 					return false;
 				}
 				return true;
@@ -388,7 +386,7 @@ namespace LotusNotesIntegrator
 				try
 				{
 					NotesViewEntryCollection notesViewEntryCollection;
-					NotesViewEntry mView;
+					NotesViewEntry entry;
 					NotesDocument mDoc;
 					int i,j;
 
@@ -398,8 +396,8 @@ namespace LotusNotesIntegrator
 					// inclusive.
 					for( i=1;i<=notesViewEntryCollection.Count;i++)
 					{
-						mView = notesViewEntryCollection.GetNthEntry(i);
-						mDoc = mView.Document;
+						entry = notesViewEntryCollection.GetNthEntry(i);
+						mDoc = entry.Document;
 						
 						//Getting all the items in the Directory record
 						System.Array items = (System.Array)mDoc.Items;
@@ -418,7 +416,6 @@ namespace LotusNotesIntegrator
 								for(int iCount = 0; iCount < items.Length; iCount++)
 								{
 									NotesItem item1 = (NotesItem) items.GetValue(iCount);
-									string strItemName = item1.Name.ToString();
 							
 							
 									// OfficeCity is read only when listing all contacts. Search
@@ -458,9 +455,7 @@ namespace LotusNotesIntegrator
 										contact.HomePhoneNumber = item1.Text;
 									}
 									
-									// This compares the stored name string, which is equivalent to
-									// comparing item1.Name directly.
-									if (strItemName == "InternetAddress")
+									if (item1.Name=="InternetAddress")
 									{
 										contact.EmailId = item1.Text;
 									}
@@ -487,7 +482,7 @@ namespace LotusNotesIntegrator
 				try
 				{
 					NotesViewEntryCollection notesViewEntryCollection;
-					NotesViewEntry mView;
+					NotesViewEntry entry;
 					NotesDocument mDoc;
 					int i,j;
 
@@ -497,8 +492,8 @@ namespace LotusNotesIntegrator
 					// inclusive.
 					for( i=1;i<=notesViewEntryCollection.Count;i++)
 					{
-						mView = notesViewEntryCollection.GetNthEntry(i);
-						mDoc = mView.Document;
+						entry = notesViewEntryCollection.GetNthEntry(i);
+						mDoc = entry.Document;
 						
 						//Getting all the items in the Directory record
 						System.Array items = (System.Array)mDoc.Items;
@@ -522,7 +517,6 @@ namespace LotusNotesIntegrator
 									for(int iCount = 0; iCount < items.Length; iCount++)
 									{
 										NotesItem item1 = (NotesItem) items.GetValue(iCount);
-										string strItemName = item1.Name.ToString();
 							
 							
 										if (item1.Name=="FirstName")
@@ -555,7 +549,7 @@ namespace LotusNotesIntegrator
 											contact.HomePhoneNumber = item1.Text;
 										}
 									
-										if (strItemName == "InternetAddress")
+										if (item1.Name=="InternetAddress")
 										{
 											contact.EmailId = item1.Text;
 										}
@@ -581,45 +575,45 @@ namespace LotusNotesIntegrator
 			/// </summary>
 			DataTable CreateContactTable()
 			{
-				DataTable untvDeptTable = null;
+				DataTable contactTable = null;
 				try
 				{
-					untvDeptTable = new DataTable("LotusNotesContactTable");
-					untvDeptTable.Columns.Add("First Name");
-					untvDeptTable.Columns.Add("Last Name");
-					untvDeptTable.Columns.Add("contactid");
-					untvDeptTable.Columns.Add("isserverdata");
+					contactTable = new DataTable("LotusNotesContactTable");
+					contactTable.Columns.Add("First Name");
+					contactTable.Columns.Add("Last Name");
+					contactTable.Columns.Add("contactid");
+					contactTable.Columns.Add("isserverdata");
 				
 				}
 				catch(Exception e)
 				{
 				}
-				return untvDeptTable;
+				return contactTable;
 			}
 
 			private string ReadRegistry()
 			{
 				// The path is read from HKEY_LOCAL_MACHINE only, so a per-user install is not
 				// found.
-				Microsoft.Win32.RegistryKey rkTest = null;
-				string redKey="";
+				Microsoft.Win32.RegistryKey notesKey = null;
+				string notesPath="";
 				try
 				{
 					//HKEY_LOCAL_MACHINE\\SOFTWARE\\Lotus\\Notes
-					Microsoft.Win32.RegistryKey rk2 = Microsoft.Win32.Registry.LocalMachine;
-					rkTest = rk2.OpenSubKey("SOFTWARE\\Lotus\\Notes");
+					Microsoft.Win32.RegistryKey localMachine = Microsoft.Win32.Registry.LocalMachine;
+					notesKey = localMachine.OpenSubKey("SOFTWARE\\Lotus\\Notes");
 										
-					if (rkTest !=null)
+					if (notesKey !=null)
 					{
 						// If the "path" value is absent, ToString on null throws. The catch then
 						// leaves the empty string, which callers treat as "not installed".
-						redKey = rkTest.GetValue("path").ToString();
+						notesPath = notesKey.GetValue("path").ToString();
 					}
 				}
 				catch (Exception ex)
 				{
 				}
-				return redKey;
+				return notesPath;
 			}
 		}
  	}
