@@ -260,21 +260,19 @@ namespace LNtoIPKonfig {
         #endregion
         private void Form1_Load(object sender, System.EventArgs e) {
             SqlCommand command;
-            string[] args = null;
-            string[] args2 = null;
             int contractId = 0;
             // The array has fixed slots, and every one is preset to an empty string. A missing
             // trailing argument therefore reads as "" instead of failing, and the Replace calls
             // below can run unconditionally. Arguments beyond slot 19 are not copied.
-            args = new string[20];
-            args2 = System.Environment.GetCommandLineArgs();
+            string[] args = new string[20];
+            string[] commandLineArgs = System.Environment.GetCommandLineArgs();
             for (int i = 0; i <= 19; ++i) {
                 args[i] = "";
             }
             // Slot 0 of GetCommandLineArgs is the program path, so copying starts at 1. Argument n
             // lands in args[n], which makes the meaning of each argument purely positional.
-            for (int i = 1; i <= args2.Length - 1 && i <= 19; ++i) {
-                args[i] = args2[i];
+            for (int i = 1; i <= commandLineArgs.Length - 1 && i <= 19; ++i) {
+                args[i] = commandLineArgs[i];
             }
             // Arguments are matched by position, not by key, so callers must keep this order.
             // Replace removes the prefix wherever it occurs in the value, not only at its start.
@@ -294,7 +292,7 @@ namespace LNtoIPKonfig {
             // arguments follow it: the ten customer fields, then the contract number, then the
             // contract text. With any other count, contractId stays 0 and only customer fields are
             // written.
-            if (args2.Length == 13) {
+            if (commandLineArgs.Length == 13) {
                 // IndexOf(...) == 0 means the argument starts with this key. The key in argument
                 // 11 alone selects the target columns. The prefix removed from argument 12 must
                 // belong to the same family, or it stays in the text.
@@ -338,21 +336,19 @@ namespace LNtoIPKonfig {
                     contractId = 7;
                 }
             }
-            RegistryKey keyWoW64 = null;
-            string localuserprofil;
             // CreateSubKey opens the key, or creates it if it does not exist. When "userprofil" is
             // absent, the value "Default" is returned.
-            keyWoW64 = Registry.CurrentUser.CreateSubKey("Software\\tallevio\\ipkonfig31\\CurrentVersion\\Settings");
-            localuserprofil = keyWoW64.GetValue("userprofil", "Default").ToString();
-            keyWoW64.Close();
+            RegistryKey settingsKey = Registry.CurrentUser.CreateSubKey("Software\\tallevio\\ipkonfig31\\CurrentVersion\\Settings");
+            string localuserprofil = settingsKey.GetValue("userprofil", "Default").ToString();
+            settingsKey.Close();
             label1.Text = label1.Text + " " + localuserprofil;
             // "Default" keeps the settings in the Settings key itself. Any other name reads them
             // from a subkey of that name, so each profile carries its own server and credentials.
             if (localuserprofil == "Default") {
-                keyWoW64 = Registry.CurrentUser.CreateSubKey("Software\\tallevio\\ipkonfig31\\CurrentVersion\\Settings");
+                settingsKey = Registry.CurrentUser.CreateSubKey("Software\\tallevio\\ipkonfig31\\CurrentVersion\\Settings");
             }
             else {
-                keyWoW64 = Registry.CurrentUser.CreateSubKey("Software\\tallevio\\ipkonfig31\\CurrentVersion\\Settings\\" + localuserprofil);
+                settingsKey = Registry.CurrentUser.CreateSubKey("Software\\tallevio\\ipkonfig31\\CurrentVersion\\Settings\\" + localuserprofil);
             }
             string val;
             string sauser = null;
@@ -360,21 +356,21 @@ namespace LNtoIPKonfig {
             string windowsoderSQLAuth = null;
             // The cast requires the registry value to be a string. An empty or absent value leaves
             // the variable null rather than "".
-            val = (string)keyWoW64.GetValue("sauser", "");
+            val = (string)settingsKey.GetValue("sauser", "");
             if (val.Length > 0) {
                 sauser = val;
             }
-            val = (string)keyWoW64.GetValue("sapass", "");
+            val = (string)settingsKey.GetValue("sapass", "");
             if (val.Length > 0) {
                 sapass = val;
             }
             // The stored text must equal one of the two literals compared below exactly. For any
             // other value, no connection string is built.
-            val = (string)keyWoW64.GetValue("sqlserversyncauth", "");
+            val = (string)settingsKey.GetValue("sqlserversyncauth", "");
             if (val.Length > 0) {
                 windowsoderSQLAuth = val;
             }
-            val = (string)keyWoW64.GetValue("sqlserversync", "");
+            val = (string)settingsKey.GetValue("sqlserversync", "");
             if (val.Length > 0) {
                 sqlserver.Text = val;
             }
@@ -382,7 +378,7 @@ namespace LNtoIPKonfig {
                 status.Text = "Kein SQL Server konfiguriert!";
                 Close();
             }
-            keyWoW64.Close();
+            settingsKey.Close();
             // The database work runs only when a server is configured and the customer name has at
             // least two characters. In every case the close timer is still started at the end.
             if (sqlserver.Text.Length > 0 && kundenname.Text.Length > 1) {
