@@ -115,7 +115,7 @@ namespace PelroTra.Tests
 		public void NotesContacts_Search_ListAll_PickAfterSearch_OpenInNotes_AndDial()
 		{
 			string temp = TestEnv.TempFolder(), notesLog = Path.Combine(temp, "notes.log"), dialLog = Path.Combine(temp, "dial.log");
-			Environment.SetEnvironmentVariable("DOMINO_DATA", Path.Combine(TestEnv.Root, "003_LotusNotesIntegrator", "example", "domino"));
+			Environment.SetEnvironmentVariable("DOMINO_DATA", Path.Combine(TestEnv.Root, "LotusNotesIntegrator", "example", "domino"));
 			Environment.SetEnvironmentVariable("NOTES_CLIENT_LOG", notesLog);
 			Environment.SetEnvironmentVariable("DIAL_LOG", dialLog);
 			using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Lotus\\Notes"))

@@ -13,7 +13,7 @@ namespace PelroTra.Tests
 		/// <summary>Starts LNtoIPKonfig with these arguments and waits until it has closed itself.</summary>
 		static void Run(params string[] args)
 		{
-			string exe = Path.Combine(TestEnv.Root, "002_LNtoIPKonfig/bin/Debug/net48/LNtoIPKonfig.exe");
+			string exe = Path.Combine(TestEnv.Root, "LNtoIPKonfig/bin/Debug/net48/LNtoIPKonfig.exe");
 			var psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\""))) { UseShellExecute = false };
 			using (var p = Process.Start(psi))
 				Assert.True(p.WaitForExit(60000), "LNtoIPKonfig did not close itself");

@@ -12,7 +12,7 @@ namespace PelroTra.Tests
 	{
 		public LotusNotesIntegratorTests()
 		{
-			Environment.SetEnvironmentVariable("DOMINO_DATA", Path.Combine(TestEnv.Root, "003_LotusNotesIntegrator", "example", "domino"));
+			Environment.SetEnvironmentVariable("DOMINO_DATA", Path.Combine(TestEnv.Root, "LotusNotesIntegrator", "example", "domino"));
 		}
 
 		[Fact]
