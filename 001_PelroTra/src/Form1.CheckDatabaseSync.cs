@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -30,26 +29,19 @@ namespace PelroTra
         /// true only when Module1.syncerreichbar is 1 at the end. When silent is true, the message boxes are
         /// not shown, and neither is the status text in the blocks that test it.
         /// </summary>
-        [return: MarshalAs(UnmanagedType.U1)]
-		private bool checkdatabasesync([MarshalAs(UnmanagedType.U1)] bool deldbartikel, [MarshalAs(UnmanagedType.U1)] bool silent)
+		private bool checkdatabasesync(bool deldbartikel, bool silent)
 		{
-            bool tg = true;
             SqlCommand cmd;
             SqlConnection con;
             SqlDataReader rdr;
             String connectionString;
             bool dbok, dbokarchiv, kundenpglok, toolspglok, kundenartikelpglok, artikelpglok, reparaturenpglok, versionpglok;
             connectionString = null;
-            con = null;
-            cmd = null;
-            rdr = null;
-            String s_16 = null;
-            int vtz;
             // Cuts the instance name off the server entry so the host part can be checked on its
-            // own. For example, "SRV01\SQLEXPRESS" gives index 5 and s_16 becomes "SRV01". With no
+            // own. For example, "SRV01\SQLEXPRESS" gives index 5 and srvname becomes "SRV01". With no
             // backslash, IndexOf returns -1 and the full text is kept.
-            vtz = einstellungendialog.sqlserversync.Text.IndexOf("\\");
-            s_16 = vtz >= 0 ? einstellungendialog.sqlserversync.Text.Remove(vtz) : einstellungendialog.sqlserversync.Text;
+            int vtz = einstellungendialog.sqlserversync.Text.IndexOf("\\");
+            String srvname = vtz >= 0 ? einstellungendialog.sqlserversync.Text.Remove(vtz) : einstellungendialog.sqlserversync.Text;
             // The whole set-up runs only while Module1.checkdatabasesynclaeuft is false. It is set to true right away
             // and cleared before every return inside this branch, so a nested call skips straight
             // to the final colouring. That call then reports whatever Module1.syncerreichbar already holds.
@@ -58,7 +50,7 @@ namespace PelroTra
                 // The host part goes through Module1.erreichbar, and the full entry must not be empty. If
                 // either test fails, the else branch at the end only marks everything red and
                 // shows no server error.
-                if (Module1.erreichbar(s_16) && einstellungendialog.sqlserversync.Text.Length > 0)
+                if (Module1.erreichbar(srvname) && einstellungendialog.sqlserversync.Text.Length > 0)
                 {
                     Module1.checkdatabasesynclaeuft = true;
                     // If the auth box holds neither of the two exact labels, connectionString
@@ -91,15 +83,15 @@ namespace PelroTra
                         con = new SqlConnection(connectionString);
                         con.Open();
                     }
-                    catch (Exception sqlEx_4)
+                    catch (Exception ex)
                     {
-                        if (!silent) MessageBox.Show("Zentraler Datenbankserver nicht verfügbar\nBitte in den Einstellungen angeben oder ändern!\nZ.B: SERVERNAME\\SQLEXPRESS\n\nOder Netzwerkverbindung prüfen\n\n" + sqlEx_4.Message, "Fehler!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        if (!silent) MessageBox.Show("Zentraler Datenbankserver nicht verfügbar\nBitte in den Einstellungen angeben oder ändern!\nZ.B: SERVERNAME\\SQLEXPRESS\n\nOder Netzwerkverbindung prüfen\n\n" + ex.Message, "Fehler!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         // A failed open turns every server-dependent menu item red, swaps the sync
-                        // toolbar buttons and disables renaming. The check at line 90 then returns
-                        // early.
+                        // toolbar buttons and disables renaming. The check after the finally block
+                        // then returns early.
                         dbokarchiv = false;
                         Module1.syncerreichbar = 0; statuscountdown.ForeColor = Color.Red; artikelListeToolStripMenuItem.ForeColor = Color.Red; artikelListeBearbeitenonlineToolStripMenuItem.ForeColor = Color.Red; datenSendenToolStripMenuItem.ForeColor = Color.Red; änderungenToolStripMenuItem.ForeColor = Color.Red; alleKundenZumAufSQLServerSichernToolStripMenuItem.ForeColor = Color.Red; datenbankSyncF9ToolStripMenuItem.ForeColor = Color.Red; toolStripButtonsync.Visible = false; toolStripButtonsyncnok.Visible = true; umbenennenToolStripMenuItem.Enabled = false; umbenennenToolStripMenuItem.ToolTipText = "Umbenennen nur mit Verbindung zum Server"; toolStripMenuItem50.ForeColor = Color.Red;
-                        Module1.log(sqlEx_4.Message);
+                        Module1.log(ex.Message);
                     }
                     finally
                     {
@@ -114,9 +106,7 @@ namespace PelroTra
                     if (Module1.syncerreichbar == 0) { statuscountdown.ForeColor = Color.Red; artikelListeToolStripMenuItem.ForeColor = Color.Red; artikelListeBearbeitenonlineToolStripMenuItem.ForeColor = Color.Red; datenSendenToolStripMenuItem.ForeColor = Color.Red; änderungenToolStripMenuItem.ForeColor = Color.Red; alleKundenZumAufSQLServerSichernToolStripMenuItem.ForeColor = Color.Red; datenbankSyncF9ToolStripMenuItem.ForeColor = Color.Red; toolStripButtonsync.Visible = false; toolStripButtonsyncnok.Visible = true; umbenennenToolStripMenuItem.Enabled = false; umbenennenToolStripMenuItem.ToolTipText = "Umbenennen nur mit Verbindung zum Server"; toolStripMenuItem50.ForeColor = Color.Red; Module1.checkdatabasesynclaeuft = false; return false; }
 
 
-                    // tg is always true, so each "== tg" comparison in this method is simply a
-                    // test of whether the flag is true.
-                    if (dbokarchiv == tg)
+                    if (dbokarchiv)
                     {
                         try
                         {
@@ -133,13 +123,13 @@ namespace PelroTra
                                 if (rdr.GetString(0) == "ipkonfigsync") dbok = true;
                             }
                         }
-                        catch (SqlException sqlEx_6)
+                        catch (SqlException sqlEx)
                         {
-                            Module1.log(sqlEx_6.Message);
+                            Module1.log(sqlEx.Message);
                         }
-                        catch (Exception e_6)
+                        catch (Exception ex)
                         {
-                            Module1.log(e_6.Message);
+                            Module1.log(ex.Message);
                         }
                         finally
                         {
@@ -215,14 +205,14 @@ namespace PelroTra
                             cmd.CommandText = "EXEC master.dbo.sp_serveroption @server=@srv, @optname=N'use remote collation', @optvalue=N'true'";
                             cmd.ExecuteNonQuery();
                         }
-                        catch (SqlException sqlEx_7p)
+                        catch (SqlException sqlEx)
                         {
 
-                            Module1.log(sqlEx_7p.Message);
+                            Module1.log(sqlEx.Message);
                         }
-                        catch (Exception e_7p)
+                        catch (Exception ex)
                         {
-                            Module1.log(e_7p.Message);
+                            Module1.log(ex.Message);
                         }
                         finally
                         {
@@ -236,7 +226,7 @@ namespace PelroTra
 
 
                     //DB anlegen
-                    if (dbok == false && dbokarchiv == tg)
+                    if (dbok == false && dbokarchiv)
                     {
                         // Database creation uses a 30 second timeout instead of 5, because CREATE
                         // DATABASE and the option changes can take longer than the probe.
@@ -336,14 +326,14 @@ namespace PelroTra
                             cmd.CommandText = "ALTER DATABASE [ipkonfigsync] SET DB_CHAINING OFF";
                             cmd.ExecuteNonQuery();
                         }
-                        catch (SqlException sqlEx_7)
+                        catch (SqlException sqlEx)
                         {
                             //Bei 2tem Start ist DB schon da
-                            Module1.log(sqlEx_7.Message);
+                            Module1.log(sqlEx.Message);
                         }
-                        catch (Exception e_7)
+                        catch (Exception ex)
                         {
-                            Module1.log(e_7.Message);
+                            Module1.log(ex.Message);
                         }
                         finally
                         {
@@ -362,7 +352,7 @@ namespace PelroTra
 
 
                     //user anzeigen
-                    if (dbok == tg && dbokarchiv == tg)
+                    if (dbok && dbokarchiv)
                     {
                         // From here on, connections name ipkonfigsync as Initial Catalog, so a
                         // missing database makes Open fail and the step is only logged.
@@ -394,13 +384,13 @@ namespace PelroTra
                                 einstellungendialog.sauser.Items.Add(rdr.GetString(0));
                             }
                         }
-                        catch (SqlException sqlEx_9)
+                        catch (SqlException sqlEx)
                         {
-                            Module1.log("SQL User auflisten: " + sqlEx_9.Message);
+                            Module1.log("SQL User auflisten: " + sqlEx.Message);
                         }
-                        catch (Exception e_9)
+                        catch (Exception ex)
                         {
-                            Module1.log("SQL User auflisten: " + e_9.Message);
+                            Module1.log("SQL User auflisten: " + ex.Message);
                         }
                         finally
                         {
@@ -413,7 +403,7 @@ namespace PelroTra
 
 
                     //user anlegen
-                    if (dbok == tg && dbokarchiv == tg && einstellungendialog.sqlserversyncauth.Text == "Windows-Authentifizierung")
+                    if (dbok && dbokarchiv && einstellungendialog.sqlserversyncauth.Text == "Windows-Authentifizierung")
                     {
                         // No Initial Catalog is given, so the session starts in the login's
                         // default database. That is why both databases are selected explicitly
@@ -445,13 +435,13 @@ namespace PelroTra
                                 cmd.CommandText = "IF NOT EXISTS (SELECT * FROM sys.database_principals WHERE name = N'" + einstellungendialog.sauser.Text.Replace("'", "''") + "') begin CREATE USER [" + einstellungendialog.sauser.Text.Replace("]", "]]") + "] FOR LOGIN [" + einstellungendialog.sauser.Text.Replace("]", "]]") + "]; EXEC sp_addrolemember N'db_owner', N'" + einstellungendialog.sauser.Text.Replace("'", "''") + "' end";
                                 cmd.ExecuteNonQuery();
                             }
-                            catch (SqlException sqlEx_15)
+                            catch (SqlException sqlEx)
                             {
-                                Module1.log("SQL User anlegen: " + sqlEx_15.Message);
+                                Module1.log("SQL User anlegen: " + sqlEx.Message);
                             }
-                            catch (Exception e_15)
+                            catch (Exception ex)
                             {
-                                Module1.log("SQL User anlegen: " + e_15.Message);
+                                Module1.log("SQL User anlegen: " + ex.Message);
                             }
                             finally
                             {
@@ -466,7 +456,7 @@ namespace PelroTra
 
                     // Finds which of the six tables already exist. Each missing one is created
                     // below, and Kunden is upgraded only if it was already there.
-                    if (dbok == tg && dbokarchiv == tg)
+                    if (dbok && dbokarchiv)
                     {
                         if (einstellungendialog.sqlserversyncauth.Text == "Windows-Authentifizierung")
                         {
@@ -501,18 +491,18 @@ namespace PelroTra
                                 if (rdr.GetString(2) == "Version") { versionpglok = true; }
                             }
                         }
-                        catch (SqlException sqlEx_17)
+                        catch (SqlException sqlEx)
                         {
-                            Module1.log("Datenbankfehler (List SyncServer DB) " + sqlEx_17.Message);
+                            Module1.log("Datenbankfehler (List SyncServer DB) " + sqlEx.Message);
                             // Unlike the create blocks, this status text is set even when silent
                             // is true, and it holds the raw exception message.
-                            status.Text = sqlEx_17.Message;
+                            status.Text = sqlEx.Message;
 
                         }
-                        catch (Exception e_17)
+                        catch (Exception ex)
                         {
-                            Module1.log("Datenbankfehler (List SyncServer DB) " + e_17.Message);
-                            status.Text = e_17.Message;
+                            Module1.log("Datenbankfehler (List SyncServer DB) " + ex.Message);
+                            status.Text = ex.Message;
                         }
                         finally
                         {
@@ -524,7 +514,7 @@ namespace PelroTra
 
                         // The Version table is created only if it is missing. Nothing in this
                         // method writes rows to it.
-                        if (dbok == tg && dbokarchiv == tg && !versionpglok)
+                        if (dbok && dbokarchiv && !versionpglok)
                         {
                             if (einstellungendialog.sqlserversyncauth.Text == "Windows-Authentifizierung")
                             {
@@ -568,16 +558,16 @@ namespace PelroTra
                                 cmd.CommandText = "SET ANSI_PADDING OFF";
                                 cmd.ExecuteNonQuery();
                             }
-                            catch (SqlException sqlEx_21)
+                            catch (SqlException sqlEx)
                             {
                                 status.Text = "Datenbankfehler";
-                                Module1.log("Datenbankfehler (Create Version Sync) " + sqlEx_21.Message);
+                                Module1.log("Datenbankfehler (Create Version Sync) " + sqlEx.Message);
 
                             }
-                            catch (Exception e_21)
+                            catch (Exception ex)
                             {
                                 status.Text = "Datenbankfehler";
-                                Module1.log("Datenbankfehler (Create Version Sync) " + e_21.Message);
+                                Module1.log("Datenbankfehler (Create Version Sync) " + ex.Message);
                             }
                             finally
                             {
@@ -591,8 +581,8 @@ namespace PelroTra
 
 
                         // Creates Kunden with all columns, including the later additions, so a new
-                        // table needs none of the upgrade steps at line 1020.
-                        if (dbok == tg && dbokarchiv == tg && !kundenpglok)
+                        // table needs none of the upgrade steps below.
+                        if (dbok && dbokarchiv && !kundenpglok)
                         {
                             if (einstellungendialog.sqlserversyncauth.Text == "Windows-Authentifizierung")
                             {
@@ -1109,17 +1099,17 @@ namespace PelroTra
                                 cmd.CommandText = "ALTER TABLE [dbo].[Kunden] ADD  CONSTRAINT [DF_Kunden_vertragtext]  DEFAULT (N'') FOR [vertragtext]";
                                 cmd.ExecuteNonQuery();
                             }
-                            catch (SqlException sqlEx_23)
+                            catch (SqlException sqlEx)
                             {
                                 // In the create blocks the status line respects silent; the
                                 // Version and upgrade blocks set it regardless.
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.log("Datenbankfehler (Create Kunden Sync) " + sqlEx_23.Message);
+                                Module1.log("Datenbankfehler (Create Kunden Sync) " + sqlEx.Message);
                             }
-                            catch (Exception e_23)
+                            catch (Exception ex)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.log("Datenbankfehler (Create Kunden Sync) " + e_23.Message);
+                                Module1.log("Datenbankfehler (Create Kunden Sync) " + ex.Message);
                             }
                             finally
                             {
@@ -1137,7 +1127,7 @@ namespace PelroTra
                         // was found by the listing, not for a table just created in this call.
                         // Every statement checks before it changes anything, so repeating it
                         // changes nothing.
-                        if (dbok == tg && dbokarchiv == tg && kundenpglok == tg)
+                        if (dbok && dbokarchiv && kundenpglok)
                         {
                             if (einstellungendialog.sqlserversyncauth.Text == "Windows-Authentifizierung")
                             {
@@ -1319,19 +1309,19 @@ namespace PelroTra
                                 cmd.CommandText = "if (select DATA_TYPE from INFORMATION_SCHEMA.COLUMNS IC where TABLE_NAME = 'Kunden' and COLUMN_NAME = 'server6bem')='ntext' begin IF (OBJECT_ID('DF_Kunden_server6bem') IS NOT NULL) BEGIN ALTER TABLE dbo.Kunden DROP CONSTRAINT [DF_Kunden_server6bem] END; alter table Kunden ALTER COLUMN server6bem varchar (max);ALTER TABLE [dbo].[Kunden] ADD  CONSTRAINT [DF_Kunden_server6bem]  DEFAULT (N'') FOR [server6bem] end";
                                 cmd.ExecuteNonQuery();
                             }
-                            catch (SqlException sqlEx_25)
+                            catch (SqlException sqlEx)
                             {
                                 // Any failed statement skips all later upgrade steps in this
                                 // block. They are retried on the next call, because every step
                                 // checks first.
                                 status.Text = "Datenbankfehler";
-                                Module1.log("Datenbankfehler (Change Kunden Sync) " + sqlEx_25.Message);
+                                Module1.log("Datenbankfehler (Change Kunden Sync) " + sqlEx.Message);
 
                             }
-                            catch (Exception e_25)
+                            catch (Exception ex)
                             {
                                 status.Text = "Datenbankfehler";
-                                Module1.log("Datenbankfehler (Change Kunden Sync) " + e_25.Message);
+                                Module1.log("Datenbankfehler (Change Kunden Sync) " + ex.Message);
                             }
                             finally
                             {
@@ -1344,7 +1334,7 @@ namespace PelroTra
 
                         // Tools has no NOT NULL defaults for Toolname, Tool or Pfad, so inserts
                         // must supply all three.
-                        if (dbok == tg && dbokarchiv == tg && !toolspglok)
+                        if (dbok && dbokarchiv && !toolspglok)
                         {
                             if (einstellungendialog.sqlserversyncauth.Text == "Windows-Authentifizierung")
                             {
@@ -1449,15 +1439,15 @@ namespace PelroTra
                                 cmd.CommandText = "ALTER TABLE [dbo].[Tools] ADD  CONSTRAINT [DF_Tools_int6]  DEFAULT ((0)) FOR [int6]";
                                 cmd.ExecuteNonQuery();
                             }
-                            catch (SqlException sqlEx_27)
+                            catch (SqlException sqlEx)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.log("Datenbankfehler (Create Tools Sync) " + sqlEx_27.Message);
+                                Module1.log("Datenbankfehler (Create Tools Sync) " + sqlEx.Message);
                             }
-                            catch (Exception e_27)
+                            catch (Exception ex)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.log("Datenbankfehler (Create Tools Sync) " + e_27.Message);
+                                Module1.log("Datenbankfehler (Create Tools Sync) " + ex.Message);
                             }
                             finally
                             {
@@ -1469,7 +1459,7 @@ namespace PelroTra
 
                         // Kundenartikel links to customers only by the Kundenname text. There is
                         // no foreign key to Kunden.
-                        if (dbok == tg && dbokarchiv == tg && !kundenartikelpglok)
+                        if (dbok && dbokarchiv && !kundenartikelpglok)
                         {
                             if (einstellungendialog.sqlserversyncauth.Text == "Windows-Authentifizierung")
                             {
@@ -1614,15 +1604,15 @@ namespace PelroTra
                                 cmd.CommandText = "ALTER TABLE [dbo].[Kundenartikel] ADD  CONSTRAINT [DF_Kundenartikel_datetime6]  DEFAULT ('01.01.2000') FOR [datetime6]";
                                 cmd.ExecuteNonQuery();
                             }
-                            catch (SqlException sqlEx_29)
+                            catch (SqlException sqlEx)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.log("Datenbankfehler (Create Kundenartikel Sync) " + sqlEx_29.Message);
+                                Module1.log("Datenbankfehler (Create Kundenartikel Sync) " + sqlEx.Message);
                             }
-                            catch (Exception e_29)
+                            catch (Exception ex)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.log("Datenbankfehler (Create Kundenartikel Sync) " + e_29.Message);
+                                Module1.log("Datenbankfehler (Create Kundenartikel Sync) " + ex.Message);
                             }
                             finally
                             {
@@ -1636,7 +1626,7 @@ namespace PelroTra
 
                         // Artikel is the article master list. Its NOT NULL Artikel column also has
                         // a '' default.
-                        if (dbok == tg && dbokarchiv == tg && !artikelpglok)
+                        if (dbok && dbokarchiv && !artikelpglok)
                         {
                             if (einstellungendialog.sqlserversyncauth.Text == "Windows-Authentifizierung")
                             {
@@ -1719,15 +1709,15 @@ namespace PelroTra
                                 cmd.CommandText = "ALTER TABLE [dbo].[Artikel] ADD  CONSTRAINT [DF_Artikel_int3]  DEFAULT ((0)) FOR [int3]";
                                 cmd.ExecuteNonQuery();
                             }
-                            catch (SqlException sqlEx_30)
+                            catch (SqlException sqlEx)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.log("Datenbankfehler (Create Artikel Sync) " + sqlEx_30.Message);
+                                Module1.log("Datenbankfehler (Create Artikel Sync) " + sqlEx.Message);
                             }
-                            catch (Exception e_30)
+                            catch (Exception ex)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.log("Datenbankfehler (Create Artikel Sync) " + e_30.Message);
+                                Module1.log("Datenbankfehler (Create Artikel Sync) " + ex.Message);
                             }
                             finally
                             {
@@ -1740,7 +1730,7 @@ namespace PelroTra
 
                         // Reparaturen is created without any default constraints, so every column
                         // left out of an INSERT stores NULL.
-                        if (dbok == tg && dbokarchiv == tg && !reparaturenpglok)
+                        if (dbok && dbokarchiv && !reparaturenpglok)
                         {
                             if (einstellungendialog.sqlserversyncauth.Text == "Windows-Authentifizierung")
                             {
@@ -1852,15 +1842,15 @@ namespace PelroTra
                                 cmd.CommandText = "SET ANSI_PADDING OFF";
                                 cmd.ExecuteNonQuery();
                             }
-                            catch (SqlException sqlEx_31)
+                            catch (SqlException sqlEx)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.log("Datenbankfehler (Create Reparaturen Sync) " + sqlEx_31.Message);
+                                Module1.log("Datenbankfehler (Create Reparaturen Sync) " + sqlEx.Message);
                             }
-                            catch (Exception e_31)
+                            catch (Exception ex)
                             {
                                 if (!silent) status.Text = "Datenbankfehler";
-                                Module1.log("Datenbankfehler (Create Reparaturen Sync) " + e_31.Message);
+                                Module1.log("Datenbankfehler (Create Reparaturen Sync) " + ex.Message);
                             }
                             finally
                             {
@@ -1878,8 +1868,8 @@ namespace PelroTra
                 else
                 {
                     // This is reached when the host check fails or the server entry is empty. No
-                    // connection is tried, and the result returns false through line 1741 with
-                    // Module1.checkdatabasesynclaeuft cleared.
+                    // connection is tried, and the result returns false through the last line of
+                    // the method with Module1.checkdatabasesynclaeuft cleared.
                     if (!silent) MessageBox.Show("Zentraler Datenbankserver nicht verfügbar\nBitte in den Einstellungen angeben oder ändern!\nZ.B: SERVERNAME\\SQLEXPRESS\n\nOder Netzwerkverbindung prüfen", "Fehler!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     Module1.syncerreichbar = 0; statuscountdown.ForeColor = Color.Red; artikelListeToolStripMenuItem.ForeColor = Color.Red; artikelListeBearbeitenonlineToolStripMenuItem.ForeColor = Color.Red; datenSendenToolStripMenuItem.ForeColor = Color.Red; änderungenToolStripMenuItem.ForeColor = Color.Red; alleKundenZumAufSQLServerSichernToolStripMenuItem.ForeColor = Color.Red; datenbankSyncF9ToolStripMenuItem.ForeColor = Color.Red; toolStripButtonsync.Visible = false; toolStripButtonsyncnok.Visible = true; umbenennenToolStripMenuItem.Enabled = false; umbenennenToolStripMenuItem.ToolTipText = "Umbenennen nur mit Verbindung zum Server"; toolStripMenuItem50.ForeColor = Color.Red;
                 }

@@ -20,12 +20,11 @@ namespace PelroTra
         /// </summary>
         private void addkunde_Click(object sender, System.EventArgs e)
         {
-            System.Text.StringBuilder formatName = null;
             var first = true;
             // savedata and the directory checks rely on relative paths, so the working directory
             // is reset to path before anything else.
             System.IO.Directory.SetCurrentDirectory(path);
-            formatName = new System.Text.StringBuilder(this.Profile.Text);
+            var formatName = new System.Text.StringBuilder(this.Profile.Text);
             // Turns the profile name into a folder-friendly name, e.g. "Müller & Sohn, Ost/West"
             // becomes "Müller_-und-_Sohn-und-_Ost_West".
             formatName.Replace(" ", "_");
@@ -210,9 +209,8 @@ namespace PelroTra
         /// </summary>
         private void fz_TextChanged(object sender, EventArgs e)
         {
-            var btn = true;
             status.Text = "Fahrzeit hat sich geändert";
-            if (toolStripchangegn.Visible == btn)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -221,9 +219,8 @@ namespace PelroTra
 
         private void km_TextChanged(object sender, EventArgs e)
         {
-            var btn = true;
             status.Text = "Entfernung wurde geändert";
-            if (toolStripchangegn.Visible == btn)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -232,9 +229,8 @@ namespace PelroTra
 
         private void TKtool_TextChanged(object sender, EventArgs e)
         {
-            var btn = true;
             status.Text = "TK Konfigurations Software geändert";
-            if (toolStripchangegn.Visible == btn)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -243,9 +239,8 @@ namespace PelroTra
 
         private void fwnr_TextChanged(object sender, EventArgs e)
         {
-            var btn = true;
             status.Text = "TK Fernwartungsnummer geändert";
-            if (toolStripchangegn.Visible == btn)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -254,9 +249,8 @@ namespace PelroTra
 
         private void iptk_TextChanged(object sender, EventArgs e)
         {
-            var btn = true;
             status.Text = "TK IP Adresse geändert";
-            if (toolStripchangegn.Visible == btn)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -265,9 +259,8 @@ namespace PelroTra
 
         private void ipmgw_TextChanged(object sender, EventArgs e)
         {
-            var btn = true;
             status.Text = "TK MGW geändert";
-            if (toolStripchangegn.Visible == btn)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -276,9 +269,8 @@ namespace PelroTra
 
         private void tkversion_TextChanged(object sender, EventArgs e)
         {
-            var btn = true;
             status.Text = "TK Version wurde geändert";
-            if (toolStripchangegn.Visible == btn)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -287,9 +279,8 @@ namespace PelroTra
 
         private void tkuser_TextChanged(object sender, EventArgs e)
         {
-            var btn = true;
             status.Text = "TK Benutzer geändert";
-            if (toolStripchangegn.Visible == btn)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -298,9 +289,8 @@ namespace PelroTra
 
         private void tkpasswort_TextChanged(object sender, EventArgs e)
         {
-            var btn = true;
             status.Text = "TK Paßwort geändert";
-            if (toolStripchangegn.Visible == btn)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -309,9 +299,8 @@ namespace PelroTra
 
         private void pincode_TextChanged(object sender, EventArgs e)
         {
-            var btn = true;
             status.Text = "TK Pincode geändert";
-            if (toolStripchangegn.Visible == btn)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -394,9 +383,8 @@ namespace PelroTra
 
         private void Bemerkungen_TextChanged(object sender, EventArgs e)
         {
-            var btn = true;
             status.Text = "Bemerkungen geändert";
-            if (toolStripchangegn.Visible == btn)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -409,8 +397,7 @@ namespace PelroTra
         /// </summary>
         private void passwortAnzeigen_Click(object sender, EventArgs e)
         {
-            var btn = true;
-            if (passwortAnzeigen.Checked == btn)
+            if (passwortAnzeigen.Checked)
             {
                 // Module1.viewkey mirrors the toggle: 0 while masked, 1 while shown.
                 Module1.viewkey = 0;
@@ -475,13 +462,11 @@ namespace PelroTra
         /// </summary>
         private void save_Click(object sender, System.EventArgs e)
         {
-            var btn = true;
             System.IO.Directory.SetCurrentDirectory(path);
-            int s;
             var first = true;
             // srvsynckdar holds Module1.synckundenanzahl entries that are checked against the current name;
             // declining reloads the local data and blocks the save.
-            for (s = 0; s < Module1.synckundenanzahl; s++)
+            for (int s = 0; s < Module1.synckundenanzahl; s++)
             {
                 if (Profile.Text == srvsynckdar[s])
                 {
@@ -498,7 +483,7 @@ namespace PelroTra
             };
             // Saving also requires that the customer already exists and is the one last loaded or
             // created, so a name typed into the box alone is never saved.
-            if (KundeVorhanden(Profile.Text) && Profile.Text == letzterkunde && first == btn)
+            if (KundeVorhanden(Profile.Text) && Profile.Text == letzterkunde && first)
             {
                 savedata(Profile.Text, false, true, true);
             };
@@ -634,8 +619,7 @@ namespace PelroTra
                         {
                             backgroundsqlsync.RunWorkerAsync();
                             Module1.keinsync = 0;
-                            var clr = Color.Red;
-                            toolStripStatusLabelchanges.ForeColor = clr;
+                            toolStripStatusLabelchanges.ForeColor = Color.Red;
                         };
                     }
                     else
@@ -659,22 +643,17 @@ namespace PelroTra
 
         private void datenSendenToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            string srvname = null;
-            int ipp;
-            object vst = null;
-            EventArgs ars = null;
-            vst = null;
             if (toolStripButtonsyncnok.Visible == true)
             {
                 // The SQL server setting may hold "host\instance"; only the host part is used for
                 // the reachability test, e.g. "db01\SQLEXPRESS" gives "db01".
-                ipp = einstellungendialog.sqlserversync.Text.IndexOf("\\");
-                srvname = ipp >= 0 ? einstellungendialog.sqlserversync.Text.Remove(ipp) : einstellungendialog.sqlserversync.Text;
+                int ipp = einstellungendialog.sqlserversync.Text.IndexOf("\\");
+                string srvname = ipp >= 0 ? einstellungendialog.sqlserversync.Text.Remove(ipp) : einstellungendialog.sqlserversync.Text;
                 // The VPN is opened only when the internet answers but the SQL host does not,
                 // meaning the host is only reachable over the VPN.
                 if (einstellungendialog.vpnautoconn.Checked && Module1.erreichbar("google.de") && Module1.erreichbar(srvname) == false)
                 {
-                    btnvpnclient_Click(vst, ars);
+                    btnvpnclient_Click(null, null);
                 }
                 checkdatabasesync(false, true);
             };
@@ -694,9 +673,6 @@ namespace PelroTra
         /// </summary>
         private void vcapi_Click(object sender, System.EventArgs e)
         {
-            Exception re;
-            Exception exp = null;
-            re = null;
             if (einstellungendialog.vcapiadr.Text.Length == 0)
             {
                 MessageBox.Show("Bitte konfigurieren Sie erst den VCAPI Server in den Einstellungen", "Achtung!", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -716,9 +692,8 @@ namespace PelroTra
                     }
                     catch (Exception excp)
                     {
-                        exp = excp;
-                        MessageBox.Show(exp.Message, "CAPI in Benutzung", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        Module1.log(exp.Message);
+                        MessageBox.Show(excp.Message, "CAPI in Benutzung", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        Module1.log(excp.Message);
                         vcapitool.Checked = false;
                         Module1.vcapi = 0;
                     };
@@ -733,9 +708,8 @@ namespace PelroTra
                     }
                     catch (Exception exn)
                     {
-                        re = exn;
-                        MessageBox.Show(re.Message, "CAPI in Benutzung", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        Module1.log(re.Message);
+                        MessageBox.Show(exn.Message, "CAPI in Benutzung", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        Module1.log(exn.Message);
                         vcapitool.Checked = true;
                         Module1.vcapi = 1;
                     };

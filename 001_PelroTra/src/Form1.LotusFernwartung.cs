@@ -13,13 +13,9 @@ namespace PelroTra
 	{
 		private void lotusdatencopy_Click(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
-			StringBuilder CopyText = null;
-			Exception Allgemeiner_Fehler = null;
-
 			// The builder is seeded from Bemerkungen and then emptied, so the text always starts
 			// empty. The remarks are appended again further down, only when they are not empty.
-			CopyText = new StringBuilder(Bemerkungen.Text);
+			StringBuilder CopyText = new StringBuilder(Bemerkungen.Text);
 			CopyText.Remove(0, CopyText.Length);
 
 			// The text always begins with this newline and the path header. The clipboard text is
@@ -60,15 +56,15 @@ namespace PelroTra
 			}
 			// ISDN takes precedence. If neither radio button is checked, no MODEMART line is
 			// written.
-			if (isdn.Checked == Wahr)
+			if (isdn.Checked)
 			{
 				CopyText.Append("MODEMART:\t\tISDN" + "\n");
 			}
-			else if (analog.Checked == Wahr)
+			else if (analog.Checked)
 			{
 				CopyText.Append("MODEMART:\t\tANALOG" + "\n");
 			}
-			if (callback.Checked == Wahr)
+			if (callback.Checked)
 			{
 				CopyText.Append("CALLBACK\t\t\t\tist aktiviert" + "\n");
 			}
@@ -143,7 +139,7 @@ namespace PelroTra
 			}
 
 			CopyText.Append("\nWARTUNGSRECHNERDATEN:\n");
-			if (dhcp.Checked == Wahr)
+			if (dhcp.Checked)
 			{
 				CopyText.Append("IP-ADRESSE: wird per DHCP vergeben\n");
 			}
@@ -185,7 +181,7 @@ namespace PelroTra
 			}
 			// When the remote-maintenance number serves as the dial-up number, the RAS number is
 			// not printed even if one is filled in.
-			if (dfuernr.Checked == Wahr)
+			if (dfuernr.Checked)
 			{
 				CopyText.Append("FERNWARTUNGSNUMMER ist DFÜ-RUFNUMMER\n");
 			}
@@ -205,7 +201,7 @@ namespace PelroTra
 			{
 				CopyText.Append("ROUTENGATEWAY:\t\t\t\t" + routegwmypc.Text + "\n");
 			}
-			if (routepermmypc.Checked == Wahr)
+			if (routepermmypc.Checked)
 			{
 				CopyText.Append("ROUTE ist permanent\n");
 			}
@@ -435,23 +431,18 @@ namespace PelroTra
 			}
 			catch (System.Exception f)
 			{
-				Allgemeiner_Fehler = f;
-				status.Text = Allgemeiner_Fehler.Message;
-				Module1.log(Allgemeiner_Fehler.Message);
+				status.Text = f.Message;
+				Module1.log(f.Message);
 			}
 		}
 		private void toolStripMenuItem12_Click(object sender, System.EventArgs e)
 		{
 			// Kopie
-			bool Wahr = true;
-
-			Exception Allgemeiner_Fehler = null;
-
 			try
 			{
 				// With the prefix option checked, the configured outside-line prefix goes directly
 				// in front of the number, with no separator between them.
-				if (einstellungendialog.amtprefixcapib.Checked == Wahr)
+				if (einstellungendialog.amtprefixcapib.Checked)
 				{
 					Clipboard.SetText(einstellungendialog.amtprefixcapi.Text + fwnr.Text);
 				}
@@ -462,9 +453,8 @@ namespace PelroTra
 			}
 			catch (System.Exception f)
 			{
-				Allgemeiner_Fehler = f;
-				status.Text = Allgemeiner_Fehler.Message;
-				Module1.log(Allgemeiner_Fehler.Message);
+				status.Text = f.Message;
+				Module1.log(f.Message);
 			}
 		}
 		private void toolStripMenuItem13_Click(object sender, System.EventArgs e)
@@ -643,11 +633,10 @@ namespace PelroTra
 		}
 		private void userdir_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			status.Text = "Kundenpfad wurde geändert";
 			// Swapping the two strip items shows that there are unsaved changes. The check makes
 			// the swap happen only on the first edit after the indicator was reset.
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -655,9 +644,8 @@ namespace PelroTra
 		}
 		private void schnittstelle_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			status.Text = "Schnittstelle wurde geändert";
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -669,7 +657,6 @@ namespace PelroTra
 		/// </summary>
 		private void server1bez_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 1 Bezeichnung geändert";
 			if (this.server1bez.Text.Length > 0)
 			{
@@ -719,7 +706,7 @@ namespace PelroTra
 			{
 				this.tabPage19.Text = "System 6";
 			}
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -727,9 +714,8 @@ namespace PelroTra
 		}
 		private void serverip1_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 1 Name geändert";
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -737,9 +723,8 @@ namespace PelroTra
 		}
 		private void twid1_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 1 Teamviewer ID geändert";
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -747,9 +732,8 @@ namespace PelroTra
 		}
 		private void serverbn1_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 1 Anmeldename geändert";
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -757,9 +741,8 @@ namespace PelroTra
 		}
 		private void serverpw1_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 1 Anmeldepasswort geändert";
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -767,9 +750,8 @@ namespace PelroTra
 		}
 		private void serverbem1_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 1 Bemerkungen geändert";
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -781,7 +763,6 @@ namespace PelroTra
 		/// </summary>
 		private void server2bez_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 2 Bezeichnung geändert";
 			if (this.server1bez.Text.Length > 0)
 			{
@@ -831,7 +812,7 @@ namespace PelroTra
 			{
 				this.tabPage19.Text = "System 6";
 			}
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -839,9 +820,8 @@ namespace PelroTra
 		}
 		private void serverip2_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 2 Name geändert";
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -849,9 +829,8 @@ namespace PelroTra
 		}
 		private void twid2_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 2 Teamviewer ID geändert";
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -859,9 +838,8 @@ namespace PelroTra
 		}
 		private void serverbn2_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 2 Anmeldename geändert";
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -869,9 +847,8 @@ namespace PelroTra
 		}
 		private void serverpw2_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 2 Anmeldepasswort geändert";
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -879,9 +856,8 @@ namespace PelroTra
 		}
 		private void serverbem2_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 2 Bemerkungen geändert";
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -893,7 +869,6 @@ namespace PelroTra
 		/// </summary>
 		private void server3bez_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 3 Bezeichnung geändert";
 			if (this.server1bez.Text.Length > 0)
 			{
@@ -943,7 +918,7 @@ namespace PelroTra
 			{
 				this.tabPage19.Text = "System 6";
 			}
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -951,9 +926,8 @@ namespace PelroTra
 		}
 		private void serverip3_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 3 Name geändert";
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -961,9 +935,8 @@ namespace PelroTra
 		}
 		private void twid3_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 3 Teamviewer ID geändert";
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -971,9 +944,8 @@ namespace PelroTra
 		}
 		private void serverbn3_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 3 Anmeldename geändert";
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -981,9 +953,8 @@ namespace PelroTra
 		}
 		private void serverpw3_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 3 Anmeldepasswort geändert";
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -991,9 +962,8 @@ namespace PelroTra
 		}
 		private void serverbem3_TextChanged(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			this.status.Text = "System 3 Bemerkungen geändert";
-			if (toolStripchangegn.Visible == Wahr)
+			if (toolStripchangegn.Visible)
 			{
 				this.toolStripchangegn.Visible = false;
 				this.toolStripchangebl.Visible = true;
@@ -1001,7 +971,6 @@ namespace PelroTra
 		}
 		private void routadd_Click(object sender, System.EventArgs e)
 		{
-			bool Wahr = true;
 			IPAddress geprueft;
 			// All three fields must parse as IP addresses before "route" runs. The out variable is
 			// reused for each parse and its value is never read, because only the pass or fail
@@ -1011,7 +980,7 @@ namespace PelroTra
 				status.Text = "Ungültige Routenangaben";
 				return;
 			}
-			if (routeperm.Checked == Wahr)
+			if (routeperm.Checked)
 			{
 				// "-p" makes Windows keep the route after a reboot. Without the flag the route
 				// lasts until restart.
