@@ -132,12 +132,12 @@ namespace PelroTra
         private System.ComponentModel.IContainer components;
 
         /// <summary>
-        /// If InitializeComponent or a child form constructor throws, flag stays false and the
-        /// finally disposes the half-built form. The exception still propagates.
+        /// If InitializeComponent or a child form constructor throws, constructed stays false and
+        /// the finally disposes the half-built form. The exception still propagates.
         /// </summary>
         public KundenArtikelForm() // Konstruktor
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 this.InitializeComponent();
@@ -149,14 +149,14 @@ namespace PelroTra
                 this.artikelchangeform = new ArtikelChangeForm();
                 this.datepickeinbaudatum = new DatePickForm();
                 this.repauftragform = new RepAuftragForm();
-                this.dbAdapter = (System.Data.SqlClient.SqlDataAdapter)null;
-                this.dbAdapterArtikel = (System.Data.SqlClient.SqlDataAdapter)null;
+                this.dbAdapter = null;
+                this.dbAdapterArtikel = null;
                 this.geaendert = 0; // noch nicht geändert.
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                     base.Dispose(true);
             }
         } // Konstruktor
@@ -167,10 +167,9 @@ namespace PelroTra
         /// </summary>
         private void pk()
         {
-            System.IDisposable IDisposable = (System.IDisposable)this.components;
-            if (IDisposable == null)
+            if (this.components == null)
                 return;
-            IDisposable.Dispose();
+            this.components.Dispose();
         }
 
         private void InitializeComponent()
@@ -274,20 +273,20 @@ namespace PelroTra
             this.dataGridView1.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             DataGridViewColumn[] gridColumns = new DataGridViewColumn[11]
       {
-        (DataGridViewColumn) this.Column1,
-        (DataGridViewColumn) this.ID,
-        (DataGridViewColumn) this.artikelDataGridViewTextBoxColumn,
-        (DataGridViewColumn) this.Artikelnummer,
-        (DataGridViewColumn) this.Seriennummer,
-        (DataGridViewColumn) this.Einbaudatum,
-        (DataGridViewColumn) this.Anzahl,
-        (DataGridViewColumn) this.Geändert,
-        (DataGridViewColumn) this.Aenderungsdatum,
-        (DataGridViewColumn) this.datetime1,
-        (DataGridViewColumn) this.var1
+        this.Column1,
+        this.ID,
+        this.artikelDataGridViewTextBoxColumn,
+        this.Artikelnummer,
+        this.Seriennummer,
+        this.Einbaudatum,
+        this.Anzahl,
+        this.Geändert,
+        this.Aenderungsdatum,
+        this.datetime1,
+        this.var1
       };
             this.dataGridView1.Columns.AddRange(gridColumns);
-            this.dataGridView1.DataSource = (object)this.bindingSource1;
+            this.dataGridView1.DataSource = this.bindingSource1;
             this.dataGridView1.Dock = DockStyle.Fill;
             this.dataGridView1.EditMode = DataGridViewEditMode.EditOnEnter;
             this.dataGridView1.Location = new Point(0, 0);
@@ -317,7 +316,7 @@ namespace PelroTra
             this.ID.ToolTipText = "Datenbank ID";
             this.ID.Visible = false;
             this.artikelDataGridViewTextBoxColumn.DataPropertyName = "Artikel";
-            this.artikelDataGridViewTextBoxColumn.DataSource = (object)this.bindingSourceArtikel;
+            this.artikelDataGridViewTextBoxColumn.DataSource = this.bindingSourceArtikel;
             this.artikelDataGridViewTextBoxColumn.DisplayMember = "Artikel";
             this.artikelDataGridViewTextBoxColumn.HeaderText = "Artikel";
             this.artikelDataGridViewTextBoxColumn.MaxDropDownItems = 50;
@@ -328,7 +327,7 @@ namespace PelroTra
             this.artikelDataGridViewTextBoxColumn.ValueMember = "Artikel";
             this.artikelDataGridViewTextBoxColumn.Width = 61;
             this.bindingSourceArtikel.DataMember = "Artikel";
-            this.bindingSourceArtikel.DataSource = (object)this.dataSetArtikel;
+            this.bindingSourceArtikel.DataSource = this.dataSetArtikel;
             this.dataSetArtikel.DataSetName = "NewDataSet";
             this.dataSetArtikel.Tables.AddRange(new DataTable[1]
       {
@@ -388,7 +387,7 @@ namespace PelroTra
             this.var1.ToolTipText = "Bemerkungen zum Artikel";
             this.var1.Width = 95;
             this.bindingSource1.DataMember = "Kundenartikel";
-            this.bindingSource1.DataSource = (object)this.dataSet2;
+            this.bindingSource1.DataSource = this.dataSet2;
             this.dataSet2.DataSetName = "NewDataSet";
             this.dataSet2.Tables.AddRange(new DataTable[1]
       {
@@ -418,11 +417,11 @@ namespace PelroTra
             this.dataColumn5.DataType = typeof(DateTime);
             this.dataColumn6.ColumnName = "Anzahl";
             this.dataColumn6.DataType = typeof(int);
-            this.dataColumn6.DefaultValue = (object)1;
+            this.dataColumn6.DefaultValue = 1;
             this.dataColumn7.Caption = "geaendert";
             this.dataColumn7.ColumnName = "Geändert";
             this.dataColumn7.DataType = typeof(bool);
-            this.dataColumn7.DefaultValue = (object)true;
+            this.dataColumn7.DefaultValue = true;
             this.dataColumn8.ColumnName = "ID";
             this.dataColumn8.DataType = typeof(int);
             this.dataColumn9.ColumnName = "Aenderungsdatum";
@@ -430,45 +429,45 @@ namespace PelroTra
             this.dataColumn13.ColumnName = "datetime1";
             this.dataColumn13.DataType = typeof(DateTime);
             this.dataColumn14.ColumnName = "var1";
-            this.bindingNavigator1.AddNewItem = (ToolStripItem)this.bindingNavigatorAddNewItem;
+            this.bindingNavigator1.AddNewItem = this.bindingNavigatorAddNewItem;
             this.bindingNavigator1.BindingSource = this.bindingSource1;
-            this.bindingNavigator1.CountItem = (ToolStripItem)this.bindingNavigatorCountItem;
-            this.bindingNavigator1.DeleteItem = (ToolStripItem)this.bindingNavigatorDeleteItem;
+            this.bindingNavigator1.CountItem = this.bindingNavigatorCountItem;
+            this.bindingNavigator1.DeleteItem = this.bindingNavigatorDeleteItem;
             ToolStripItem[] navigatorItems = new ToolStripItem[24]
       {
-        (ToolStripItem) this.toolStripDropDownButton2,
-        (ToolStripItem) this.toolStripButton1,
-        (ToolStripItem) this.toolStripDropDownButton1,
-        (ToolStripItem) this.toolStripSave,
-        (ToolStripItem) this.srcsn,
-        (ToolStripItem) this.toolStripSeparator2,
-        (ToolStripItem) this.Artikelsrcbt,
-        (ToolStripItem) this.srcsnbt,
-        (ToolStripItem) this.toolStripButton2,
-        (ToolStripItem) this.toolStripSeparator1,
-        (ToolStripItem) this.toolStripButton3,
-        (ToolStripItem) this.bindingNavigatorSeparator1,
-        (ToolStripItem) this.bindingNavigatorDeleteItem,
-        (ToolStripItem) this.bindingNavigatorAddNewItem,
-        (ToolStripItem) this.bindingNavigatorMoveLastItem,
-        (ToolStripItem) this.bindingNavigatorMoveNextItem,
-        (ToolStripItem) this.bindingNavigatorCountItem,
-        (ToolStripItem) this.bindingNavigatorPositionItem,
-        (ToolStripItem) this.bindingNavigatorSeparator,
-        (ToolStripItem) this.bindingNavigatorMovePreviousItem,
-        (ToolStripItem) this.bindingNavigatorMoveFirstItem,
-        (ToolStripItem) this.bindingNavigatorSeparator2,
-        (ToolStripItem) this.artikelsrc,
-        (ToolStripItem) this.expandbt
+        this.toolStripDropDownButton2,
+        this.toolStripButton1,
+        this.toolStripDropDownButton1,
+        this.toolStripSave,
+        this.srcsn,
+        this.toolStripSeparator2,
+        this.Artikelsrcbt,
+        this.srcsnbt,
+        this.toolStripButton2,
+        this.toolStripSeparator1,
+        this.toolStripButton3,
+        this.bindingNavigatorSeparator1,
+        this.bindingNavigatorDeleteItem,
+        this.bindingNavigatorAddNewItem,
+        this.bindingNavigatorMoveLastItem,
+        this.bindingNavigatorMoveNextItem,
+        this.bindingNavigatorCountItem,
+        this.bindingNavigatorPositionItem,
+        this.bindingNavigatorSeparator,
+        this.bindingNavigatorMovePreviousItem,
+        this.bindingNavigatorMoveFirstItem,
+        this.bindingNavigatorSeparator2,
+        this.artikelsrc,
+        this.expandbt
       };
             this.bindingNavigator1.Items.AddRange(navigatorItems);
             this.bindingNavigator1.Location = new Point(0, 0);
-            this.bindingNavigator1.MoveFirstItem = (ToolStripItem)this.bindingNavigatorMoveFirstItem;
-            this.bindingNavigator1.MoveLastItem = (ToolStripItem)this.bindingNavigatorMoveLastItem;
-            this.bindingNavigator1.MoveNextItem = (ToolStripItem)this.bindingNavigatorMoveNextItem;
-            this.bindingNavigator1.MovePreviousItem = (ToolStripItem)this.bindingNavigatorMovePreviousItem;
+            this.bindingNavigator1.MoveFirstItem = this.bindingNavigatorMoveFirstItem;
+            this.bindingNavigator1.MoveLastItem = this.bindingNavigatorMoveLastItem;
+            this.bindingNavigator1.MoveNextItem = this.bindingNavigatorMoveNextItem;
+            this.bindingNavigator1.MovePreviousItem = this.bindingNavigatorMovePreviousItem;
             this.bindingNavigator1.Name = "bindingNavigator1";
-            this.bindingNavigator1.PositionItem = (ToolStripItem)this.bindingNavigatorPositionItem;
+            this.bindingNavigator1.PositionItem = this.bindingNavigatorPositionItem;
             this.bindingNavigator1.Size = new Size(1132, 25);
             this.bindingNavigator1.TabIndex = 1;
             this.bindingNavigator1.Text = "bindingNavigator1";
@@ -496,8 +495,8 @@ namespace PelroTra
             this.toolStripDropDownButton2.DisplayStyle = ToolStripItemDisplayStyle.Text;
             this.toolStripDropDownButton2.DropDownItems.AddRange(new ToolStripItem[2]
       {
-        (ToolStripItem) this.druckenToolStripMenuItem,
-        (ToolStripItem) this.beendenToolStripMenuItem
+        this.druckenToolStripMenuItem,
+        this.beendenToolStripMenuItem
       });
             this.toolStripDropDownButton2.Image = (Image)componentResourceManager.GetObject("toolStripDropDownButton2.Image");
             this.toolStripDropDownButton2.ImageTransparentColor = Color.Magenta;
@@ -506,8 +505,8 @@ namespace PelroTra
             this.toolStripDropDownButton2.Text = "&Datei";
             this.druckenToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[2]
       {
-        (ToolStripItem) this.artikellisteToolStripMenuItem,
-        (ToolStripItem) this.lieferscheinToolStripMenuItem
+        this.artikellisteToolStripMenuItem,
+        this.lieferscheinToolStripMenuItem
       });
             this.druckenToolStripMenuItem.Image = (Image)componentResourceManager.GetObject("druckenToolStripMenuItem.Image");
             this.druckenToolStripMenuItem.Name = "druckenToolStripMenuItem";
@@ -539,11 +538,11 @@ namespace PelroTra
             this.toolStripDropDownButton1.DisplayStyle = ToolStripItemDisplayStyle.Text;
             this.toolStripDropDownButton1.DropDownItems.AddRange(new ToolStripItem[5]
       {
-        (ToolStripItem) this.alleAnzeigenToolStripMenuItem,
-        (ToolStripItem) this.toolStripSeparator3,
-        (ToolStripItem) this.reparaturauftragToolStripMenuItem,
-        (ToolStripItem) this.artikellisteDruckenToolStripMenuItem,
-        (ToolStripItem) this.lieferscheinDruckenToolStripMenuItem
+        this.alleAnzeigenToolStripMenuItem,
+        this.toolStripSeparator3,
+        this.reparaturauftragToolStripMenuItem,
+        this.artikellisteDruckenToolStripMenuItem,
+        this.lieferscheinDruckenToolStripMenuItem
       });
             this.toolStripDropDownButton1.Image = (Image)componentResourceManager.GetObject("toolStripDropDownButton1.Image");
             this.toolStripDropDownButton1.ImageTransparentColor = Color.Magenta;
@@ -687,7 +686,7 @@ namespace PelroTra
             this.expandbt.Click += new EventHandler(this.expandbt_Click);
             ToolStripItem[] statusItems = new ToolStripItem[1]
       {
-        (ToolStripItem) this.status
+        this.status
       };
             this.statusStrip1.Items.AddRange(statusItems);
             this.statusStrip1.Location = new Point(0, 724);
@@ -719,8 +718,8 @@ namespace PelroTra
             this.splitContainer1.Location = new Point(0, 25);
             this.splitContainer1.Margin = new System.Windows.Forms.Padding(4);
             this.splitContainer1.Name = "splitContainer1";
-            this.splitContainer1.Panel1.Controls.Add((Control)this.treeView1);
-            this.splitContainer1.Panel2.Controls.Add((Control)this.dataGridView1);
+            this.splitContainer1.Panel1.Controls.Add(this.treeView1);
+            this.splitContainer1.Panel2.Controls.Add(this.dataGridView1);
             this.splitContainer1.Size = new Size(1132, 699);
             this.splitContainer1.SplitterDistance = 375;
             this.splitContainer1.SplitterWidth = 5;
@@ -759,9 +758,9 @@ namespace PelroTra
             this.printPreviewDialoglieferschein.Visible = false;
             this.AutoScaleMode = AutoScaleMode.None;
             this.ClientSize = new Size(1132, 746);
-            this.Controls.Add((Control)this.splitContainer1);
-            this.Controls.Add((Control)this.statusStrip1);
-            this.Controls.Add((Control)this.bindingNavigator1);
+            this.Controls.Add(this.splitContainer1);
+            this.Controls.Add(this.statusStrip1);
+            this.Controls.Add(this.bindingNavigator1);
             this.Icon = (Icon)componentResourceManager.GetObject("$this.Icon");
             this.KeyPreview = true;
             this.Margin = new System.Windows.Forms.Padding(4);
@@ -798,18 +797,14 @@ namespace PelroTra
         /// </summary>
         private void SaveError(string errormsg)	// Fehler in Logfile und EventLog schrieben
         {
-            System.IO.StreamWriter sw = (StreamWriter)null;
-            System.Diagnostics.EventLog myLog = (EventLog)null;
-            System.IO.FileStream fs = (FileStream)null;
+            System.IO.StreamWriter sw = null;
             DateTime now = DateTime.Now;
-            fs = (FileStream)null;
-            sw = (StreamWriter)null;
             try
             {
-                fs = new FileStream(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\IPKonfig\\ipkonfig.log", FileMode.Append);
-                sw = new StreamWriter((Stream)fs, Encoding.Default);
+                System.IO.FileStream fs = new FileStream(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\IPKonfig\\ipkonfig.log", FileMode.Append);
+                sw = new StreamWriter(fs, Encoding.Default);
                 // The short date format follows the current culture.
-                sw.WriteLine((object)now.Date.ToString("d") + " " + now.ToString("HH:mm:ss") + " " + errormsg);
+                sw.WriteLine(now.Date.ToString("d") + " " + now.ToString("HH:mm:ss") + " " + errormsg);
             }
             catch (Exception)
             {
@@ -830,7 +825,7 @@ namespace PelroTra
             catch (Exception)
             {
             }
-            myLog = new EventLog();
+            System.Diagnostics.EventLog myLog = new EventLog();
             myLog.Source = "IPKonfig";
             try
             {
@@ -852,18 +847,16 @@ namespace PelroTra
         /// </summary>
         private TreeNode Searchnode(string nodetext, TreeView trv)
         {
-            TreeNode treeNode1 = (TreeNode)null;
-            System.Collections.IEnumerator enumerator = (System.Collections.IEnumerator)null; // null
-            TreeNode treeNode2 = (TreeNode)null; // null
-            enumerator = trv.Nodes.GetEnumerator();
+            TreeNode found = null;
+            System.Collections.IEnumerator enumerator = trv.Nodes.GetEnumerator();
             try
             {
-                while (((System.Collections.IEnumerator)enumerator).MoveNext())
+                while (enumerator.MoveNext())
                 {
-                    treeNode2 = (TreeNode)((System.Collections.IEnumerator)enumerator).Current;
-                    if (treeNode2.Text == nodetext)
+                    TreeNode node = (TreeNode)enumerator.Current;
+                    if (node.Text == nodetext)
                     {
-                        treeNode1 = treeNode2;
+                        found = node;
                         break;
                     }
                 }
@@ -874,13 +867,11 @@ namespace PelroTra
                 if (disposable != null)
                     disposable.Dispose();
             }
-            return treeNode1;
+            return found;
         }
 
         private void toolStripSave_Click(object sender, EventArgs e)
         {
-            Exception exception1 = (Exception)null;
-            System.Data.SqlClient.SqlException exception2 = (System.Data.SqlClient.SqlException)null;
             try
             {
                 this.bindingSource1.EndEdit();
@@ -895,16 +886,14 @@ namespace PelroTra
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                exception2 = ex;
-                this.SaveError(exception2.Message);
-                this.status.Text = exception2.Message;
+                this.SaveError(ex.Message);
+                this.status.Text = ex.Message;
                 return;
             }
             catch (Exception ex)
             {
-                exception1 = ex;
-                this.SaveError(exception1.Message);
-                this.status.Text = exception1.Message;
+                this.SaveError(ex.Message);
+                this.status.Text = ex.Message;
                 return;
             }
             // Reloads the list after a successful save, so the grid shows what the database now
@@ -957,13 +946,12 @@ namespace PelroTra
         /// </summary>
         private void KundenArtikelForm_Shown(object sender, EventArgs e)
         {
-            System.Data.SqlClient.SqlConnection connection1 = (System.Data.SqlClient.SqlConnection)null;
             this.TopMost = this.topmost;
             this.formname = this.Text;
             try
             {
-                connection1 = new System.Data.SqlClient.SqlConnection(this.verbindungsstr);
-                this.dbAdapterArtikel = new System.Data.SqlClient.SqlDataAdapter("SELECT Artikel,Artikelnummer,Kategorie, ID FROM Artikel ORDER BY Artikel", connection1);
+                System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(this.verbindungsstr);
+                this.dbAdapterArtikel = new System.Data.SqlClient.SqlDataAdapter("SELECT Artikel,Artikelnummer,Kategorie, ID FROM Artikel ORDER BY Artikel", connection);
                 this.dataSetArtikel.Clear();
                 this.dbAdapterArtikel.Fill(this.dataSetArtikel, "Artikel");
             }
@@ -985,7 +973,6 @@ namespace PelroTra
         /// </summary>
         private void srcsnbt_Click(object sender, EventArgs e)
         {
-            System.Data.SqlClient.SqlConnection connection1 = (System.Data.SqlClient.SqlConnection)null;
             string tsqlselect = "SELECT ID, Kundenname, Artikel, Artikelnummer, Seriennummer, Einbaudatum, Anzahl, geaendert AS [Geändert], Aenderungsdatum, datetime1, var1 FROM Kundenartikel WHERE (1 = 1)";
             if (!this.alleAnzeigenToolStripMenuItem.Checked)
                 tsqlselect += " AND (Kundenname = @kundenname)";
@@ -994,9 +981,9 @@ namespace PelroTra
             tsqlselect += " ORDER BY Kundenname, Artikel";
             try
             {
-                connection1 = new System.Data.SqlClient.SqlConnection(this.verbindungsstr);
-                this.dbAdapter = new System.Data.SqlClient.SqlDataAdapter(tsqlselect, connection1);
-                this.dbAdapter.SelectCommand.Parameters.AddWithValue("@kundenname", (object)this.kundenname ?? "");
+                System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(this.verbindungsstr);
+                this.dbAdapter = new System.Data.SqlClient.SqlDataAdapter(tsqlselect, connection);
+                this.dbAdapter.SelectCommand.Parameters.AddWithValue("@kundenname", this.kundenname ?? "");
                 this.dbAdapter.SelectCommand.Parameters.AddWithValue("@seriennummer", "%" + this.srcsn.Text + "%");
                 new System.Data.SqlClient.SqlCommandBuilder(this.dbAdapter);
                 this.bindingSource1.CancelEdit();
@@ -1005,7 +992,7 @@ namespace PelroTra
                 this.dataGridView1.DataSource = null;
                 this.dataSet2.Tables["Kundenartikel"].Clear();
                 // New rows (drop, double click, navigator, grid) belong to the current customer.
-                this.dataSet2.Tables["Kundenartikel"].Columns["Kundenname"].DefaultValue = (object)this.kundenname ?? "";
+                this.dataSet2.Tables["Kundenartikel"].Columns["Kundenname"].DefaultValue = this.kundenname ?? "";
                 this.dbAdapter.Fill(this.dataSet2, "Kundenartikel");
                 this.toolStripSave.Enabled = false;
                 this.geaendert = 0;
@@ -1075,11 +1062,11 @@ namespace PelroTra
         private void srcsn_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
-                this.srcsnbt_Click(sender, (EventArgs)e);
+                this.srcsnbt_Click(sender, e);
             // Keys.Next is PageDown. It resets the search and reloads the list.
             if (e.KeyCode != Keys.Next)
                 return;
-            this.toolStripButton2_Click(sender, (EventArgs)e);
+            this.toolStripButton2_Click(sender, e);
         }
 
         private void KundenArtikelForm_KeyDown(object sender, KeyEventArgs e)
@@ -1087,38 +1074,33 @@ namespace PelroTra
             // KeyPreview is set, so the form receives F3 and F5 before the focused control. F3
             // saves only while the save button is enabled.
             if (e.KeyCode == Keys.F3 && this.toolStripSave.Enabled)
-                this.toolStripSave_Click(sender, (EventArgs)e);
+                this.toolStripSave_Click(sender, e);
             if (e.KeyCode != Keys.F5)
                 return;
-            this.toolStripButton2_Click(sender, (EventArgs)e);
+            this.toolStripButton2_Click(sender, e);
         }
 
         private void toolStripButton3_Click(object sender, EventArgs e)	// Artikelform öffnen
         {
-            System.Data.SqlClient.SqlException exception1 = (System.Data.SqlClient.SqlException)null;
-            string tsqlselect = null;
-            System.Data.SqlClient.SqlConnection connection1 = (System.Data.SqlClient.SqlConnection)null;
-            System.Data.SqlClient.SqlCommandBuilder cb = (System.Data.SqlClient.SqlCommandBuilder)null;
             this.artikelchangeform.verbindungsstr = this.verbindungsstr; // verbindungsstring
             this.artikelchangeform.ShowDialog();
             try
             {
-                tsqlselect = "SELECT Artikel,Artikelnummer,Kategorie, ID FROM Artikel ORDER BY Artikel"; // Kategorie is the tree's group key
-                connection1 = new System.Data.SqlClient.SqlConnection(verbindungsstr);
-                this.dbAdapterArtikel = new System.Data.SqlClient.SqlDataAdapter(tsqlselect, connection1);
+                string tsqlselect = "SELECT Artikel,Artikelnummer,Kategorie, ID FROM Artikel ORDER BY Artikel"; // Kategorie is the tree's group key
+                System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(verbindungsstr);
+                this.dbAdapterArtikel = new System.Data.SqlClient.SqlDataAdapter(tsqlselect, connection);
                 // Fill adds rows to what is already there, so the table is cleared first to avoid
                 // listing each article twice.
                 this.dataSetArtikel.Clear(); // datenset leeren für inkrementelles Laden.
                 this.dbAdapterArtikel.Fill(this.dataSetArtikel, "Artikel");
                 // The command builder attaches itself to dbAdapterArtikel and generates its update
                 // commands from the SELECT.
-                cb = new System.Data.SqlClient.SqlCommandBuilder(this.dbAdapterArtikel);
+                new System.Data.SqlClient.SqlCommandBuilder(this.dbAdapterArtikel);
             }
 
             catch (System.Data.SqlClient.SqlException ex)
             {
-                exception1 = ex;
-                this.SaveError(exception1.Message);
+                this.SaveError(ex.Message);
             }
             // Reloads the customer list because the article editor may have renamed or removed
             // articles.
@@ -1130,37 +1112,28 @@ namespace PelroTra
 
         private void treeView1_ItemDrag(object sender, ItemDragEventArgs e) // Knoteninhalt übergeben.
         {
-            string strNode;
-            string strvar1 = (string)null;
-            strNode = (string)null;
-            strvar1 = e.Item.ToString();
+            string strvar1 = e.Item.ToString();
             // TreeNode.ToString returns "TreeNode: " followed by the node text, so removing the
             // prefix leaves the plain article or group name.
-            strNode = strvar1.Replace("TreeNode: ", "");
-            this.DoDragDrop((object)strNode, DragDropEffects.Copy);
+            string strNode = strvar1.Replace("TreeNode: ", "");
+            this.DoDragDrop(strNode, DragDropEffects.Copy);
         }
 
         private void dataGridView1_DragDrop(object sender, DragEventArgs e)
         {
-            DataRow nr = (DataRow)null;
-            Exception exception1 = (Exception)null;
-            string strvar1 = (string)null;
-            nr = (DataRow)null;
-            DataRow[] foundRows = (DataRow[])null;
-            exception1 = (Exception)null;
             try
             {
-                strvar1 = (string)e.Data.GetData(DataFormats.Text);
+                string strvar1 = (string)e.Data.GetData(DataFormats.Text);
                 if (strvar1.Length > 0)
                 {
-                    nr = this.dataSet2.Tables[0].NewRow();
+                    DataRow nr = this.dataSet2.Tables[0].NewRow();
                     // The grid and the table number their columns differently. In the
                     // Kundenartikel table, index 1 is Artikel and index 2 is Artikelnummer. In the
                     // grid, index 2 is Artikel and index 3 is Artikelnummer. The LIKE pattern is a
                     // prefix match, and single quotes are doubled so the name is safe in the
                     // Select expression.
-                    nr[1] = (object)strvar1;
-                    foundRows = this.dataSetArtikel.Tables["Artikel"].Select("Artikel Like '" + nr[1].ToString().Replace("'", "''") + "%'");
+                    nr[1] = strvar1;
+                    DataRow[] foundRows = this.dataSetArtikel.Tables["Artikel"].Select("Artikel Like '" + nr[1].ToString().Replace("'", "''") + "%'");
                     // Takes Artikelnummer (index 2 of the Artikel table) from the first catalogue
                     // row whose name starts with the dropped text. If nothing matches, foundRows
                     // is empty, this index throws, and the catch shows the message without adding
@@ -1177,9 +1150,8 @@ namespace PelroTra
             }
             catch (Exception ex)
             {
-                exception1 = ex;
-                this.status.Text = exception1.Message;
-                this.SaveError(exception1.Message);
+                this.status.Text = ex.Message;
+                this.SaveError(ex.Message);
             }
         }
 
@@ -1196,22 +1168,16 @@ namespace PelroTra
 
         private void treeView1_DoubleClick(object sender, EventArgs e)  // Einen artikelknopten doppelklicken.
         {
-            DataRow nr = (DataRow)null;
-            Exception exception1 = (Exception)null;
-            string strvar1;
-            nr = (DataRow)null;
-            DataRow[] foundRows = (DataRow[])null;
-            exception1 = (Exception)null;
             try
             {
-                strvar1 = this.treeView1.SelectedNode.Text;
+                string strvar1 = this.treeView1.SelectedNode.Text;
                 // Only leaf nodes, the articles, add a row. Group nodes have children and are
                 // ignored. A null SelectedNode throws and is caught below.
                 if (strvar1.Length > 0 && this.treeView1.SelectedNode.GetNodeCount(true) == 0)
                 {
-                    nr = this.dataSet2.Tables[0].NewRow();
-                    nr[1] = (object)strvar1;
-                    foundRows = this.dataSetArtikel.Tables["Artikel"].Select("Artikel Like '" + nr[1].ToString().Replace("'", "''") + "%'");
+                    DataRow nr = this.dataSet2.Tables[0].NewRow();
+                    nr[1] = strvar1;
+                    DataRow[] foundRows = this.dataSetArtikel.Tables["Artikel"].Select("Artikel Like '" + nr[1].ToString().Replace("'", "''") + "%'");
                     nr[2] = foundRows[0][2];
                     this.dataGridView1.DataSource = null; // Mono's grid shows a row added to the bound table only when bound again
                     this.dataSet2.Tables[0].Rows.Add(nr);
@@ -1222,27 +1188,22 @@ namespace PelroTra
             }
             catch (Exception ex)
             {
-                exception1 = ex;
-                this.status.Text = exception1.Message;
-                this.SaveError(exception1.Message);
+                this.status.Text = ex.Message;
+                this.SaveError(ex.Message);
             }
         }
 
         private void dataGridView1_MouseClick(object sender, MouseEventArgs e) // DatePickForm, in AnzeigeTable Element eintragen
         {
-            Exception exception1 = (Exception)null;
             if (e.Button != MouseButtons.Right)
                 return;
-            DateTime start;
-            Point point1;
             Point cl = this.Location;
             Point lofi = this.dataGridView1.Location;
             // Adds the form position, the click offset inside the grid and the grid's own
             // location. For example, a form at (100,50), a click at (30,40) and a grid at (0,0)
             // give (130,90). Title bar and panel offsets are not added.
             this.pos.X = cl.X + e.X + lofi.X;
-            point1 = this.dataGridView1.Location;
-            this.pos.Y = cl.Y + e.Y + point1.Y;
+            this.pos.Y = cl.Y + e.Y + this.dataGridView1.Location.Y;
             this.datepickeinbaudatum.Location = this.pos;
             this.datepickeinbaudatum.ShowDialog();
             try
@@ -1251,15 +1212,14 @@ namespace PelroTra
                 // here and is only logged.
                 if (this.dataGridView1.CurrentCell.RowIndex >= 0)
                 {
-                    start = this.datepickeinbaudatum.monthCalendareinbaudatum.SelectionRange.Start;
+                    DateTime start = this.datepickeinbaudatum.monthCalendareinbaudatum.SelectionRange.Start;
                     // Cell 5 is Einbaudatum. Setting it raises CellValueChanged.
-                    this.dataGridView1.Rows[this.dataGridView1.CurrentCell.RowIndex].Cells[5].Value = (object)start;
+                    this.dataGridView1.Rows[this.dataGridView1.CurrentCell.RowIndex].Cells[5].Value = start;
                 }
             }
             catch (Exception ex)
             {
-                exception1 = ex;
-                this.SaveError(exception1.Message);
+                this.SaveError(ex.Message);
             }
         }
 
@@ -1283,13 +1243,10 @@ namespace PelroTra
 
         private void Artikelsrcbt_Click(object sender, EventArgs e) // Artikelssuche
         {
-            TreeNode treenode2 = (TreeNode)null;
+            TreeNode treenode2;
             int intvar1;
             TreeNode treenode1;
             string strkeyword;
-            strkeyword = (string)null;
-            treenode1 = (TreeNode)null;
-            treenode2 = (TreeNode)null;
             int treecount = this.dataSetArtikel.Tables[0].Rows.Count;
             this.treeView1.Nodes.Clear();
             // Sorted keeps groups and articles alphabetical no matter what order the catalogue
@@ -1356,12 +1313,12 @@ namespace PelroTra
         private void artikelsrc_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
-                this.Artikelsrcbt_Click(sender, (EventArgs)e);
+                this.Artikelsrcbt_Click(sender, e);
             // PageDown clears the term and rebuilds the full tree.
             if (e.KeyCode != Keys.Next)
                 return;
             this.artikelsrc.Text = "";
-            this.Artikelsrcbt_Click(sender, (EventArgs)e);
+            this.Artikelsrcbt_Click(sender, e);
         }
 
         private void reparaturauftragToolStripMenuItem_Click(object sender, EventArgs e)    //  ToolstripMenu
@@ -1436,7 +1393,7 @@ namespace PelroTra
             this.repauftragform.autragsdatum.Enabled = true;
             // Takes Artikel, Seriennummer and Einbaudatum (grid cells 2, 4, 5) from the first
             // selected row. Setting eindatum.Text here overrides the Now set above.
-            if ((this.dataGridView1).Rows.GetRowCount(DataGridViewElementStates.Selected) > 0)
+            if (this.dataGridView1.Rows.GetRowCount(DataGridViewElementStates.Selected) > 0)
             {
                 this.repauftragform.artikelname.Text = this.dataGridView1.Rows[this.dataGridView1.SelectedRows[0].Index].Cells[2].Value.ToString();
                 this.repauftragform.seriennummer.Text = this.dataGridView1.Rows[this.dataGridView1.SelectedRows[0].Index].Cells[4].Value.ToString();
@@ -1457,7 +1414,7 @@ namespace PelroTra
             // TopMost comes back only when the topmost field is set.
             this.TopMost = false;
             // A null printer name selects the system default printer (under Mono, Module1.vorschau names it).
-            this.printArtikelliste.PrinterSettings.PrinterName = (string)null;
+            this.printArtikelliste.PrinterSettings.PrinterName = null;
             this.printArtikelliste.DocumentName = this.Text;
             this.printPreviewArtikelliste.WindowState = FormWindowState.Maximized;
             Module1.vorschau(this.printPreviewArtikelliste);
@@ -1497,12 +1454,12 @@ namespace PelroTra
                 {
                     // Value.ToString throws if a selected cell holds no value, for example on the
                     // blank new row.
-                    e.Graphics.DrawString(this.dataGridView1.Rows[this.dataGridView1.SelectedRows[intvar].Index].Cells[2].Value.ToString(), fontTabellenz, Brushes.Black, 25f, (float)intlines);
-                    e.Graphics.DrawString(this.dataGridView1.Rows[this.dataGridView1.SelectedRows[intvar].Index].Cells[3].Value.ToString(), fontTabellenz, Brushes.Black, 425f, (float)intlines);
-                    e.Graphics.DrawString(this.dataGridView1.Rows[this.dataGridView1.SelectedRows[intvar].Index].Cells[4].Value.ToString(), fontTabellenz, Brushes.Black, 545f, (float)intlines);
+                    e.Graphics.DrawString(this.dataGridView1.Rows[this.dataGridView1.SelectedRows[intvar].Index].Cells[2].Value.ToString(), fontTabellenz, Brushes.Black, 25f, intlines);
+                    e.Graphics.DrawString(this.dataGridView1.Rows[this.dataGridView1.SelectedRows[intvar].Index].Cells[3].Value.ToString(), fontTabellenz, Brushes.Black, 425f, intlines);
+                    e.Graphics.DrawString(this.dataGridView1.Rows[this.dataGridView1.SelectedRows[intvar].Index].Cells[4].Value.ToString(), fontTabellenz, Brushes.Black, 545f, intlines);
                     // Removes the midnight time text so a date stored without a time prints as the
                     // date alone. Values with any other time keep their time part.
-                    e.Graphics.DrawString(this.dataGridView1.Rows[this.dataGridView1.SelectedRows[intvar].Index].Cells[5].Value.ToString().Replace(" 00:00:00", ""), fontTabellenz, Brushes.Black, 720f, (float)intlines);
+                    e.Graphics.DrawString(this.dataGridView1.Rows[this.dataGridView1.SelectedRows[intvar].Index].Cells[5].Value.ToString().Replace(" 00:00:00", ""), fontTabellenz, Brushes.Black, 720f, intlines);
                     intlines += 15;
                 }
             }
@@ -1510,10 +1467,10 @@ namespace PelroTra
             {
                 for (intvar = 0; intvar < this.marketartikelint; ++intvar)
                 {
-                    e.Graphics.DrawString(this.dataGridView1.Rows[intvar].Cells[2].Value.ToString(), fontTabellenz, Brushes.Black, 25f, (float)intlines);
-                    e.Graphics.DrawString(this.dataGridView1.Rows[intvar].Cells[3].Value.ToString(), fontTabellenz, Brushes.Black, 425f, (float)intlines);
-                    e.Graphics.DrawString(this.dataGridView1.Rows[intvar].Cells[4].Value.ToString(), fontTabellenz, Brushes.Black, 545f, (float)intlines);
-                    e.Graphics.DrawString(this.dataGridView1.Rows[intvar].Cells[5].Value.ToString().Replace(" 00:00:00", ""), fontTabellenz, Brushes.Black, 720f, (float)intlines);
+                    e.Graphics.DrawString(this.dataGridView1.Rows[intvar].Cells[2].Value.ToString(), fontTabellenz, Brushes.Black, 25f, intlines);
+                    e.Graphics.DrawString(this.dataGridView1.Rows[intvar].Cells[3].Value.ToString(), fontTabellenz, Brushes.Black, 425f, intlines);
+                    e.Graphics.DrawString(this.dataGridView1.Rows[intvar].Cells[4].Value.ToString(), fontTabellenz, Brushes.Black, 545f, intlines);
+                    e.Graphics.DrawString(this.dataGridView1.Rows[intvar].Cells[5].Value.ToString().Replace(" 00:00:00", ""), fontTabellenz, Brushes.Black, 720f, intlines);
                     intlines += 15;
                 }
             }
@@ -1536,7 +1493,7 @@ namespace PelroTra
         private void lieferscheinDruckenToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.TopMost = false;
-            this.printlieferschein.PrinterSettings.PrinterName = (string)null;
+            this.printlieferschein.PrinterSettings.PrinterName = null;
             // The delivery note title is the form title without its "Artikelliste " prefix.
             this.printlieferschein.DocumentName = this.Text.Replace("Artikelliste ", "");
             this.printPreviewDialoglieferschein.WindowState = FormWindowState.Maximized;
@@ -1549,29 +1506,16 @@ namespace PelroTra
         private void printlieferschein_PrintPage(object sender, PrintPageEventArgs e)
         {
             Module1.druckseite(sender, e);
-            Image variable1 = (Image)null; // null
-            Font fontTabellenz = (Font)null;
-            Font fontTabellenk = (Font)null;
-            Font fonttextk = (Font)null;
-            Font fonttextg = (Font)null;
             int intlines; // Ausgabezeile
             int introwcount; // Zeilenanzahl.
             bool selrows;
             string strvar;
-            fontTabellenk = (Font)null;
-            fonttextk = (Font)null;
-            fontTabellenz = (Font)null;
-            fonttextg = (Font)null;
-            variable1 = (Image)null;
-            strvar = (string)null;
             // appdatadir must end with a path separator, because the file name is appended
             // directly. A missing image throws here, and nothing in this method catches it.
-            variable1 = Image.FromFile(this.appdatadir + "lieferscheinkunde.jpg");
-            Point point;
-            System.Drawing.Point p = new System.Drawing.Point(0, 0);
-            point = p;
-            e.Graphics.DrawImage(variable1, point);
-            variable1.Dispose();
+            Image imgLieferschein = Image.FromFile(this.appdatadir + "lieferscheinkunde.jpg");
+            System.Drawing.Point point = new System.Drawing.Point(0, 0);
+            e.Graphics.DrawImage(imgLieferschein, point);
+            imgLieferschein.Dispose();
             intlines = 400; // Startzeile
             selrows = true;
             this.marketartikelint = this.dataGridView1.Rows.GetRowCount(DataGridViewElementStates.Selected);
@@ -1592,10 +1536,10 @@ namespace PelroTra
                 this.marketartikelint = 24;
             }
             // Schriftarten für Druck setzen
-            fontTabellenz = new Font("Arial", 11f);
-            fontTabellenk = new Font("Arial", 11f, FontStyle.Bold);
-            fonttextk = new Font("Arial", 5f);
-            fonttextg = new Font("Arial", 17f);
+            Font fontTabellenz = new Font("Arial", 11f);
+            Font fontTabellenk = new Font("Arial", 11f, FontStyle.Bold);
+            Font fonttextk = new Font("Arial", 5f);
+            Font fonttextg = new Font("Arial", 17f);
             // Schriften für Druck setzen
             e.Graphics.DrawString("Niederlassung " + this.niederlassung, fonttextk, Brushes.Black, 76f, 60f); // Kopfzeilen Niederlassung
             e.Graphics.DrawString(this.nlstrasse, fonttextk, Brushes.Black, 76f, 70f);
@@ -1615,11 +1559,11 @@ namespace PelroTra
                     strvar = this.dataGridView1.Rows[this.dataGridView1.SelectedRows[introwcount].Index].Cells[2].Value.ToString();	// Artikelbez. kürzen bis 30 Zeichen
                     if (strvar.Length > 34)
                         strvar = strvar.Remove(30, strvar.Length - 30);
-                    e.Graphics.DrawString(strvar, fontTabellenz, Brushes.Black, 125f, (float)intlines); // Artikelbez.
-                    e.Graphics.DrawString(this.dataGridView1.Rows[this.dataGridView1.SelectedRows[introwcount].Index].Cells[3].Value.ToString(), fontTabellenz, Brushes.Black, 645f, (float)intlines); // Artikelnr.
-                    e.Graphics.DrawString(this.dataGridView1.Rows[this.dataGridView1.SelectedRows[introwcount].Index].Cells[4].Value.ToString(), fontTabellenz, Brushes.Black, 475f, (float)intlines); // Seriennr.
+                    e.Graphics.DrawString(strvar, fontTabellenz, Brushes.Black, 125f, intlines); // Artikelbez.
+                    e.Graphics.DrawString(this.dataGridView1.Rows[this.dataGridView1.SelectedRows[introwcount].Index].Cells[3].Value.ToString(), fontTabellenz, Brushes.Black, 645f, intlines); // Artikelnr.
+                    e.Graphics.DrawString(this.dataGridView1.Rows[this.dataGridView1.SelectedRows[introwcount].Index].Cells[4].Value.ToString(), fontTabellenz, Brushes.Black, 475f, intlines); // Seriennr.
                     // The count column always prints 1. The row's Anzahl value is not read.
-                    e.Graphics.DrawString(@"1", fontTabellenz, Brushes.Black, 400f, (float)intlines); // Anzahl
+                    e.Graphics.DrawString(@"1", fontTabellenz, Brushes.Black, 400f, intlines); // Anzahl
                     intlines = intlines + 22;
                     // Adds 5 extra points after the twelfth row, so rows 0 to 11 sit at 400 to 642
                     // and row 12 at 400 + 12*22 + 5 = 669. Row 23, the last allowed, lands at 911.
@@ -1634,10 +1578,10 @@ namespace PelroTra
                     strvar = this.dataGridView1.Rows[introwcount].Cells[2].Value.ToString();	// Artikelbez. kürzen bis 30 Zeichen
                     if (strvar.Length > 34)
                         strvar = strvar.Remove(30, strvar.Length - 30);
-                    e.Graphics.DrawString(strvar, fontTabellenz, Brushes.Black, 125f, (float)intlines); // Artikelbez.
-                    e.Graphics.DrawString(this.dataGridView1.Rows[introwcount].Cells[3].Value.ToString(), fontTabellenz, Brushes.Black, 645f, (float)intlines); // Artikelnr.
-                    e.Graphics.DrawString(this.dataGridView1.Rows[introwcount].Cells[4].Value.ToString(), fontTabellenz, Brushes.Black, 475f, (float)intlines); // Seriennr.
-                    e.Graphics.DrawString(@"1", fontTabellenz, Brushes.Black, 400f, (float)intlines); // Anzahl
+                    e.Graphics.DrawString(strvar, fontTabellenz, Brushes.Black, 125f, intlines); // Artikelbez.
+                    e.Graphics.DrawString(this.dataGridView1.Rows[introwcount].Cells[3].Value.ToString(), fontTabellenz, Brushes.Black, 645f, intlines); // Artikelnr.
+                    e.Graphics.DrawString(this.dataGridView1.Rows[introwcount].Cells[4].Value.ToString(), fontTabellenz, Brushes.Black, 475f, intlines); // Seriennr.
+                    e.Graphics.DrawString(@"1", fontTabellenz, Brushes.Black, 400f, intlines); // Anzahl
                     if (introwcount == 11)
                         intlines += 5;
                     intlines += 22;
@@ -1659,7 +1603,7 @@ namespace PelroTra
         /// Disposes the designer components first. The finally makes sure base.Dispose runs even if
         /// that fails.
         /// </summary>
-        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        protected override void Dispose(bool disposing)
         {
             if (disposing)
             {

@@ -1725,7 +1725,7 @@ namespace PelroTra
             int i;
             string nodetext;
             string categorietext;            
-            string searchstring = null;
+            string searchstring;
             TreeNode nodeRegelungsbereich;
             TreeNode artikelnode;
             int AnzahlEintraege = dataSetArtikel.Tables[0].Rows.Count;
@@ -1810,10 +1810,9 @@ namespace PelroTra
         /// </summary>
         private void treeView1_DoubleClick(object sender, EventArgs e)
         {
-            string helpstring=null;
             try
             {
-                helpstring = treeView1.SelectedNode.Text;
+                string helpstring = treeView1.SelectedNode.Text;
                 if (helpstring.Length > 0)
                 {
                     if (treeView1.SelectedNode.GetNodeCount(true) == 0)
@@ -1859,8 +1858,8 @@ namespace PelroTra
         private void treeViewrep_AfterSelect(object sender, TreeViewEventArgs e)
         {
             string parentnode;
-            string gesuchterkunde=null;
-            string gesuchterrep = null;
+            string gesuchterkunde;
+            string gesuchterrep;
             if (labeloffline.Visible == false)
             {
                 try
@@ -1901,8 +1900,7 @@ namespace PelroTra
         /// </summary>
         private void autragsdatum_ValueChanged(object sender, EventArgs e)
         {
-            string date=null;
-            date = autragsdatum.Text;
+            string date = autragsdatum.Text;
             if (labeloffline.Visible == false)
             {
                 loadrep(kunde.Text + "_" + date + "_" + repnummer.Text);
