@@ -29,7 +29,6 @@ namespace PelroTra
         void SaveError(string errormsg) 
         {
             StreamWriter w = null;
-            EventLog el = null;
 
             DateTime aktdatzeit = System.DateTime.Now;
 
@@ -81,7 +80,7 @@ namespace PelroTra
             }
 
 
-             el = new EventLog();
+            EventLog el = new EventLog();
             el.Source = "IPKonfig";
 
 
@@ -103,15 +102,12 @@ namespace PelroTra
         /// </summary>
         public void deltooldb(string tooltodel)
         {
-            var connection = (SqlConnection)null;
-            var command = (SqlCommand)null;
+            SqlConnection connection = null;
+            SqlCommand command;
 
             //  Parameter für das SQL-Statement bzw. den SQL-Server setzen
             var sqlConn = "Data Source=" + sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=5";
        
-             connection = null;
-             command = null;
-
                 try
                 {
                     connection = new SqlConnection(sqlConn);
@@ -170,9 +166,9 @@ namespace PelroTra
         /// </summary>
         public bool ToolVorhanden(string toolfind)
         {
-            var reader = (SqlDataReader)null;
-           var connection = (SqlConnection)null;
-            var command = (SqlCommand)null;
+            SqlDataReader reader = null;
+           SqlConnection connection = null;
+            SqlCommand command;
 
             bool ret = false;
 
@@ -181,12 +177,6 @@ namespace PelroTra
             //  Parameter für das SQL-Statement bzw. den SQL-Server setzen
                 var sqlConn1 = "Data Source=" + sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
               
-                ret = false;
-
-                connection = null;
-                command = null;
-                reader = null;
-
                         try
               {
                   connection = new SqlConnection(sqlConn1);
@@ -243,26 +233,17 @@ namespace PelroTra
         /// </summary>
         public void ToolsEinlesen()
         {
-            var reader = (SqlDataReader)null;
-            var connection = (SqlConnection)null;
-            var command = (SqlCommand)null;
+            SqlDataReader reader = null;
+            SqlConnection connection = null;
+            SqlCommand command;
             
             string ipdat;
-            string sqlConn1=null;
-
-                connection = null;
-                command = null;
-                reader = null;
 
 
                 if (bsqlserver.Checked)
                 {
 
-                    sqlConn1 = "Data Source=" + sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
-
-                    connection = null;
-                    command = null;
-                    reader = null;
+                    string sqlConn1 = "Data Source=" + sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
 
                     try
                     {
@@ -331,12 +312,9 @@ namespace PelroTra
         /// </summary>
         public void savetooldb(string tooltosave)
         {
-            bool istrue = true;
-
-
-            var reader = (SqlDataReader)null;
-            var connection = (SqlConnection)null;
-            var command = (SqlCommand)null;
+            SqlDataReader reader = null;
+            SqlConnection connection = null;
+            SqlCommand command;
             
 
             int count1 = -1;
@@ -344,10 +322,6 @@ namespace PelroTra
             string[] names1 = new string[10];
 
             var sqlConn = "Data Source=" + sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=5";
-
-                connection = null;
-                command = null;
-                reader = null;
 
                 try
                 {
@@ -414,7 +388,7 @@ namespace PelroTra
 
                 // Only one of UPDATE or INSERT runs, and only while the database option is
                 // checked. The first connection was closed in finally and is replaced here.
-                if (count1 > -1 && (bsqlserver.Checked == istrue))
+                if (count1 > -1 && bsqlserver.Checked)
                 {
 
                     try
@@ -436,7 +410,7 @@ namespace PelroTra
                         command.Parameters.AddWithValue("@INI3", befehl3.Text);
                         command.Parameters.AddWithValue("@Version", toolverinst.Text);
 
-                        if (parameterdefault.Checked == istrue)
+                        if (parameterdefault.Checked)
                         {
                             command.Parameters.AddWithValue("@b1", true);
                         }
@@ -480,7 +454,7 @@ namespace PelroTra
 
 
                 }
-                else if (bsqlserver.Checked == istrue)
+                else if (bsqlserver.Checked)
                 {
 
                     try
@@ -505,7 +479,7 @@ namespace PelroTra
                         command.Parameters.AddWithValue("@Version", toolverinst.Text);
 
 
-                        if (parameterdefault.Checked == istrue)
+                        if (parameterdefault.Checked)
                         {
                             command.Parameters.AddWithValue("@b1", true);
                         }
@@ -555,9 +529,7 @@ namespace PelroTra
         
         void amtprefixb_CheckedChanged(object sender, EventArgs e)
         {
-            bool istrue = true;
-            
-            if (amtprefixb.Checked == istrue)
+            if (amtprefixb.Checked)
             {
                 amtprefix.Enabled = true;
             }
@@ -575,8 +547,6 @@ namespace PelroTra
         /// </summary>
         void vtapi_CheckedChanged(object sender, EventArgs e)
         {
-            bool istrue = true;
-
                 // File.Move throws when the target exists. So when both copies are present, the
                 // active Tapi32.dll is removed first and the .tmp copy becomes the one that gets
                 // moved. The paths are relative and resolve against the current working directory.
@@ -587,7 +557,7 @@ namespace PelroTra
                 }
 
 
-                if (vtapi.Checked == istrue)
+                if (vtapi.Checked)
                 {
 
                     if (System.IO.File.Exists("Tapi32.dll.tmp"))
@@ -620,9 +590,7 @@ namespace PelroTra
 
         void amtprefixcapib_CheckedChanged(object sender, EventArgs e)
         {
-            bool istrue = true;
-            
-            if (amtprefixcapib.Checked == istrue)
+            if (amtprefixcapib.Checked)
             {
                 amtprefixcapi.Enabled = true;
             }
@@ -690,9 +658,6 @@ namespace PelroTra
         }
         void EinstellungenDialog_Shown(object sender, EventArgs e)
         {
-            char[] myDelimiter = new char[2];
-           
-            System.IO.StreamReader d = null;
             string fileversion;
 
 
@@ -712,10 +677,10 @@ namespace PelroTra
 
                     if (System.IO.File.Exists(APPdataIPKonfig.Text+"toolver.txt"))
                     {
-                        d = new StreamReader(APPdataIPKonfig.Text + "toolver.txt", System.Text.Encoding.Default);
+                        System.IO.StreamReader d = new StreamReader(APPdataIPKonfig.Text + "toolver.txt", System.Text.Encoding.Default);
                         try
                         {
-                            myDelimiter = new char[2];
+                            char[] myDelimiter = new char[2];
                             myDelimiter[0] = ';';
                             myDelimiter[1] = '\n';
 
@@ -746,9 +711,9 @@ namespace PelroTra
         }
         void toolslistinst_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var reader = (SqlDataReader)null;
-            var connection = (SqlConnection)null;
-            var command = (SqlCommand)null;
+            SqlDataReader reader = null;
+            SqlConnection connection = null;
+            SqlCommand command;
 
 
             var sqlConn = "Data Source=" + sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
@@ -771,12 +736,6 @@ namespace PelroTra
 
             if (bsqlserver.Checked)
             {
-
-                connection = null;
-                command = null;
-                reader = null;
-
-
 
                 try
                 {
@@ -854,8 +813,6 @@ namespace PelroTra
         
         void tooldel_Click(object sender, EventArgs e)
         {
-            bool istrue = true;
-
             // Resets the working directory to the program folder, which the relative Tapi32.dll
             // paths in vtapi_CheckedChanged resolve against.
             System.IO.Directory.SetCurrentDirectory(progpfad.Text); 
@@ -863,7 +820,7 @@ namespace PelroTra
 
        
             
-            if (bsqlserver.Checked == istrue)
+            if (bsqlserver.Checked)
             {
                 deltooldb(toolslistinst.Text);
             }
@@ -878,8 +835,7 @@ namespace PelroTra
         
         void toolsave_Click(object sender, EventArgs e)
         {
-                   bool istrue = true;
-            if (bsqlserver.Checked == istrue && toolslistinst.Text.Length > 0)
+            if (bsqlserver.Checked && toolslistinst.Text.Length > 0)
             {
                 savetooldb(toolslistinst.Text);
                 toolsave.Enabled = false;
@@ -923,10 +879,7 @@ namespace PelroTra
         
         void tooladd_Click(object sender, EventArgs e)
         {
-            bool istrue = true;
-
-
-            if (bsqlserver.Checked == istrue && toolnameadd.Text.Length > 0)
+            if (bsqlserver.Checked && toolnameadd.Text.Length > 0)
             {
                 savetooldb(toolnameadd.Text);
                 toolsave.Enabled = false;
@@ -948,17 +901,13 @@ namespace PelroTra
         void toolbrowser_Click(object sender, EventArgs e)
         {
 
-            System.Text.StringBuilder toolpfad = null;
-
-            string safetool = null;
-
             openFileDialogtool.Filter = "Anwendungen(*.exe)|*.exe";
             openFileDialogtool.FileName = tool.Text;
             if (openFileDialogtool.ShowDialog() == DialogResult.OK)
             {
                 tool.Text = openFileDialogtool.FileName;
-                toolpfad = new System.Text.StringBuilder(tool.Text);
-                safetool = openFileDialogtool.SafeFileName;
+                System.Text.StringBuilder toolpfad = new System.Text.StringBuilder(tool.Text);
+                string safetool = openFileDialogtool.SafeFileName;
                 // Removes the file name from the full path, leaving the folder with its trailing
                 // backslash. Example: C:\Tools\x.exe minus x.exe gives C:\Tools\.
                 toolpfad.Replace(safetool, "");
@@ -1036,9 +985,7 @@ namespace PelroTra
 
         void bsqlserver_CheckedChanged(object sender, EventArgs e)
         {
-            bool istrue = true;
-
-            if (bsqlserver.Checked == istrue)
+            if (bsqlserver.Checked)
             {
                 sqlserver.Enabled = true;
             }

@@ -6,30 +6,20 @@ namespace PelroTra
     {
         void loadregsettings(string profil, bool kundeladen)
         {
-            Microsoft.Win32.RegistryKey Key1 = null;
             string @string;
-            Microsoft.Win32.RegistryKey REGKEY = null;
             Microsoft.Win32.RegistryKey Regkey1;
-            string[] sKeyNames = null;
-            Key1 = null;
             Regkey1 = null;
-            Exception err = null;
             @string = null;
-            System.Data.DataTable dt = null;
             System.Collections.IEnumerator enumerator = null;
-            System.Data.DataRow dr = null;
-            string instanz = null;
-            EventArgs e = null;
-            object sender = null;
 
-            REGKEY = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\tallevio\\ipkonfig31\\CurrentVersion\\Settings");
+            Microsoft.Win32.RegistryKey REGKEY = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\tallevio\\ipkonfig31\\CurrentVersion\\Settings");
 
             // Profilnamen ggf. laden
             if (profil.Length == 0)
             {
                 // Read first: a changed selection switches the profile, and under Mono the closing
                 // of the key there also closes REGKEY.
-                sKeyNames = REGKEY.GetSubKeyNames();
+                string[] sKeyNames = REGKEY.GetSubKeyNames();
                 userprofil.Text = REGKEY.GetValue("userprofil", "Default").ToString();
 
                 userprofil.Items.Clear();
@@ -65,15 +55,14 @@ namespace PelroTra
             ////VCAPI-Server-Adresse
             try
             {
-                Key1 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Shamrock\CapiServ");
+                Microsoft.Win32.RegistryKey Key1 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Shamrock\CapiServ");
                 einstellungendialog.vcapiadr.Text = Key1.GetValue("server", "").ToString();
                 Key1.Close();
             }
             catch (Exception ee)
             {
-                err = ee;
                 status.Text = "Kein Zugriff auf SOFTWARE\\Shamrock\\CapiServ";
-                Module1.log("Kein Zugriff auf SOFTWARE\\Shamrock\\CapiServ" + err.Message);
+                Module1.log("Kein Zugriff auf SOFTWARE\\Shamrock\\CapiServ" + ee.Message);
             }
 
             //VCAPI-Tool setzen
@@ -106,8 +95,7 @@ namespace PelroTra
             }
             catch (Exception ee)
             {
-                err = ee;
-                System.Windows.Forms.MessageBox.Show("Kundendatenpfad nicht erreichbar!\nBitte auswählen\n" + err.Message, "Fehler!",
+                System.Windows.Forms.MessageBox.Show("Kundendatenpfad nicht erreichbar!\nBitte auswählen\n" + ee.Message, "Fehler!",
                     System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 if (datenfolderBrowserDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
@@ -201,14 +189,14 @@ namespace PelroTra
                 status.Text = "Suche SQL-Server";
                 if (einstellungendialog.sqlserver.Items.Count < 1)
                 {
-                    dt = System.Data.Sql.SqlDataSourceEnumerator.Instance.GetDataSources();
+                    System.Data.DataTable dt = System.Data.Sql.SqlDataSourceEnumerator.Instance.GetDataSources();
                     try
                     {
                         for (enumerator = dt.Rows.GetEnumerator(); enumerator.MoveNext(); )
                         {
-                            dr = ((System.Data.DataRow)enumerator.Current);
-                            instanz = System.Convert.ToString(dr["ServerName"]);
-                            if ((dr["InstanceName"] != System.DBNull.Value))
+                            System.Data.DataRow dr = (System.Data.DataRow)enumerator.Current;
+                            string instanz = System.Convert.ToString(dr["ServerName"]);
+                            if (dr["InstanceName"] != System.DBNull.Value)
                             {
                                 instanz = instanz + string.Format("\\{0}", dr["InstanceName"]);
                             }
@@ -345,7 +333,7 @@ namespace PelroTra
             einstellungendialog.bestelladresse.Text = Regkey1.GetValue("BestellAdresse", "").ToString();
             einstellungendialog.stdProfil.Text = Regkey1.GetValue("Standardprofil", "").ToString();
             einstellungendialog.tapiltg.Text = Regkey1.GetValue("TapiLeitung", "").ToString();
-            toolStripButton11.ToolTipText = ("IP-Adresse für " + einstellungendialog.stdProfil.Text) + " setzen";
+            toolStripButton11.ToolTipText = "IP-Adresse für " + einstellungendialog.stdProfil.Text + " setzen";
 
             if (Module1.mx((infodialog.lockids.Text) + "<SECRET_SALT>") == Regkey1.GetValue("lizenz", "").ToString())
             {
@@ -627,12 +615,12 @@ namespace PelroTra
                 loaddata(Profile.Text, true);
             }
 
-            fileToolStripMenuItem_MouseEnter(sender, e);
-            dokupfadSynchronisierenToolStripMenuItem_MouseEnter(sender, e);
-            firmwarepfadSynchronisierenToolStripMenuItem_MouseEnter(sender, e);
-            konfigurationstoolspfadSynchronisierenToolStripMenuItem_MouseEnter(sender, e);
-            sonstProgrammepfadSynchronisierenToolStripMenuItem_MouseEnter(sender, e);
-            eigenenPfadSynchronisierenToolStripMenuItem_MouseEnter(sender, e);
+            fileToolStripMenuItem_MouseEnter(null, null);
+            dokupfadSynchronisierenToolStripMenuItem_MouseEnter(null, null);
+            firmwarepfadSynchronisierenToolStripMenuItem_MouseEnter(null, null);
+            konfigurationstoolspfadSynchronisierenToolStripMenuItem_MouseEnter(null, null);
+            sonstProgrammepfadSynchronisierenToolStripMenuItem_MouseEnter(null, null);
+            eigenenPfadSynchronisierenToolStripMenuItem_MouseEnter(null, null);
 
 
         }
