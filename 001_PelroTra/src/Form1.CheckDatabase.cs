@@ -13,23 +13,16 @@ namespace PelroTra
         private void checkdatabase()
         {
             //Freigabe der Abhängigkeiten Datenbank
-            const bool w = true;
-            // d is compared with the constant w throughout. It stays true unless the first
-            // connection attempt throws a SqlException.
-            bool d = w;
+            // d stays true unless the first connection attempt throws a SqlException.
+            bool d = true;
             //Datenbankverbindung und Kommandoobjekt definieren.
             SqlConnection con = null;
             SqlCommand cmd = null;
             SqlDataReader rdr = null;
             String conString;
 
-            SqlException ex = null;
-            Exception ex2 = null;
-
             bool databaseexist = false;
             bool tableexist = false;
-
-            bool tableptkundenexist = false;
 
             bool tabletoolsexist = false;
             bool tableartexist = false;
@@ -103,10 +96,10 @@ namespace PelroTra
                         return;
                     }
 
-                    // d stays equal to w unless the first probe threw a SqlException. Any other
+                    // d stays true unless the first probe threw a SqlException. Any other
                     // exception in the probe is swallowed there, so the method carries on with d
                     // still true.
-                    if (d == w)
+                    if (d)
                     {
                         //Datenbank prüfen
                         try
@@ -153,7 +146,7 @@ namespace PelroTra
                     // The '&' operators here and below always evaluate both sides. Every step
                     // after this is gated only by these local flags, and each step opens its own
                     // connection.
-                    if (databaseexist == false & d == w)
+                    if (databaseexist == false & d)
                     {
                         // This connection has no Initial Catalog because ipkonfig may not exist
                         // yet. USE [master] below makes sure CREATE DATABASE and the ALTER
@@ -300,7 +293,7 @@ namespace PelroTra
 
                     }
 
-                    if (databaseexist == w & d == w)
+                    if (databaseexist & d)
                     {
                         con = null;
                         cmd = null;
@@ -357,15 +350,13 @@ namespace PelroTra
                         }
                         catch (SqlException sqlex)
                         {
-                            ex = sqlex;
+                            Module1.log("Datenbankfehler (List local DB) " + sqlex.Message);
+                            status.Text = sqlex.Message;
+                        }
+                        catch (Exception ex)
+                        {
                             Module1.log("Datenbankfehler (List local DB) " + ex.Message);
                             status.Text = ex.Message;
-                        }
-                        catch (Exception ex_)
-                        {
-                            ex2 = ex_;
-                            Module1.log("Datenbankfehler (List local DB) " + ex2.Message);
-                            status.Text = ex2.Message;
                         }
                         finally
                         {
@@ -376,7 +367,7 @@ namespace PelroTra
                         }
 
                     }
-                    if (databaseexist == w & d == w)
+                    if (databaseexist & d)
                     {
                         con = null;
                         cmd = null;
@@ -407,15 +398,13 @@ namespace PelroTra
                                 }
                             }
                         }
-                        catch (SqlException sqlex2)
+                        catch (SqlException sqlex)
                         {
-                            ex = sqlex2;
-                            Module1.log(ex.Message);
+                            Module1.log(sqlex.Message);
                         }
-                        catch (Exception ex_2)
+                        catch (Exception ex)
                         {
-                            ex2 = ex_2;
-                            Module1.log(ex2.Message);
+                            Module1.log(ex.Message);
                         }
                         finally
                         {
@@ -428,7 +417,7 @@ namespace PelroTra
 
                     // The Version table is created only when it is missing. This code never
                     // inserts any rows into it.
-                    if (databaseexist == w & d == w & tablekunversion == false)
+                    if (databaseexist & d & tablekunversion == false)
                     {
                         conString = @"Data Source=" + einstellungendialog.sqlserver.Text + @";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30;Persist Security Info=True";
 
@@ -474,15 +463,13 @@ namespace PelroTra
                         }
                         catch (SqlException sqlex)
                         {
-                            ex = sqlex;
+                            status.Text = "Datenbankfehler";
+                            Module1.log("Datenbankfehler (Create Version) " + sqlex.Message);
+                        }
+                        catch (Exception ex)
+                        {
                             status.Text = "Datenbankfehler";
                             Module1.log("Datenbankfehler (Create Version) " + ex.Message);
-                        }
-                        catch (Exception ex_)
-                        {
-                            ex2 = ex_;
-                            status.Text = "Datenbankfehler";
-                            Module1.log("Datenbankfehler (Create Version) " + ex2.Message);
                         }
                         finally
                         {
@@ -495,7 +482,7 @@ namespace PelroTra
 
 
                     //neu anlegen falls tabelle fehlt
-                    if (databaseexist == w & d == w & tableexist == false)
+                    if (databaseexist & d & tableexist == false)
                     {
                         //Kundentabelle anlegen
 
@@ -860,15 +847,13 @@ namespace PelroTra
                         }
                         catch (SqlException sqlex)
                         {
-                            ex = sqlex;
+                            status.Text = "Datenbankfehler";
+                            Module1.log("Datenbankfehler (Create Kunden) " + sqlex.Message);
+                        }
+                        catch (Exception ex)
+                        {
                             status.Text = "Datenbankfehler";
                             Module1.log("Datenbankfehler (Create Kunden) " + ex.Message);
-                        }
-                        catch (Exception ex_)
-                        {
-                            ex2 = ex_;
-                            status.Text = "Datenbankfehler";
-                            Module1.log("Datenbankfehler (Create Kunden) " + ex2.Message);
                         }
                         finally
                         {
@@ -882,7 +867,7 @@ namespace PelroTra
                     // This block runs on every start once Kunden exists, so each statement in it
                     // has to be safe to run again. Every column is guarded by COLUMNPROPERTY,
                     // every default by OBJECT_ID, and the UPDATE statements only touch NULL rows.
-                    if (databaseexist == w & d == w & tableexist == w)
+                    if (databaseexist & d & tableexist)
                     {
                         conString = @"Data Source=" + einstellungendialog.sqlserver.Text + @";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30;Persist Security Info=True";
 
@@ -1037,15 +1022,13 @@ namespace PelroTra
                         }
                         catch (SqlException sqlex)
                         {
-                            ex = sqlex;
+                            status.Text = "Datenbankfehler";
+                            Module1.log("Datenbankfehler (Change Kunden) " + sqlex.Message);
+                        }
+                        catch (Exception ex)
+                        {
                             status.Text = "Datenbankfehler";
                             Module1.log("Datenbankfehler (Change Kunden) " + ex.Message);
-                        }
-                        catch (Exception ex_)
-                        {
-                            ex2 = ex_;
-                            status.Text = "Datenbankfehler";
-                            Module1.log("Datenbankfehler (Change Kunden) " + ex2.Message);
                         }
                         finally
                         {
@@ -1057,7 +1040,7 @@ namespace PelroTra
                     }
 
                     //neu anlegen falls tabelle fehlt
-                    if (databaseexist == w & d == w & tabletoolsexist == false)
+                    if (databaseexist & d & tabletoolsexist == false)
                     {
                         //Tooltabelle anlegen
 
@@ -1183,15 +1166,13 @@ namespace PelroTra
                         }
                         catch (SqlException sqlex)
                         {
-                            ex = sqlex;
+                            status.Text = "Datenbankfehler";
+                            Module1.log("Datenbankfehler (Create Tools) " + sqlex.Message);
+                        }
+                        catch (Exception ex)
+                        {
                             status.Text = "Datenbankfehler";
                             Module1.log("Datenbankfehler (Create Tools) " + ex.Message);
-                        }
-                        catch (Exception ex_)
-                        {
-                            ex2 = ex_;
-                            status.Text = "Datenbankfehler";
-                            Module1.log("Datenbankfehler (Create Tools) " + ex2.Message);
                         }
                         finally
                         {
@@ -1204,7 +1185,7 @@ namespace PelroTra
 
                     // Kundenartikel is linked to Kunden only through the Kundenname text column.
                     // No foreign key is created here.
-                    if (databaseexist == w & d == w & tableartexist == false)
+                    if (databaseexist & d & tableartexist == false)
                     {
                         //Kundenartikeltabelle anlegen wenn diese nicht existiert
 
@@ -1382,15 +1363,13 @@ namespace PelroTra
                         }
                         catch (SqlException sqlex)
                         {
-                            ex = sqlex;
+                            status.Text = "Datenbankfehler";
+                            Module1.log("Datenbankfehler (Create Kundenartikel) " + sqlex.Message);
+                        }
+                        catch (Exception ex)
+                        {
                             status.Text = "Datenbankfehler";
                             Module1.log("Datenbankfehler (Create Kundenartikel) " + ex.Message);
-                        }
-                        catch (Exception ex_)
-                        {
-                            ex2 = ex_;
-                            status.Text = "Datenbankfehler";
-                            Module1.log("Datenbankfehler (Create Kundenartikel) " + ex2.Message);
                         }
                         finally
                         {
@@ -1402,7 +1381,7 @@ namespace PelroTra
                     }
                     // The Artikel table gets the same create-then-defaults sequence. A failure at
                     // any step skips the steps after it in this block.
-                    if (databaseexist == w & d == w & tablekartexist == false)
+                    if (databaseexist & d & tablekartexist == false)
                     {
                         //Artikelstammdaten anlegen wenn diese nicht existiert
 
@@ -1504,15 +1483,13 @@ namespace PelroTra
                         }
                         catch (SqlException sqlex)
                         {
-                            ex = sqlex;
+                            status.Text = "Datenbankfehler";
+                            Module1.log("Datenbankfehler (Create Artikel) " + sqlex.Message);
+                        }
+                        catch (Exception ex)
+                        {
                             status.Text = "Datenbankfehler";
                             Module1.log("Datenbankfehler (Create Artikel) " + ex.Message);
-                        }
-                        catch (Exception ex_)
-                        {
-                            ex2 = ex_;
-                            status.Text = "Datenbankfehler";
-                            Module1.log("Datenbankfehler (Create Artikel) " + ex2.Message);
                         }
                         finally
                         {
@@ -1526,7 +1503,7 @@ namespace PelroTra
                     // PingIP uses a column named [index] as its identity key. Because index is a
                     // reserved word, the name has to stay bracketed in every query. No default
                     // constraints are added to this table.
-                    if (databaseexist == w & d == w & tableexistping == false)
+                    if (databaseexist & d & tableexistping == false)
                     {
                         //PINGIP Host anlegen wenn diese nicht existiert
 
@@ -1604,15 +1581,13 @@ namespace PelroTra
                         }
                         catch (SqlException sqlex)
                         {
-                            ex = sqlex;
+                            status.Text = "Datenbankfehler";
+                            Module1.log("Datenbankfehler (Create PingIP) " + sqlex.Message);
+                        }
+                        catch (Exception ex)
+                        {
                             status.Text = "Datenbankfehler";
                             Module1.log("Datenbankfehler (Create PingIP) " + ex.Message);
-                        }
-                        catch (Exception ex_)
-                        {
-                            ex2 = ex_;
-                            status.Text = "Datenbankfehler";
-                            Module1.log("Datenbankfehler (Create PingIP) " + ex2.Message);
                         }
                         finally
                         {

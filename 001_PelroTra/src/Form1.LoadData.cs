@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using Microsoft.Win32;
-using System.Text;
 using System.Data.SqlClient;
 using System.Diagnostics;
 
@@ -19,9 +18,6 @@ namespace PelroTra
         /// </summary>
         private void loaddata(string kunde, bool kdalg)
         {
-            StringBuilder st = new StringBuilder(kunde);
-            StreamReader sr = null;
-
             String kundesave = null;
             bool kfolder = false;
             Exception ex = null;
@@ -538,8 +534,7 @@ namespace PelroTra
                         // name as kunde.
                         if (userdir.Text.ToLower() == einstellungendialog.kundendatenpfad.Text.ToLower() + Profile.Text.ToLower())
                         {
-                            System.Drawing.Color tredcolor = System.Drawing.Color.Green;
-                            this.userdir.ForeColor = tredcolor;
+                            this.userdir.ForeColor = System.Drawing.Color.Green;
                             toolTip1.SetToolTip(userdir, "Kundenverzeichnis im Kundendatenpfad");
                         }
                         else
@@ -549,8 +544,7 @@ namespace PelroTra
                             // technician is asked to move the files by hand. kfolder is set only
                             // after every step succeeds, so a failure here is not saved.
                             toolTip1.SetToolTip(userdir, "Kundenverzeichnis liegt nicht im Kundendatenpfad");
-                            System.Drawing.Color tredcolor = System.Drawing.Color.Red;
-                            this.userdir.ForeColor = tredcolor;
+                            this.userdir.ForeColor = System.Drawing.Color.Red;
 
                             Process.Start("explorer", Module1.ordnerarg(userdir.Text));
                             userdir.Text = einstellungendialog.kundendatenpfad.Text + kunde;

@@ -2,7 +2,6 @@
 
 using System;
 using System.Data.SqlClient;
-using System.IO;
 
 namespace PelroTra
 {
@@ -16,18 +15,16 @@ namespace PelroTra
 /// </summary>
 private void savedata(string kunde, bool loeschen, bool geaendert, bool chgalgdata)
 		{
-			bool visible = true;
-			var tr = default(SqlCommand);
+			SqlCommand tr = null;
 			SqlConnection scon = null;
 			SqlDataReader r = null;
-			string trunckat = null;
+			string trunckat;
 			int x;
 			string myConnection = null;
-		 	scon = null; tr = null; r = null;
 			System.IO.Directory.SetCurrentDirectory(path);
 			// The single & evaluates both sides, so toolStripchangebl.Visible is read even when
 			// kunde is empty. kunde must not be null, because Length is read before any check.
-			if (kunde.Length > 0 & toolStripchangebl.Visible == visible) {
+			if (kunde.Length > 0 & toolStripchangebl.Visible) {
 				// Names longer than 41 characters are cut to the first 40 plus "...". A
 				// 50-character name becomes 43 characters. A name of exactly 41 characters is kept
 				// whole, since the test is > 41 but the cut is at 40.
@@ -73,12 +70,8 @@ private void savedata(string kunde, bool loeschen, bool geaendert, bool chgalgda
                 } else {
 					tabPage19.Text = "System 6";
                 }
-                StreamReader strr = null;
-	bool geender = false;
 				// Set when the write below fails: the record then stays marked as unsaved.
 				bool fehler = false;
-				x = 0;
-				DateTime endrdate = default(DateTime);
 				DateTime datum = System.DateTime.Now;
 				chngtime.Text = datum.ToString();
 				// The database write happens only when a server name is configured and Module1.sqllokal
@@ -89,9 +82,6 @@ private void savedata(string kunde, bool loeschen, bool geaendert, bool chgalgda
 					// The catalog name is fixed, and only the server comes from the settings
 					// dialog.
 					myConnection = $"Data Source={einstellungendialog.sqlserver.Text};Initial Catalog=ipkonfig;" + "Integrated Security=True;Connect Timeout=30";
-	scon = null;
-					tr = null;
-					r = null;
 					try {
 						scon = new SqlConnection(myConnection);
 						scon.Open();
@@ -201,27 +191,27 @@ private void savedata(string kunde, bool loeschen, bool geaendert, bool chgalgda
 
 						// Each checkbox is turned into an explicit true or false, so every bit
 						// column gets a value and never a null.
-						if (dfuernr.Checked == visible) {
+						if (dfuernr.Checked) {
 							tr.Parameters.AddWithValue("@dfuernr", true);
                         } else {
 							tr.Parameters.AddWithValue("@dfuernr", false);
                         }
-						if (routepermmypc.Checked == visible) {
+						if (routepermmypc.Checked) {
 							tr.Parameters.AddWithValue("@routepermmypc", true);
                         } else {
 							tr.Parameters.AddWithValue("@routepermmypc", false);
                         }
-						if (callback.Checked == visible) {
+						if (callback.Checked) {
 							tr.Parameters.AddWithValue("@callback", true);
                         } else {
 							tr.Parameters.AddWithValue("@callback", false);
                         }
-						if (isdn.Checked == visible) {
+						if (isdn.Checked) {
 							tr.Parameters.AddWithValue("@isdn", true);
                         } else {
 							tr.Parameters.AddWithValue("@isdn", false);
                         }
-						if (analog.Checked == visible) {
+						if (analog.Checked) {
 							tr.Parameters.AddWithValue("@analog", true);
                         } else {
 							tr.Parameters.AddWithValue("@analog", false);
@@ -300,12 +290,12 @@ private void savedata(string kunde, bool loeschen, bool geaendert, bool chgalgda
                         tr.Parameters.AddWithValue("@serververtragtext6", this.serververtragtext6.Text);
 
 						
-						if (proxychk.Checked == visible) {
+						if (proxychk.Checked) {
 							tr.Parameters.AddWithValue("@proxychk", true);
                         } else {
 							tr.Parameters.AddWithValue("@proxychk", false);
                         }
-						if (dhcp.Checked == visible) {
+						if (dhcp.Checked) {
 							tr.Parameters.AddWithValue("@dhcp", true);
                         } else {
 							tr.Parameters.AddWithValue("@dhcp", false);
@@ -313,7 +303,7 @@ private void savedata(string kunde, bool loeschen, bool geaendert, bool chgalgda
 
 						// loeschen is stored as the geloescht flag instead of removing the row. A
 						// deleted customer is therefore saved like any other record, only marked.
-						if (loeschen == visible) {
+						if (loeschen) {
 							tr.Parameters.AddWithValue("@geloescht", true);
                         } else {
 							tr.Parameters.AddWithValue("@geloescht", false);

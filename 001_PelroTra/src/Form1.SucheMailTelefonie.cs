@@ -21,9 +21,6 @@ namespace PelroTra
 
 
 
-            mail = null;
-            attach = null;
-            smtp = null;
             from = new System.Net.Mail.MailAddress(fromadr);
             to = new System.Net.Mail.MailAddress(toadr);
             mail = new System.Net.Mail.MailMessage(from, to);
@@ -60,8 +57,6 @@ namespace PelroTra
             string kdname = null;
             string mgkunde = null;
             int anzahl = 0;
-            System.Exception exc = null;
-            System.Data.SqlClient.SqlException excsql = null;
 
             // sqllokal == 1 means the SQL server is in use. Any SQL error below sets it to 0, so later
             // searches skip the database until it is turned on again.
@@ -72,9 +67,6 @@ namespace PelroTra
 
                 string epcquery;
                 mgkunde = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
-                dbVerb = null;
-                dbCommand = null;
-                dbReader = null;
                 try
                 {
                     dbVerb = new System.Data.SqlClient.SqlConnection(mgkunde);
@@ -95,11 +87,10 @@ namespace PelroTra
                         kdname = dbReader.GetString(0);
                     }
                 }
-                catch (System.Data.SqlClient.SqlException excsql1)
+                catch (System.Data.SqlClient.SqlException excsql)
                 {
                     // Only SqlException switches database use off and unchecks both server
                     // toggles. Other exceptions are only logged and sqllokal is left unchanged.
-                    excsql = excsql1;
                     status.Text = "Datenbankfehler";
  
 
@@ -109,9 +100,8 @@ namespace PelroTra
                     toolStripButtonlocalsql.Checked = false;
                     Profile.Enabled = false;
                 }
-                catch (System.Exception exc2)
+                catch (System.Exception exc)
                 {
-                    exc = exc2;
                     status.Text = "Datenbankfehler";
  
 
@@ -154,7 +144,6 @@ namespace PelroTra
         /// </summary>
         private void finddatasql(string find, bool genau)
         {
-            bool checkboxstate = true;
             int kt;
             int i;
 
@@ -167,9 +156,6 @@ namespace PelroTra
             SqlConnection dbVerb = null;
             SqlCommand dbCommand = null;
             string Kundenname;
-            SqlException mysqlerror = null;
-            System.Exception exc = null;
-            System.Data.SqlClient.SqlException excsql = null;
             string zzzquery;
             SqlConnection dbConn;
             SqlCommandBuilder  cb;
@@ -179,18 +165,13 @@ namespace PelroTra
 
 
 
-            nr = null;
-            n= null;
             if (Module1.sqllokal == 1)
             {
 
 
 
                 mgkunde = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
-                dbVerb = null;
-                dbCommand = null;
-                dbReader = null;
-                if (genau == checkboxstate)
+                if (genau)
                 {
                     // In this branch no wildcards are added, so LIKE matches the whole field
                     // unless the user types % or _ themselves. A null find becomes "".
@@ -210,7 +191,7 @@ namespace PelroTra
                     dbVerb = new System.Data.SqlClient.SqlConnection(mgkunde);
                     dbVerb.Open();
                     dbCommand = dbVerb.CreateCommand();
-                    if (genau == checkboxstate)
+                    if (genau)
                     {
                         // This query also searches server4bem to server6bem. The wildcard branch
                         // below does not.
@@ -241,9 +222,8 @@ namespace PelroTra
                         }
                     }
                 }
-                catch (System.Data.SqlClient.SqlException excsql1)
+                catch (System.Data.SqlClient.SqlException excsql)
                 {
-                    excsql = excsql1;
                     status.Text = "Datenbankfehler";
 
 
@@ -253,9 +233,8 @@ namespace PelroTra
                     toolStripButtonlocalsql.Checked = false;
                     Profile.Enabled = false;
                 }
-                catch (System.Exception exc2)
+                catch (System.Exception exc)
                 {
-                    exc = exc2;
                     status.Text = "Datenbankfehler";
 
 
@@ -274,11 +253,8 @@ namespace PelroTra
                 }
                 try
                 {
-                    zzzquery = null;
-                    dbConn = null;
                     dbAdapter = null;
-                    cb = null;
-                    if (genau == checkboxstate)
+                    if (genau)
                     {
                         // Both branches of this query are identical. The difference between exact
                         // and wildcard search comes only from findpattern.
@@ -299,9 +275,8 @@ namespace PelroTra
                     dbAdapter.Fill(dataSet2,"Kunden");
                     cb = new System.Data.SqlClient.SqlCommandBuilder(dbAdapter);
                  }
-                catch (System.Data.SqlClient.SqlException exc22)
+                catch (System.Data.SqlClient.SqlException mysqlerror)
                 {
-                    mysqlerror = exc22;
                     Module1.log(mysqlerror.Message);
                 }
                 // Tables[0] is read even when Fill has thrown, so this relies on the table already
@@ -383,8 +358,7 @@ namespace PelroTra
             }
                 // Runs even when sqllokal is not 1, so the list drops down empty after a skipped search.
                 Profile.DroppedDown = true;
-            System.Drawing.Color color = System.Drawing.Color.Red;
-            this.button2.ForeColor = color;
+            this.button2.ForeColor = System.Drawing.Color.Red;
             this.status.Text = "Suche nach: " + find;
 
 
@@ -409,8 +383,6 @@ namespace PelroTra
             // APPdata.Text must end with a path separator, because the relative path is appended
             // directly.
             sbraspfad = new StringBuilder(einstellungendialog.APPdata.Text);
-            str = null;
-            zeile = "";
             sbraspfad.Append("Microsoft\\Network\\Connections\\Pbk\\rasphone.pbk");
             try
             {
@@ -425,7 +397,6 @@ namespace PelroTra
                     fstream = new System.IO.FileStream(sbraspfad.ToString(), System.IO.FileMode.Open);
                     // Encoding.Default is the system ANSI code page.
                     str = new StreamReader(fstream, Encoding.Default);
-                    ras = "";
                     while (str.Peek() != -1)
                     {
                         ras = str.ReadLine();
@@ -464,15 +435,9 @@ namespace PelroTra
             int i;
             JulMar.Tapi3.TAddress ta;
 
-            JulMar.Tapi3.TapiException exttapi;
-            System.Exception exc = null; 
-
-
             tao= null;
             ta = null;
-            exc = null;
 
-            exttapi = null;
             einstellungendialog.tapiltg.Items.Clear();
             JulMar.Tapi3.TAPIMEDIATYPES mt = TAPIMEDIATYPES.AUDIO;
 
@@ -482,9 +447,8 @@ namespace PelroTra
                 // logs the next error.
                 tapi.Initialize();
             }
-            catch (System.Exception exc2)
+            catch (System.Exception exc)
             {
-                exc = exc2;
 
                  Module1.log("Tapi ini: " + exc.Message);
 
@@ -508,9 +472,8 @@ namespace PelroTra
                             i = i + 1;
                         }
                     }
-                    catch (System.Exception exc444)
+                    catch (System.Exception exc)
                     {
-                        exc = exc444;
 
                         Module1.log("Tapi einlesen: " + exc.Message);
                     }
@@ -526,9 +489,8 @@ namespace PelroTra
                         tapiaddr.Open(mt);
                 }
             }
-            catch (JulMar.Tapi3.TapiException exttapi1)
+            catch (JulMar.Tapi3.TapiException exttapi)
             {
-                exttapi = exttapi1;
 
                 
                 Module1.log("Tapi Open: " + exttapi.Message);
@@ -543,11 +505,6 @@ namespace PelroTra
         private void tapidialer(string nummer)
         {
             JulMar.Tapi3.TTerminal fileterm = null;
-            JulMar.Tapi3.TapiException exp,exttapi;
-            System.Exception exc = null;
-            exttapi = null;
-            exp = null;
-            fileterm = null;
             JulMar.Tapi3.LINEADDRESSTYPES at = LINEADDRESSTYPES.PhoneNumber;
             JulMar.Tapi3.TAPIMEDIATYPES mt = TAPIMEDIATYPES.AUDIO;
 
@@ -558,9 +515,8 @@ namespace PelroTra
                 // catch logs.
                 currCall = tapiaddr.CreateCall(nummer, at, mt);
             }
-            catch (System.Exception exc2)
+            catch (System.Exception exc)
             {
-                  exc = exc2;
                   Module1.log("Tapi CreateCall: " + exc.Message);
             }
 
@@ -577,9 +533,8 @@ namespace PelroTra
                         Module1.log("Tapi: Failed to retrieve playback terminal.");
                     }
                 }
-                catch (JulMar.Tapi3.TapiException exttapi1)
+                catch (JulMar.Tapi3.TapiException exttapi)
                 {
-                    exttapi = exttapi1;
                    
                     Module1.log("Tapi Playback: " + exttapi.Message);
                 }
@@ -590,9 +545,8 @@ namespace PelroTra
                     // false makes Connect return without waiting for the call to be established.
                     currCall.Connect(false);
                 }
-                catch (JulMar.Tapi3.TapiException exp1)
+                catch (JulMar.Tapi3.TapiException exp)
                 {
-                        exp = exp1;
                         Module1.log("Tapi: " + exp.Message);
                 }
  
