@@ -93,16 +93,9 @@ namespace PelroTra
 		/// </summary>
 		void kundendatenToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-            bool true_exp=true;
-            string mail_prefix=null;
-            string content=null, td_end, tr_begin, table_end, td_begin, tr_end, mail_suffix, table_begin;
+            string mail_prefix;
+            string content, td_end, tr_begin, table_end, td_begin, tr_end, mail_suffix, table_begin;
             
-            mail_suffix=null;
-            td_begin=null;
-            tr_end=null;
-            tr_begin=null;
-            table_end=null;
-            mail_prefix=null;
             content="<html><head><title>Kundendaten</title></head><body>"+
 				"<font></font><br><br>";
             string mailcorpus="";
@@ -287,7 +280,7 @@ namespace PelroTra
             content=content+td_begin+"DFÜ Rufnummer"+td_end;
             // When dfuernr is checked, the remote maintenance number is reported as the dial-up
             // number, so the data sheet shows the number actually dialled.
-            if(dfuernr.Checked==true_exp)
+            if(dfuernr.Checked)
             	content=content+td_begin+fwnr.Text+td_end;
             else
             	content=content+td_begin+rasnr.Text+td_end;
@@ -306,7 +299,7 @@ namespace PelroTra
             content=content+tr_end;
             content=content+tr_begin;
             content=content+td_begin+"Route permanent?"+td_end;
-            if(routepermmypc.Checked==true_exp)
+            if(routepermmypc.Checked)
             	content=content+td_begin+"Ja"+td_end;
             else
             	content=content+td_begin+"Nein"+td_end;
@@ -586,7 +579,7 @@ namespace PelroTra
             kundendatendrucken.htmlcode=content+mailcorpus+mail_suffix;
             // The data sheet dialog takes its always-on-top state from the main window setting, so
             // it is not hidden behind the main form.
-            if(allwaysOnTop.Checked==true_exp)kundendatendrucken.ontop=true; else kundendatendrucken.ontop=false;
+            if(allwaysOnTop.Checked)kundendatendrucken.ontop=true; else kundendatendrucken.ontop=false;
             // Mail is sent only when the dialog returns OK and the address holds an "@" after its
             // first character; an empty field or one starting with "@" closes the dialog without
             // sending.

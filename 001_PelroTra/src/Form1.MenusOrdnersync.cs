@@ -9,7 +9,6 @@ using System.Net.Mime;
 using System.Net.Mail;
 using System.Text;
 using System.IO.Ports;
-using System.Text;
 using System.Media;
 using System.Net.Sockets; 
 
@@ -152,10 +151,9 @@ namespace PelroTra
 
         private void suchenToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            Color red = Color.Red;
             // A red button2 is treated as a search already being active, so a second filter is not
             // started on top of it.
-            if (button2.ForeColor != red && Profile.Text.Length > 0)
+            if (button2.ForeColor != Color.Red && Profile.Text.Length > 0)
             {
 
                 finddatasql(Profile.Text, false);
@@ -372,12 +370,8 @@ namespace PelroTra
         /// </summary>
         private void timersyncblink_Tick(object sender, EventArgs e)
         {
-            NetworkInterface ni = null;
             int i;
-            argumente parameter = null;
-            IEnumerator<UnicastIPAddressInformation> addr1 = null;
             int a = 0;
-            UnicastIPAddressInformation addr = null;
 
             // Module1.ipanzeigeticks counts ticks; the IP refresh runs once it reaches 5 and is reset to 0
             // inside the try; after an exception before that reset the next tick tries again.
@@ -392,7 +386,7 @@ namespace PelroTra
 
                     for (i = 0; i < nics.Length; i++)
                     {
-                        ni = nics[i];
+                        NetworkInterface ni = nics[i];
 
                         // Only the interface at index Module1.schnittstellenindex is examined per refresh, so the
                         // status label cycles through adapters over successive refreshes instead
@@ -403,11 +397,11 @@ namespace PelroTra
                             {
                                 statusip.ToolTipText = ni.Name;
 
-                                addr1 = ni.GetIPProperties().UnicastAddresses.GetEnumerator();
+                                IEnumerator<UnicastIPAddressInformation> addr1 = ni.GetIPProperties().UnicastAddresses.GetEnumerator();
 
                                 while (addr1.MoveNext() == true)
                                 {
-                                    addr = addr1.Current;
+                                    UnicastIPAddressInformation addr = addr1.Current;
 
                                     // Only the first IPv4 unicast address is shown; IPv6 addresses
                                     // are skipped and the break stops at the first match.
@@ -437,7 +431,7 @@ namespace PelroTra
                     }
                 }
 
-                catch (Exception er)
+                catch (Exception)
                 {
 
                 }
@@ -488,7 +482,7 @@ namespace PelroTra
             Module1.syncsekunden--;
             statuscountdown.Text = Module1.syncsekunden.ToString();
 
-            parameter = new argumente();
+            argumente parameter = new argumente();
             // remotekunden is expected to end in a path separator, since the profile name is
             // appended directly without one.
             parameter.folder = einstellungendialog.remotekunden.Text + Profile.Text;
@@ -508,11 +502,9 @@ namespace PelroTra
 
         private void toolStripButtonsetproxy_Click(object sender, EventArgs e)
         {
-            RegistryKey rk1;
-            rk1 = null;
             // CreateSubKey opens the key and creates it if missing. Writing ProxyEnable as a DWORD
             // 0 turns the per-user Internet proxy off.
-            rk1 = Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings\\");
+            RegistryKey rk1 = Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings\\");
             rk1.SetValue("ProxyEnable", 0, RegistryValueKind.DWord);
             toolStripButtonsetproxy.Visible = false;
             rk1.Close();
@@ -520,13 +512,9 @@ namespace PelroTra
 
         private void btpw_Click(object sender, EventArgs e)
         {
-            StringBuilder hartgenpw;
-            RNGCryptoServiceProvider random1 = null;
             byte[] zufall = new byte[1];
-
-            hartgenpw = null;
-            random1 = new RNGCryptoServiceProvider();
-            hartgenpw = new StringBuilder();
+            RNGCryptoServiceProvider random1 = new RNGCryptoServiceProvider();
+            StringBuilder hartgenpw = new StringBuilder();
 
             // Builds a 40-digit string from crypto-random bytes. Bytes 250..255 are thrown away so
             // each digit 0-9 comes from exactly 25 byte values; without the skip, 0-5 would each
@@ -568,16 +556,14 @@ namespace PelroTra
 
         private void toolStripMenuItem44_Click(object sender, EventArgs e)
         {
-            Exception fehler = null;
             try
             {
                 System.Windows.Forms.Clipboard.SetText(tkpasswort.Text);
             }
             catch (Exception er)
             {
-                fehler = er;
-                status.Text = fehler.Message;
-                Module1.log(fehler.Message);
+                status.Text = er.Message;
+                Module1.log(er.Message);
             }
         }
 
@@ -594,22 +580,19 @@ namespace PelroTra
 
         private void toolStripMenuItem46_Click(object sender, EventArgs e)
         {
-            Exception fehler = null;
             try
             {
                 System.Windows.Forms.Clipboard.SetText(tkpasswort.Text);
             }
             catch (Exception er)
             {
-                fehler = er;
-                status.Text = fehler.Message;
-                Module1.log(fehler.Message);
+                status.Text = er.Message;
+                Module1.log(er.Message);
             }
         }
 
         private void toolStripMenuItem47_Click(object sender, EventArgs e)
         {
-            Exception fehler = null;
             try
             {
 
@@ -617,9 +600,8 @@ namespace PelroTra
             }
             catch (Exception er)
             {
-                fehler = er;
-                status.Text = fehler.Message;
-                Module1.log(fehler.Message);
+                status.Text = er.Message;
+                Module1.log(er.Message);
             }
 
             
@@ -634,10 +616,7 @@ namespace PelroTra
             SqlConnection verbindung;
             SqlDataReader reader = null;
             SqlCommand command;
-            SqlException sqlerr = null;
-            Exception systemerr = null;
             string sqlstmt;
-            string verbindungsstring = null;
 
             pingipadr.Items.Clear();
 
@@ -646,14 +625,9 @@ namespace PelroTra
                 if (Module1.sqllokal == 1)
                 {
 
-                    verbindungsstring = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
+                    string verbindungsstring = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
 
                     verbindung = null;
-                    command = null;
-                    
-
-                    reader = null;
-
 
                     try
                     {
@@ -671,9 +645,8 @@ namespace PelroTra
                     }
                     catch (SqlException err)
                     {
-                        sqlerr = err;
                         status.Text = "Datenbankfehler";
-                        Module1.log("Datenbankfehler (PingIP löschen) " + sqlerr.Message);
+                        Module1.log("Datenbankfehler (PingIP löschen) " + err.Message);
                         einstellungendialog.bsqlserver.Checked = false;
                         toolStripButtonlocalsql.Checked = false;
                         Module1.sqllokal = 0;
@@ -685,9 +658,8 @@ namespace PelroTra
                     }
                     catch (Exception err)
                     {
-                        systemerr = err;
                         status.Text = "Datenbankfehler";
-                        Module1.log("Datenbankfehler (PingIP löschen) " + systemerr.Message);
+                        Module1.log("Datenbankfehler (PingIP löschen) " + err.Message);
                     }
                     finally
                     {
@@ -700,10 +672,6 @@ namespace PelroTra
 
         private void toolStripMenuItem48_Click(object sender, EventArgs e)
         {
-            bool gewaehlt = true;
-            Exception fehler = null;
-            string a = null;
-
             // Acts only when the customer folder already exists; when userdir still points
             // elsewhere it is redirected to that folder and the profile is saved so the new path
             // is kept.
@@ -714,7 +682,7 @@ namespace PelroTra
                     userdir.Text = einstellungendialog.kundendatenpfad.Text + Profile.Text;
                     status.Text = "Kundenpfad wurde automatisch erstellt";
 
-                    if (toolStripchangegn.Visible == gewaehlt)
+                    if (toolStripchangegn.Visible)
                     {
                         toolStripchangegn.Visible = false;
                         toolStripchangebl.Visible = true;
@@ -725,26 +693,21 @@ namespace PelroTra
 
                 try
                 {
-                    a = einstellungendialog.kundendatenpfad.Text + Profile.Text + "\\";
+                    string ordner = einstellungendialog.kundendatenpfad.Text + Profile.Text + "\\";
                     // Copies folder plus profile name, e.g. base "C:\K\" and profile "Acme" give
                     // "C:\K\Acme\Acme". The base path is expected to end in a separator.
-                    System.Windows.Forms.Clipboard.SetText(a + Profile.Text);
+                    System.Windows.Forms.Clipboard.SetText(ordner + Profile.Text);
                 }
                 catch (Exception er)
                 {
-                    fehler = er;
-                    status.Text = fehler.Message;
-                    Module1.log(fehler.Message);
+                    status.Text = er.Message;
+                    Module1.log(er.Message);
                 }
             }
         }
 
         private void toolStripMenuItem49_Click(object sender, EventArgs e)
         {
-            bool gewaehlt = true;
-            Exception fehler = null;
-            string a = null;
-
             if (einstellungendialog.kundendatenpfad.Text.Length > 0 && Directory.Exists(einstellungendialog.kundendatenpfad.Text + Profile.Text))
             {
                 if (einstellungendialog.kundendatenpfad.Text + Profile.Text != userdir.Text)
@@ -752,7 +715,7 @@ namespace PelroTra
                     userdir.Text = einstellungendialog.kundendatenpfad.Text + Profile.Text;
                     status.Text = "Kundenpfad wurde automatisch erstellt";
 
-                    if (toolStripchangegn.Visible == gewaehlt)
+                    if (toolStripchangegn.Visible)
                     {
                         toolStripchangegn.Visible = false;
                         toolStripchangebl.Visible = true;
@@ -762,16 +725,15 @@ namespace PelroTra
                 }
                 try
                 {
-                    a = einstellungendialog.kundendatenpfad.Text + Profile.Text + "\\";
+                    string ordner = einstellungendialog.kundendatenpfad.Text + Profile.Text + "\\";
                     // Same as the item above but copies only the customer folder with a trailing
                     // backslash.
-                    System.Windows.Forms.Clipboard.SetText(a);
+                    System.Windows.Forms.Clipboard.SetText(ordner);
                 }
                 catch (Exception er)
                 {
-                    fehler = er;
-                    status.Text = fehler.Message;
-                    Module1.log(fehler.Message);
+                    status.Text = er.Message;
+                    Module1.log(er.Message);
                 }
             }
         }
@@ -821,20 +783,15 @@ namespace PelroTra
 
         private void fileToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string source;
-            string target = null;
             try
             {
-
-                source = null;
-
                 if (einstellungendialog.localkunden.Text.Length > 0 && einstellungendialog.remotekunden.Text.Length > 0)
                 {
                     // Removes the last character of each configured path, which is expected to be
                     // a trailing separator, so the quoted argument does not end in \" and escape
                     // the closing quote. An empty field is excluded by the length check above.
-                    target = einstellungendialog.localkunden.Text.Remove(einstellungendialog.localkunden.Text.Length - 1, 1);
-                    source = einstellungendialog.remotekunden.Text.Remove(einstellungendialog.remotekunden.Text.Length - 1, 1);
+                    string target = einstellungendialog.localkunden.Text.Remove(einstellungendialog.localkunden.Text.Length - 1, 1);
+                    string source = einstellungendialog.remotekunden.Text.Remove(einstellungendialog.remotekunden.Text.Length - 1, 1);
 
                     // foldersync.exe is given the local folder first and the remote folder second,
                     // and is resolved through the working directory and PATH.
@@ -871,17 +828,12 @@ namespace PelroTra
 
         private void dokupfadSynchronisierenToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string source;
-            string target = null;
             try
             {
-
-                source = null;
-
                 if (einstellungendialog.localdoku.Text.Length > 0 && einstellungendialog.remotedoku.Text.Length > 0)
                 {
-                    target = einstellungendialog.localdoku.Text.Remove(einstellungendialog.localdoku.Text.Length - 1, 1);
-                    source = einstellungendialog.remotedoku.Text.Remove(einstellungendialog.remotedoku.Text.Length - 1, 1);
+                    string target = einstellungendialog.localdoku.Text.Remove(einstellungendialog.localdoku.Text.Length - 1, 1);
+                    string source = einstellungendialog.remotedoku.Text.Remove(einstellungendialog.remotedoku.Text.Length - 1, 1);
 
                     processsyncfolderdoku.StartInfo.Arguments = "\"" + target + "\" \"" + source + "\"";
                     processsyncfolderdoku.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
@@ -898,17 +850,12 @@ namespace PelroTra
 
         private void firmwarepfadSynchronisierenToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string source;
-            string target = null;
             try
             {
-
-                source = null;
-
                 if (einstellungendialog.localfirmware.Text.Length > 0 && einstellungendialog.remotefirmware.Text.Length > 0)
                 {
-                    target = einstellungendialog.localfirmware.Text.Remove(einstellungendialog.localfirmware.Text.Length - 1, 1);
-                    source = einstellungendialog.remotefirmware.Text.Remove(einstellungendialog.remotefirmware.Text.Length - 1, 1);
+                    string target = einstellungendialog.localfirmware.Text.Remove(einstellungendialog.localfirmware.Text.Length - 1, 1);
+                    string source = einstellungendialog.remotefirmware.Text.Remove(einstellungendialog.remotefirmware.Text.Length - 1, 1);
 
                     processsyncfolderfirmware.StartInfo.Arguments = "\"" + target + "\" \"" + source + "\"";
                     processsyncfolderfirmware.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;

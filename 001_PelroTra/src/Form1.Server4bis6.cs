@@ -36,30 +36,26 @@ namespace PelroTra
             // backslash. For example "C:\Kunden" and "Meier" give "C:\Kunden\Meier.xlsm".
             if (File.Exists(userdir.Text + @"\" + Profile.Text + ".xlsm") == true)
             {
-                System.Drawing.Color gn = System.Drawing.Color.Green;
-                excelMappeToolStripMenuItem.ForeColor = gn;
+                excelMappeToolStripMenuItem.ForeColor = System.Drawing.Color.Green;
                 excelMappeToolStripMenuItem.Text = "Excel Mappe lokal öffnen";
                 excelMappeToolStripMenuItem.ToolTipText = Profile.Text + ".xlsm lokal öffnen";
             }
             else
             {
-                System.Drawing.Color rt = System.Drawing.Color.Red;
-                excelMappeToolStripMenuItem.ForeColor = rt;
+                excelMappeToolStripMenuItem.ForeColor = System.Drawing.Color.Red;
                 excelMappeToolStripMenuItem.Text = "Excel Mappe lokal anlegen und öffnen";
                 excelMappeToolStripMenuItem.ToolTipText = Profile.Text + ".xlsm lokal anlegen und öffnen";
             }
 
             if (File.Exists(userdir.Text + @"\" + Profile.Text + ".vsdm") == true)
             {
-                System.Drawing.Color gn = System.Drawing.Color.Green;
-                visioMappeToolStripMenuItem.ForeColor = gn;
+                visioMappeToolStripMenuItem.ForeColor = System.Drawing.Color.Green;
                 visioMappeToolStripMenuItem.Text = "Visio Mappe lokal öffnen";
                 visioMappeToolStripMenuItem.ToolTipText = Profile.Text + ".vsdm lokal öffnen";
             }
             else
             {
-                System.Drawing.Color rt = System.Drawing.Color.Red;
-                visioMappeToolStripMenuItem.ForeColor = rt;
+                visioMappeToolStripMenuItem.ForeColor = System.Drawing.Color.Red;
                 visioMappeToolStripMenuItem.Text = "Visio Mappe lokal anlegen und öffnen";
                 visioMappeToolStripMenuItem.ToolTipText = Profile.Text + ".vsdm lokal anlegen und öffnen";
             }
@@ -69,8 +65,7 @@ namespace PelroTra
             // of the server until that worker runs again.
             if (Module1.excelmappe == true)
             {
-                System.Drawing.Color gn = System.Drawing.Color.Green;
-                aufServerÖffnenToolStripMenuItem.ForeColor = gn;
+                aufServerÖffnenToolStripMenuItem.ForeColor = System.Drawing.Color.Green;
                 aufServerÖffnenToolStripMenuItem.ToolTipText = Profile.Text + ".xlsm vom Server laden und öffnen";
                 aufServerÖffnenToolStripMenuItem.Visible = true;
             }
@@ -81,8 +76,7 @@ namespace PelroTra
 
             if (Module1.visiomappe == true)
             {
-                System.Drawing.Color gn = System.Drawing.Color.Green;
-                aufServerÖffnenToolStripMenuItem1.ForeColor = gn;
+                aufServerÖffnenToolStripMenuItem1.ForeColor = System.Drawing.Color.Green;
                 aufServerÖffnenToolStripMenuItem1.ToolTipText = Profile.Text + ".vsdm vom Server laden und öffnen";
                 aufServerÖffnenToolStripMenuItem1.Visible = true;
             }
@@ -242,7 +236,6 @@ namespace PelroTra
         /// </summary>
         private void server4bez_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 4 Bezeichnung geändert";
             if (server1bez.Text.Length > 0)
             {
@@ -294,7 +287,7 @@ namespace PelroTra
             }
             // Marks the profile as changed by swapping the green indicator for the blue one. The
             // guard makes this happen only once until something shows the green one again.
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -307,9 +300,8 @@ namespace PelroTra
         /// </summary>
         private void serverip4_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 4 Name geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -318,9 +310,8 @@ namespace PelroTra
 
         private void vncpass4_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 4 VNC PW geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -329,9 +320,8 @@ namespace PelroTra
 
         private void twid4_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 4 Teamviewer ID geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -340,9 +330,8 @@ namespace PelroTra
 
         private void serverbn4_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 4 Anmeldename geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -351,9 +340,8 @@ namespace PelroTra
 
         private void serverpw4_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 4 Anmeldepasswort geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -362,9 +350,8 @@ namespace PelroTra
 
         private void twpw4_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 4 Teamviewer PW geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -373,9 +360,8 @@ namespace PelroTra
 
         private void serverbem4_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 4 Bemerkungen geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -384,7 +370,6 @@ namespace PelroTra
 
         private void server5bez_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 5 Bezeichnung geändert";
             if (server1bez.Text.Length > 0)
             {
@@ -434,7 +419,7 @@ namespace PelroTra
             {
                 this.tabPage19.Text = "System 6";
             }
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -443,9 +428,8 @@ namespace PelroTra
 
         private void serverip5_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 5 Name geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -454,9 +438,8 @@ namespace PelroTra
 
         private void vncpass5_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 5 VNC PW geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -465,9 +448,8 @@ namespace PelroTra
 
         private void twid5_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 5 Teamviewer ID geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -476,9 +458,8 @@ namespace PelroTra
 
         private void serverbn5_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 5 Anmeldename geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -487,9 +468,8 @@ namespace PelroTra
 
         private void serverpw5_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 5 Anmeldepasswort geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -498,9 +478,8 @@ namespace PelroTra
 
         private void twpw5_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 5 Teamviewer PW geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -509,9 +488,8 @@ namespace PelroTra
 
         private void serverbem5_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 5 Bemerkungen geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -520,7 +498,6 @@ namespace PelroTra
 
         private void server6bez_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 6 Bezeichnung geändert";
             if (server1bez.Text.Length > 0)
             {
@@ -570,7 +547,7 @@ namespace PelroTra
             {
                 this.tabPage19.Text = "System 6";
             }
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -579,9 +556,8 @@ namespace PelroTra
 
         private void serverip6_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 6 Name geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -590,9 +566,8 @@ namespace PelroTra
 
         private void vncpass6_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 6 VNC PW geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -601,9 +576,8 @@ namespace PelroTra
 
         private void twid6_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 6 Teamviewer ID geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -612,9 +586,8 @@ namespace PelroTra
 
         private void serverbn6_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 6 Anmeldename geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -623,9 +596,8 @@ namespace PelroTra
 
         private void serverpw6_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 6 Anmeldepasswort geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -634,9 +606,8 @@ namespace PelroTra
 
         private void twpw6_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 6 Teamviewer PW geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -645,9 +616,8 @@ namespace PelroTra
 
         private void serverbem6_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 6 Bemerkungen geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -676,10 +646,9 @@ namespace PelroTra
         /// </summary>
         private void userprofil_SelectedIndexChanged(object sender, EventArgs e)
         {
-            RegistryKey key = null;
             // CreateSubKey opens the Settings key and creates it if it is missing, so the first
             // run needs no setup.
-            key = Registry.CurrentUser.CreateSubKey(@"Software\tallevio\" + "ipkonfig31" + @"\CurrentVersion\Settings");
+            RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\tallevio\" + "ipkonfig31" + @"\CurrentVersion\Settings");
 
             if (letztesuserprofil.Length > 0)
             {
@@ -704,8 +673,7 @@ namespace PelroTra
         /// </summary>
         private void toolStripButtonDelUserProfil_Click(object sender, EventArgs e)
         {
-            RegistryKey key = null;
-            key = Registry.CurrentUser.CreateSubKey(@"Software\tallevio\" + "ipkonfig31" + @"\CurrentVersion\Settings");
+            RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\tallevio\" + "ipkonfig31" + @"\CurrentVersion\Settings");
 
             if (MessageBox.Show("Benutzerprofil " + userprofil.Text + " wirklich löschen?", "Achtung!", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
@@ -726,7 +694,6 @@ namespace PelroTra
 
         private void aufServerÖffnenToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            System.Exception ex = null;
             // remotekunden is joined to Profile without a separator, so its value must end with a
             // backslash. For example "\\srv\Kunden\" and "Meier" give
             // "\\srv\Kunden\Meier\Meier.xlsm".
@@ -739,9 +706,8 @@ namespace PelroTra
                     // dialog.
                     Module1.oeffnen(einstellungendialog.remotekunden.Text + Profile.Text + @"\" + Profile.Text + ".xlsm");
                 }
-                catch (Exception e2)
+                catch (Exception ex)
                 {
-                    ex = e2;
                     status.Text = ex.Message;
                     Module1.log(ex.Message);
                 }
@@ -750,7 +716,6 @@ namespace PelroTra
 
         private void aufServerÖffnenToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            System.Exception ex = null;
             // Same path rule as the workbook entry: remotekunden must end with a backslash.
             if (File.Exists(einstellungendialog.remotekunden.Text + Profile.Text + @"\" + Profile.Text + ".vsdm") == true)
             {
@@ -758,9 +723,8 @@ namespace PelroTra
                 {
                     Module1.oeffnen(einstellungendialog.remotekunden.Text + Profile.Text + @"\" + Profile.Text + ".vsdm");
                 }
-                catch (Exception e2)
+                catch (Exception ex)
                 {
-                    ex = e2;
                     status.Text = ex.Message;
                     Module1.log(ex.Message);
                 }
@@ -769,7 +733,6 @@ namespace PelroTra
 
         private void serververzeichnisÖffnenToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            System.Exception ex = null;
             // Opening a directory path through Process.Start lets the shell show that folder.
             // Nothing happens if the folder is missing.
             if (Directory.Exists(einstellungendialog.remotekunden.Text + Profile.Text) == true)
@@ -778,9 +741,8 @@ namespace PelroTra
                 {
                     Module1.oeffnen(einstellungendialog.remotekunden.Text + Profile.Text);
                 }
-                catch (Exception e2)
+                catch (Exception ex)
                 {
-                    ex = e2;
                     status.Text = ex.Message;
                     Module1.log(ex.Message);
                 }
@@ -792,9 +754,8 @@ namespace PelroTra
         /// </summary>
         private void serververtrag1_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 1 Vertragsnummer geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -803,9 +764,8 @@ namespace PelroTra
 
         private void serververtrag2_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 2 Vertragsnummer geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -814,9 +774,8 @@ namespace PelroTra
 
         private void serververtrag3_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 3 Vertragsnummer geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -825,9 +784,8 @@ namespace PelroTra
 
         private void serververtrag4_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 4 Vertragsnummer geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -836,9 +794,8 @@ namespace PelroTra
 
         private void serververtrag5_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 5 Vertragsnummer geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -847,9 +804,8 @@ namespace PelroTra
 
         private void serververtrag6_TextChanged(object sender, EventArgs e)
         {
-            const bool tr = true;
             status.Text = "System 6 Vertragsnummer geändert";
-            if (toolStripchangegn.Visible == tr)
+            if (toolStripchangegn.Visible)
             {
                 toolStripchangegn.Visible = false;
                 toolStripchangebl.Visible = true;
@@ -882,22 +838,17 @@ namespace PelroTra
 
         private void backgroundWorkerSyncMouseEnter_DoWork(object sender, DoWorkEventArgs e)
         {
-            string server = null;
-            int loc;
-            object s = null;
-            EventArgs e2 = null;
-            s = null;
             // The host part of sqlserversync is the text before the first backslash, so a named
             // instance is cut off. For example "SQL01\SQLEXPRESS" gives "SQL01", and "SQL01"
             // without a backslash is used as it stands.
-            loc = einstellungendialog.sqlserversync.Text.IndexOf(@"\");
-            server = loc >= 0 ? einstellungendialog.sqlserversync.Text.Remove(loc) : einstellungendialog.sqlserversync.Text;
+            int loc = einstellungendialog.sqlserversync.Text.IndexOf(@"\");
+            string server = loc >= 0 ? einstellungendialog.sqlserversync.Text.Remove(loc) : einstellungendialog.sqlserversync.Text;
             // The VPN button handler is called only when auto-connect is checked, Module1.erreichbar is
             // true for google.de and Module1.erreichbar is false for the sync server host.
             if (einstellungendialog.vpnautoconn.Checked == true && Module1.erreichbar("google.de") == true && Module1.erreichbar(server) == false)
             {
                 // The button handler reads the dialog's controls: on the UI thread.
-                Invoke((Action)(() => btnvpnclient_Click(s, e2)));
+                Invoke((Action)(() => btnvpnclient_Click(null, null)));
             }
             // The sync runs in every case, whether or not the VPN handler was triggered above.
             checkdatabasesync(false, true);
@@ -910,9 +861,7 @@ namespace PelroTra
         /// </summary>
         private void backgroundWorkerchecksyncpfad_DoWork(object sender, DoWorkEventArgs e)
         {
-            argumente Argumente = null;
-            Argumente = new argumente();
-            Argumente = (argumente)e.Argument;
+            argumente Argumente = (argumente)e.Argument;
             // Builds "<folder>\<Profile>.xlsm". The backslash is added here, so folder must not
             // end with one.
             if (File.Exists(Argumente.folder + @"\" + Argumente.Profile + ".xlsm") == true)
@@ -985,20 +934,17 @@ namespace PelroTra
         /// </summary>
         private void suchtext_DragDrop(object sender, DragEventArgs e)
         {
-            Exception ex = null;
-            string suchstringtemp = null;
             try
             {
-                suchstringtemp = (string)e.Data.GetData(System.Windows.Forms.DataFormats.Text);
+                string suchstringtemp = (string)e.Data.GetData(System.Windows.Forms.DataFormats.Text);
                 if (suchstringtemp.Length > 0)
                 {
                     suchtext.Text = suchstringtemp;
                     button2_Click(sender, e);
                 }
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
-                ex = e1;
                 status.Text = ex.Message;
                 Module1.log (ex.Message);
             }
@@ -1170,7 +1116,6 @@ namespace PelroTra
         /// </summary>
         private void abnahmeprotokollToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            const bool tr = true;
             abnahmeprotform.APPdataIPKonfig = einstellungendialog.APPdataIPKonfig.Text;
             abnahmeprotform.Kundenname = Profile.Text;
             abnahmeprotform.strasse = strasse.Text;
@@ -1182,7 +1127,7 @@ namespace PelroTra
             // Reset to false first so that a TopMost setting from an earlier opening does not stay
             // after allwaysOnTop has been unchecked.
             abnahmeprotform.TopMost = false;
-            if (allwaysOnTop.Checked == tr)
+            if (allwaysOnTop.Checked)
             {
                 abnahmeprotform.TopMost = true;
             }

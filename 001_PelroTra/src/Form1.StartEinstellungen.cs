@@ -361,8 +361,7 @@ namespace PelroTra
         /// </summary>
         private void btnvpnclient_Click(object sender, EventArgs e)
         {
-            string meldung = null;
-            ProcessStartInfo vpninfo = null;
+            string meldung;
             try
             {
                 if (einstellungendialog.vpnpfad.Text.Length > 0 && File.Exists(einstellungendialog.vpnpfad.Text))
@@ -372,7 +371,7 @@ namespace PelroTra
                 }
                 else if (einstellungendialog.vpnconnection.Text.Length > 0)
                 {
-                    vpninfo = new ProcessStartInfo("rasdial", "\"" + einstellungendialog.vpnconnection.Text.Replace("\"", "") + "\" "
+                    ProcessStartInfo vpninfo = new ProcessStartInfo("rasdial", "\"" + einstellungendialog.vpnconnection.Text.Replace("\"", "") + "\" "
                         + einstellungendialog.vpnuser.Text + " " + einstellungendialog.vpnpass.Text);
                     vpninfo.UseShellExecute = false;
                     vpninfo.CreateNoWindow = true;

@@ -33,8 +33,8 @@ namespace PelroTra
 		
 		void konfigurationstoolspfadSynchronisierenToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			string localpath="";
-			string remotepath="";
+			string localpath;
+			string remotepath;
 			if(einstellungendialog.localtools.Text.Length>0	
 			   && einstellungendialog.remotetools.Text.Length>0)
 			{ localpath=einstellungendialog.localtools.Text.Remove(einstellungendialog.localtools.Text.Length-1,1);	
@@ -50,8 +50,8 @@ namespace PelroTra
 		
 		void sonstProgrammepfadSynchronisierenToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			string localpath="";
-			string remotepath="";
+			string localpath;
+			string remotepath;
 			if(einstellungendialog.localsonsttools.Text.Length>0	
 			   && einstellungendialog.remotesonsttools.Text.Length>0)
 			{ localpath=einstellungendialog.localsonsttools.Text.Remove(einstellungendialog.localsonsttools.Text.Length-1,1);	
@@ -100,12 +100,10 @@ namespace PelroTra
 
 		void updateController1_updateFound(object sender, updateFoundEventArgs e)
 		{
-			updatePackage local = null;
 			infodialog.srvver.Text = e.Result.newUpdatePackages[e.Result.newUpdatePackages.Count-1].releaseInfo.ToString();
 			bINUpdateToolStripMenuItem1.Text = e.Result.newUpdatePackages[e.Result.newUpdatePackages.Count-1].releaseInfo.ToString();
-			foreach(var currentLocal in e.Result.newUpdatePackages) {
-				local = currentLocal;
-				this.bINUpdateToolStripMenuItem1.ToolTipText = "Neuerungen:\n\n"+e.Result.Changelogs[local].germanChanges;
+			foreach(var paket in e.Result.newUpdatePackages) {
+				this.bINUpdateToolStripMenuItem1.ToolTipText = "Neuerungen:\n\n"+e.Result.Changelogs[paket].germanChanges;
 
 
 			}
@@ -122,8 +120,8 @@ namespace PelroTra
 		
 		void eigenenPfadSynchronisierenToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			string localpath="";
-			string remotepath="";
+			string localpath;
+			string remotepath;
 			if(einstellungendialog.lokalself.Text.Length>0	
 			   && einstellungendialog.remoteself.Text.Length>0)
 			{ localpath=einstellungendialog.lokalself.Text.Remove(einstellungendialog.lokalself.Text.Length-1,1);	
@@ -247,13 +245,11 @@ namespace PelroTra
 			status.Text="Adressbuch Suche durchgeführt";
 			//eingetragen übernehmen color
 			if(LtsContactLst.Count>0){
-				Color tcolor = SystemColors.GradientInactiveCaption;;
-				tnachname.BackColor =tcolor;
+				tnachname.BackColor = SystemColors.GradientInactiveCaption;
 			}
 			else
 			{
-				Color tcolor = SystemColors.Window;
-				tnachname.BackColor = tcolor;
+				tnachname.BackColor = SystemColors.Window;
 			}
 			if(toolStripButtonloud.Visible)
 			 System.Console.Beep();
@@ -352,8 +348,8 @@ namespace PelroTra
             int i = 0;
 			
 			StreamReader verfile=null;
-			char[] charArray0 = new char[2];
-			char[] charArray01=null;
+			char[] linkstrenner;
+			char[] versionstrenner;
 			
 			StreamReader oldnewsfile=null;
 			StreamReader oldchangesfile=null;
@@ -365,22 +361,6 @@ namespace PelroTra
 			StringBuilder tolln2;
 			StringBuilder tolln3;
 
-            
-			verfile = null;
-			charArray01 = null;
-			fullname = null;
-
-
-			oltools = null;
-			ooldtoolinfo2 = null;
-
-			oldnewsfile = null;
-			oldchangesfile = null;
-			oldaddipkonfig = null;
-			tolln = null;
-			tolln2 = null;
-			tolln3 = null;
-
 			//Links Update
 			 if(System.IO.File.Exists(einstellungendialog.APPdataIPKonfig.Text  + "links.txt") && new System.IO.FileInfo(einstellungendialog.APPdataIPKonfig.Text  + "links.txt").Length>0)
 			{
@@ -389,13 +369,11 @@ namespace PelroTra
 				favoritenToolStripMenuItem.DropDownItems.Clear();
 				try
 				{
-					i = 0;
-
-					charArray0 = new char[2];
-					charArray0[0] = ';';
-					charArray0[1] = '\n';
+					linkstrenner = new char[2];
+					linkstrenner[0] = ';';
+					linkstrenner[1] = '\n';
 					oltools = linksfile.ReadToEnd();
-					linksar = oltools.Split(charArray0);
+					linksar = oltools.Split(linkstrenner);
 				}
 				finally
 				{
@@ -423,12 +401,11 @@ namespace PelroTra
 				tooldialog.servertools.Items.Clear();
 				try
 				{
-					i = 0;
-					charArray01 = new char[2];
-					charArray01[0] = ';';
-					charArray01[1] = '\n';
+					versionstrenner = new char[2];
+					versionstrenner[0] = ';';
+					versionstrenner[1] = '\n';
 					fullname = verfile.ReadToEnd();
-					toolversionenar = fullname.Split(charArray01);
+					toolversionenar = fullname.Split(versionstrenner);
 				}
 				finally
 				{
@@ -527,7 +504,6 @@ namespace PelroTra
 		/// </summary>
 		void treeView1_DoubleClick(object sender, EventArgs e)
 		{
-			var ex = default(Exception);
 			try
 			{	//Falls noch nicht hochgezählt ist --> aktuellen Kunden auch zurückschreiben
 
@@ -538,9 +514,8 @@ namespace PelroTra
 					loaddata(this.treeView1.SelectedNode.Text,true);		
 					}
 				}
-				catch(Exception exx)
+				catch(Exception ex)
 				{
-					ex=exx;
 					Module1.log(ex.Message);
 				}
 		}
@@ -564,16 +539,14 @@ namespace PelroTra
 		/// </summary>
 				void backgroundWorkerDial_DoWork(object sender, DoWorkEventArgs e)
 		{
-			Boolean isanharalready=true;
-			string sendnr = null;
-			sendnr = e.Argument.ToString();
+			string sendnr = e.Argument.ToString();
 			sendnr = sendnr.Replace("/","");
 			sendnr = sendnr.Replace("+49","0");
 			sendnr =sendnr.Replace("-","");
 			sendnr = sendnr.Replace(" ","");
 			sendnr = sendnr.Replace("(","");
 			sendnr = sendnr.Replace(")","");
-			if(this.einstellungendialog.amtprefixb.Checked == isanharalready)
+			if(this.einstellungendialog.amtprefixb.Checked)
 			{
 				if(!(this.einstellungendialog.usetapi.Checked))
 				{
@@ -616,9 +589,8 @@ namespace PelroTra
 
 		void backgroundWorkerchkserveronline_DoWork(object sender, DoWorkEventArgs e)
 		{
-			string server = null;
 			int i=einstellungendialog.sqlserversync.Text.IndexOf(@"\");
-			server = i >= 0 ? einstellungendialog.sqlserversync.Text.Remove(i) : einstellungendialog.sqlserversync.Text;
+			string server = i >= 0 ? einstellungendialog.sqlserversync.Text.Remove(i) : einstellungendialog.sqlserversync.Text;
 			do {
 			
 			} while(!Module1.erreichbar(server));
@@ -742,14 +714,10 @@ namespace PelroTra
 		void sendmailtvbt_Click(object sender, EventArgs e)
 		{
 			
-			string starthtml=null;
+			string starthtml = "<font></font><br><br>";
 			
-			string end=null;
-			starthtml = "<font></font><br><br>";
-			
-			end = "</body></html>";
-			string htmlcode="";
-			htmlcode = starthtml+"<h1>Teamviewer Einladung</h1>"+"<br/>"+
+			string end = "</body></html>";
+			string htmlcode = starthtml+"<h1>Teamviewer Einladung</h1>"+"<br/>"+
 				"Sehr geehrter Kunde"+"<br/>"+
 				"Für eine Fernsteuerung bitte folgenden Link aufrufen und ausführen:"+"<br/>"+
 				"<p>" +
@@ -780,20 +748,9 @@ namespace PelroTra
 
 		void sendmailtvbt_DragDrop(object sender, DragEventArgs e)
 		{
-		var starthtml = default(string);
-			var ex = default(Exception);
-			var end = default(string);
-	
-		var Received = default(string);
-			starthtml = null;
-			
-			end = null;
-			ex = null;
-			Received = null;
-			starthtml = "<font></font><br><br>";
-			end = "</body></html>";
-			string htmlcode="";
-			htmlcode = starthtml+"<h1>Teamviewer Einladung</h1>"+"<br/>"+
+			string starthtml = "<font></font><br><br>";
+			string end = "</body></html>";
+			string htmlcode = starthtml+"<h1>Teamviewer Einladung</h1>"+"<br/>"+
 				"Sehr geehrter Kunde"+"<br/>"+
 				"Für eine Fernsteuerung bitte folgenden Link aufrufen und ausführen:"+"<br/>"+
 				"<p>" +
@@ -803,7 +760,7 @@ namespace PelroTra
 
 		  try
 			  {
-			Received = (string)(e.Data.GetData(DataFormats.Text));
+			string Received = (string)e.Data.GetData(DataFormats.Text);
 			Droparray = Received;
 			this.emailsendform.emailadr.Text=	Received;
 			this.emailsendform.htmlcode =htmlcode+end;
@@ -819,9 +776,8 @@ namespace PelroTra
 				
 				}
 			}
-			catch(	Exception exx)
+			catch(	Exception ex)
 			{
-				ex=exx;
 				status.Text=ex.Message;
 				Module1.log(ex.Message);
 			}	}
@@ -832,14 +788,10 @@ namespace PelroTra
 		
 		void teamviewerEinladungToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			string starthtml=null;
+			string starthtml = "<font></font><br><br>";
 			
-			string end=null;
-					starthtml = "<font></font><br><br>";
-			
-			end = "</body></html>";
-			string htmlcode="";
-			htmlcode = starthtml+"<h1>Teamviewer Einladung</h1>"+"<br/>"+
+			string end = "</body></html>";
+			string htmlcode = starthtml+"<h1>Teamviewer Einladung</h1>"+"<br/>"+
 				"Sehr geehrter Kunde"+"<br/>"+
 				"Für eine Fernsteuerung bitte folgenden Link aufrufen und ausführen:"+"<br/>"+
 				"<p>" +
@@ -879,7 +831,6 @@ namespace PelroTra
 
 		void excelMappeToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			var ex = default(Exception);
 			if(!(System.IO.File.Exists(userdir.Text+"\\"+Profile.Text+".xlsm"))){
 				System.IO.File.Copy(einstellungendialog.APPdataIPKonfig.Text + "kunde-leer.xlsm",userdir.Text+"\\"+Profile.Text+".xlsm");
 			}
@@ -887,9 +838,8 @@ namespace PelroTra
 			{
 				Module1.oeffnen(userdir.Text+"\\"+Profile.Text+".xlsm");
 			}
-			catch(Exception exx)
+			catch(Exception ex)
 			{
-				ex=exx;
 				status.Text=ex.Message;
 				Module1.log(ex.Message);
 			}
@@ -901,7 +851,6 @@ namespace PelroTra
 
 		void visioMappeToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			var ex = default(Exception);
 			if(!(System.IO.File.Exists(userdir.Text+"\\"+Profile.Text+".vsdm"))){
 				System.IO.File.Copy(einstellungendialog.APPdataIPKonfig.Text + "kunde-leer.vsdm",userdir.Text+"\\"+Profile.Text+".vsdm");
 			}
@@ -909,9 +858,8 @@ namespace PelroTra
 			{
 				Module1.oeffnen(userdir.Text+"\\"+Profile.Text+".vsdm");
 			}
-			catch(Exception exx)
+			catch(Exception ex)
 			{
-				ex=exx;
 				status.Text=ex.Message;
 				Module1.log(ex.Message);
 			}

@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using JulMar.Tapi3;
 
@@ -23,12 +22,7 @@ namespace PelroTra
 
 		private void alsXMLSpeichernToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			SqlConnection sqlConnection = null;
-			DataTable dataTable = null;
-			StringWriter stringWriter = null;
-			SqlDataAdapter sqlDataAdapter = null;
-
-			sqlConnection = new SqlConnection();
+			SqlConnection sqlConnection = new SqlConnection();
 			sqlConnection.ConnectionString = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
 
 			try
@@ -44,12 +38,12 @@ namespace PelroTra
 			// The query runs even when Open failed above; the state check below is what keeps Fill
 			// from running on a closed connection, leaving the export silently skipped apart from
 			// the status text.
-			sqlDataAdapter = new SqlDataAdapter("SELECT * FROM Kunden WHERE (Kundenname = @kundenname)", sqlConnection);
+			SqlDataAdapter sqlDataAdapter = new SqlDataAdapter("SELECT * FROM Kunden WHERE (Kundenname = @kundenname)", sqlConnection);
 			sqlDataAdapter.SelectCommand.Parameters.AddWithValue("@kundenname", Profile.Text);
 
 			if (sqlConnection != null && sqlConnection.State == ConnectionState.Open)
 			{
-				dataTable = new DataTable();
+				DataTable dataTable = new DataTable();
 				dataTable.TableName = "ipkonfig";
 				sqlDataAdapter.Fill(dataTable);
 				if (dataTable != null)
@@ -58,11 +52,11 @@ namespace PelroTra
 					// the user cancels.
 					status.Text = Profile.Text + " als XML Datei gespeichert";
 					Module1.log(Profile.Text + " als XML Datei gespeichert");
-					stringWriter = new StringWriter();
+					StringWriter stringWriter = new StringWriter();
 					// WriteSchema embeds the table schema so the file can be read back with
 					// matching column types; the table name "ipkonfig" becomes the XML element
 					// name.
-					dataTable.WriteXml((TextWriter)stringWriter, XmlWriteMode.WriteSchema, true);
+					dataTable.WriteXml(stringWriter, XmlWriteMode.WriteSchema, true);
 					// The suggested path is the customer data folder plus a subfolder named after
 					// the profile; the folder setting must end with a path separator, since none
 					// is inserted before the profile name.
@@ -103,17 +97,13 @@ namespace PelroTra
 					ctList = ctListalle;
 					if (((ArrayList)ctList).Count > 0)
 					{
-						Color gis = SystemColors.GradientInactiveCaption;
-						tnachname.BackColor = gis;
-						Color gis2 = SystemColors.GradientInactiveCaption;
-						mailadr.BackColor = gis2;
+						tnachname.BackColor = SystemColors.GradientInactiveCaption;
+						mailadr.BackColor = SystemColors.GradientInactiveCaption;
 					}
 					else
 					{
-						Color w = SystemColors.Window;
-						tnachname.BackColor = w;
-						Color w2 = SystemColors.Window;
-						mailadr.BackColor = w2;
+						tnachname.BackColor = SystemColors.Window;
+						mailadr.BackColor = SystemColors.Window;
 					}
 					mailadr.Items.Clear();
 					tnachname.Items.Clear();
@@ -128,9 +118,9 @@ namespace PelroTra
 							{
 								// The print dialog's list holds raw email addresses at the same
 								// indexes as the display names in mailadr and tnachname.
-								kundendatendrucken.mailadr.Items.Add((object)ct.EmailId);
-								mailadr.Items.Add((object)(ct.LastName + ", " + ct.FirstName));
-								tnachname.Items.Add((object)(ct.LastName + ", " + ct.FirstName));
+								kundendatendrucken.mailadr.Items.Add(ct.EmailId);
+								mailadr.Items.Add(ct.LastName + ", " + ct.FirstName);
+								tnachname.Items.Add(ct.LastName + ", " + ct.FirstName);
 							}
 						}
 					}
@@ -158,8 +148,7 @@ namespace PelroTra
 		private void toolStripMenuItem67_Click(object sender, EventArgs e)
 		{
 			IEnumerator enumerator = null;
-			string text = null;
-			text = mailadr.Text;
+			string adresse = mailadr.Text;
 			if (ctListalle != null && ((ArrayList)ctListalle).Count > 0)
 			{
 				enumerator = ((ArrayList)ctListalle).GetEnumerator();
@@ -173,7 +162,7 @@ namespace PelroTra
 						// used as the address.
 						if (ct.EmailId != null && ct.LastName + ", " + ct.FirstName == mailadr.Text)
 						{
-							text = ct.EmailId;
+							adresse = ct.EmailId;
 						}
 					}
 				}
@@ -186,17 +175,16 @@ namespace PelroTra
 					}
 				}
 			}
-			if (text.Length > 0)
+			if (adresse.Length > 0)
 			{
-				Module1.oeffnen("mailto:" + text);
+				Module1.oeffnen("mailto:" + adresse);
 			}
 		}
 
 		private void toolStripMenuItem68_Click(object sender, EventArgs e)
 		{
 			IEnumerator enumerator = null;
-			string text = null;
-			text = mailadr.Text;
+			string nummer = mailadr.Text;
 			if (ctListalle != null && ((ArrayList)ctListalle).Count > 0)
 			{
 				enumerator = ((ArrayList)ctListalle).GetEnumerator();
@@ -209,7 +197,7 @@ namespace PelroTra
 						// contacts without an email address. Unmatched text is dialled as typed.
 						if (ct.OfficePhoneNumber != null && ct.LastName + ", " + ct.FirstName == mailadr.Text)
 						{
-							text = ct.OfficePhoneNumber;
+							nummer = ct.OfficePhoneNumber;
 						}
 					}
 				}
@@ -224,19 +212,17 @@ namespace PelroTra
 			}
 			// Only one dial runs at a time; a request while the dial worker is busy is dropped
 			// without notice.
-			if (text.Length > 0 && !backgroundWorkerDial.IsBusy)
+			if (nummer.Length > 0 && !backgroundWorkerDial.IsBusy)
 			{
-				backgroundWorkerDial.RunWorkerAsync((object)text);
+				backgroundWorkerDial.RunWorkerAsync(nummer);
 			}
 		}
 
 		private void hTTPIPToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			int num = tabControl1.SelectedIndex;
 			// Tabs 2 to 8 map to the TK address and server IPs 1 to 6; any other tab does nothing.
 			// Inserting or reordering tabs shifts this mapping.
-			num -= 2;
-			switch (num)
+			switch (tabControl1.SelectedIndex - 2)
 			{
 			case 0:
 				if (iptk.Text.Length > 0)
@@ -285,10 +271,8 @@ namespace PelroTra
 
 		private void hTTPSIPToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			int num = tabControl1.SelectedIndex;
 			// Same tab-to-address mapping as the HTTP handler; both switches must change together.
-			num -= 2;
-			switch (num)
+			switch (tabControl1.SelectedIndex - 2)
 			{
 			case 0:
 				if (iptk.Text.Length > 0)
@@ -338,11 +322,10 @@ namespace PelroTra
 		private void notesKontaktÖffnenToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			IEnumerator enumerator = null;
-			string text = null;
 			bool server = true;
 			// Starts empty rather than with the typed text, so no Notes contact is opened without
 			// a name match.
-			text = "";
+			string kontaktid = "";
 			if (ctListalle != null && ((ArrayList)ctListalle).Count > 0)
 			{
 				enumerator = ((ArrayList)ctListalle).GetEnumerator();
@@ -353,7 +336,7 @@ namespace PelroTra
 						ct = (LotusNotesIntegrator.lnintegrator.Contact)enumerator.Current;
 						if (ct.LastName + ", " + ct.FirstName == mailadr.Text)
 						{
-							text = ct.ContactId;
+							kontaktid = ct.ContactId;
 							server = ct.IsServerData;
 						}
 					}
@@ -367,9 +350,9 @@ namespace PelroTra
 					}
 				}
 			}
-			if (text.Length > 0)
+			if (kontaktid.Length > 0)
 			{
-				ltsNtsIntegratoralle.POPContactDetail(text, server);
+				ltsNtsIntegratoralle.POPContactDetail(kontaktid, server);
 			}
 		}
 
@@ -405,11 +388,10 @@ namespace PelroTra
 
 		private void OnCallStateChanged(object sender, TapiCallStateEventArgs e)
 		{
-			JulMar.Tapi3.TCall call = null;
-			call = e.Call;
+			JulMar.Tapi3.TCall call = e.Call;
 			// Reference comparison: only state changes of the call started here are handled, other
 			// calls on the line are ignored.
-			if ((object)call == (object)currCall)
+			if (call == currCall)
 			{
 				Module1.log("Rufe " + currCall.ToString());
 				if (e.State == JulMar.Tapi3.CALL_STATE.CS_DISCONNECTED)
@@ -424,7 +406,6 @@ namespace PelroTra
 
 		private void dailcancelbt_Click(object sender, EventArgs e)
 		{
-			JulMar.Tapi3.TapiException ex2 = null;
 			try
 			{
 				if (currCall != null)
@@ -435,10 +416,9 @@ namespace PelroTra
 						// failed hangup never reaches the user as an exception.
 						currCall.Disconnect(JulMar.Tapi3.DISCONNECT_CODE.DC_NORMAL);
 					}
-					catch (JulMar.Tapi3.TapiException ex3)
+					catch (JulMar.Tapi3.TapiException tapiEx)
 					{
-						ex2 = ex3;
-						Module1.log("CancelDial: " + ex2.Message);
+						Module1.log("CancelDial: " + tapiEx.Message);
 					}
 				}
 			}
@@ -472,11 +452,10 @@ namespace PelroTra
 
 		private void vertragtext_TextChanged(object sender, EventArgs e)
 		{
-			bool flag = true;
 			status.Text = "Vertragstext TK wurde geändert";
 			// Switches the indicator from green to the changed state once; later edits leave it as
 			// is. The same pattern repeats for each contract text box.
-			if (toolStripchangegn.Visible == flag)
+			if (toolStripchangegn.Visible)
 			{
 				toolStripchangegn.Visible = false;
 				toolStripchangebl.Visible = true;
@@ -485,9 +464,8 @@ namespace PelroTra
 
 		private void serververtragtext1_TextChanged(object sender, EventArgs e)
 		{
-			bool flag = true;
 			status.Text = "Vertragstext System 1 wurde geändert";
-			if (toolStripchangegn.Visible == flag)
+			if (toolStripchangegn.Visible)
 			{
 				toolStripchangegn.Visible = false;
 				toolStripchangebl.Visible = true;
@@ -496,9 +474,8 @@ namespace PelroTra
 
 		private void serververtragtext2_TextChanged(object sender, EventArgs e)
 		{
-			bool flag = true;
 			status.Text = "Vertragstext System 2 wurde geändert";
-			if (toolStripchangegn.Visible == flag)
+			if (toolStripchangegn.Visible)
 			{
 				toolStripchangegn.Visible = false;
 				toolStripchangebl.Visible = true;
@@ -507,9 +484,8 @@ namespace PelroTra
 
 		private void serververtragtext3_TextChanged(object sender, EventArgs e)
 		{
-			bool flag = true;
 			status.Text = "Vertragstext System 3 wurde geändert";
-			if (toolStripchangegn.Visible == flag)
+			if (toolStripchangegn.Visible)
 			{
 				toolStripchangegn.Visible = false;
 				toolStripchangebl.Visible = true;
@@ -518,9 +494,8 @@ namespace PelroTra
 
 		private void serververtragtext4_TextChanged(object sender, EventArgs e)
 		{
-			bool flag = true;
 			status.Text = "Vertragstext System 4 wurde geändert";
-			if (toolStripchangegn.Visible == flag)
+			if (toolStripchangegn.Visible)
 			{
 				toolStripchangegn.Visible = false;
 				toolStripchangebl.Visible = true;
@@ -529,9 +504,8 @@ namespace PelroTra
 
 		private void serververtragtext5_TextChanged(object sender, EventArgs e)
 		{
-			bool flag = true;
 			status.Text = "Vertragstext System 5 wurde geändert";
-			if (toolStripchangegn.Visible == flag)
+			if (toolStripchangegn.Visible)
 			{
 				toolStripchangegn.Visible = false;
 				toolStripchangebl.Visible = true;
@@ -540,16 +514,15 @@ namespace PelroTra
 
 		private void serververtragtext6_TextChanged(object sender, EventArgs e)
 		{
-			bool flag = true;
 			status.Text = "Vertragstext System 6 wurde geändert";
-			if (toolStripchangegn.Visible == flag)
+			if (toolStripchangegn.Visible)
 			{
 				toolStripchangegn.Visible = false;
 				toolStripchangebl.Visible = true;
 			}
 		}
 
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
