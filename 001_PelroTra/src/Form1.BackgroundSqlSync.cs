@@ -42,11 +42,10 @@ namespace PelroTra
                 // It is not reset between backup rows, so it matters only when that row's own
                 // lookup found at least one match.
                 DateTime earchzeit = default(DateTime);
-                string sql_string_ip = null;
                 string sql_string_ipsync = null;
                 // The local database always uses Windows integrated security. Only the server name
                 // comes from the settings dialog.
-                sql_string_ip = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
+                string sql_string_ip = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
                 // The text must match one of the two literals exactly. With any other value the
                 // sync connection string stays null, so every step that opens it fails and is
                 // logged, while the local-only steps still run.
@@ -60,12 +59,6 @@ namespace PelroTra
                     // go into the connection string as typed.
                     sql_string_ipsync = "Data Source=" + einstellungendialog.sqlserversync.Text + ";Initial Catalog=ipkonfigsync;User ID=" + einstellungendialog.sauser.Text + ";Password=" + einstellungendialog.sapass.Text + ";Connect Timeout=30";
                 }
-                sqlcon = null;
-                sqlcon2 = null;
-                sqlcon3 = null;
-                sqlreader = null;
-                sqlcmd = null;
-                sqlreader2 = null;
                 /////////SQL Sync///////////////
                 if (Module1.syncerreichbar ==1){try
                 {//von hier SQL Sync

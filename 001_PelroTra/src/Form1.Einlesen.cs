@@ -78,25 +78,16 @@ namespace PelroTra
 			string toolver = null;
 
 			string tmp;
-			System.Exception ex;
-			System.Data.SqlClient.SqlException exs;
 			string constring = null;
 
 			sqlConnection = null;
-			sqlCommand = null;
 			sqlDataReader = null;
-			exs = null;
-			ex = null;
 
 			// Without bsqlserver the tool version is "" and no query runs.
 			if (einstellungendialog.bsqlserver != null)
 			{
 				toolver = "";
 				constring = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
-
-				sqlConnection = null;
-				sqlCommand = null;
-				sqlDataReader = null;
 
 				try
 				{
@@ -116,17 +107,15 @@ namespace PelroTra
 				}
 				catch (System.Data.SqlClient.SqlException sqlEx)
 				{
-					exs = sqlEx;
 					status.Text = "Datenbankfehler";
-					Module1.log("Datenbankfehler (Tools Version einlesen) " + exs.Message);
+					Module1.log("Datenbankfehler (Tools Version einlesen) " + sqlEx.Message);
 					// Only SQL errors uncheck the local server toggles. Other errors are just
 					// logged.
 					einstellungendialog.bsqlserver.Checked = false;
 					toolStripButtonlocalsql.Checked = false;
 				}
-				catch (System.Exception eddx)
+				catch (System.Exception ex)
 				{
-					ex = eddx;
 					status.Text = "Datenbankfehler";
 					Module1.log("Datenbankfehler (Tools Version einlesen) " + ex.Message);
 				}
@@ -167,15 +156,11 @@ namespace PelroTra
 			System.Data.SqlClient.SqlConnection sqlConnection;
 			System.Data.SqlClient.SqlCommand sqlCommand;
 			System.Data.SqlClient.SqlDataReader sqlDataReader;
-			System.Data.SqlClient.SqlException sqlEx = null;
-			System.Exception ex;
 			
 			string constring = null;
 
 			sqlConnection = null;
-			sqlCommand = null;
 			sqlDataReader = null;
-			ex = null;
 
 
 
@@ -192,10 +177,6 @@ namespace PelroTra
 			}
 
 
-			sqlConnection = null;
-			sqlCommand = null;
-			sqlDataReader = null;
-
 			try
 			{
 				sqlConnection = new System.Data.SqlClient.SqlConnection(constring);
@@ -205,19 +186,17 @@ namespace PelroTra
 				// Rows are selected by the exact old name. REPLACE then swaps every occurrence
 				// of the old text inside Kundenname. For example, "Meier" becomes "Meyer".
 				sqlCommand.CommandText = "UPDATE Kundenartikel SET Kundenname = REPLACE(Kundenname, @kundealt, @kundeneu) WHERE (Kundenname = @kundealt)";
-				sqlCommand.Parameters.AddWithValue("@kundealt", (object)kundealt ?? "");
-				sqlCommand.Parameters.AddWithValue("@kundeneu", (object)kundeneu ?? "");
+				sqlCommand.Parameters.AddWithValue("@kundealt", kundealt ?? "");
+				sqlCommand.Parameters.AddWithValue("@kundeneu", kundeneu ?? "");
 				sqlCommand.ExecuteNonQuery();
 
 			}
-			catch (System.Data.SqlClient.SqlException sqlExa)
+			catch (System.Data.SqlClient.SqlException sqlEx)
 			{
-				sqlEx = sqlExa;
 				Module1.log(sqlEx.Message);
 			}
-			catch (System.Exception eddx)
+			catch (System.Exception ex)
 			{
-				ex = eddx;
 				Module1.log(ex.Message);
 			}
 			finally
@@ -245,15 +224,11 @@ namespace PelroTra
 			System.Data.SqlClient.SqlConnection sqlConnection;
 			System.Data.SqlClient.SqlCommand sqlCommand;
 			System.Data.SqlClient.SqlDataReader sqlDataReader;
-			System.Data.SqlClient.SqlException sqlEx = null;
-			System.Exception ex;
 			
 			string constring = null;
 
 			sqlConnection = null;
-			sqlCommand = null;
 			sqlDataReader = null;
-			ex = null;
 
 
 
@@ -268,10 +243,6 @@ namespace PelroTra
 			}
 
 
-			sqlConnection = null;
-			sqlCommand = null;
-			sqlDataReader = null;
-
 			try
 			{
 				sqlConnection = new System.Data.SqlClient.SqlConnection(constring);
@@ -281,19 +252,17 @@ namespace PelroTra
 				// The same rows also get the old text replaced in idname, so the two columns stay
 				// in step for a renamed customer.
 				sqlCommand.CommandText = "UPDATE Reparaturen SET kundenname = REPLACE(kundenname, @kundealt, @kundeneu),idname = REPLACE(idname, @kundealt, @kundeneu) WHERE (kundenname like @kundealt)";
-				sqlCommand.Parameters.AddWithValue("@kundealt", (object)kundealt ?? "");
-				sqlCommand.Parameters.AddWithValue("@kundeneu", (object)kundeneu ?? "");
+				sqlCommand.Parameters.AddWithValue("@kundealt", kundealt ?? "");
+				sqlCommand.Parameters.AddWithValue("@kundeneu", kundeneu ?? "");
 				sqlCommand.ExecuteNonQuery();
 
 			}
-			catch (System.Data.SqlClient.SqlException sqlExa)
+			catch (System.Data.SqlClient.SqlException sqlEx)
 			{
-				sqlEx = sqlExa;
 				Module1.log(sqlEx.Message);
 			}
-			catch (System.Exception eddx)
+			catch (System.Exception ex)
 			{
-				ex = eddx;
 				Module1.log(ex.Message);
 			}
 			finally
@@ -326,16 +295,10 @@ namespace PelroTra
 			System.Data.SqlClient.SqlCommand sqlCommand;
 
 			int x;
-			System.Exception ex;
-			System.Data.SqlClient.SqlException exs;
 			string constring = null;
 
 			sqlConnection = null;
-			sqlCommand = null;
 			sqlDataReader = null;
-			tname = null;
-			exs = null;
-			ex = null;
                         
                         
 
@@ -345,10 +308,6 @@ namespace PelroTra
 
 				constring = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
 
-
-				sqlConnection = null;
-				sqlCommand = null;
-				sqlDataReader = null;
 
 				try
 				{
@@ -386,9 +345,8 @@ namespace PelroTra
 				}
 				catch (System.Data.SqlClient.SqlException sqlEx)
 				{
-					exs = sqlEx;
 					status.Text = "Datenbankfehler";
-					Module1.log("Datenbankfehler (Alle Tools einlesen) " + exs.Message);
+					Module1.log("Datenbankfehler (Alle Tools einlesen) " + sqlEx.Message);
 					// A SQL error sets Module1.sqllokal to 0, and the other loaders then skip the
 					// database. Other exceptions leave it unchanged.
 					Module1.sqllokal = 0;
@@ -396,9 +354,8 @@ namespace PelroTra
 					toolStripButtonlocalsql.Checked = false;
 					Profile.Enabled = false;
 				}
-				catch (System.Exception eddx)
+				catch (System.Exception ex)
 				{
-					ex = eddx;
 					status.Text = "Datenbankfehler";
 					Module1.log("Datenbankfehler (Alle Tools einlesen) " + ex.Message);
 				}
@@ -425,8 +382,6 @@ namespace PelroTra
 		private void PingerForm(string adr)
 		{
 
-			Random generator = null;
-			
 			// The address is stored before the window opens, so it is listed even if the window is
 			// closed at once.
 			PingIPSpeichern(adr);
@@ -451,14 +406,13 @@ namespace PelroTra
 
 			int y;
 			System.Drawing.Point mypos = default(System.Drawing.Point);
-			System.Drawing.Point oldpos;
-			oldpos = Location;
+			System.Drawing.Point oldpos = Location;
 
 			// The ping window goes next to the right edge of this form, at the same top edge plus
 			// the random offset.
 			mypos.X = oldpos.X + this.Width;
 
-			generator = new Random();
+			Random generator = new Random();
 
 			// Random vertical offset from 0 to 293 pixels. Windows opened one after another are
 			// then unlikely to cover each other exactly.
@@ -475,15 +429,9 @@ namespace PelroTra
 			
 			System.Data.SqlClient.SqlConnection sqlConnection;
 			System.Data.SqlClient.SqlCommand sqlCommand;
-			System.Exception ex;
-			System.Data.SqlClient.SqlException exs;
 			string constring = null;
 
 			sqlConnection = null;
-			sqlCommand = null;
-			System.Data.SqlClient.SqlDataReader sqlDataReader = null;
-			exs = null;
-			ex = null;
 			
 
 			// Nothing is stored without a server name, without Module1.sqllokal being 1, or for an empty
@@ -492,10 +440,6 @@ namespace PelroTra
 			{
 				constring = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
 
-
-				sqlConnection = null;
-				sqlCommand = null;
-				sqlDataReader = null;
 
 				// The address joins the local list before the database write, so it stays in the
 				// list even when the write fails.
@@ -521,13 +465,11 @@ namespace PelroTra
 				}
 				catch (System.Data.SqlClient.SqlException sqlEx)
 				{
-					exs = sqlEx;
 					status.Text = "Datenbankfehler";
-					Module1.log("Datenbankfehler (neu) " + exs.Message);
+					Module1.log("Datenbankfehler (neu) " + sqlEx.Message);
 				}
-				catch (System.Exception eddx)
+				catch (System.Exception ex)
 				{
-					ex = eddx;
 					status.Text = "Datenbankfehler";
 					Module1.log("Datenbankfehler (neu) " + ex.Message);
 				}
@@ -546,15 +488,10 @@ namespace PelroTra
 			System.Data.SqlClient.SqlDataReader sqlDataReader;
 			System.Data.SqlClient.SqlConnection sqlConnection;
 			System.Data.SqlClient.SqlCommand sqlCommand;
-			System.Exception ex;
-			System.Data.SqlClient.SqlException exs;
 			string constring = null;
 
 			sqlConnection = null;
-			sqlCommand = null;
 			sqlDataReader = null;
-			exs = null;
-			ex = null;
 			
 
 			if (Module1.sqllokal == 1)
@@ -563,10 +500,6 @@ namespace PelroTra
 
 				constring = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
 
-
-				sqlConnection = null;
-				sqlCommand = null;
-				sqlDataReader = null;
 
 				try
 				{
@@ -586,18 +519,16 @@ namespace PelroTra
 				}
 				catch (System.Data.SqlClient.SqlException sqlEx)
 				{
-					exs = sqlEx;
 					status.Text = "Datenbankfehler";
-					Module1.log("Datenbankfehler (Alle Adressen einlesen) " + exs.Message);
+					Module1.log("Datenbankfehler (Alle Adressen einlesen) " + sqlEx.Message);
 					// A SQL error sets Module1.sqllokal to 0, and the other loaders then skip the
 					// database.
 					Module1.sqllokal = 0;
 					einstellungendialog.bsqlserver.Checked = false;
 					toolStripButtonlocalsql.Checked = false;
 				}
-				catch (System.Exception eddx)
+				catch (System.Exception ex)
 				{
-					ex = eddx;
 					status.Text = "Datenbankfehler";
 					Module1.log("Datenbankfehler (Alle Adressen einlesen) " + ex.Message);
 				}
@@ -625,26 +556,16 @@ namespace PelroTra
 			System.Data.SqlClient.SqlDataReader sqlDataReader;
 			System.Data.SqlClient.SqlConnection sqlConnection;
 			System.Data.SqlClient.SqlCommand sqlCommand;
-			System.Exception ex;
-			System.Data.SqlClient.SqlException exs;
 			string constring = null, artikel = null;
 
 			sqlConnection = null;
-			sqlCommand = null;
 			sqlDataReader = null;
-			artikel = null;
-			exs = null;
-			ex = null;
 
 			if (Module1.sqllokal == 1)
 			{
 
 				constring = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
 
-
-				sqlConnection = null;
-				sqlCommand = null;
-				sqlDataReader = null;
 
 				try
 				{
@@ -670,17 +591,15 @@ namespace PelroTra
 				}
 				catch (System.Data.SqlClient.SqlException sqlEx)
 				{
-					exs = sqlEx;
 					status.Text = "Datenbankfehler";
-					Module1.log("Datenbankfehler (Alle Artikel einlesen) " + exs.Message);
+					Module1.log("Datenbankfehler (Alle Artikel einlesen) " + sqlEx.Message);
 					Module1.sqllokal = 0;
 					einstellungendialog.bsqlserver.Checked = false;
 					toolStripButtonlocalsql.Checked = false;
 					Profile.Enabled = false;
 				}
-				catch (System.Exception eddx)
+				catch (System.Exception ex)
 				{
-					ex = eddx;
 					status.Text = "Datenbankfehler";
 					Module1.log("Datenbankfehler (Alle Artikel einlesen) " + ex.Message);
 				}
@@ -722,9 +641,7 @@ namespace PelroTra
 
 
 			sqlConnection = null;
-			sqlCommand = null;
 			sqlDataReader = null;
-			artikel = null;
 
 
 			if (Module1.sqllokal == 1)
@@ -732,10 +649,6 @@ namespace PelroTra
 
 				constring = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
 
-
-				sqlConnection = null;
-				sqlCommand = null;
-				sqlDataReader = null;
 
 				// These lists are emptied before connecting, so they stay empty if the query
 				// fails.
@@ -796,10 +709,10 @@ namespace PelroTra
 						}
 					}
 				}
-				catch (System.Data.SqlClient.SqlException eddx)
+				catch (System.Data.SqlClient.SqlException sqlEx)
 				{
 					status.Text = "Datenbankfehler";
-					Module1.log("Datenbankfehler (Alle einlesen) " + eddx.Message);
+					Module1.log("Datenbankfehler (Alle einlesen) " + sqlEx.Message);
 					Module1.sqllokal = 0;
 					einstellungendialog.bsqlserver.Checked = false;
 					toolStripButtonlocalsql.Checked = false;
@@ -919,9 +832,7 @@ namespace PelroTra
 				Profile.Enabled = false;
 			}
 
-			System.Drawing.Color color = System.Drawing.Color.Black;
-
-			button2.ForeColor = color;
+			button2.ForeColor = System.Drawing.Color.Black;
 			status.Text = "Alle Kunden eingelesen";
 		}
 
@@ -934,25 +845,15 @@ namespace PelroTra
 			System.Data.SqlClient.SqlConnection sqlConnection;
 			System.Data.SqlClient.SqlCommand sqlCommand;
 			bool kvro;
-			System.Exception ex;
-			System.Data.SqlClient.SqlException exs;
 			string tmp;
 			string constring = null;
 
 			sqlConnection = null;
-			sqlCommand = null;
 			sqlDataReader = null;
-			tmp = null;
-			exs = null;
-			ex = null;
 			kvro = false;
 
 			constring = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
 
-
-			sqlConnection = null;
-			sqlCommand = null;
-			sqlDataReader = null;
 
 			try
 			{
@@ -961,7 +862,7 @@ namespace PelroTra
 
 				sqlCommand = sqlConnection.CreateCommand();
 				sqlCommand.CommandText = "SELECT Kundenname FROM Kunden WHERE (Kundenname = @kundenname)";
-				sqlCommand.Parameters.AddWithValue("@kundenname", (object)KundenName ?? "");
+				sqlCommand.Parameters.AddWithValue("@kundenname", KundenName ?? "");
 				sqlDataReader = sqlCommand.ExecuteReader();
 
 				// The result is decided by the last matching row: true for a non-empty name. No
@@ -982,13 +883,11 @@ namespace PelroTra
 			}
 			catch (System.Data.SqlClient.SqlException sqlEx)
 			{
-				exs = sqlEx;
 				status.Text = "Datenbankfehler";
-				Module1.log("Datenbankfehler (Kunden vorhanden?) " + exs.Message);
+				Module1.log("Datenbankfehler (Kunden vorhanden?) " + sqlEx.Message);
 			}
-			catch (System.Exception eddx)
+			catch (System.Exception ex)
 			{
-				ex = eddx;
 				status.Text = "Datenbankfehler";
 				Module1.log("Datenbankfehler (Kunden vorhanden?) " + ex.Message);
 			}
@@ -1019,24 +918,13 @@ namespace PelroTra
 			System.Data.SqlClient.SqlConnection sqlConnection;
 			System.Data.SqlClient.SqlCommand sqlCommand;
 			bool kgro = false;
-			System.Exception ex;
-			System.Data.SqlClient.SqlException exs;
-			bool tmp = true;
 			string constring = null;
 
 			sqlConnection = null;
-			sqlCommand = null;
 			sqlDataReader = null;
-			exs = null;
-			ex = null;
-			kgro = false;
 
 			constring = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
 
-
-			sqlConnection = null;
-			sqlCommand = null;
-			sqlDataReader = null;
 
 			try
 			{
@@ -1045,7 +933,7 @@ namespace PelroTra
 
 				sqlCommand = sqlConnection.CreateCommand();
 				sqlCommand.CommandText = "SELECT Kundenname,geloescht FROM Kunden WHERE (Kundenname = @kundenname)";
-				sqlCommand.Parameters.AddWithValue("@kundenname", (object)KundenName ?? "");
+				sqlCommand.Parameters.AddWithValue("@kundenname", KundenName ?? "");
 				sqlDataReader = sqlCommand.ExecuteReader();
 
 				// The last matching row decides. No match gives false. A null geloescht throws in
@@ -1053,7 +941,7 @@ namespace PelroTra
 				while (sqlDataReader.Read())
 				{
 
-					if (sqlDataReader.GetBoolean(1) == tmp)
+					if (sqlDataReader.GetBoolean(1))
 					{
 						kgro = true;
 					}
@@ -1065,13 +953,11 @@ namespace PelroTra
 			}
 			catch (System.Data.SqlClient.SqlException sqlEx)
 			{
-				exs = sqlEx;
 				status.Text = "Datenbankfehler";
-				Module1.log("Datenbankfehler (Kunden vorhanden?) " + exs.Message);
+				Module1.log("Datenbankfehler (Kunden vorhanden?) " + sqlEx.Message);
 			}
-			catch (System.Exception eddx)
+			catch (System.Exception ex)
 			{
-				ex = eddx;
 				status.Text = "Datenbankfehler";
 				Module1.log("Datenbankfehler (Kunden vorhanden?) " + ex.Message);
 			}

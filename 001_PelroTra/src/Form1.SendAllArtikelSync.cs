@@ -43,31 +43,18 @@ namespace PelroTra
             SqlDataReader reader = null;
             SqlDataReader datareader = null;
 
-            string datastring = null;
-
-            int[] id = null;
-            string[] kundenname = null;
             int k = -1;
             // The local change flags are cleared only when every customer reached the sync server.
             bool gesendet = true;
-            id = new int[10];
-            kundenname = new string[10];
+            int[] id = new int[10];
+            string[] kundenname = new string[10];
 
             // The local database is always reached with Windows authentication. Only the sync
             // server connection depends on the authentication choice made in the settings dialog.
-            datastring = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
-            connection = null;
-            connection1 = null;
-            connection2 = null;
-            datareader = null;
-            command = null;
-            command1 = null;
-            command2 = null;
-            reader = null;
+            string datastring = "Data Source=" + einstellungendialog.sqlserver.Text + ";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
 
 
-            string syncsqlstr;
-            syncsqlstr = null;
+            string syncsqlstr = null;
             // If the setting holds neither of the two exact texts, syncsqlstr stays null. Opening
             // a connection with it then fails for every customer, and the general catch blocks
             // below log that failure.
@@ -185,10 +172,9 @@ namespace PelroTra
                 // date from the local row is carried over unchanged.
                 command2.Parameters.AddWithValue("@geeandert", false);
 
-                DateTime geeandert;
                 // Column 95 holds the local change date. It is sent as a DateTime parameter, so no
                 // string formatting of dates is involved.
-                geeandert = reader.GetDateTime(95);
+                DateTime geeandert = reader.GetDateTime(95);
                 command2.Parameters.AddWithValue("@geeandertdate", geeandert);
 
                 command2.Parameters.AddWithValue("@pcip", reader.GetString(3));
@@ -668,16 +654,12 @@ private void artikelListeToolStripMenuItem_Click(object sender, EventArgs e)
 private void backgroundsqlsyncartikel_DoWork(object sender, DoWorkEventArgs e)
 {
 
-    string connstring;
     // No Initial Catalog is given, so the statements below name the database explicitly with
     // three-part and four-part names.
-    connstring="Data Source=" + einstellungendialog.sqlserver.Text + ";Integrated Security=True;Connect Timeout=5";
-    SqlConnection sql ;
-    sql=null;
+    string connstring="Data Source=" + einstellungendialog.sqlserver.Text + ";Integrated Security=True;Connect Timeout=5";
+    SqlConnection sql = null;
     SqlCommand command;
-    command = null;
     SqlDataReader reader = null;
-    SqlException SQLerror = null;
     try
     {
         
@@ -703,8 +685,7 @@ private void backgroundsqlsyncartikel_DoWork(object sender, DoWorkEventArgs e)
         {
 
             // Only SQL errors are logged. Any other exception is swallowed without a message.
-            SQLerror = ez;
-            Module1.log(SQLerror.Message);
+            Module1.log(ez.Message);
 
 
 

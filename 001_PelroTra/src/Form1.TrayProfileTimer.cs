@@ -26,10 +26,9 @@ namespace PelroTra
 		/// </summary>
 		private void netusebt_Click(object sender, System.EventArgs e)
 		{
-			System.Diagnostics.ProcessStartInfo shellinfo = null;
 			Directory.SetCurrentDirectory(path);
 
-			shellinfo = new System.Diagnostics.ProcessStartInfo("net");
+			System.Diagnostics.ProcessStartInfo shellinfo = new System.Diagnostics.ProcessStartInfo("net");
 			shellinfo.WindowStyle = ProcessWindowStyle.Hidden;
 			// An entry like "X" in lw and "server\share" in ziel gives "use X: "\\server\share"" (quoted,
 			// so Mono keeps the backslashes). A letter typed with its colon ends up as "X::".
@@ -41,8 +40,7 @@ namespace PelroTra
 
 		private void iPKonfigAnzeigenToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			System.Drawing.Point starten;
-			starten = new System.Drawing.Point();
+			System.Drawing.Point starten = new System.Drawing.Point();
 			// Centres the window from the values in Module1.bildschirmbreite and Module1.bildschirmhoehe. With bildschirmbreite = 1920 and
 			// bildschirmhoehe = 1080, the location is (960-253, 540-296) = (707, 244).
 			starten.X = Module1.bildschirmbreite/2-253;
@@ -71,7 +69,6 @@ namespace PelroTra
 		/// </summary>
 		private void contexticon_ItemClicked(object sender, System.Windows.Forms.ToolStripItemClickedEventArgs e)
 		{
-		bool Berweitert=true;
 		System.Text.StringBuilder argumente=null;	
 		SqlDataReader rdr = null;
 		String Programmname=null,Pfad=null,Para1=null,Wert1=null,Para2=null,Para1sp=null,Wert1sp=null,Para2sp=null;
@@ -80,16 +77,12 @@ namespace PelroTra
 		String connectionString=null;
 		int ca;
 		Boolean checki;
-		System.Text.StringBuilder sb=null;
-		System.IO.StreamReader sr=null;
 
 			// These three captions and the VNC entry (its MouseDown starts the viewer) are the menu's
 			// own entries, not tool names; the captions must match exactly.
 			if(e.ClickedItem.Text != "IPKonfig anzeigen" &&e.ClickedItem.Text != "IPKonfig beenden" &&e.ClickedItem.Text != "Programme" &&e.ClickedItem != vNCViewerToolStripMenuItem)
 			{
-				sb= new System.Text.StringBuilder(e.ClickedItem.Text);
 				 argumente= new System.Text.StringBuilder();
-				sr = null;
 				checki=false;
 
 				// The tool definition is read from the local database only when Module1.sqllokal is 1;
@@ -98,9 +91,6 @@ namespace PelroTra
 				{
 					ca =0;
 					connectionString ="Data Source="+einstellungendialog.sqlserver.Text+";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
-					dbConnec = null;
-					catcmd=null;
-					rdr = null;
 
 					try
 					{
@@ -262,7 +252,7 @@ namespace PelroTra
 					Directory.SetCurrentDirectory(Pfad);
 					// Arguments are passed only when the tool's flag in column 21 is true and at
 					// least one slot produced text.
-					if(checki == Berweitert && argumente.Length> 0)
+					if(checki && argumente.Length> 0)
 					{
 						System.Diagnostics.Process.Start(Programmname,argumente.ToString());
 						status.Text =e.ClickedItem.Text + " "+ argumente.ToString() + " wurde gestartet";
@@ -291,23 +281,19 @@ namespace PelroTra
 		/// </summary>
 		private void pictureBox1_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-		bool Berweitert=true;
 			if(e.Button == System.Windows.Forms.MouseButtons.Left) //links
 			{
-				System.Drawing.Point op;
 				System.Drawing.Point pos = this.Location;
-				op = new System.Drawing.Point();
+				System.Drawing.Point op = new System.Drawing.Point();
 				op.X = pos.X+pictureBox1.Location.X+e.X;
 				op.Y = pos.Y+pictureBox1.Location.Y+e.Y;
 			
 				contexticon.Show(op);
 			}
-			else if(e.Button == System.Windows.Forms.MouseButtons.Right && toolStripButton10.Checked == false && toolStripButton10.Enabled == Berweitert)
+			else if(e.Button == System.Windows.Forms.MouseButtons.Right && toolStripButton10.Checked == false && toolStripButton10.Enabled)
 			{
-			System.Drawing.Size proc;
 				this.ControlBox = false;			
-				proc = new System.Drawing.Size(113,144);
-				this.Size = proc;
+				this.Size = new System.Drawing.Size(113,144);
 				splitContainer1.Visible  = false;
 				menuStrip1.Visible = false;
 				toolStrip1.Visible = false;
@@ -406,10 +392,7 @@ namespace PelroTra
 		private void timer1_Tick(object sender, System.EventArgs e)
 		{
 		string trmsrv;
-		trmsrv=null;
 		int ab;
-		object obj = null;
-		EventArgs arg =null;
 						
 			
 			// sqlserversync is "host\instance" or just "host"; only the host part is pinged.
@@ -419,7 +402,7 @@ namespace PelroTra
 			// and the sync host does not.
 			if(einstellungendialog.vpnautoconn.Checked == true && Module1.erreichbar("google.de")==true && Module1.erreichbar(trmsrv)==false)
 			{
-				btnvpnclient_Click(obj, arg);
+				btnvpnclient_Click(null, null);
 				
 			}	
 		
@@ -471,15 +454,7 @@ namespace PelroTra
 		String trmsrv;
 			 DateTime datumgleich;
 			 int abr;
-			trmsrv=null;
 		connectionString ="Data Source="+einstellungendialog.sqlserver.Text+";Initial Catalog=ipkonfig;Integrated Security=True;Connect Timeout=30";
-			conn = null;
-			
-			cm=null;
-
-			rd=null;
-
-			connstring=null;
 
 			// Only these two exact captions produce a connection string. Any other value leaves
 			// connstring null, and Open then fails inside the try.
@@ -492,12 +467,6 @@ namespace PelroTra
 				connstring = "Data Source="+einstellungendialog.sqlserversync.Text+";Initial Catalog=ipkonfigsync;User ID="+einstellungendialog.sauser.Text+";Password="+einstellungendialog.sapass.Text+";Connect Timeout=30";
 			}
 		
-			rder=null;
-				dbc = null;
-				cm=null;
-
-					rd=null;
-
 				zh = 0;
 				Module1.synckundenanzahl = 0;
 
@@ -631,8 +600,7 @@ namespace PelroTra
 			addonform.webBrowser1.Navigate("https://mosis-web.telcat.de/TelcatWEB/login.jsp");
 			addonform.browseradr.Text = "https://mosis-web.telcat.de/TelcatWEB/login.jsp";
 			addonform.Show();
-			System.Drawing.Point pos;
-			pos = new System.Drawing.Point();
+			System.Drawing.Point pos = new System.Drawing.Point();
 			pos.X = (Location.X + this.Width);
 			pos.Y = Location.Y;
 			addonform.Location = pos;
@@ -658,8 +626,7 @@ namespace PelroTra
 		/// </summary>
 		private void toolStripchangebl_VisibleChanged(object sender, System.EventArgs e)
 		{
-		bool visib=true;
-			if(toolStripchangebl.Visible == visib)
+			if(toolStripchangebl.Visible)
 			{
 				undo.Enabled = true;
 				toolStripSpeichern.Enabled = true;
@@ -769,9 +736,8 @@ namespace PelroTra
 		/// </summary>
 		private void twpw1_TextChanged(object sender, System.EventArgs e)
 		{
-			bool visib = true;
 			status.Text = "System 1 Teamviewer PW geändert";
-			if(toolStripchangegn.Visible == visib)
+			if(toolStripchangegn.Visible)
 			{
 				toolStripchangegn.Visible = false;
 				toolStripchangebl.Visible = true;
@@ -780,9 +746,8 @@ namespace PelroTra
 
 		private void twpw2_TextChanged(object sender, System.EventArgs e)
 		{
-			bool visib = true;
 			status.Text = "System 2 Teamviewer PW geändert";
-			if(toolStripchangegn.Visible == visib)
+			if(toolStripchangegn.Visible)
 			{
 				toolStripchangegn.Visible = false;
 				toolStripchangebl.Visible = true;
@@ -791,9 +756,8 @@ namespace PelroTra
 
 		private void twpw3_TextChanged(object sender, System.EventArgs e)
 		{
-			bool visib = true;
 			status.Text = "System 3 Teamviewer PW geändert";
-			if(toolStripchangegn.Visible == visib)
+			if(toolStripchangegn.Visible)
 			{
 				toolStripchangegn.Visible = false;
 				toolStripchangebl.Visible = true;
@@ -924,9 +888,8 @@ namespace PelroTra
 
 		private void anlnr_TextChanged(object sender, System.EventArgs e)
 		{
-			bool visib = true;
 			status.Text = "TK Anlagennummer geändert";
-			if(toolStripchangegn.Visible == visib)
+			if(toolStripchangegn.Visible)
 			{
 				toolStripchangegn.Visible = false;
 				toolStripchangebl.Visible = true;
