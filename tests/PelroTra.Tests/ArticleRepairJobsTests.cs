@@ -159,7 +159,7 @@ namespace PelroTra.Tests
 		{
 			string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "IPKonfig");
 			Directory.CreateDirectory(dir);
-			foreach (string f in Directory.GetFiles(Path.Combine(TestEnv.Root, "001_PelroTra", "vorlagen")))
+			foreach (string f in Directory.GetFiles(Path.Combine(TestEnv.Root, "PelroTra", "vorlagen")))
 				if (!File.Exists(Path.Combine(dir, Path.GetFileName(f))))
 					File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
 		}
