@@ -14,7 +14,6 @@ using System.Data.SqlClient;
 using System.DirectoryServices;
 
 
-using file = PelroTra.Module1.file;
 using System.Net.NetworkInformation;
 
 

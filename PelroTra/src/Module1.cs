@@ -41,13 +41,6 @@ namespace PelroTra
 		private static readonly object logsperre = new object();
 
 		/// <summary>
-		/// Datei-Hilfen (Form1.CheckDatabaseSync.cs bindet sie als "file" ein).
-		/// </summary>
-		public static class file
-		{
-		}
-
-		/// <summary>
 		/// Schreibt eine Zeile mit Datum und Uhrzeit in ipkonfig.log unter CommonApplicationData\IPKonfig.
 		/// </summary>
 		public static void log(string text)
