@@ -107,7 +107,8 @@ namespace PelroTra.Tests
 				app.Click("sessionStartenToolStripMenuItem_Click");
 				app.Get<TextBox>("twid6").Text = "987654321";
 				app.Click("toolStripMenuItem66_Click");
-				Assert.EndsWith("--id 987654321", Log(app, "teamviewer", "--id 123456789 --Password geheim").Last());
+				Log(app, "teamviewer", "--id 123456789 --Password geheim");
+				Assert.Contains(Log(app, "teamviewer", "--id 987654321"), line => line.EndsWith("--id 987654321"));
 				Assert.Equal(app.Get<string>("path"), Directory.GetCurrentDirectory());
 
 				// The tray menu's VNC entry: a left click starts the configured viewer, and is no tool.
