@@ -622,11 +622,12 @@ namespace PelroTra
 
 		/// <summary>
 		/// The save and undo controls are enabled exactly while the "changed" indicator
-		/// toolStripchangebl is visible.
+		/// toolStripchangebl is visible: Available is the value set, while Mono's Visible reads false
+		/// until the tool strip has laid the item out, which it has not yet on the first edit after the start.
 		/// </summary>
 		private void toolStripchangebl_VisibleChanged(object sender, System.EventArgs e)
 		{
-			if(toolStripchangebl.Visible)
+			if(toolStripchangebl.Available)
 			{
 				undo.Enabled = true;
 				toolStripSpeichern.Enabled = true;

@@ -21,9 +21,20 @@ namespace PelroTra.Tests
 				app.OnDialog = f => { ((saveasdialog)f).kunde.Text = name; f.DialogResult = DialogResult.OK; };
 				app.Click("addkunde_Click");
 				Assert.Equal(name, app.Get<ComboBox>("Profile").Text);
+				app.Get<TextBox>("fz").Text = "30";
+				app.Click("save_Click");
 			}
 			using (var app = new PelroTraApp().Start())
+			{
 				Assert.Contains(name, app.Get<ComboBox>("Profile").Items.Cast<object>().Select(o => o.ToString()));
+				// the stored customer is loaded at the start: its first edit can be undone and saved
+				Assert.Equal(name, app.Get<ComboBox>("Profile").Text);
+				app.Get<TextBox>("fz").Text = "45";
+				Assert.True(app.Get<Button>("undo").Enabled);
+				Assert.True(app.Get<ToolStripButton>("toolStripSpeichern").Enabled);
+				app.Click("undo_Click");
+				Assert.Equal("30", app.Get<TextBox>("fz").Text);
+			}
 		}
 
 		[Fact]
